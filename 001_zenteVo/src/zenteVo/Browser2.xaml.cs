@@ -1,0 +1,260 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using Microsoft.Win32;
+using System.ServiceProcess;
+using System.Management;
+using System.Windows.Controls.Primitives;
+
+
+namespace zenteVo
+{
+    /// <summary>
+    /// Interaction logic for Browser2.xaml
+    /// </summary>
+    public partial class Browser2 : UserControl
+    {
+
+        
+
+
+
+
+        public Browser2()
+        {
+            InitializeComponent();
+            
+        }
+
+     
+
+
+
+
+        private void optimize_Click_1(object sender, RoutedEventArgs e)
+        {
+            var window = Window.GetWindow(this) as MainWindow;
+           window.BrowserOptimize();
+        }
+
+        public int progresspassvaluse { get; set; }
+        public string lastscanpassvaluse { get; set; }
+        private void UserControl_Loaded_1(object sender, RoutedEventArgs e)
+        {
+
+            try
+            {
+                show();
+
+
+
+                switch (progresspassvaluse)
+                {
+                    
+                    case 0:
+                        
+                        break;
+                    case 1:
+
+                        System.Windows.Media.Imaging.BitmapImage bitmap = new System.Windows.Media.Imaging.BitmapImage();
+                        bitmap.BeginInit();
+                        bitmap.UriSource = new System.Uri("menuicon/KKSoldaVio_31032021_04.png", UriKind.Relative);
+                        bitmap.EndInit();
+                        statusimg.Source = bitmap;
+                        lbloptimize.Visibility = Visibility.Visible;
+                        lblNotoptimize.Visibility = Visibility.Hidden;
+                        break;
+                        
+                    default:
+                        System.Windows.Media.Imaging.BitmapImage bitmap2 = new System.Windows.Media.Imaging.BitmapImage();
+                        bitmap2.BeginInit();
+                        bitmap2.UriSource = new System.Uri("menuicon/KKSoldaVio_31032021_05.png", UriKind.Relative);
+                        bitmap2.EndInit();
+                        statusimg.Source = bitmap2;
+                        lbloptimize.Visibility = Visibility.Hidden;
+                        lblNotoptimize.Visibility = Visibility.Visible;
+                        break;
+                }
+
+                if (lastscanpassvaluse != null)
+                    {
+                       string data = lastscanpassvaluse.ToString();
+
+                        if (data == "0")
+                        {
+                            lblbrowserstatus.Text = "";
+                        }
+                        else {
+                            lblbrowserstatus.Text =data;
+                        }
+                        
+                            
+                       
+                    }
+                    else
+                    {
+                        lblbrowserstatus.Text = "";
+                        
+                    }
+
+
+
+            }
+            catch
+            {
+                
+
+            }
+        }
+
+        public void show()
+        {
+            // Install
+            int a = getbrowser("Google Chrome");
+            if (a == 1)
+            {
+                ui2.IsEnabled = true;
+            }
+            else
+            {
+                ui2.IsEnabled = false;
+                ui2.Opacity = 0.5;
+            }
+
+
+            int b = getbrowser("Internet Explorer");
+            if (b == 1)
+            {
+                ui1.IsEnabled = true;
+            }
+            else
+            {
+                ui1.IsEnabled = false;
+                ui1.Opacity = 0.5;
+            }
+
+
+            int c = getbrowser("Mozilla Firefox");
+            if (c == 1)
+            {
+                 ui3.IsEnabled = true;
+            }
+            else
+            {
+                 ui3.IsEnabled = false;
+                 ui3.Opacity = 0.5;
+
+            }
+
+
+            int d = getbrowser1("Opera Stable");
+            if (d == 1)
+            {
+                    ui4.IsEnabled = true;
+            }
+            else
+            {
+                    ui4.IsEnabled = false;
+                    ui4.Opacity = 0.5;
+            }
+
+
+        }
+
+        public void browserstatus()
+        {
+
+        }
+
+        public static int getbrowser(string ProcessName)
+        {
+            int status = 0;
+            using (var key = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry32))
+            {
+                var browsers = key.OpenSubKey(@"SOFTWARE\Clients\StartMenuInternet");
+                if (browsers != null)
+                {
+                    foreach (string browserName in browsers.GetSubKeyNames())
+                    {
+                        if (browsers.OpenSubKey(browserName) != null)
+                        {
+                            if (browsers.OpenSubKey(browserName).OpenSubKey("shell") != null)
+                            {
+                                if (browsers.OpenSubKey(browserName).OpenSubKey("shell").OpenSubKey("open") != null)
+                                {
+
+                                    if (browsers.OpenSubKey(browserName).OpenSubKey("shell").OpenSubKey("open").OpenSubKey("command") != null)
+                                    {
+                                        var name = browsers.OpenSubKey(browserName).OpenSubKey("shell").OpenSubKey("open").OpenSubKey("command").GetValue(null) as string;
+                                        if (!string.IsNullOrEmpty(name))
+                                        {
+                                            name = name.Trim("\"".ToCharArray());
+                                            var value = browsers.OpenSubKey(browserName).GetValue(null);
+                                            if ((string)value == ProcessName)
+                                            {
+                                                status = 1;
+                                                
+
+                                            }
+
+
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+
+            return status;
+        }
+
+
+        //current user
+        public static int getbrowser1(string ProcessName)
+        {
+
+            int status = 0;
+            using (var key = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.CurrentUser, Microsoft.Win32.RegistryView.Registry32))
+            {
+                var browsers = key.OpenSubKey(@"SOFTWARE\Clients\StartMenuInternet");
+                if (browsers != null)
+                {
+                    foreach (string browserName in browsers.GetSubKeyNames())
+                    {
+                        if (browsers.OpenSubKey(browserName) != null)
+                        {
+                            if (browsers.OpenSubKey(browserName).OpenSubKey("shell") != null)
+                            {
+                                if (browsers.OpenSubKey(browserName).OpenSubKey("shell").OpenSubKey("open") != null)
+                                {
+
+                                    if (browsers.OpenSubKey(browserName).OpenSubKey("shell").OpenSubKey("open").OpenSubKey("command") != null)
+                                    {
+                                        var name = browsers.OpenSubKey(browserName).OpenSubKey("shell").OpenSubKey("open").OpenSubKey("command").GetValue(null) as string;
+                                        if (!string.IsNullOrEmpty(name))
+                                        {
+                                            name = name.Trim("\"".ToCharArray());
+                                            var value = browsers.OpenSubKey(browserName).GetValue(null);
+                                            if ((string)value == ProcessName)
+                                            {
+                                                status = 1;
+                                            }
+
+
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+
+            return status;
+
+        }
+    }
+
+    }

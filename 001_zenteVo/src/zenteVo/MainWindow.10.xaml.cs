@@ -1,0 +1,1225 @@
+using Microsoft.Toolkit.Uwp.Notifications;
+using System;
+using Microsoft.Win32.TaskScheduler;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Json;
+using System.Net.NetworkInformation;
+using System.Security.AccessControl;
+using System.Security.Cryptography;
+using System.Security.Principal;
+using System.ServiceProcess;
+using System.Text.Json;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Effects;
+using System.Windows.Threading;
+using cleaner;
+using cleaner.Helpers;
+using Application = System.Windows.Application;
+using DateTime = System.DateTime;
+using ListViewItem = System.Windows.Controls.ListViewItem;
+using MessageBox = System.Windows.MessageBox;
+using Path = System.IO.Path;
+using TextBox = System.Windows.Controls.TextBox;
+
+namespace zenteVo;
+
+public partial class MainWindow
+{
+	/// <summary>
+	/// Runs when the clean-all worker finishes. For each of the eight categories it decides whether
+	/// the result row is shown, writes the file count still on disk to that category's own registry
+	/// key, and sets the matching description text. It then shows either the nothing-fixed panel or
+	/// the freed-space summary.
+	/// </summary>
+	private void Clenallwork_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+	{
+		// The flag is deleted before being written, so an older value of any type is replaced by
+		// the string "off".
+		if (RegistryManager.GetString("ScanCheckFix") != null)
+		{
+			RegistryManager.Delete("ScanCheckFix");
+		}
+		RegistryManager.Set("ScanCheckFix", "off");
+		// Set to 1 as soon as any category shows a result row. At the end it selects the summary
+		// instead of the nothing-fixed panel, and it is never reset to 0 within this method.
+		var f = 0;
+		// A nonzero skip flag means the category took no part in this run. The else branch hides
+		// its row and stores a count of 0.
+		if (tempskip1 == 0)
+		{
+			// Text "0" means nothing in this category was cleaned. The row stays collapsed unless
+			// files still remain and the branches below make it visible.
+			if (temptotclen.Text == "0")
+			{
+				tempresult1.Visibility = Visibility.Collapsed;
+				// When the used count is not "0", the folder is rescanned. The row appears
+				// whenever files are found, and the subscan == 1 and other branches below set the
+				// same values.
+				if (temptotUsed.Text != "0")
+				{
+					// Directory.GetFiles throws if the folder is missing or access is denied.
+					// Nothing here catches that exception, so it would escape this completed
+					// handler.
+					var af2 = Directory.GetFiles(temp_file_path, "*.*", SearchOption.AllDirectories);
+					// The count stored below is the number of files left after cleaning. For
+					// example, 12 leftover files store 12 under "tottemp" and set the description
+					// to "12 " followed by the txtusedfile12 text.
+					if (af2.Count() != 0)
+						if (subscan == 1)
+						{
+							f = 1;
+							tempresult1.Visibility = Visibility.Visible;
+							var txtuse2 = Resources["txtusedfile"] as string;
+							tempresult1.UsedText = af2.Count() + " " + txtuse2;
+							tempresult1.FixText = "";
+							var a = af2.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui1.DescriptionText = a + " " + txtused12;
+							// Each count key is deleted and then written again, so the stored type
+							// always becomes the number passed in.
+							RegistryManager.Delete("tottemp");
+							RegistryManager.Set("tottemp", a);
+						}
+						else
+						{
+							f = 1;
+							tempresult1.Visibility = Visibility.Visible;
+							var txtused2 = Resources["txtusedfile"] as string;
+							tempresult1.UsedText = af2.Count() + " " + txtused2;
+							tempresult1.FixText = "";
+							var a = af2.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui1.DescriptionText = a + " " + txtused12;
+							RegistryManager.Delete("tottemp");
+							RegistryManager.Set("tottemp", a);
+						}
+					else
+					{
+						// With no files left, the description is cleared and 0 is stored, so a
+						// count from an earlier run never survives.
+						ui1.DescriptionText = "";
+						var b = 0;
+						RegistryManager.Delete("tottemp");
+						RegistryManager.Set("tottemp", b);
+					}
+				}
+				else if (subscan != 1)
+				{
+					var af2 = Directory.GetFiles(temp_file_path, "*.*", SearchOption.AllDirectories);
+					if (af2.Count() != 0)
+					{
+						f = 1;
+						tempresult1.Visibility = Visibility.Visible;
+						var txtused2 = Resources["txtusedfile"] as string;
+						tempresult1.UsedText = af2.Count() + " " + txtused2;
+						tempresult1.FixText = "";
+						var a = af2.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui1.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("tottemp");
+						RegistryManager.Set("tottemp", a);
+					}
+					else
+					{
+						ui1.DescriptionText = "";
+						var b = 0;
+						RegistryManager.Delete("tottemp");
+						RegistryManager.Set("tottemp", b);
+					}
+				}
+				else
+				{
+					var af2 = Directory.GetFiles(temp_file_path, "*.*", SearchOption.AllDirectories);
+					if (af2.Count() != 0)
+					{
+						var a = af2.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui1.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("tottemp");
+						RegistryManager.Set("tottemp", a);
+					}
+					else
+					{
+						ui1.DescriptionText = "";
+						var b = 0;
+						RegistryManager.Delete("tottemp");
+						RegistryManager.Set("tottemp", b);
+					}
+				}
+			}
+			else
+			{
+				f = 1;
+				tempresult1.Visibility = Visibility.Visible;
+				var txtitemsfix1 = Resources["txtitemsfix"] as string;
+				var txtused2 = Resources["txtusedfile"] as string;
+				tempresult1.FixText = temptotclen.Text + " " + txtitemsfix1;
+				if (temptotUsed.Text != "0")
+				{
+					// In this branch an empty folder leaves UsedText holding whatever it had
+					// before. Only the description and the stored count are reset.
+					var af = Directory.GetFiles(temp_file_path, "*.*", SearchOption.AllDirectories);
+					if (af.Count() != 0)
+					{
+						tempresult1.UsedText = af.Count() + " " + txtused2;
+						var a = af.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui1.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("tottemp");
+						RegistryManager.Set("tottemp", a);
+					}
+					else
+					{
+						ui1.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("tottemp");
+						RegistryManager.Set("tottemp", a);
+					}
+				}
+				else
+				{
+					ui1.DescriptionText = "";
+					var a = 0;
+					RegistryManager.Delete("tottemp");
+					RegistryManager.Set("tottemp", a);
+				}
+			}
+		}
+		else
+		{
+			// Skipped categories always end with an empty description, a stored 0 and a collapsed
+			// row.
+			ui1.DescriptionText = "";
+			var a = 0;
+			RegistryManager.Delete("tottemp");
+			RegistryManager.Set("tottemp", a);
+			tempresult1.Visibility = Visibility.Collapsed;
+		}
+
+		// The cache block follows the same decision table as the temp block, using temp_file_path1
+		// and the "totcache" key.
+		if (cacheskip1 == 0)
+		{
+			if (Cachetotclen.Text == "0")
+			{
+				cacheresult1.Visibility = Visibility.Collapsed;
+				if (CachetotUsed.Text != "0")
+				{
+					// The description repeats ToList().Count, which equals a. Each call walks the
+					// same array again.
+					var af1 = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+					if (af1.Count() != 0)
+						if (subscan == 1)
+						{
+							f = 1;
+							cacheresult1.Visibility = Visibility.Visible;
+							var txtused1 = Resources["txtusedfile"] as string;
+							cacheresult1.UsedText = af1.Count() + " " + txtused1;
+							cacheresult1.FixText = "";
+							var a = af1.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui2.DescriptionText = af1.ToList().Count + " " + txtused12;
+							RegistryManager.Delete("totcache");
+							RegistryManager.Set("totcache", a);
+						}
+						else
+						{
+							f = 1;
+							cacheresult1.Visibility = Visibility.Visible;
+							var txtused1 = Resources["txtusedfile"] as string;
+							cacheresult1.UsedText = af1.Count() + " " + txtused1;
+							cacheresult1.FixText = "";
+							var a = af1.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui2.DescriptionText = af1.ToList().Count + " " + txtused12;
+							RegistryManager.Delete("totcache");
+							RegistryManager.Set("totcache", a);
+						}
+					else
+					{
+						ui2.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totcache");
+						RegistryManager.Set("totcache", a);
+					}
+				}
+				else if (subscan != 1)
+				{
+					var af1 = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+					if (af1.Count() != 0)
+					{
+						f = 1;
+						cacheresult1.Visibility = Visibility.Visible;
+						var txtused1 = Resources["txtusedfile"] as string;
+						cacheresult1.UsedText = af1.Count() + " " + txtused1;
+						cacheresult1.FixText = "";
+						var a = af1.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui2.DescriptionText = af1.ToList().Count + " " + txtused12;
+						RegistryManager.Delete("totcache");
+						RegistryManager.Set("totcache", a);
+					}
+					else
+					{
+						ui2.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totcache");
+						RegistryManager.Set("totcache", a);
+					}
+				}
+				else
+				{
+					var af1 = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+					if (af1.Count() != 0)
+					{
+						var a = af1.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui2.DescriptionText = af1.ToList().Count + " " + txtused12;
+						RegistryManager.Delete("totcache");
+						RegistryManager.Set("totcache", a);
+					}
+					else
+					{
+						ui2.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totcache");
+						RegistryManager.Set("totcache", a);
+					}
+				}
+			}
+			else
+			{
+				f = 1;
+				cacheresult1.Visibility = Visibility.Visible;
+				var txtitemsfix1 = Resources["txtitemsfix"] as string;
+				cacheresult1.FixText = Cachetotclen.Text + " " + txtitemsfix1;
+				var txtused1 = Resources["txtusedfile"] as string;
+				if (CachetotUsed.Text != "0")
+				{
+					var af1 = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+					if (af1.Count() != 0)
+					{
+						cacheresult1.UsedText = af1.Count() + " " + txtused1;
+						var a = af1.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui2.DescriptionText = af1.ToList().Count + " " + txtused12;
+						RegistryManager.Delete("totcache");
+						RegistryManager.Set("totcache", a);
+					}
+					else
+					{
+						ui2.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totcache");
+						RegistryManager.Set("totcache", a);
+					}
+				}
+				else
+				{
+					ui2.DescriptionText = "";
+					var a = 0;
+					RegistryManager.Delete("totcache");
+					RegistryManager.Set("totcache", a);
+				}
+			}
+		}
+		else
+		{
+			cacheresult1.Visibility = Visibility.Collapsed;
+			ui2.DescriptionText = "";
+			var a = 0;
+			RegistryManager.Delete("totcache");
+			RegistryManager.Set("totcache", a);
+		}
+
+		// The search-history block follows the same decision table, using the Searchhistory folder
+		// and the "totSearch" key.
+		if (searchskip1 == 0)
+		{
+			if (Searchtotclen.Text == "0")
+			{
+				searchresult1.Visibility = Visibility.Collapsed;
+				if (SearchtotUsed.Text != "0")
+				{
+					var af5 = Directory.GetFiles(Searchhistory, "*.*", SearchOption.AllDirectories);
+					if (af5.Count() != 0)
+						if (subscan == 1)
+						{
+							f = 1;
+							searchresult1.Visibility = Visibility.Visible;
+							var txtused5 = Resources["txtusedfile"] as string;
+							searchresult1.UsedText = af5.Count() + " " + txtused5;
+							searchresult1.FixText = "";
+							var a = af5.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui3.DescriptionText = a + " " + txtused12;
+							RegistryManager.Delete("totSearch");
+							RegistryManager.Set("totSearch", a);
+						}
+						else
+						{
+							f = 1;
+							searchresult1.Visibility = Visibility.Visible;
+							var txtused5 = Resources["txtusedfile"] as string;
+							searchresult1.UsedText = af5.Count() + " " + txtused5;
+							searchresult1.FixText = "";
+							var a = af5.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui3.DescriptionText = a + " " + txtused12;
+							RegistryManager.Delete("totSearch");
+							RegistryManager.Set("totSearch", a);
+						}
+					else
+					{
+						ui3.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totSearch");
+						RegistryManager.Set("totSearch", a);
+					}
+				}
+				else if (subscan != 1)
+				{
+					var af5 = Directory.GetFiles(Searchhistory, "*.*", SearchOption.AllDirectories);
+					if (af5.Count() != 0)
+					{
+						f = 1;
+						searchresult1.Visibility = Visibility.Visible;
+						var txtused5 = Resources["txtusedfile"] as string;
+						searchresult1.UsedText = af5.Count() + " " + txtused5;
+						searchresult1.FixText = "";
+						var a = af5.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui3.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totSearch");
+						RegistryManager.Set("totSearch", a);
+					}
+					else
+					{
+						ui3.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totSearch");
+						RegistryManager.Set("totSearch", a);
+					}
+				}
+				else
+				{
+					var af5 = Directory.GetFiles(Searchhistory, "*.*", SearchOption.AllDirectories);
+					if (af5.Count() != 0)
+					{
+						var a = af5.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui3.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totSearch");
+						RegistryManager.Set("totSearch", a);
+					}
+					else
+					{
+						ui3.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totSearch");
+						RegistryManager.Set("totSearch", a);
+					}
+				}
+			}
+			else
+			{
+				f = 1;
+				searchresult1.Visibility = Visibility.Visible;
+				var txtitemsfix1 = Resources["txtitemsfix"] as string;
+				searchresult1.FixText = Searchtotclen.Text + " " + txtitemsfix1;
+				var txtused5 = Resources["txtusedfile"] as string;
+				if (SearchtotUsed.Text != "0")
+				{
+					var af5 = Directory.GetFiles(Searchhistory, "*.*", SearchOption.AllDirectories);
+					if (af5.Count() != 0)
+					{
+						searchresult1.UsedText = af5.Count() + " " + txtused5;
+						var a = af5.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui3.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totSearch");
+						RegistryManager.Set("totSearch", a);
+					}
+					else
+					{
+						ui3.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totSearch");
+						RegistryManager.Set("totSearch", a);
+					}
+				}
+				else
+				{
+					ui3.DescriptionText = "";
+					var a = 0;
+					RegistryManager.Delete("totSearch");
+					RegistryManager.Set("totSearch", a);
+				}
+			}
+		}
+		else
+		{
+			searchresult1.Visibility = Visibility.Collapsed;
+			ui3.DescriptionText = "";
+			var a = 0;
+			RegistryManager.Delete("totSearch");
+			RegistryManager.Set("totSearch", a);
+		}
+
+		// The log block counts only files matching "*.log" under Log2, in every subfolder, so
+		// other files in those folders never reach the stored count.
+		if (Logskip1 == 0)
+		{
+			if (Logtotclen.Text == "0")
+			{
+				logresult1.Visibility = Visibility.Collapsed;
+				if (LogtotUsed.Text != "0")
+				{
+					// The same "*.log" filter is used in every branch, so the shown and stored
+					// counts always agree.
+					var af4 = Directory.GetFiles(Log2, "*.log", SearchOption.AllDirectories);
+					if (af4.Count() != 0)
+						if (subscan == 1)
+						{
+							f = 1;
+							logresult1.Visibility = Visibility.Visible;
+							var txtused4 = Resources["txtusedfile"] as string;
+							logresult1.UsedText = af4.Count() + " " + txtused4;
+							logresult1.FixText = "";
+							var a = af4.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui4.DescriptionText = a + " " + txtused12;
+							RegistryManager.Delete("totLog");
+							RegistryManager.Set("totLog", a);
+						}
+						else
+						{
+							f = 1;
+							logresult1.Visibility = Visibility.Visible;
+							var txtused4 = Resources["txtusedfile"] as string;
+							logresult1.UsedText = af4.Count() + " " + txtused4;
+							logresult1.FixText = "";
+							var a = af4.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui4.DescriptionText = a + " " + txtused12;
+							RegistryManager.Delete("totLog");
+							RegistryManager.Set("totLog", a);
+						}
+					else
+					{
+						ui4.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totLog");
+						RegistryManager.Set("totLog", a);
+					}
+				}
+				else if (subscan != 1)
+				{
+					var af4 = Directory.GetFiles(Log2, "*.log", SearchOption.AllDirectories);
+					if (af4.Count() != 0)
+					{
+						f = 1;
+						logresult1.Visibility = Visibility.Visible;
+						var txtused4 = Resources["txtusedfile"] as string;
+						logresult1.UsedText = af4.Count() + " " + txtused4;
+						logresult1.FixText = "";
+						var a = af4.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui4.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totLog");
+						RegistryManager.Set("totLog", a);
+					}
+					else
+					{
+						ui4.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totLog");
+						RegistryManager.Set("totLog", a);
+					}
+				}
+				else
+				{
+					var af4 = Directory.GetFiles(Log2, "*.log", SearchOption.AllDirectories);
+					if (af4.Count() != 0)
+					{
+						var a = af4.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui4.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totLog");
+						RegistryManager.Set("totLog", a);
+					}
+					else
+					{
+						ui4.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totLog");
+						RegistryManager.Set("totLog", a);
+					}
+				}
+			}
+			else
+			{
+				f = 1;
+				logresult1.Visibility = Visibility.Visible;
+				var txtitemsfix1 = Resources["txtitemsfix"] as string;
+				logresult1.FixText = Logtotclen.Text + " " + txtitemsfix1;
+				var txtused4 = Resources["txtusedfile"] as string;
+				if (LogtotUsed.Text != "0")
+				{
+					var af4 = Directory.GetFiles(Log2, "*.log", SearchOption.AllDirectories);
+					if (af4.Count() != 0)
+					{
+						logresult1.UsedText = af4.Count() + " " + txtused4;
+						var a = af4.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui4.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totLog");
+						RegistryManager.Set("totLog", a);
+					}
+					else
+					{
+						ui4.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totLog");
+						RegistryManager.Set("totLog", a);
+					}
+				}
+				else
+				{
+					ui4.DescriptionText = "";
+					var a = 0;
+					RegistryManager.Delete("totLog");
+					RegistryManager.Set("totLog", a);
+				}
+			}
+		}
+		else
+		{
+			logresult1.Visibility = Visibility.Collapsed;
+			ui4.DescriptionText = "";
+			var a = 0;
+			RegistryManager.Delete("totLog");
+			RegistryManager.Set("totLog", a);
+		}
+
+		// The prefetch block counts only "*.pf" files and stores them under "totprefetch".
+		if (prefetchskip1 == 0)
+		{
+			if (Prefetchtotclen.Text == "0")
+			{
+				Prefetchresult1.Visibility = Visibility.Collapsed;
+				if (PrefetchtotUsed.Text != "0")
+				{
+					// In this branch, when no .pf files are found, there is no else step. The
+					// description and "totprefetch" keep their previous values.
+					var af3 = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+					if (af3.Count() != 0)
+						if (subscan == 1)
+						{
+							f = 1;
+							Prefetchresult1.Visibility = Visibility.Visible;
+							var txtused3 = Resources["txtusedfile"] as string;
+							Prefetchresult1.UsedText = af3.Count() + " " + txtused3;
+							Prefetchresult1.FixText = "";
+							var a = af3.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui5.DescriptionText = a + " " + txtused12;
+							RegistryManager.Delete("totprefetch");
+							RegistryManager.Set("totprefetch", a);
+						}
+						else
+						{
+							f = 1;
+							Prefetchresult1.Visibility = Visibility.Visible;
+							var txtused3 = Resources["txtusedfile"] as string;
+							Prefetchresult1.UsedText = af3.Count() + " " + txtused3;
+							Prefetchresult1.FixText = "";
+							var a = af3.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui5.DescriptionText = a + " " + txtused12;
+							RegistryManager.Delete("totprefetch");
+							RegistryManager.Set("totprefetch", a);
+						}
+				}
+				else if (subscan != 1)
+				{
+					var af3 = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+					if (af3.Count() != 0)
+					{
+						f = 1;
+						Prefetchresult1.Visibility = Visibility.Visible;
+						var txtused3 = Resources["txtusedfile"] as string;
+						Prefetchresult1.UsedText = af3.Count() + " " + txtused3;
+						Prefetchresult1.FixText = "";
+						var a = af3.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui5.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totprefetch");
+						RegistryManager.Set("totprefetch", a);
+					}
+					else
+					{
+						ui5.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totprefetch");
+						RegistryManager.Set("totprefetch", a);
+					}
+				}
+				else
+				{
+					var af3 = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+					if (af3.Count() != 0)
+					{
+						var a = af3.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui5.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totprefetch");
+						RegistryManager.Set("totprefetch", a);
+					}
+					else
+					{
+						ui5.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totprefetch");
+						RegistryManager.Set("totprefetch", a);
+					}
+				}
+			}
+			else
+			{
+				f = 1;
+				Prefetchresult1.Visibility = Visibility.Visible;
+				var txtitemsfix1 = Resources["txtitemsfix"] as string;
+				Prefetchresult1.FixText = Prefetchtotclen.Text + " " + txtitemsfix1;
+				var txtused3 = Resources["txtusedfile"] as string;
+				if (PrefetchtotUsed.Text != "0")
+				{
+					var af3 = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+					if (af3.Count() != 0)
+					{
+						Prefetchresult1.UsedText = af3.Count() + " " + txtused3;
+						var a = af3.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui5.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totprefetch");
+						RegistryManager.Set("totprefetch", a);
+					}
+					else
+					{
+						ui5.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totprefetch");
+						RegistryManager.Set("totprefetch", a);
+					}
+				}
+				else
+				{
+					var af3 = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+					if (af3.Count() != 0)
+					{
+						Prefetchresult1.UsedText = af3.Count() + " " + txtused3;
+						var a = af3.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui5.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totprefetch");
+						RegistryManager.Set("totprefetch", a);
+					}
+					else
+					{
+						ui5.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totprefetch");
+						RegistryManager.Set("totprefetch", a);
+					}
+				}
+			}
+		}
+		else
+		{
+			Prefetchresult1.Visibility = Visibility.Collapsed;
+			ui5.DescriptionText = "";
+			var a = 0;
+			RegistryManager.Delete("totprefetch");
+			RegistryManager.Set("totprefetch", a);
+		}
+
+		// The recent-files block stores its count under "totrecent". It rescans in every branch
+		// that is not skipped, including when the used counter is "0".
+		if (RecentFileskip1 == 0)
+		{
+			if (Recenttotclen.Text == "0")
+			{
+				recentresult1.Visibility = Visibility.Collapsed;
+				if (RecenttotUsed.Text != "0")
+				{
+					var af6 = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+					if (af6.Count() != 0)
+						if (subscan == 1)
+						{
+							f = 1;
+							recentresult1.Visibility = Visibility.Visible;
+							var txtused6 = Resources["txtusedfile"] as string;
+							recentresult1.UsedText = af6.Count() + " " + txtused6;
+							recentresult1.FixText = "";
+							var a = af6.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui6.DescriptionText = a + " " + txtused12;
+							RegistryManager.Delete("totrecent");
+							RegistryManager.Set("totrecent", a);
+						}
+						else
+						{
+							f = 1;
+							recentresult1.Visibility = Visibility.Visible;
+							var txtused6 = Resources["txtusedfile"] as string;
+							recentresult1.UsedText = af6.Count() + " " + txtused6;
+							recentresult1.FixText = "";
+							var a = af6.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui6.DescriptionText = a + " " + txtused12;
+							RegistryManager.Delete("totrecent");
+							RegistryManager.Set("totrecent", a);
+						}
+					else
+					{
+						ui6.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totrecent");
+						RegistryManager.Set("totrecent", a);
+					}
+				}
+				else if (subscan != 1)
+				{
+					var af6 = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+					if (af6.Count() != 0)
+					{
+						f = 1;
+						recentresult1.Visibility = Visibility.Visible;
+						var txtused6 = Resources["txtusedfile"] as string;
+						recentresult1.UsedText = af6.Count() + " " + txtused6;
+						recentresult1.FixText = "";
+						var a = af6.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui6.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totrecent");
+						RegistryManager.Set("totrecent", a);
+					}
+					else
+					{
+						ui6.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totrecent");
+						RegistryManager.Set("totrecent", a);
+					}
+				}
+				else
+				{
+					var af6 = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+					if (af6.Count() != 0)
+					{
+						var a = af6.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui6.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totrecent");
+						RegistryManager.Set("totrecent", a);
+					}
+					else
+					{
+						ui6.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totrecent");
+						RegistryManager.Set("totrecent", a);
+					}
+				}
+			}
+			else
+			{
+				f = 1;
+				recentresult1.Visibility = Visibility.Visible;
+				var txtitemsfix1 = Resources["txtitemsfix"] as string;
+				recentresult1.FixText = Recenttotclen.Text + " " + txtitemsfix1;
+				var txtused6 = Resources["txtusedfile"] as string;
+				if (RecenttotUsed.Text != "0")
+				{
+					var af6 = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+					if (af6.Count() != 0)
+					{
+						recentresult1.UsedText = af6.Count() + " " + txtused6;
+						var a = af6.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui6.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totrecent");
+						RegistryManager.Set("totrecent", a);
+					}
+					else
+					{
+						ui6.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totrecent");
+						RegistryManager.Set("totrecent", a);
+					}
+				}
+				else
+				{
+					var af6 = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+					if (af6.Count() != 0)
+					{
+						f = 1;
+						recentresult1.Visibility = Visibility.Visible;
+						var txtused7 = Resources["txtusedfile"] as string;
+						recentresult1.UsedText = af6.Count() + " " + txtused7;
+						recentresult1.FixText = "";
+						var a = af6.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui6.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totrecent");
+						RegistryManager.Set("totrecent", a);
+					}
+					else
+					{
+						ui6.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totrecent");
+						RegistryManager.Set("totrecent", a);
+					}
+				}
+			}
+		}
+		else
+		{
+			recentresult1.Visibility = Visibility.Collapsed;
+			ui6.DescriptionText = "";
+			var a = 0;
+			RegistryManager.Delete("totrecent");
+			RegistryManager.Set("totrecent", a);
+		}
+
+
+		// The error-report block scans windowsErrorReporting with every file pattern and stores
+		// the count under "totwindowsError".
+		if (ErrorReportingskip1 == 0)
+		{
+			if (Errortotclen.Text == "0")
+			{
+				errorresult1.Visibility = Visibility.Collapsed;
+				if (ErrortotUsed.Text != "0")
+				{
+					var af8 = Directory.GetFiles(windowsErrorReporting, "*.*", SearchOption.AllDirectories);
+					if (af8.Count() != 0)
+						if (subscan == 1)
+						{
+							f = 1;
+							errorresult1.Visibility = Visibility.Visible;
+							var txtused8 = Resources["txtusedfile"] as string;
+							errorresult1.UsedText = af8.Count() + " " + txtused8;
+							errorresult1.FixText = "";
+							var a = af8.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui7.DescriptionText = a + " " + txtused12;
+							RegistryManager.Delete("totwindowsError");
+							RegistryManager.Set("totwindowsError", a);
+						}
+						else
+						{
+							f = 1;
+							errorresult1.Visibility = Visibility.Visible;
+							var txtused8 = Resources["txtusedfile"] as string;
+							errorresult1.UsedText = af8.Count() + " " + txtused8;
+							errorresult1.FixText = "";
+							var a = af8.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui7.DescriptionText = a + " " + txtused12;
+							RegistryManager.Delete("totwindowsError");
+							RegistryManager.Set("totwindowsError", a);
+						}
+					else
+					{
+						ui7.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totwindowsError");
+						RegistryManager.Set("totwindowsError", a);
+					}
+				}
+				else if (subscan != 1)
+				{
+					var af8 = Directory.GetFiles(windowsErrorReporting, "*.*", SearchOption.AllDirectories);
+					if (af8.Count() != 0)
+					{
+						f = 1;
+						errorresult1.Visibility = Visibility.Visible;
+						var txtused8 = Resources["txtusedfile"] as string;
+						errorresult1.UsedText = af8.Count() + " " + txtused8;
+						errorresult1.FixText = "";
+						var a = af8.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui7.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totwindowsError");
+						RegistryManager.Set("totwindowsError", a);
+					}
+					else
+					{
+						ui7.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totwindowsError");
+						RegistryManager.Set("totwindowsError", a);
+					}
+				}
+				else
+				{
+					var af8 = Directory.GetFiles(windowsErrorReporting, "*.*", SearchOption.AllDirectories);
+					if (af8.Count() != 0)
+					{
+						var a = af8.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui7.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totwindowsError");
+						RegistryManager.Set("totwindowsError", a);
+					}
+					else
+					{
+						ui7.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totwindowsError");
+						RegistryManager.Set("totwindowsError", a);
+					}
+				}
+			}
+			else
+			{
+				f = 1;
+				errorresult1.Visibility = Visibility.Visible;
+				var txtitemsfix1 = Resources["txtitemsfix"] as string;
+				errorresult1.FixText = Errortotclen.Text + " " + txtitemsfix1;
+				var txtused8 = Resources["txtusedfile"] as string;
+				if (ErrortotUsed.Text != "0")
+				{
+					var af8 = Directory.GetFiles(windowsErrorReporting, "*.*", SearchOption.AllDirectories);
+					if (af8.Count() != 0)
+					{
+						errorresult1.UsedText = af8.Count() + " " + txtused8;
+						var a = af8.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui7.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totwindowsError");
+						RegistryManager.Set("totwindowsError", a);
+					}
+					else
+					{
+						ui7.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totwindowsError");
+						RegistryManager.Set("totwindowsError", a);
+					}
+				}
+				else
+				{
+					ui7.DescriptionText = "";
+					var a = 0;
+					RegistryManager.Delete("totwindowsError");
+					RegistryManager.Set("totwindowsError", a);
+				}
+			}
+		}
+		else
+		{
+			errorresult1.Visibility = Visibility.Collapsed;
+			ui7.DescriptionText = "";
+			var a = 0;
+			RegistryManager.Delete("totwindowsError");
+			RegistryManager.Set("totwindowsError", a);
+		}
+
+		// The thumbnail block scans ThumbnailCache and stores the count under "totThumbnail". The
+		// row control keeps its own spelling, thumbnialresult1.
+		if (Thumbnailskip1 == 0)
+		{
+			if (Thumbnailtotclen.Text == "0")
+			{
+				thumbnialresult1.Visibility = Visibility.Collapsed;
+				if (ThumbnailtotUsed.Text != "0")
+				{
+					var af9 = Directory.GetFiles(ThumbnailCache, "*.*", SearchOption.AllDirectories);
+					if (af9.Count() != 0)
+						if (subscan == 1)
+						{
+							f = 1;
+							thumbnialresult1.Visibility = Visibility.Visible;
+							var txtused9 = Resources["txtusedfile"] as string;
+							thumbnialresult1.UsedText = af9.Count() + " " + txtused9;
+							thumbnialresult1.FixText = "";
+							var a = af9.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui8.DescriptionText = a + " " + txtused12;
+							RegistryManager.Delete("totThumbnail");
+							RegistryManager.Set("totThumbnail", a);
+						}
+						else
+						{
+							f = 1;
+							thumbnialresult1.Visibility = Visibility.Visible;
+							var txtused9 = Resources["txtusedfile"] as string;
+							thumbnialresult1.UsedText = af9.Count() + " " + txtused9;
+							thumbnialresult1.FixText = "";
+							var a = af9.ToList().Count;
+							var txtused12 = Resources["txtusedfile12"] as string;
+							ui8.DescriptionText = a + " " + txtused12;
+							RegistryManager.Delete("totThumbnail");
+							RegistryManager.Set("totThumbnail", a);
+						}
+					else
+					{
+						ui8.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totThumbnail");
+						RegistryManager.Set("totThumbnail", a);
+					}
+				}
+				else if (subscan != 1)
+				{
+					var af9 = Directory.GetFiles(ThumbnailCache, "*.*", SearchOption.AllDirectories);
+					if (af9.Count() != 0)
+					{
+						f = 1;
+						thumbnialresult1.Visibility = Visibility.Visible;
+						var txtused9 = Resources["txtusedfile"] as string;
+						thumbnialresult1.UsedText = af9.Count() + " " + txtused9;
+						thumbnialresult1.FixText = "";
+						var a = af9.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui8.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totThumbnail");
+						RegistryManager.Set("totThumbnail", a);
+					}
+					else
+					{
+						ui8.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totThumbnail");
+						RegistryManager.Set("totThumbnail", a);
+					}
+				}
+				else
+				{
+					var af9 = Directory.GetFiles(ThumbnailCache, "*.*", SearchOption.AllDirectories);
+					if (af9.Count() != 0)
+					{
+						var a = af9.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui8.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totThumbnail");
+						RegistryManager.Set("totThumbnail", a);
+					}
+					else
+					{
+						ui8.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totThumbnail");
+						RegistryManager.Set("totThumbnail", a);
+					}
+				}
+			}
+			else
+			{
+				f = 1;
+				thumbnialresult1.Visibility = Visibility.Visible;
+				var txtitemsfix1 = Resources["txtitemsfix"] as string;
+				thumbnialresult1.FixText = Thumbnailtotclen.Text + " " + txtitemsfix1;
+				var txtused9 = Resources["txtusedfile"] as string;
+				if (ThumbnailtotUsed.Text != "0")
+				{
+					var af9 = Directory.GetFiles(ThumbnailCache, "*.*", SearchOption.AllDirectories);
+					if (af9.Count() != 0)
+					{
+						thumbnialresult1.UsedText = af9.Count() + " " + txtused9;
+						var a = af9.ToList().Count;
+						var txtused12 = Resources["txtusedfile12"] as string;
+						ui8.DescriptionText = a + " " + txtused12;
+						RegistryManager.Delete("totThumbnail");
+						RegistryManager.Set("totThumbnail", a);
+					}
+					else
+					{
+						ui8.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totThumbnail");
+						RegistryManager.Set("totThumbnail", a);
+					}
+				}
+				else
+				{
+					ui8.DescriptionText = "";
+					var a = 0;
+					RegistryManager.Delete("totThumbnail");
+					RegistryManager.Set("totThumbnail", a);
+				}
+			}
+		}
+		else
+		{
+			thumbnialresult1.Visibility = Visibility.Collapsed;
+			ui8.DescriptionText = "";
+			var a = 0;
+			RegistryManager.Delete("totThumbnail");
+			RegistryManager.Set("totThumbnail", a);
+		}
+
+		// f is still 0 only when no category row became visible. In that case the nothing-fixed
+		// notice replaces the freed-size line.
+		if (f == 0)
+		{
+			notfix.Visibility = Visibility.Visible;
+			totitem2.Visibility = Visibility.Collapsed;
+			totitem1.Text = "";
+		}
+		else
+		{
+			totitem2.Visibility = Visibility.Visible;
+			var txtfreeSize = Resources["txtfreeSize"] as string;
+			var sizetotalsizec = ToFileSize(Convert.ToDouble(totalfileSize.Text));
+			totitem2.Text = txtfreeSize + " " + sizetotalsizec;
+			var txtitemsfix = Resources["txtitemsfixcom"] as string;
+			totitem1.Text = txtitemsfix;
+
+			// The notification count comes from the items in logfilelist, not from the
+			// per-category counts stored above.
+			var Counttotal = logfilelist.Items.Count;
+			var optimizefix2 = RegistryManager.GetString("optimizefix");
+			// The popup appears only when the registry value is exactly the string "1" and at
+			// least one item is listed. A missing value returns something other than "1", so no
+			// popup is shown.
+			if (optimizefix2 == "1" && Counttotal > 0)
+			{
+				var txtitemsfixnotify = Resources["txtitemsfix"] as string;
+				new Notificationpopup(Counttotal + " " + txtitemsfixnotify).Show();
+			}
+
+			statusscan();
+			lastscaning();
+			CleenPanel.Visibility = Visibility.Hidden;
+			Finishpanel.Visibility = Visibility.Visible;
+			// A new worker is created on every call, so IsBusy is false at this point and the
+			// handlers are attached to this instance only.
+			Clentextallwork = new BackgroundWorker();
+			if (!Clentextallwork.IsBusy)
+			{
+				Clentextallwork.DoWork += Clentextallwork_DoWork;
+				Clentextallwork.RunWorkerCompleted += Clentextallwork_RunWorkerCompleted;
+				Clentextallwork.WorkerSupportsCancellation = true;
+				// The text worker starts after the finish panel is already visible, so its
+				// completion handler runs after this method has returned.
+				Clentextallwork.RunWorkerAsync();
+			}
+		}
+
+		// These steps run for both outcomes. When f is 1 they run a second time, after the ones
+		// above.
+		statusscan();
+		lastscaning();
+		CleenPanel.Visibility = Visibility.Hidden;
+		Finishpanel.Visibility = Visibility.Visible;
+	}
+}

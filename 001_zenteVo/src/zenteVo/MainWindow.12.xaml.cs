@@ -1,0 +1,724 @@
+using System.IO;
+using cleaner;
+using cleaner.Helpers;
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using Microsoft.Win32;
+using System.Windows.Media;
+using System.Windows.Threading;
+using System.Linq;
+using System.Threading;
+using System.ComponentModel;
+
+namespace zenteVo {
+    public partial class MainWindow {
+        /// <summary>
+        /// Starts the browser scan chain. Only the first browser that is enabled and has at least
+        /// one option set is started here. Each worker's completion handler then starts the next
+        /// browser in the order Chrome, Internet Explorer, Firefox, Opera, and the chain ends with
+        /// lastscan.
+        /// </summary>
+        public void BrowserOptimize() {
+            browsehide();
+            listBoxChorm.Items.Clear();
+            listBoxEdge.Items.Clear();
+            listBoxfirefox.Items.Clear();
+            listBoxopera.Items.Clear();
+            backbrowserpanel.Visibility = Visibility.Collapsed;
+            browseritem.Visibility = Visibility.Collapsed;
+            listBoxChorm.Visibility = Visibility.Collapsed;
+            listBoxEdge.Visibility = Visibility.Collapsed;
+            listBoxfirefox.Visibility = Visibility.Collapsed;
+            listBoxopera.Visibility = Visibility.Collapsed;
+          
+
+            Explorerresult.Visibility = Visibility.Collapsed;
+            Chromeresult.Visibility = Visibility.Collapsed;
+            Firefoxresult.Visibility = Visibility.Collapsed;
+            Operaresult.Visibility = Visibility.Collapsed;
+
+            // The stop button and result area must be visible before any worker starts, because
+            // the workers' completion handlers assume these panels are showing.
+            AllStop.Visibility = Visibility.Visible;
+            Browserscanresult.Visibility = Visibility.Visible;
+            BrowserSummarypanel.Visibility=Visibility.Hidden;
+            // Reset all skip and stop flags on every run. A value left at 1 from an earlier run
+            // would make a completion handler treat a fresh run as stopped or skipped.
+            scan = 1;
+            Browsescanstop = 0;
+            Chormskip1 = 0;
+            internetskip1 = 0;
+            mozilaskip1 = 0;
+            operskip1 = 0;
+            var resources = this.Resources["BrowserScanopen"];
+            var storyboard = (System.Windows.Media.Animation.Storyboard)resources;
+            storyboard.Begin();
+            // The per-browser totals are cleared to "0" because later code parses them as numbers.
+            // An empty string here would break the running totals.
+            Chrometotfile.Content = "0";
+            internettotfile.Content = "0";
+            Firefoxtotfile.Content = "0";
+            Operatotfile.Content = "0";
+            Browsertotitem.Text = "0";
+            // 11 marks Chrome. Later branches set 12, 13 and 14 for Internet Explorer, Firefox and
+            // Opera.
+            Browsescantype = 11;
+            
+            if (Google) {
+                if (goog || goog1 || goog2 || goog3 || goog4) {
+
+                    #region scanning
+                    // The value is deleted before it is written, so "browserCheck" always ends as
+                    // "on" whatever was stored there before.
+                    if (RegistryManager.Get("browserCheck") != null) {
+                        RegistryManager.Delete("browserCheck");
+                    }
+                    RegistryManager.Set("browserCheck", "on");
+
+                    Chromeresult.Visibility = Visibility.Visible;
+                    Chromeskip.Visibility = Visibility.Visible;
+                    var txtScanning = this.Resources["txtScanning"] as string;
+                    BrowsersearchFiletype.Text = txtScanning+" - Chrome Browser";
+                    Chromefilecount.Content = "0";
+                    Chrometotmb.Text = "0";
+                    // #454D73 highlights the browser that is being scanned. The completion handler
+                    // sets it back to #2A374B.
+                    Chrome.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#454D73"));
+                    ChromeCircleload.Visibility = Visibility.Visible;
+                    Browsermaincircle.Value = 0;
+                    // A new worker is created for each run, so the handlers below are attached
+                    // exactly once. IsBusy on a brand-new worker is always false.
+                    MyWorker = new BackgroundWorker();
+
+                    if (!MyWorker.IsBusy) {
+                        MyWorker.DoWork += new DoWorkEventHandler(MyWorker_DoWork);
+                        MyWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MyWorker_RunWorkerCompleted);
+                        MyWorker.WorkerSupportsCancellation = true;
+                        MyWorker.RunWorkerAsync();
+                    }
+                    #endregion scanning
+
+                }//if
+
+            }//chrome
+            else if (Internet) {
+                if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) {
+
+                    #region scanning
+                    if (RegistryManager.Get("browserCheck") != null) {
+                        RegistryManager.Delete("browserCheck");
+                    }
+                    RegistryManager.Set("browserCheck", "on");
+
+                    Explorerresult.Visibility = Visibility.Visible;
+                    Explorerskip.Visibility = Visibility.Visible;
+                    var txtScanning = this.Resources["txtScanning"] as string;
+                    BrowsersearchFiletype.Text = txtScanning+" -Internet Explorer";
+                    // Browsescantype is also set here, because this branch can be the first one
+                    // taken when Chrome is not enabled.
+                    Browsescantype = 12;
+                    internetfilecount.Content = "0";
+                    internettotmb.Text = "0";
+
+
+                    internet.Background = new SolidColorBrush((Color)
+                                     ColorConverter.ConvertFromString("#454D73"));
+                    internetCircleload.Visibility = Visibility.Visible;
+                    Browsermaincircle.Value = 0;
+                    InternetexplWorker = new BackgroundWorker();
+                   
+
+                    if (!InternetexplWorker.IsBusy) {
+                        InternetexplWorker.DoWork += new DoWorkEventHandler(InternetexplWorker_DoWork);
+                        InternetexplWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(InternetexplWorker_RunWorkerCompleted);
+                        InternetexplWorker.WorkerSupportsCancellation = true;
+
+                        InternetexplWorker.RunWorkerAsync();
+                    }
+                    #endregion scanning
+
+                }//if
+
+            }//explorer
+          else if(Firefox) {
+                if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5) {
+
+                    #region scanning
+                    if (RegistryManager.Get("browserCheck") != null) {
+                        RegistryManager.Delete("browserCheck");
+                    }
+                    RegistryManager.Set("browserCheck", "on");
+
+                    Firefoxresult.Visibility = Visibility.Visible;
+                    var txtScanning = this.Resources["txtScanning"] as string;
+                    BrowsersearchFiletype.Text = txtScanning+" - Mozilla Firefox";
+                    Firefoxskip.Visibility = Visibility.Visible;
+                    Browsescantype = 13;
+                    Firefoxfilecount.Content = "0";
+                    Firefoxtotmb.Text = "0";
+                
+
+                    FirefoxFile.Background = new SolidColorBrush((Color)
+                                     ColorConverter.ConvertFromString("#454D73"));
+                    FirefoxCircleload.Visibility = Visibility.Visible;
+                    Browsermaincircle.Value = 0;
+                   
+                    // This branch uses the existing MozillaWorker instance instead of creating a
+                    // new one as the Chrome and Internet Explorer branches do.
+                    if (!MozillaWorker.IsBusy) {
+                        MozillaWorker.DoWork += new DoWorkEventHandler(MozillaWorker_DoWork);
+                        MozillaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MozillaWorker_RunWorkerCompleted);
+                        MozillaWorker.WorkerSupportsCancellation = true;
+
+                        MozillaWorker.RunWorkerAsync();
+                    }
+                    #endregion scanning
+
+                }//if
+
+            }//Firefox
+          else if (Opera) {
+                if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5) {
+
+                    #region scanning
+                    if (RegistryManager.Get("browserCheck") != null) {
+                        RegistryManager.Delete("browserCheck");
+                    }
+                    RegistryManager.Set("browserCheck", "on");
+                    Operaresult.Visibility = Visibility.Visible;
+                    var txtScanning = this.Resources["txtScanning"] as string;
+                    BrowsersearchFiletype.Text = txtScanning+" - Opera Stable";
+                    Operaskip.Visibility = Visibility.Visible;
+                    Browsescantype = 14;
+                    Operafilecount.Content = "0";
+                    Operatotmb.Text = "0";
+                  
+
+                    OperaFile.Background = new SolidColorBrush((Color)
+                                     ColorConverter.ConvertFromString("#454D73"));
+                    OperaCircleload.Visibility = Visibility.Visible;
+                    Browsermaincircle.Value = 0;
+                    if (!OperaWorker.IsBusy) {
+                        OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
+                        OperaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
+                        OperaWorker.WorkerSupportsCancellation = true;
+
+                        OperaWorker.RunWorkerAsync();
+                    }
+                    #endregion scanning
+
+                }//if
+
+            }//Opera
+            else {
+                lastscan = new BackgroundWorker();
+                if (!lastscan.IsBusy) {
+                    lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
+                    lastscan.RunWorkerCompleted += new RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
+                    lastscan.WorkerSupportsCancellation = true;
+                    lastscan.RunWorkerAsync();
+                }
+            }
+
+        }//BrowserOptimize funcation
+
+        #region Chrome Scanning
+
+        /// <summary>
+        /// Runs on the UI thread through the dispatcher. It is called once for each file the Chrome
+        /// worker posts. The worker passes i, and the count label shows i+1. Progress is in
+        /// percent, from 0 to 100.
+        /// </summary>
+        private void UpdateMyDelegateLabel(int i, string file, int pro) {
+            string Fname2 = Path.GetFileName(file);
+            Chromefilecount.Content = i+1;
+            Browsermaincircle.Value = pro;
+            listBoxChorm.Items.Add(file);
+            BrowsersearchFileName.Text = Fname2;
+            double FileSize;
+            // The file size is read at the moment this runs, not when the worker found the file. A
+            // file that has been deleted or locked in the meantime adds 0 bytes and does not
+            // throw.
+            try {
+                FileSize = new FileInfo(file).Length;
+            } catch {
+                FileSize = 0;
+            }
+            // Chrometotmb holds the running total in bytes as text, and it is parsed again on each
+            // call. For example, "1500" plus a 500-byte file gives "2000". The value is converted
+            // to a readable size only in the completion handler.
+            double totsize = Convert.ToDouble(FileSize) + Convert.ToDouble(Chrometotmb.Text);
+            Chrometotmb.Text = totsize.ToString();
+        }
+
+        /// <summary>
+        /// This handler runs on the UI thread after the Chrome worker ends. It shows the Chrome
+        /// result and then starts the next enabled browser. If the worker was cancelled by the stop
+        /// button, it shows the stop state and does not start the next browser.
+        /// </summary>
+        private void MyWorker_RunWorkerCompleted(object Sender, RunWorkerCompletedEventArgs e) {
+            Chrome.Background = new SolidColorBrush((Color)
+                                         ColorConverter.ConvertFromString("#2A374B"));
+            if (!e.Cancelled) {
+                // The "as string" test only matches while Content still holds the literal string
+                // "0" it was reset to. After any update, UpdateMyDelegateLabel stores an int
+                // there, so this test fails once a file has been posted.
+                if (Chromefilecount.Content as string == "0") {
+                    Chromeresult.Visibility = Visibility.Collapsed;
+                    ChromeCircleload.Visibility = Visibility.Hidden;
+                    Chromeok.Visibility = Visibility.Visible;
+                    Browsermaincircle.Value = 100;
+                    // Setting Chormskip1 to 1 marks Chrome as done with nothing found.
+                    Chormskip1 = 1;
+                    Chromefilecount.Content = "0";
+                }
+                else {
+                    ChromeCircleload.Visibility = Visibility.Hidden;
+                    Chrometotfile.Content = Chromefilecount.Content.ToString();
+                    Chrometotfile.Visibility = Visibility.Visible;
+                    Browsermaincircle.Value = 100;
+                    Chormskip1 = 0;
+
+                    Chromeresult.Visibility = Visibility.Visible;
+                    // The byte total in the text box is turned into a readable size only at this
+                    // point.
+                    string a = ToFileSize(Convert.ToDouble(Chrometotmb.Text)).ToString();
+                    var lblresulttext = this.Resources["lblresulttext"] as string;
+                    var lblresulttext1 = this.Resources["lblresulttext1"] as string;
+                    var txtChromeFile = this.Resources["txtChromeFile"] as string;
+                    Chromeresult.SizeText = txtChromeFile+"(" + Chromefilecount.Content.ToString() + ") " + a.ToString();
+                    Chromeresult.Text = Chromefilecount.Content.ToString() + " "+ lblresulttext + " " + a + " "+ lblresulttext1;
+                }
+
+                // Start the next browser in the fixed order. These branches copy the start-up
+                // steps in BrowserOptimize.
+                if (Internet) {
+                    if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) {
+
+                        Explorerresult.Visibility = Visibility.Visible;
+                        InternetexplWorker = new BackgroundWorker();
+                        Explorerskip.Visibility = Visibility.Visible;
+                        var txtScanning = this.Resources["txtScanning"] as string;
+                        BrowsersearchFiletype.Text = txtScanning+" - Internet Explorer";
+                        Browsescantype = 12;
+                        internetfilecount.Content = "0";
+                        internettotmb.Text = "0";
+
+                        internet.Background = new SolidColorBrush((Color)
+                                         ColorConverter.ConvertFromString("#454D73"));
+                        internetCircleload.Visibility = Visibility.Visible;
+                        Browsermaincircle.Value = 0;
+                    
+                        if (!InternetexplWorker.IsBusy) {
+                            InternetexplWorker.DoWork += new DoWorkEventHandler(InternetexplWorker_DoWork);
+                            InternetexplWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(InternetexplWorker_RunWorkerCompleted);
+                            InternetexplWorker.WorkerSupportsCancellation = true;
+
+                            InternetexplWorker.RunWorkerAsync();
+                        }
+                    }
+                }
+                else if (Firefox) {
+                    if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5) {
+                        MozillaWorker = new BackgroundWorker();
+                        Firefoxresult.Visibility = Visibility.Visible;
+                        var txtScanning = this.Resources["txtScanning"] as string;
+                        BrowsersearchFiletype.Text = txtScanning+" - Mozilla Firefox";
+                        Firefoxskip.Visibility = Visibility.Visible;
+                        Browsescantype = 13;
+                        Firefoxfilecount.Content = "0";
+                        Firefoxtotmb.Text = "0";
+                      
+                        FirefoxFile.Background = new SolidColorBrush((Color)
+                                         ColorConverter.ConvertFromString("#454D73"));
+                        FirefoxCircleload.Visibility = Visibility.Visible;
+                        Browsermaincircle.Value = 0;
+
+                        if (!MozillaWorker.IsBusy) {
+                            MozillaWorker.DoWork += new DoWorkEventHandler(MozillaWorker_DoWork);
+                            MozillaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MozillaWorker_RunWorkerCompleted);
+                            MozillaWorker.WorkerSupportsCancellation = true;
+
+                            MozillaWorker.RunWorkerAsync();
+                        }
+                    }
+                }
+                else if (Opera) {
+                    if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5) {
+                        Operaresult.Visibility = Visibility.Visible;
+                        OperaWorker = new BackgroundWorker();
+                        var txtScanning = this.Resources["txtScanning"] as string;
+                        BrowsersearchFiletype.Text = txtScanning+" - Opera Stable";
+                        Operaskip.Visibility = Visibility.Visible;
+                        Browsescantype = 14;
+                        Operafilecount.Content = "0";
+                        Operatotmb.Text = "0";
+                        OperaFile.Background = new SolidColorBrush((Color)
+                                         ColorConverter.ConvertFromString("#454D73"));
+                        OperaCircleload.Visibility = Visibility.Visible;
+                        Browsermaincircle.Value = 0;
+                        if (!OperaWorker.IsBusy) {
+                            OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
+                            OperaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
+                            OperaWorker.WorkerSupportsCancellation = true;
+                            OperaWorker.RunWorkerAsync();
+                        }
+                    }
+                }
+                else {
+                    lastscan = new BackgroundWorker();
+                    if (!lastscan.IsBusy) {
+                        lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
+                        lastscan.RunWorkerCompleted += new RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
+                        lastscan.WorkerSupportsCancellation = true;
+
+                        lastscan.RunWorkerAsync();
+                    }
+                }
+            }
+            else {
+
+                // Browsescanstop is 1 when the user pressed stop for all browsers. In that case
+                // the chain ends here, and no later browser or lastscan is started.
+                if (Browsescanstop == 1)//scan stop
+                {
+                    ChromeCircleload.Visibility = Visibility.Hidden;
+                    Chromefilecount.Content = "0";
+                    return;
+                }
+                // Cancellation without a full stop means only Chrome was skipped. Its skip marker
+                // is shown and the chain moves on.
+                Chromeresult.Visibility = Visibility.Collapsed;
+                ChromeSkip.Visibility = Visibility.Visible;
+                ChromeCircleload.Visibility = Visibility.Hidden;
+                Chromefilecount.Content = "0";
+                if (Internet) {
+                    if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) {
+
+                        InternetexplWorker = new BackgroundWorker();
+                        Explorerresult.Visibility = Visibility.Visible;
+                        Explorerskip.Visibility = Visibility.Visible;
+                        var txtScanning = this.Resources["txtScanning"] as string;
+                        BrowsersearchFiletype.Text = txtScanning+" -Internet Explorer";
+                        // This branch sets scantype, while the other branches set Browsescantype.
+                        scantype = 12;
+                        internetfilecount.Content = "0";
+                        internettotmb.Text = "0";
+                   
+                        internet.Background = new SolidColorBrush((Color)
+                                         ColorConverter.ConvertFromString("#454D73"));
+                        internetCircleload.Visibility = Visibility.Visible;
+                        Browsermaincircle.Value = 0;
+                        if (!InternetexplWorker.IsBusy) {
+                            InternetexplWorker.DoWork += new DoWorkEventHandler(InternetexplWorker_DoWork);
+                            InternetexplWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(InternetexplWorker_RunWorkerCompleted);
+                            InternetexplWorker.WorkerSupportsCancellation = true;
+
+                            InternetexplWorker.RunWorkerAsync();
+                        }
+                    }
+                }
+                else if (Firefox) {
+                    if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5) {
+                        Firefoxresult.Visibility = Visibility.Visible;
+                        MozillaWorker = new BackgroundWorker();
+                        var txtScanning = this.Resources["txtScanning"] as string;
+                        BrowsersearchFiletype.Text = txtScanning+" -Mozilla Firefox";
+                        Firefoxskip.Visibility = Visibility.Visible;
+                        scantype = 13;
+                        Firefoxfilecount.Content = "0";
+                        Firefoxtotmb.Text = "0";
+                        FirefoxFile.Background = new SolidColorBrush((Color)
+                                         ColorConverter.ConvertFromString("#454D73"));
+                        FirefoxCircleload.Visibility = Visibility.Visible;
+                        Browsermaincircle.Value = 0;
+                        if (!MozillaWorker.IsBusy) {
+                            MozillaWorker.DoWork += new DoWorkEventHandler(MozillaWorker_DoWork);
+                            MozillaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MozillaWorker_RunWorkerCompleted);
+                            MozillaWorker.WorkerSupportsCancellation = true;
+                            MozillaWorker.RunWorkerAsync();
+                        }
+                    }
+                }
+                else if (Opera) {
+                    if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5) {
+                        Operaresult.Visibility = Visibility.Visible;
+                        OperaWorker = new BackgroundWorker();
+                        var txtScanning = this.Resources["txtScanning"] as string;
+                        BrowsersearchFiletype.Text = txtScanning+" -Opera Stable";
+                        Operaskip.Visibility = Visibility.Visible;
+                        scantype = 14;
+                        Operafilecount.Content = "0";
+                        Operatotmb.Text = "0";
+                        OperaFile.Background = new SolidColorBrush((Color)
+                                         ColorConverter.ConvertFromString("#454D73"));
+                        OperaCircleload.Visibility = Visibility.Visible;
+                        Browsermaincircle.Value = 0;
+                        if (!OperaWorker.IsBusy) {
+                            OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
+                            OperaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
+                            OperaWorker.WorkerSupportsCancellation = true;
+
+                            OperaWorker.RunWorkerAsync();
+                        }
+                    }
+                }
+                else {
+                    lastscan = new BackgroundWorker();
+                    if (!lastscan.IsBusy) {
+                        lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
+                        lastscan.RunWorkerCompleted += new RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
+                        lastscan.WorkerSupportsCancellation = true;
+
+                        lastscan.RunWorkerAsync();
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs on a worker thread and must not touch any controls. Each found file is posted to
+        /// allsta's dispatcher with BeginInvoke, which does not wait, so the UI may lag behind the
+        /// walk. Cancellation is checked once per file, just before that file is posted.
+        /// </summary>
+        private void MyWorker_DoWork(object Sender, DoWorkEventArgs e) {
+            int filecountfile = 0;
+            int progcount = 0;
+            int whileprogcount = 0;
+            int progvalue = 0;
+            int onepro = 0;
+            int onecount = 0;
+            int flag = 0;
+            // The cache walk runs only when goog is set and the Google path exists.
+            if (Directory.Exists(GooglePath) && goog) {
+                    filesListforBrowserCache = Directory.GetFiles(GooglePath, "*.*", SearchOption.AllDirectories);
+                    int totalfilecount = filesListforBrowserCache.Count();
+                    // onecount is the number of files per percent step. It is 0 when there are
+                    // fewer than 100 files; that case is handled by the per-file step further
+                    // down.
+                    onecount = totalfilecount / 100;
+                    foreach (string f in filesListforBrowserCache) {
+                        string fname = Path.GetFileNameWithoutExtension(f);
+                        // Bookmarks and Login Data are left out of the cache walk. They are
+                        // counted only in the options pass below, when the matching option is set.
+                        if (fname!="Bookmarks" && fname!="Login Data") {
+                            // Adds a 10 ms pause per file, so 1,000 files take at least 10
+                            // seconds.
+                            System.Threading.Thread.Sleep(10);
+                            progcount++;
+                            filecountfile++;
+                            // The first time the threshold is crossed, the threshold doubles and
+                            // onepro is set. After that, each crossing raises the threshold by
+                            // onepro and adds one percent, capped at 100. For example, with 250
+                            // files onecount is 2, so the first step comes after file 3, and later
+                            // steps come every 2 files.
+                            if (progcount > onecount) {
+                                if (flag == 1) {
+                                    onecount = onepro+ onecount;
+                                    if (progvalue != 100) {
+                                        progvalue++;
+                                    }
+                                }
+                                else {
+                                    flag = 1;
+                                    progvalue++;
+                                    onecount = onecount + onecount;
+                                    onepro = totalfilecount / 100;
+                                }
+                            }
+                            // With fewer than 100 files, each file adds 100/total percent in whole
+                            // numbers. For example, 30 files give 3% each and end at 90%. The
+                            // division only runs inside the loop, so a folder with zero files
+                            // never divides by 0.
+                            if (totalfilecount < 100) {
+                                int onestep = 100 / totalfilecount;
+                                whileprogcount += onestep;
+                                progvalue = whileprogcount;
+                            }
+                            if (MyWorker.CancellationPending) {
+                                e.Cancel = true;
+                                return;
+                            }
+                            else {
+                                Dispatcher LPdispatcher = allsta.Dispatcher;
+                                UpdateMyDelegatedelegate pDelegate3 = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                // The file count and path are posted together, so the label shows
+                                // how many files have been found so far.
+                                LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, filecountfile, new Object[] { f, progvalue });
+                            }
+                        }
+                    }
+
+            }
+            int filecountfile1 = 0;
+            int extcount = 0;
+            int progvalue1 = 0;
+            if (Directory.Exists(GooglePathExtall)) {
+                // This block runs only when all three options are set. It posts history, bookmark
+                // and login files with a count that goes up from 1, and progress is shown as full.
+                if (goog1 && goog2 && goog4) {
+                    filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                    foreach (string f in filesListforBrowserCache) {
+                        string fname = Path.GetFileNameWithoutExtension(f);
+                        if (fname == "History" || fname == "History-journal" || fname == "History Provider Cache" || fname=="Bookmarks" || fname=="Login Data" || fname== "Login Data-journal") {
+                            System.Threading.Thread.Sleep(10);
+                            filecountfile1++;
+                            extcount++;
+                            progvalue1 = 100;
+
+                            if (MyWorker.CancellationPending) {
+                                e.Cancel = true;
+                                return;
+                            }
+                            else {
+                                Dispatcher LPdispatcher = allsta.Dispatcher;
+                                UpdateMyDelegatedelegate pDelegate3 = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, extcount, new Object[] { f, progvalue1 });
+                            }
+                        }
+                    }
+                }
+                // This pass and the ones below walk the same folder again for each single option.
+                // A file can therefore be posted more than once when several options are set.
+                if (goog1) {
+                    filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                    foreach (string f in filesListforBrowserCache) {
+
+                        string fname = Path.GetFileNameWithoutExtension(f);
+                        if (fname == "History" || fname == "History-journal" || fname == "History Provider Cache") {
+                            // The count passed is always 1 in these passes, so it does not add up
+                            // across files.
+                            int filecountfile2 = 1;
+                            progvalue1 = 100;
+                            if (MyWorker.CancellationPending) {
+                                e.Cancel = true;
+                                return;
+                            }
+                            else {
+                                Dispatcher LPdispatcher = allsta.Dispatcher;
+                                UpdateMyDelegatedelegate pDelegate3 = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, filecountfile2, new Object[] { f, progvalue1 });
+                            }
+                        }
+                    }
+                }
+                if (goog2) {
+                    filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                    foreach (string f in filesListforBrowserCache) {
+                        string fname = Path.GetFileNameWithoutExtension(f);
+                        if (fname == "Bookmarks") {
+                            int filecountfile2 = 1;
+                            progvalue1 = 100;
+                            if (MyWorker.CancellationPending) {
+                                e.Cancel = true;
+                                return;
+                            }
+                            else {
+                                Dispatcher LPdispatcher = allsta.Dispatcher;
+                                UpdateMyDelegatedelegate pDelegate3 = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, filecountfile2, new Object[] { f, progvalue1 });
+                            }
+                        }
+                    }
+                }
+                if (goog4) {
+                    filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                    foreach (string f in filesListforBrowserCache) {
+                        string fname = Path.GetFileNameWithoutExtension(f);
+                        if (fname == "Login Data" || fname == "Login Data-journal") {
+                            int filecountfile2 = 1;
+                            progvalue1 = 100;
+                            if (MyWorker.CancellationPending) {
+                                e.Cancel = true;
+                                return;
+                            }
+                            else {
+                                Dispatcher LPdispatcher = allsta.Dispatcher;
+                                UpdateMyDelegatedelegate pDelegate3 = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, filecountfile2, new Object[] { f, progvalue1 });
+                            }
+                        }
+                    }
+                }
+            }
+            // With goog3 set, every file under GooglePathExt is posted, with no filter on the
+            // name.
+            if (Directory.Exists(GooglePathExt) && goog3) {
+                    filesListforBrowserCache = Directory.GetFiles(GooglePathExt, "*.*", SearchOption.AllDirectories);
+                    foreach (string f in filesListforBrowserCache) {
+                        int filecountfile2 = 1;
+                        int progvalue2 = 100;
+                        if (MyWorker.CancellationPending) {
+                            e.Cancel = true;
+                            return;
+                        }
+                        else {
+                            Dispatcher LPdispatcher = allsta.Dispatcher;
+                            UpdateMyDelegatedelegate pDelegate3 = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                            LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, filecountfile2, new Object[] { f, progvalue2 });
+                        }
+                    }
+
+            }
+        }//MyWorker_DoWork
+        #endregion
+
+        #region Internet Scanning
+
+        /// <summary>
+        /// Runs on a worker thread. It walks the Internet Explorer folder when any option is set
+        /// and posts each file to the UI with the file's index, the progress value and the total
+        /// count.
+        /// </summary>
+        private void InternetexplWorker_DoWork(object Sender, DoWorkEventArgs e) {
+            int filecountfile = 0;
+            int progcount = 0;
+            int progvalue = 0;
+            int fileCount = 0;
+            if (Directory.Exists(InternetEx)) {
+                if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) {
+                    filesListforBrowserCache = Directory.GetFiles(InternetEx, "*.*", SearchOption.AllDirectories);
+                    foreach (string f in filesListforBrowserCache) {
+                        // Adds a 50 ms pause per file, so 1,000 files take at least 50 seconds.
+                        System.Threading.Thread.Sleep(50);
+                        filecountfile++;
+                        fileCount++;
+                        int count = filesListforBrowserCache.Count();
+                        // onepro is the number of files per percent. Once filecountfile reaches
+                        // it, progress rises by one and the counter starts again. For example, 500
+                        // files give one percent every 5 files. With fewer than 100 files onepro
+                        // is 0, and the counter is at least 1 by this point, so this step never
+                        // fires.
+                        int onepro = count / 100;
+                        if (onepro == filecountfile) {
+                            progvalue++;
+                            progcount = progvalue;
+                            filecountfile = 0;
+                        }
+                        // With fewer than 100 files, each file adds 100/count percent in whole
+                        // numbers. For example, 40 files give 2% each and end at 80%.
+                        if (count < 100) {
+                            int whileprogcount = 100 / count;
+                            progvalue += whileprogcount;
+                            progcount = progvalue;
+                        }
+                        // The cancel check comes before the post, so a skipped browser does not
+                        // post any further files.
+                        if (InternetexplWorker.CancellationPending) {
+                            e.Cancel = true;
+                            return;
+                        }
+                        else {
+                            Dispatcher LPdispatcher = allsta.Dispatcher;
+                            UpdateMyDelegatedelegate1 pDelegate3 = new UpdateMyDelegatedelegate1(UpdateMyDelegateLabel1);
+                            LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, fileCount, new Object[] { f, progcount, count });
+                        }
+                    }
+
+                }
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,906 @@
+using System;
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using System.Windows.Forms;
+using System.Threading;
+using System.Linq;
+using System.Management;
+using System.ComponentModel;
+using System.Data;
+using Microsoft.Win32;
+using System.Net.NetworkInformation;
+using System.Data.SQLite;
+using System.ServiceProcess;
+using System.Runtime;
+using Microsoft.Win32.TaskScheduler;
+using System.Security.Permissions;
+using CircularProgressBar;
+using Newtonsoft.Json;
+using Microsoft.Win32.SafeHandles;
+using Microsoft.Toolkit.Uwp.Notifications;
+using System.Windows.Automation;
+using System.Security.Principal;
+using System.Windows.Media.Media3D;
+using System.Net.Http;
+using System.Net.Http.Json;
+
+namespace zenteVo
+{
+    /// <summary>
+    /// Interaction logic for MainWindow.xaml
+    /// </summary>
+    public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    {
+        /// <summary>
+        /// Runs on the UI thread once the scan worker ends. It closes the scan state and shows
+        /// either the summary or the "nothing found" panel.
+        /// </summary>
+        private void lastscan_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+
+
+            // The flag is removed before it is set, so the stored value is always replaced with
+            // "off" whatever was there before.
+            if (cleaner.Helpers.RegistryManager.Get("browserCheck") != null)
+            {
+                cleaner.Helpers.RegistryManager.Delete("browserCheck");
+            }
+
+            cleaner.Helpers.RegistryManager.Set("browserCheck", "off");
+
+            // The four per-browser counts are read back from the labels, so every label must hold
+            // a plain integer. int.Parse throws on empty or non-numeric text.
+            if (int.Parse(Chrometotfile.Content.ToString()) + int.Parse(internettotfile.Content.ToString()) + int.Parse(Firefoxtotfile.Content.ToString()) + int.Parse((Operatotfile.Content.ToString())) != 0)
+            {
+                // The total is the sum of the four label values. For example, 12 + 0 + 7 + 3 gives
+                // "22 items".
+                int gettotbrowser = int.Parse(Chrometotfile.Content.ToString()) + int.Parse(internettotfile.Content.ToString()) + int.Parse(Firefoxtotfile.Content.ToString()) + int.Parse((Operatotfile.Content.ToString()));
+
+                string itemsbrowser = Resources["txtitems"] as string;
+                Browsertotitem.Text = gettotbrowser.ToString() + " " + itemsbrowser;
+                BrowserSummarypanel.Visibility = Visibility.Visible;
+
+
+                // A missing "Browserscan" value counts as "0", so the popup appears only when the
+                // setting is exactly "1".
+                if ((cleaner.Helpers.RegistryManager.Get("Browserscan")?.ToString() ?? "0") == "1")
+                {
+                    string itemsbrowserj = Resources["txtitems"] as string;
+                    Notificationpopup browserpopupitems = new Notificationpopup(gettotbrowser.ToString() + " " + itemsbrowserj);
+                    browserpopupitems.Show();
+                }
+            }
+            else
+            {
+                // All four counts are zero, so the result list is hidden and the "nothing to fix"
+                // state is shown instead.
+                BrowserFinishpanel.Visibility = Visibility.Visible;
+                browserresult.Visibility = Visibility.Hidden;
+                Browsernotfix.Visibility = Visibility.Visible;
+                Browsertotitem1.Text = "";
+            }
+        }
+
+        /// <summary>
+        /// Runs on a worker thread, which cannot touch WPF controls. The update is posted to the
+        /// dispatcher instead.
+        /// </summary>
+        private void lastscan_DoWork(object sender, DoWorkEventArgs e)
+        {
+            int pro = 1;
+            lastscan13 TempBros = new lastscan13(lastscan12);
+            allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempBros, pro);
+        }
+
+        /// <summary>
+        /// Called on the UI thread through the dispatcher. The argument is not used; the ring is
+        /// always forced to 100.
+        /// </summary>
+        private void lastscan12(int i)
+        {
+            Browsermaincircle.Value = 100;
+            string lastscaneditem = Resources["btnscannSummary"] as string;
+            Browserstatus.Text = lastscaneditem;
+        }
+
+        /// <summary>
+        /// Setting the skip flag makes googleClean_DoWork do nothing if it has not started yet. It
+        /// also makes the completed handler collapse Chrome's result row when nothing was cleaned.
+        /// </summary>
+        private void Chromeskip_Click_1(object sender, RoutedEventArgs e)
+        {
+            MyWorker.CancelAsync();
+            Chormskip1 = 1;
+        }
+
+        private void stopbuttoninternet_Click_1(object sender, RoutedEventArgs e)
+        {
+            internetskip1 = 1;
+            InternetexplWorker.CancelAsync();
+        }
+
+        private void stopbuttonopera_Click_1(object sender, RoutedEventArgs e)
+        {
+            operskip1 = 1;
+            OperaWorker.CancelAsync();
+        }
+
+        private void stopbuttonMozilla_Click_1(object sender, RoutedEventArgs e)
+        {
+            mozilaskip1 = 1;
+            MozillaWorker.CancelAsync();
+        }
+
+        /// <summary>
+        /// Browsescantype records which browser's scan is running (11 Chrome, 12 IE, 13 Firefox, 14
+        /// Opera). Only that worker is cancelled.
+        /// </summary>
+        private void stopAll_Click_1(object sender, RoutedEventArgs e)
+        {
+            if (Browsescantype == 11)
+            {
+                MyWorker.CancelAsync();
+            }
+
+            if (Browsescantype == 12)
+            {
+                InternetexplWorker.CancelAsync();
+            }
+
+            if (Browsescantype == 13)
+            {
+                MozillaWorker.CancelAsync();
+            }
+
+            if (Browsescantype == 14)
+            {
+                OperaWorker.CancelAsync();
+            }
+            // The scan flag is reset to "off" so the stored state no longer reports a scan in
+            // progress.
+            if (cleaner.Helpers.RegistryManager.GetString("browserCheck", null) != null)
+            {
+                cleaner.Helpers.RegistryManager.Delete("browserCheck");
+            }
+            cleaner.Helpers.RegistryManager.Set("browserCheck", "off");
+            // Set after cancelling so code reading it can tell a user stop from a normal finish.
+            Browsescanstop = 1;
+            clickbrowser();
+            Storyboard hidescan = (Storyboard)Resources["BrowserScanhide"];
+            hidescan.Begin();
+        }
+
+        private void Browsercleencancel_Click_1(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                messageclose.Visibility = Visibility.Hidden;
+                rectanglenoti.Visibility = Visibility.Hidden;
+                scan = 0;
+                Storyboard hidescan = (Storyboard)Resources["BrowserScanhide"];
+                hidescan.Begin();
+                clickbrowser();
+            }
+            catch
+            {
+
+            }
+        }
+
+        private void Browserclean_Click_1(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                messageclose.Visibility = Visibility.Hidden;
+                rectanglenoti.Visibility = Visibility.Hidden;
+                browsercleen();
+            }
+            catch
+            {
+
+            }
+        }
+
+        /// <summary>
+        /// BrowseCleenstop holds the browser whose clean worker is running (1 Chrome, 2 IE, 3
+        /// Firefox, 4 Opera). The value 0 means none, so nothing is cancelled.
+        /// </summary>
+        private void BrowserCleenStop_Click_1(object sender, RoutedEventArgs e)
+        {
+            if (BrowseCleenstop == 1)
+            {
+                googleClean.CancelAsync();
+            }
+            else if (BrowseCleenstop == 2)
+            {
+                InternetexplWorkerClean.CancelAsync();
+            }
+            else if (BrowseCleenstop == 3)
+            {
+                MozillaWorkerClean.CancelAsync();
+            }
+
+            else if (BrowseCleenstop == 4)
+            {
+                OperaWorkerClean.CancelAsync();
+            }
+            // The clean flag goes from "on" back to "off" here, mirroring what browsercleen sets
+            // when it starts.
+            if (cleaner.Helpers.RegistryManager.GetString("browserCheckFix", null) != null)
+            {
+                cleaner.Helpers.RegistryManager.Delete("browserCheckFix");
+            }
+            cleaner.Helpers.RegistryManager.Set("browserCheckFix", "off");
+            // Cancelled workers skip their completed-handler chaining, so clearing this ends the
+            // whole Chrome → IE → Firefox → Opera sequence.
+            BrowseCleenstop = 0;
+            BrowserCleenPanel.Visibility = Visibility.Hidden;
+            BrowserCleenStop.Visibility = Visibility.Hidden;
+            Storyboard hidescan = (Storyboard)Resources["BrowserScanhide"];
+            hidescan.Begin();
+        }
+        /// <summary>
+        /// Starts the clean chain. Only the first selected browser is started here, and each
+        /// completed handler starts the next one in the fixed order Chrome, IE, Firefox, Opera,
+        /// then browser1.
+        /// </summary>
+        public void browsercleen()
+        {
+            registrybrowser();
+            // Browsers are stopped before any file is touched, because open browsers hold their
+            // cache and profile files locked and File.Delete would fail.
+            KillProcess("FireFox");
+            KillProcess("Chrome");
+            KillProcess("iexplore");
+            KillProcess("MicrosoftEdge");
+            KillProcess("Opera");
+            Chromeresult1.Visibility = Visibility.Hidden;
+            Explorerresult1.Visibility = Visibility.Hidden;
+            Firefoxresult1.Visibility = Visibility.Hidden;
+            Operaresult1.Visibility = Visibility.Hidden;
+            BrowserCleenPanel.Visibility = Visibility.Visible;
+            BrowserSummarypanel.Visibility = Visibility.Hidden;
+            Browserscanresult.Visibility = Visibility.Hidden;
+            Browsernotfix.Visibility = Visibility.Collapsed;
+            Browsermaincircle1.Value = 0;
+            // Counters are reset to "0" because the delete callbacks increment them by parsing
+            // this text.
+            Chrometotclen.Text = "0";
+            internettotclen.Text = "0";
+            Firefoxtotclen.Text = "0";
+            Operatotclen.Text = "0";
+            if (cleaner.Helpers.RegistryManager.GetString("browserCheckFix", null) != null)
+            {
+                cleaner.Helpers.RegistryManager.Delete("browserCheckFix");
+            }
+            // Marks a clean as running until BrowserCleenStop_Click_1 sets it back to "off".
+            cleaner.Helpers.RegistryManager.Set("browserCheckFix", "on");
+            BrowserCleenStop.Visibility = Visibility.Visible;
+            if (Google)
+            {
+                // Chrome runs only when at least one of its five category options is on; otherwise
+                // the chain continues with the next branch.
+                if (goog || goog1 || goog2 || goog3 || goog4)
+                {
+                    googleClean = new BackgroundWorker();
+                    if (!googleClean.IsBusy)
+                    {
+                        Chromeresult1.Visibility = Visibility.Visible;
+                        // Recorded before the worker starts, so the stop button can find the right
+                        // worker.
+                        BrowseCleenstop = 1;
+                        Chrometotfile.Visibility = Visibility.Hidden;
+                        ChromeCircleload.Visibility = Visibility.Visible;
+                        googleClean.DoWork += googleClean_DoWork;
+                        googleClean.RunWorkerCompleted += googleClean_RunWorkerCompleted;
+                        googleClean.WorkerSupportsCancellation = true;
+                        googleClean.RunWorkerAsync();
+                    }
+                }
+            }
+
+            else if (Internet)
+            {
+                if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5)
+                {
+                    InternetexplWorkerClean = new BackgroundWorker();
+                    if (!InternetexplWorkerClean.IsBusy)
+                    {
+                        BrowseCleenstop = 2;
+                        Explorerresult1.Visibility = Visibility.Visible;
+                        internettotfile.Visibility = Visibility.Hidden;
+                        internetCircleload.Visibility = Visibility.Visible;
+                        InternetexplWorkerClean.DoWork += InternetexplWorkerClean_DoWork;
+                        InternetexplWorkerClean.RunWorkerCompleted += InternetexplWorkerClean_RunWorkerCompleted;
+                        InternetexplWorkerClean.WorkerSupportsCancellation = true;
+                        InternetexplWorkerClean.RunWorkerAsync();
+                    }
+                }
+            }
+            else if (Firefox)
+            {
+                if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
+                {
+                    MozillaWorkerClean = new BackgroundWorker();
+                    if (!MozillaWorkerClean.IsBusy)
+                    {
+                        BrowseCleenstop = 3;
+                        Firefoxresult1.Visibility = Visibility.Visible;
+                        Firefoxtotfile.Visibility = Visibility.Hidden;
+                        FirefoxCircleload.Visibility = Visibility.Visible;
+                        MozillaWorkerClean.DoWork += MozillaWorkerClean_DoWork;
+                        MozillaWorkerClean.RunWorkerCompleted += MozillaWorkerClean_RunWorkerCompleted;
+                        MozillaWorkerClean.WorkerSupportsCancellation = true;
+                        MozillaWorkerClean.RunWorkerAsync();
+                    }
+                }
+            }
+            else if (Opera)
+            {
+                if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+                {
+                    OperaWorkerClean = new BackgroundWorker();
+                    if (!OperaWorkerClean.IsBusy)
+                    {
+                        BrowseCleenstop = 4;
+                        Operaresult1.Visibility = Visibility.Visible;
+                        Operatotfile.Visibility = Visibility.Hidden;
+                        OperaCircleload.Visibility = Visibility.Visible;
+                        OperaWorkerClean.DoWork += OperaWorkerClean_DoWork;
+                        OperaWorkerClean.RunWorkerCompleted += OperaWorkerClean_RunWorkerCompleted;
+                        OperaWorkerClean.WorkerSupportsCancellation = true;
+                        OperaWorkerClean.RunWorkerAsync();
+                    }
+                }
+            }
+            else
+            {
+                browser1 = new BackgroundWorker();
+                if (!browser1.IsBusy)
+                {
+                    browser1.DoWork += browser1_DoWork;
+                    browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
+                    browser1.WorkerSupportsCancellation = true;
+                    browser1.RunWorkerAsync();
+                }
+            }
+
+        }
+        /// <summary>
+        /// A cancelled run shows nothing and starts no further browser, which is how the stop
+        /// button ends the chain.
+        /// </summary>
+        private void googleClean_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (!e.Cancelled)
+            {
+                // A count of "0" after a skip collapses the row; without a skip it shows the OK
+                // mark only.
+                if (Chrometotclen.Text == "0")
+                {
+
+                    ChromeCircleload.Visibility = Visibility.Hidden;
+                    if (Chormskip1 == 0)
+                    {
+                        Chromeok.Visibility = Visibility.Visible;
+                    }
+                    else
+                    {
+                        Chromeresult1.Visibility = Visibility.Collapsed;
+                    }
+                }
+                else
+                {
+
+                    ChromeCircleload.Visibility = Visibility.Hidden;
+                    Chromeok.Visibility = Visibility.Visible;
+                    Chromeresult1.Visibility = Visibility.Visible;
+
+                    string itemclean = Resources["txtitemsfix"] as string;
+                    Chromeresult1.FixText = Chrometotclen.Text + " " + itemclean;
+                }
+
+                // From here on the handler hands off to the next selected browser in order, or to
+                // browser1 when none is left.
+                if (Internet)
+                {
+                    if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5)
+                    {
+                        InternetexplWorkerClean = new BackgroundWorker();
+                        if (!InternetexplWorkerClean.IsBusy)
+                        {
+                            BrowseCleenstop = 2;
+                            Explorerresult1.Visibility = Visibility.Visible;
+                            internettotfile.Visibility = Visibility.Hidden;
+                            internetCircleload.Visibility = Visibility.Visible;
+                            InternetexplWorkerClean.DoWork += InternetexplWorkerClean_DoWork;
+                            InternetexplWorkerClean.RunWorkerCompleted += InternetexplWorkerClean_RunWorkerCompleted;
+                            InternetexplWorkerClean.WorkerSupportsCancellation = true;
+                            InternetexplWorkerClean.RunWorkerAsync();
+                        }
+                    }
+                }
+                else if (Firefox)
+                {
+                    if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
+                    {
+                        MozillaWorkerClean = new BackgroundWorker();
+                        if (!MozillaWorkerClean.IsBusy)
+                        {
+                            BrowseCleenstop = 3;
+                            Firefoxresult1.Visibility = Visibility.Visible;
+                            Firefoxtotfile.Visibility = Visibility.Hidden;
+                            FirefoxCircleload.Visibility = Visibility.Visible;
+                            MozillaWorkerClean.DoWork += MozillaWorkerClean_DoWork;
+                            MozillaWorkerClean.RunWorkerCompleted += MozillaWorkerClean_RunWorkerCompleted;
+                            MozillaWorkerClean.WorkerSupportsCancellation = true;
+                            MozillaWorkerClean.RunWorkerAsync();
+                        }
+                    }
+                }
+                else if (Opera)
+                {
+                    if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+                    {
+                        OperaWorkerClean = new BackgroundWorker();
+                        if (!OperaWorkerClean.IsBusy)
+                        {
+                            BrowseCleenstop = 4;
+                            Operaresult1.Visibility = Visibility.Visible;
+                            Operatotfile.Visibility = Visibility.Hidden;
+                            OperaCircleload.Visibility = Visibility.Visible;
+
+                            OperaWorkerClean.DoWork += OperaWorkerClean_DoWork;
+                            OperaWorkerClean.RunWorkerCompleted += OperaWorkerClean_RunWorkerCompleted;
+                            OperaWorkerClean.WorkerSupportsCancellation = true;
+                            OperaWorkerClean.RunWorkerAsync();
+                        }
+                    }
+                }
+                else
+                {
+                    browser1 = new BackgroundWorker();
+                    if (!browser1.IsBusy)
+                    {
+                        browser1.DoWork += browser1_DoWork;
+                        browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
+                        browser1.WorkerSupportsCancellation = true;
+                        browser1.RunWorkerAsync();
+                    }
+                }
+            }
+        }
+        string BrowserDB = "";
+        public static string[] filesListforBrowserCache;
+        /// <summary>
+        /// Runs on a worker thread. It only enumerates and paces files; each deletion and count
+        /// update happens on the UI thread in googleClean21.
+        /// </summary>
+        private void googleClean_DoWork(object sender, DoWorkEventArgs e)
+        {
+            int i = 0;
+            int pro = 0;
+            int cou = 0;
+            int normal = 0;
+
+            int setvalue = 0;
+            int firstcingdi = 0;
+            if (Chormskip1 == 0)
+            {
+                #region basicfiles
+                //basic cache
+                if (System.IO.Directory.Exists(GooglePath))
+                {
+                    if (goog)
+                    {
+                        // Directory.GetFiles with AllDirectories throws if any subfolder cannot be
+                        // read, and this is not caught here.
+                        filesListforBrowserCache = Directory.GetFiles(GooglePath, "*.*", SearchOption.AllDirectories);
+
+                        int total = filesListforBrowserCache.Count();
+                        // normal is the file count per one percent of progress. With total = 250
+                        // it is 2.
+                        normal = total / 100;
+
+                        foreach (string file in filesListforBrowserCache)
+                        {
+                            string filename = Path.GetFileNameWithoutExtension(file);
+                            // Bookmarks and saved logins are left out of the cache pass, so they
+                            // are removed only when their own options are set below.
+                            if (filename != "Bookmarks" && filename != "Login Data")
+                            {
+                                // The delay paces the loop so the UI can show each file name, at
+                                // about 10 ms per file.
+                                Thread.Sleep(10);
+                                i++;
+                                // The first time i passes normal, pro becomes 1, normal doubles (2
+                                // → 4) and firstcingdi keeps the step (2). After that, each
+                                // crossing adds one step (4 → 6 → 8) and raises pro by 1, capped
+                                // at 100.
+                                if (i > normal)
+                                {
+                                    if (setvalue == 1)
+                                    {
+                                        normal = firstcingdi + normal;
+                                        if (pro != 100)
+                                        {
+                                            pro++;
+
+                                        }
+                                    }
+                                    else
+                                    {
+                                        setvalue = 1;
+                                        pro = pro + 1;
+                                        normal += normal;
+                                        firstcingdi = total / 100;
+                                    }
+                                }
+                                // With fewer than 100 files the step math above gives 0, so each
+                                // file adds 100 / total percent instead. For example, 40 files add
+                                // 2 each, reaching 80. total is never 0 here, because the loop
+                                // body only runs when files exist.
+                                if (total < 100)
+                                {
+                                    int increase = 100 / total;
+                                    cou = cou + increase;
+                                    pro = cou;
+                                }
+
+
+                                // Cancellation is checked once per file, so a stop takes effect
+                                // after at most one more file.
+                                if (googleClean.CancellationPending)
+                                {
+                                    e.Cancel = true;
+                                    return;
+                                }
+                                googleClean1 TempWork = new googleClean1(googleClean21);
+                                // The deletion is posted, not awaited, so the worker may finish
+                                // before every queued delete has run.
+                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, pro);
+                            }
+                        }
+                    }
+                }
+                #endregion 
+
+                #region xtendfiles  
+                int extcou = 0;
+                if (System.IO.Directory.Exists(GooglePathExtall))
+                {
+                    // This pass needs history, bookmarks and logins all selected. The
+                    // single-option passes below can post the same file again. A repeat finds the
+                    // file already gone, so it is not counted twice.
+                    if (goog1 && goog2 && goog4)
+                    {
+                        filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                        foreach (string file in filesListforBrowserCache)
+                        {
+                            string filename = Path.GetFileNameWithoutExtension(file);
+
+                            if (filename == "History" || filename == "History-journal" || filename == "History Provider Cache" || filename == "Bookmarks" || filename == "Login Data" || filename == "Login Data-journal")
+                            {
+                                Thread.Sleep(10);
+                                extcou++;
+                                int total = filesListforBrowserCache.Count();
+                                // The profile passes do not track progress and show the ring as
+                                // full.
+                                pro = 100;
+                                if (googleClean.CancellationPending)
+                                {
+                                    e.Cancel = true;
+                                    return;
+                                }
+                                googleClean1 TempWork = new googleClean1(googleClean21);
+                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, pro);
+                            }
+                        }
+                    }
+                    if (goog1)
+                    {
+
+                        filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                        foreach (string file in filesListforBrowserCache)
+                        {
+
+                            string filename = Path.GetFileNameWithoutExtension(file);
+                            if (filename == "History" || filename == "History-journal" || filename == "History Provider Cache")
+                            {
+                                // The value sent as progress for these files is always 100.
+                                int rep = 100;
+                                if (googleClean.CancellationPending)
+                                {
+                                    e.Cancel = true;
+                                    return;
+                                }
+                                googleClean1 TempWork = new googleClean1(googleClean21);
+                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, rep);
+                            }
+                        }
+                    }
+                    if (goog2)
+                    {
+                        filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                        foreach (string file in filesListforBrowserCache)
+                        {
+
+                            string filename = Path.GetFileNameWithoutExtension(file);
+                            if (filename == "Bookmarks")
+                            {
+                                int rep = 100;
+                                if (googleClean.CancellationPending)
+                                {
+                                    e.Cancel = true;
+                                    return;
+                                }
+                                googleClean1 TempWork = new googleClean1(googleClean21);
+                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, rep);
+                            }
+                        }
+                    }
+                    if (goog4)
+                    {
+
+
+                        filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                        foreach (string file in filesListforBrowserCache)
+                        {
+                            string filename = Path.GetFileNameWithoutExtension(file);
+                            if (filename == "Login Data" || filename == "Login Data-journal")
+                            {
+                                int rep = 100;
+                                if (googleClean.CancellationPending)
+                                {
+                                    e.Cancel = true;
+                                    return;
+                                }
+                                googleClean1 TempWork = new googleClean1(googleClean21);
+                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, rep);
+                            }
+
+                        }
+                    }
+                }
+                #endregion 
+                //extnesion cache deleting
+                #region extn
+                if (System.IO.Directory.Exists(GooglePathExt))
+                {
+                    if (goog3)
+                    {
+                        // Every file under the extension folder is deleted, with no name filter.
+                        filesListforBrowserCache = Directory.GetFiles(GooglePathExt, "*.*", SearchOption.AllDirectories);
+                        foreach (string file in filesListforBrowserCache)
+                        {
+
+                            string filename = Path.GetFileNameWithoutExtension(file);
+                            int rep = 100;
+                            if (googleClean.CancellationPending)
+                            {
+                                e.Cancel = true;
+                                return;
+                            }
+                            googleClean1 TempWork = new googleClean1(googleClean21);
+                            allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, rep);
+                        }
+                    }
+                }
+                #endregion 
+
+
+            }
+
+
+
+        }
+        string valforregis = "";
+        /// <summary>
+        /// Runs on the UI thread through the dispatcher. It shows the current file, deletes it and
+        /// raises Chrome's count by one.
+        /// </summary>
+        private void googleClean21(int i, string file, int pro)
+        {
+            string myN2 = Path.GetFileName(file);
+            string myN1 = Path.GetDirectoryName(file);
+
+            string gettextclean = Resources["txtCleanfor"] as string;
+
+            BrowserCleenFiletype.Text = gettextclean + " Chorme";
+            BrowserCleenFileName.Text = myN2.ToString();
+
+            Browsermaincircle1.Value = pro;
+
+            try
+            {
+                // A file that is already gone is skipped without counting, which keeps repeated
+                // posts for the same path from inflating the total.
+                if (System.IO.File.Exists(Path.Combine(myN1, myN2)))
+                {
+
+                    try
+                    {
+
+                        // A failed delete, such as a locked file or denied access, is swallowed
+                        // and not counted, so the count reflects only files actually removed.
+                        File.Delete(Path.Combine(myN1, myN2));
+                        int total2 = int.Parse(Chrometotclen.Text) + 1;
+                        Chrometotclen.Text = total2.ToString();
+                    }
+                    catch { }
+                }
+            }
+            catch (IOException)
+            {
+
+            }
+        }
+        /// <summary>
+        /// Same pattern as the Chrome handler: show the result and, unless cancelled, start
+        /// Firefox, then Opera, then browser1.
+        /// </summary>
+        private void InternetexplWorkerClean_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (!e.Cancelled)
+            {
+                if (internettotclen.Text == "0")
+                {
+                    internetCircleload.Visibility = Visibility.Hidden;
+                    if (internetskip1 == 0)
+                    {
+                        internetok.Visibility = Visibility.Visible;
+                    }
+                    else
+                    {
+                        Explorerresult1.Visibility = Visibility.Collapsed;
+                    }
+                }
+                else
+                {
+                    internetCircleload.Visibility = Visibility.Hidden;
+                    internetok.Visibility = Visibility.Visible;
+                    Explorerresult1.Visibility = Visibility.Visible;
+                    string itemclean = Resources["txtitemsfix"] as string;
+                    Explorerresult1.FixText = this.internettotclen.Text + " " + itemclean;
+                }
+
+
+                if (Firefox)
+                {
+                    if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
+                    {
+                        MozillaWorkerClean = new BackgroundWorker();
+                        if (!MozillaWorkerClean.IsBusy)
+                        {
+                            BrowseCleenstop = 3;
+                            Firefoxresult1.Visibility = Visibility.Visible;
+                            Firefoxtotfile.Visibility = Visibility.Hidden;
+                            FirefoxCircleload.Visibility = Visibility.Visible;
+                            MozillaWorkerClean.DoWork += MozillaWorkerClean_DoWork;
+                            MozillaWorkerClean.RunWorkerCompleted += MozillaWorkerClean_RunWorkerCompleted;
+                            MozillaWorkerClean.WorkerSupportsCancellation = true;
+                            MozillaWorkerClean.RunWorkerAsync();
+                        }
+                    }
+                }
+                else if (Opera)
+                {
+                    if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+                    {
+                        OperaWorkerClean = new BackgroundWorker();
+                        if (!OperaWorkerClean.IsBusy)
+                        {
+                            BrowseCleenstop = 4;
+                            Operaresult1.Visibility = Visibility.Visible;
+                            Operatotfile.Visibility = Visibility.Hidden;
+                            OperaCircleload.Visibility = Visibility.Visible;
+                            OperaWorkerClean.DoWork += OperaWorkerClean_DoWork;
+                            OperaWorkerClean.RunWorkerCompleted += OperaWorkerClean_RunWorkerCompleted;
+                            OperaWorkerClean.WorkerSupportsCancellation = true;
+                            OperaWorkerClean.RunWorkerAsync();
+                        }
+                    }
+                }
+                else
+                {
+                    browser1 = new BackgroundWorker();
+                    if (!browser1.IsBusy)
+                    {
+                        browser1.DoWork += browser1_DoWork;
+                        browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
+                        browser1.WorkerSupportsCancellation = true;
+                        browser1.RunWorkerAsync();
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Worker thread for the Internet Explorer clean. Every file under InternetEx is posted for
+        /// deletion when any IE option is set.
+        /// </summary>
+        private void InternetexplWorkerClean_DoWork(object sender, DoWorkEventArgs e)
+        {
+            int i = 0;
+            int pro = 0;
+            int cou = 0;
+            if (internetskip1 == 0)
+            {
+                if (System.IO.Directory.Exists(InternetEx))
+                {
+                    if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5)
+                    {
+                        filesListforBrowserCache = Directory.GetFiles(InternetEx, "*.*", SearchOption.AllDirectories);
+                        foreach (string file in filesListforBrowserCache)
+                        {
+                            // The 50 ms delay per file is slower pacing than Chrome's 10 ms.
+                            Thread.Sleep(50);
+                            i++;
+                            int total = filesListforBrowserCache.Count();
+                            // Progress rises by 1 each time total / 100 files have passed, and
+                            // then i restarts. With 500 files that is every 5 files. Because i is
+                            // reset, the i sent to the UI is the position within the current step.
+                            if (total / 100 == i)
+                            {
+                                pro = pro + 1;
+                                cou = pro;
+                                i = 0;
+                            }
+                            // Under 100 files, each file adds 100 / total percent. For example, 30
+                            // files add 3 each, reaching 90.
+                            if (total < 100)
+                            {
+                                int increase = 100 / total;
+                                cou = cou + increase;
+                                pro = cou;
+                            }
+                            if (InternetexplWorkerClean.CancellationPending)
+                            {
+                                e.Cancel = true;
+                                return;
+                            }
+                            InternetexplWorkerClean1 TempWork = new InternetexplWorkerClean1(InternetexplWorkerClean21);
+                            allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, pro);
+
+                        }
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// UI-thread side of the IE clean. It shows the file, deletes it if present and raises the
+        /// IE count only when the delete succeeds.
+        /// </summary>
+        private void InternetexplWorkerClean21(int i, string file, int pro)
+        {
+            string myN2 = Path.GetFileName(file);
+            string myN1 = Path.GetDirectoryName(file);
+            string gettextclean = Resources["txtCleanfor"] as string;
+
+            BrowserCleenFiletype.Text = gettextclean + " Internet Explorer";
+            BrowserCleenFileName.Text = myN2.ToString();
+            Browsermaincircle1.Value = pro;
+            try
+            {
+                if (System.IO.File.Exists(Path.Combine(myN1, myN2)))
+                {
+
+                    try
+                    {
+
+                        File.Delete(Path.Combine(myN1, myN2));
+
+                        int total2 = int.Parse(internettotclen.Text) + 1;
+                        internettotclen.Text = total2.ToString();
+                    }
+                    catch { }
+                }
+            }
+            catch (IOException)
+            {
+
+            }
+        }
+    }
+}

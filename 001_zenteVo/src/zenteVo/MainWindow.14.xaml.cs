@@ -1,0 +1,764 @@
+using cleaner.Helpers;
+using zenteVo.Customtool;
+using Microsoft.Win32;
+using Microsoft.Win32.TaskScheduler;
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Management;
+using System.Net.NetworkInformation;
+using System.ServiceProcess;
+using System.Threading;
+using System.Windows;
+using System.Windows.Input;
+using System.Windows.Media.Animation;
+using System.Windows.Shell;
+using System.Windows.Threading;
+using TaskScheduler = Microsoft.Win32.TaskScheduler.TaskScheduler;
+
+namespace zenteVo
+{
+    /// <summary>
+    /// Interaction logic for MainWindow.xaml
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        /// <summary>
+        /// Runs on the UI thread when the Firefox pass ends. It is one link in a chain: Firefox,
+        /// then Opera if it is selected, then browser1, which shows the summary. A cancelled run
+        /// stops the chain here, so no summary panel is shown.
+        /// </summary>
+        private void MozillaWorkerClean_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+
+            if (!e.Cancelled)
+            {
+                 // The Firefox count is kept only as the text of Firefoxtotclen, which
+                 // MozillaWorkerClean21 raises by one per deleted file. "0" therefore means
+                 // nothing was deleted in this pass.
+                 if (Firefoxtotclen.Text=="0")
+                 {
+                    FirefoxCircleload.Visibility = Visibility.Hidden;
+                    // With nothing deleted, a non-zero mozilaskip1 means the pass never ran, so
+                    // the result row is collapsed rather than showing the ok mark.
+                    if (mozilaskip1 == 0 )
+                    {
+                        Firefoxok.Visibility = Visibility.Visible;
+                    }
+                    else
+                    {
+                        Firefoxresult1.Visibility = Visibility.Collapsed;
+                    }
+                 }
+                 else
+                 {
+                    FirefoxCircleload.Visibility = Visibility.Hidden;
+                    Firefoxok.Visibility = Visibility.Visible;
+                    Firefoxresult1.Visibility = Visibility.Visible;
+                    // Shows the count followed by the localized suffix; for example, 37 deleted
+                    // files shows "37 " plus the txtitemsfix text.
+                    string itemsfix = Resources["txtitemsfix"] as string;
+                    Firefoxresult1.FixText = Firefoxtotclen.Text + " " + itemsfix;
+                }
+
+                // The Opera pass starts only if Opera is enabled and at least one of its five
+                // categories is selected. Otherwise nothing further starts, so the summary from
+                // browser1 only comes after an Opera pass ends.
+                if (Opera)
+                  {
+                    if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+                    {
+                        // A new worker is created each run, so IsBusy is false here and the
+                        // handlers are attached exactly once to this instance.
+                        OperaWorkerClean = new BackgroundWorker();
+                        if (!OperaWorkerClean.IsBusy)
+                        {
+                        Operaresult1.Visibility = Visibility.Visible;
+                        // BrowseCleenstop is set to 4 before the Opera pass starts.
+                        BrowseCleenstop = 4;
+                        Operatotfile.Visibility = Visibility.Hidden;
+                        OperaCircleload.Visibility = Visibility.Visible;
+                        OperaWorkerClean.DoWork += OperaWorkerClean_DoWork;
+                        OperaWorkerClean.RunWorkerCompleted += OperaWorkerClean_RunWorkerCompleted;
+                        OperaWorkerClean.WorkerSupportsCancellation = true;
+                        OperaWorkerClean.RunWorkerAsync();
+                    }
+                 }
+               }
+                 else
+                 {
+                    // With Opera disabled, the chain goes straight to the final summary step.
+                    browser1 = new BackgroundWorker();
+                    if (!browser1.IsBusy)
+                    {
+                    browser1.DoWork += browser1_DoWork;
+                    browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
+                    browser1.WorkerSupportsCancellation = true;
+                    browser1.RunWorkerAsync();
+                  }
+                }
+            }
+        }
+        /// <summary>
+        /// Runs on a worker thread. It only lists files and paces the work; each deletion is posted
+        /// to the UI thread through MozillaWorkerClean21. Nothing runs when mozilaskip1 is
+        /// non-zero. j and TotalPro1 are shared by the cache phase and the profile phase, so
+        /// progress carries over from one phase to the next.
+        /// </summary>
+        private void MozillaWorkerClean_DoWork(object sender, DoWorkEventArgs e)
+        {
+            int j=0;
+            int TotalPro=0;
+            int TotalPro1=0;
+            if (mozilaskip1 == 0)
+            {
+                // The cache folder is scanned only when category Firefox1 is selected. The profile
+                // folder below is scanned when any of Firefox2 to Firefox5 is selected.
+                if (Directory.Exists(Mozillacache) && Firefox1)
+                {
+                    filesListforBrowserCache = Directory.GetFiles(Mozillacache, "*.*", SearchOption.AllDirectories);
+                    foreach (string file in filesListforBrowserCache)
+                    {
+                        // The pause lets each file name and progress step show on screen before
+                        // the next one is posted. It also sets how long the pass takes: 50 ms for
+                        // each cache file.
+                        Thread.Sleep(50);//slow step
+                        j++;
+                        int counttotal = filesListforBrowserCache.Count();
+                        // Progress rises by one for every counttotal/100 files. For example, 250
+                        // files gives 250/100 = 2, so progress steps up on every second file and j
+                        // restarts from 0.
+                        if ((counttotal / 100) == j)
+                        {
+                            TotalPro1++;
+                            TotalPro = TotalPro1;
+                            j = 0;
+                        }
+                        // When there are fewer than 100 files, each file adds the whole-number
+                        // share 100/counttotal instead. For example, 40 files add 100/40 = 2 each.
+                        // counttotal is at least 1 inside the loop, so the division always has a
+                        // divisor.
+                        if (counttotal < 100)
+                        {
+                            int totalPro2 = 100 / counttotal;
+                            TotalPro1 = TotalPro1 + totalPro2;
+                            TotalPro = TotalPro1;
+                        }
+                        // Cancellation is checked before a file is posted, so once a cancel is
+                        // pending no further file of this pass is deleted.
+                        if (MozillaWorkerClean.CancellationPending)
+                        {
+                            e.Cancel = true;
+                            return;
+                        }
+                        // BeginInvoke does not wait for the UI thread. Deletions can therefore
+                        // still be queued when the worker returns, and they run in the order they
+                        // were posted.
+                        allsta.Dispatcher.BeginInvoke(new MozillaWorkerClean1(MozillaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                    }
+                }
+                if (Directory.Exists(Mozillaall))
+                {
+                    if (Firefox2 || Firefox3 || Firefox4 || Firefox5)
+                    {
+                        filesListforBrowserCache = Directory.GetFiles(Mozillaall, "*.*", SearchOption.AllDirectories);
+                        foreach (string file in filesListforBrowserCache)
+                        {
+                            Thread.Sleep(10);
+                            j++;
+                            int counttotal = filesListforBrowserCache.Count();
+                            // The profile phase uses a divisor of 50, so each step covers twice as
+                            // many files as a cache step. For example, 200 files gives a step
+                            // every 4 files.
+                            if ((counttotal / 50) == j)
+                            {
+                                TotalPro1++;
+                                TotalPro = TotalPro1;
+                                j = 0;
+                            }
+                            if (counttotal < 100)
+                            {
+                                int totalPro2 = 50 / counttotal;
+                                TotalPro1 = TotalPro1 + totalPro2;
+                                TotalPro = TotalPro1;
+                            }
+                            if (MozillaWorkerClean.CancellationPending)
+                            {
+                                e.Cancel = true;
+                                return;
+                            }
+                            allsta.Dispatcher.BeginInvoke(new MozillaWorkerClean1(MozillaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                        }
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Runs on the UI thread. It shows the current file, moves the progress circle, and deletes
+        /// the file. Only a successful delete raises the Firefox count. A file that is already
+        /// gone, locked or denied is passed over quietly and does not count.
+        /// </summary>
+        private void MozillaWorkerClean21(int i,string file,int pro)
+        {
+            string onlyFile = Path.GetFileName(file);
+            string onlyDirectory = System.IO.Path.GetDirectoryName(file);
+            string txt = Resources["txtCleanfor"] as string;
+            BrowserCleenFiletype.Text = txt + " Firefox";
+            BrowserCleenFileName.Text = onlyFile.ToString();
+            Browsermaincircle1.Value= pro;
+            try
+            {
+                if (File.Exists(Path.Combine(onlyDirectory, onlyFile)))
+                {
+                    try
+                    {
+                        File.Delete(Path.Combine(onlyDirectory, onlyFile));
+                        // The running total lives in the text box, so this parse depends on the
+                        // text always holding a number. The text starts at "0" and is reset to "0"
+                        // after the summary.
+                        int pro1 = int.Parse(Firefoxtotclen.Text) + 1;
+                        Firefoxtotclen.Text = pro1.ToString();
+                    }
+                    catch { }
+                }
+            }
+            catch (IOException)
+            { }
+        }
+
+
+        //Opera Process
+        private void OperaWorkerClean_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+
+            // This mirrors the Firefox completion step. After Opera, the chain always continues to
+            // browser1, which shows the summary.
+            if (!e.Cancelled)
+            {
+                if (Operatotclen.Text == "0")
+                {
+                    OperaCircleload.Visibility = Visibility.Hidden;
+                    if (operskip1 == 0)
+                    {
+                        Operaok.Visibility = Visibility.Visible;
+                    }else
+                    {
+                        Operaresult1.Visibility = Visibility.Collapsed;
+                    }
+                
+                }else
+                {
+                    OperaCircleload.Visibility = Visibility.Hidden;
+                    Operaok.Visibility = Visibility.Visible;
+                    Operaresult1.Visibility = Visibility.Visible;
+                    string itemsfix = Resources["txtitemsfix"] as string;
+                    Operaresult1.FixText = Operatotclen.Text + " " + itemsfix;
+                }
+                browser1 = new BackgroundWorker();
+                if (!browser1.IsBusy)
+                {
+                    browser1.DoWork += browser1_DoWork;
+                    browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
+                    browser1.WorkerSupportsCancellation = true;
+                    browser1.RunWorkerAsync();
+                }
+                
+
+            }
+        }
+
+        /// <summary>
+        /// Opera progress is split into bands: the cache phase counts from 0, then history starts
+        /// at 60, bookmarks at 70, cookies and session at 80, and login data and the last session
+        /// at 90. The profile folder is listed again for each category, and only files whose names
+        /// match that category are paced and posted.
+        /// </summary>
+        private void OperaWorkerClean_DoWork(object sender, DoWorkEventArgs e)
+        {
+            
+            int j = 0;
+            int TotalPro = 0;
+            int TotalPro1 = 0;
+            if (operskip1 == 0)
+            {
+                if (Directory.Exists(Operacache) && Opera1)
+                {
+                    filesListforBrowserCache = Directory.GetFiles(Operacache, "*.*", SearchOption.AllDirectories);
+                    foreach (string file in filesListforBrowserCache)
+                    {
+                        Thread.Sleep(50);//slow step
+                        j++;
+                        int counttotal = filesListforBrowserCache.Count();
+                        // Each step covers counttotal/60 cache files. For example, 120 files gives
+                        // a step every 2 files.
+                        if ((counttotal / 60) == j)
+                         {
+                            TotalPro1++;
+                            TotalPro = TotalPro1;
+                            j = 0;
+                         }
+                        // Below 60 files, each file adds 50/counttotal. For example, 25 files add
+                        // 2 each.
+                        if (counttotal < 60)
+                        {
+                            int totalPro2 = 50 / counttotal;
+                            TotalPro1 = TotalPro1 + totalPro2;
+                            TotalPro = TotalPro1;
+                        }
+                        if (OperaWorkerClean.CancellationPending)
+                        {
+                            e.Cancel = true;
+                            return;
+                        }
+                        allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                    }
+                }
+                if (Directory.Exists(Operaall))
+                {
+                    if (Opera2)
+                    {
+                        filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", SearchOption.AllDirectories);
+                        foreach (string file in filesListforBrowserCache)
+                        {
+                            string textfile = Path.GetFileNameWithoutExtension(file);
+                            // Only the history store, its journal and the history provider cache
+                            // count in this band. Every other file in the folder is skipped
+                            // without a pause.
+                            if (textfile == "History" || textfile == "History Provider Cache" || textfile == "History-journal")
+                            {
+                                Thread.Sleep(10);
+                                j++;
+                                int counttotal = filesListforBrowserCache.Count();
+                                // counttotal is the size of the whole folder listing, not just the
+                                // matching files. For example, 400 files gives a step every 40
+                                // matching files.
+                                if ((counttotal / 10) == j)
+                                {
+                                    TotalPro1++;
+                                    // TotalPro1 is not reset between bands, so the value shown is
+                                    // 60 plus everything counted so far.
+                                    TotalPro = 60 + TotalPro1;
+                                    j = 0;
+                                }
+                                if (counttotal < 10)
+                                {
+                                    int totalPro2 = 10 / counttotal;
+                                    TotalPro1 = TotalPro1 + totalPro2;
+                                    TotalPro = 60 + TotalPro1;
+                                }
+                                if (OperaWorkerClean.CancellationPending)
+                                {
+                                    e.Cancel = true;
+                                    return;
+                                }
+                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                                
+                            }
+                        }
+                    }
+                    if (Opera3)
+                    {
+                        filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", SearchOption.AllDirectories);
+                        foreach (string file in filesListforBrowserCache)
+                        {
+                            string textfile = Path.GetFileNameWithoutExtension(file);
+                            if (textfile == "Bookmarks" || textfile == "BookmarksExtras")
+                            {
+                                Thread.Sleep(10);
+                                j++;
+                                int counttotal = filesListforBrowserCache.Count();
+                                if ((counttotal / 10) == j)
+                                {
+                                    TotalPro1++;
+                                    TotalPro = 70 + TotalPro1;
+                                    j = 0;
+                                }
+                                if (counttotal < 10)
+                                {
+                                    int totalPro2 = 10 / counttotal;
+                                    TotalPro1 = TotalPro1 + totalPro2;
+                                    TotalPro = 70 + TotalPro1;
+                                }
+                                if (OperaWorkerClean.CancellationPending)
+                                {
+                                    e.Cancel = true;
+                                    return;
+                                }
+                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                            }
+                        }
+                    }
+                    
+                    if (Opera4)
+                    {
+                        filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", SearchOption.AllDirectories);
+                        foreach (string file in filesListforBrowserCache)
+                        {
+                            string textfile = Path.GetFileNameWithoutExtension(file);
+                            if (textfile == "Cookies" || textfile == "Cookies-journal" || textfile == "Current Session")
+                            {
+                                Thread.Sleep(10);
+                                j++;
+                                int counttotal = filesListforBrowserCache.Count();
+                                if ((counttotal / 10) == j)
+                                {
+                                    TotalPro1++;
+                                    TotalPro = 80 + TotalPro1;
+                                    j = 0;
+                                }
+                                if (counttotal < 10)
+                                {
+                                    int totalPro2 = 10 / counttotal;
+                                    TotalPro1 = TotalPro1 + totalPro2;
+                                    TotalPro = 80 + TotalPro1;
+                                }
+                                if (OperaWorkerClean.CancellationPending)
+                                {
+                                    e.Cancel = true;
+                                    return;
+                                }
+                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                            }
+                        }
+                    }
+                    
+                    if (Opera5)
+                    {
+                        filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", SearchOption.AllDirectories);
+                        foreach (string file in filesListforBrowserCache)
+                        {
+                            string textfile = Path.GetFileNameWithoutExtension(file);
+                            if (textfile == "Login Data" || textfile == "Login Data-journal" || textfile == "Last Session")
+                            {
+                                Thread.Sleep(10);
+                                j++;
+                                int counttotal = filesListforBrowserCache.Count();
+                                if ((counttotal / 10) == j)
+                                {
+                                    TotalPro1++;
+                                    TotalPro = 90 + TotalPro1;
+                                    j = 0;
+                                }
+                                if (counttotal < 10)
+                                {
+                                    int totalPro2 = 10 / counttotal;
+                                    TotalPro1 = TotalPro1 + totalPro2;
+                                    TotalPro = 90 + TotalPro1;
+                                }
+                                if (OperaWorkerClean.CancellationPending)
+                                {
+                                    e.Cancel = true;
+                                    return;
+                                }
+                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// This matches MozillaWorkerClean21 but labels the work as Opera and raises the Opera
+        /// count.
+        /// </summary>
+        private void OperaWorkerClean21(int i, string file, int pro)
+        {
+            string onlyFile = Path.GetFileName(file);
+            string onlyDirectory = System.IO.Path.GetDirectoryName(file);
+            string txt = Resources["txtCleanfor"] as string;
+            BrowserCleenFiletype.Text = txt + " Opera";
+            BrowserCleenFileName.Text = onlyFile.ToString();
+            Browsermaincircle1.Value = pro;
+            try
+            {
+                if (File.Exists(Path.Combine(onlyDirectory, onlyFile)))
+                {
+                    try
+                    {
+                        File.Delete(Path.Combine(onlyDirectory, onlyFile));
+                        int pro1 = int.Parse(Operatotclen.Text) + 1;
+                        Operatotclen.Text = pro1.ToString();
+                    }
+                    catch { }
+                 
+                }
+            }
+            catch (IOException)
+            { }
+        }
+
+        /// <summary>
+        /// Runs after the last browser pass. It replaces the browserCheckFix registry value with
+        /// "off" and then decides between the result panel and the no-fix panel.
+        /// </summary>
+        private void browser1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            string browserCheckFix = "browserCheckFix";
+            if (RegistryManager.GetString(browserCheckFix, null) != null)
+            {
+                RegistryManager.Delete(browserCheckFix);
+            }
+            RegistryManager.Set("browserCheckFix","off");
+            // All four counters are parsed from their text boxes. Each one must hold a number,
+            // including the two that are not changed in this part.
+            if (int.Parse(Chrometotclen.Text) + int.Parse(internettotclen.Text) + int.Parse(Firefoxtotclen.Text) + int.Parse(Operatotclen.Text) != 0)
+            {
+                browserresult.Visibility = Visibility.Visible;
+                Browsernotfix.Visibility = Visibility.Hidden;
+                string itemsfixcom = Resources["txtitemsfixcom"] as string;
+                Browsertotitem1.Text = itemsfixcom;
+                // The counters are reset to "0" after the summary is shown, so the next run starts
+                // counting from zero.
+                Chrometotclen.Text = "0";
+                internettotclen.Text = "0";
+                Firefoxtotclen.Text = "0";
+                Operatotclen.Text = "0";
+                // The popup appears only when the Browserfix setting is the string "1".
+                if (RegistryManager.GetString("Browserfix", null) == "1")
+                {
+                    Notificationpopup notificationpopup = new Notificationpopup("Browser " + itemsfixcom);
+                    notificationpopup.Show();
+                }
+            }
+            else
+            {
+                browserresult.Visibility = Visibility.Hidden;
+                Browsernotfix.Visibility = Visibility.Visible;
+                Browsertotitem1.Text = "";
+            }
+            BrowserCleenPanel.Visibility = Visibility.Hidden;
+            BrowserFinishpanel.Visibility = Visibility.Visible;
+        }
+
+        private void browser1_DoWork(object sender, DoWorkEventArgs e)
+        {
+            // Posts browser12 to the UI thread once, with a value of 1. The summary itself is
+            // built in the completion handler.
+            int j = 1;
+            allsta.Dispatcher.BeginInvoke(new browser13(browser12), DispatcherPriority.Normal, j);
+        }
+
+        private void browser12(int i)
+        {
+
+        }
+
+        private void uc4_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                Storyboard sb1 = Resources["CloseSidemenu"] as Storyboard;
+                sb1.Begin();
+                Language language = new Language
+                {
+                    Owner = Window.GetWindow(this)
+                };
+                DoubleAnimation da = new DoubleAnimation();
+                da.From = 0.0;
+                da.To = 1;
+                da.Duration = new Duration(TimeSpan.FromSeconds(0.2));
+                language.BeginAnimation(Window.OpacityProperty, da);
+                shadow.Visibility = Visibility.Visible;
+                language.ShowDialog();
+                // After the language dialog closes, the resources are reloaded and the status, day
+                // and last-scan texts are refreshed so they show in the chosen language.
+                SetLanguageDictionary();
+                statusscan();
+                dayfetch();
+                lastscaning();
+                if (prote == 1)
+                 {
+                    string refVal = "refreshValuse";
+                    // refreshValuse is set to 1 only if it already exists; when it is absent it is
+                    // left absent.
+                    if (RegistryManager.GetString(refVal, null) != null)
+                     {
+                      RegistryManager.Delete(refVal);
+                      RegistryManager.Set("refreshValuse", 1);
+                     }
+                    Protect notification = new Protect();
+                    // When prote is 1, the main area is rebuilt with a new Protect view so that
+                    // view picks up the new language.
+                    mainload.Children.Clear();
+                    mainload.Children.Add(notification);
+                 }
+                shadow.Visibility = Visibility.Hidden;
+            }
+            catch { }
+        }
+
+        private void uc_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                Storyboard sb1 = Resources["CloseSidemenu"] as Storyboard;
+                sb1.Begin();
+                systeminfo win = new systeminfo()
+                {
+                    Owner = Window.GetWindow(this)
+                };
+                DoubleAnimation da = new DoubleAnimation();
+                da.From = 0.0;
+                da.To = 1;
+                da.Duration = new Duration(TimeSpan.FromSeconds(0.2));
+                win.BeginAnimation(Window.OpacityProperty, da);
+                shadow.Visibility = Visibility.Visible;
+                win.ShowDialog();
+                shadow.Visibility = Visibility.Hidden;
+            }catch { }
+        }
+        
+        private void uc1_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            try {
+                // The log folder is opened at this fixed path. A failed start shows the full
+                // exception text.
+                Process.Start(@"explorer.exe", @"C:\Windows\Soldavio\Logfile");
+            }catch (Exception err)
+            {
+                MessageBox.Show(err.ToString());
+            }
+        }
+        private void uc2_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            try
+           {
+            Storyboard sb1 = Resources["CloseSidemenu"] as Storyboard;
+            sb1.Begin();
+                // The activation dialog opens for "Trial", and for "ACTIVATED" only once the
+                // expiry date has passed. Any other value does nothing.
+                string condition = RegistryManager.GetString("Condition", null);
+               if (condition == "Trial")
+               {
+                Activation win = new Activation();
+                DoubleAnimation da = new DoubleAnimation();
+                da.From = 0.0;
+                da.To = 1;
+                da.Duration = new Duration(TimeSpan.FromSeconds(0.2));
+                win.BeginAnimation(Window.OpacityProperty, da);
+                shadow.Visibility = Visibility.Visible;
+                win.ShowDialog();
+                    shadow.Visibility = Visibility.Hidden;
+               }
+               else if(condition == "ACTIVATED")
+                {
+                    string ExpireDate = RegistryManager.GetString("Expire", null);
+                    // Today is formatted and parsed back in the same day format, so both dates
+                    // fall at midnight and TotalDays is a whole number. For example, an expiry of
+                    // 10/05 against today 07/05 gives 3.
+                    string presentDate = System.DateTime.Now.ToString("dd/MM/yyyy");
+                    DateTime dt1 = DateTime.ParseExact(ExpireDate, "dd/MM/yyyy", null);
+                    DateTime dt2 = DateTime.ParseExact(presentDate, "dd/MM/yyyy", null);
+                    TimeSpan difference =  dt1- dt2;
+                    int result1 = int.Parse(difference.TotalDays.ToString());
+                    // An expiry of today or later counts as still active. A negative day count
+                    // reopens activation.
+                    if (0 <= result1)
+                    {
+                        Notificationpopup notificationpopup = new Notificationpopup("Your version already activated");
+                        notificationpopup.Show();
+                    }
+                    else
+                     {
+                        Activation win = new Activation();
+                        DoubleAnimation da = new DoubleAnimation();
+                        da.From = 0.0;
+                        da.To = 1;
+                        da.Duration = new Duration(TimeSpan.FromSeconds(0.2));
+                        win.BeginAnimation(Window.OpacityProperty, da);
+                        shadow.Visibility = Visibility.Visible;
+                        win.ShowDialog();
+                        shadow.Visibility = Visibility.Hidden;
+                     } 
+              }
+            }catch { }
+}
+
+        private void uc5_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                string siteUrl = "https://www.optimizer.example";
+                string path = "about";
+                // Trailing slashes are trimmed so the join puts exactly one slash between the site
+                // and the path.
+                var result = siteUrl.TrimEnd('/') + '/' + path.TrimEnd('/');
+                // UseShellExecute lets the system open the address in the default browser instead
+                // of treating it as a program to run.
+                var psi = new System.Diagnostics.ProcessStartInfo
+                {
+                    FileName = result,
+                    UseShellExecute = true
+                };
+                System.Diagnostics.Process.Start(psi);
+
+            }
+            catch { }
+        }
+        private void uc6_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                string siteUrl = "https://www.optimizer.example";
+                string path = "reviews";
+                var result = siteUrl.TrimEnd('/') + '/' + path.TrimEnd('/');
+                var psi = new System.Diagnostics.ProcessStartInfo
+                {
+                    FileName = result,
+                    UseShellExecute = true
+                };
+                System.Diagnostics.Process.Start(psi);
+            }
+            catch { }
+        }
+        private void pro2_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                string siteUrl = "https://www.optimizer.example";
+                string path = "privacy-policy";
+                var result = siteUrl.TrimEnd('/') + '/' + path.TrimEnd('/');
+                var psi = new System.Diagnostics.ProcessStartInfo
+                {
+                    FileName = result,
+                    UseShellExecute = true
+                };
+                System.Diagnostics.Process.Start(psi);
+            }
+            catch { }
+        }
+        /// <summary>
+        /// imageScanIcon
+        /// </summary>
+        private void imgfirst_MouseEnter_1(object sender, MouseEventArgs e)
+        {
+             imgfirst.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("menuicon/scan/SoldaVio_scan-button-with-icon2_25022021.png", UriKind.RelativeOrAbsolute));
+        }
+        private void imgfirst_MouseLeave_1(object sender, MouseEventArgs e)
+        {
+            imgfirst.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("menuicon/scan/SoldaVio_scan_Blue.png", UriKind.RelativeOrAbsolute));
+        }
+
+        private void mainimg_MouseEnter_1(object sender, MouseEventArgs e)
+        {
+            mainimg.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("menuicon/scan/SoldaVio_withoutscan_Glow_1_25022021.png", UriKind.RelativeOrAbsolute));
+        }
+
+        private void mainimg_MouseLeave_1(object sender, MouseEventArgs e)
+        {
+            mainimg.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("menuicon/scan/SoldaVio_main.png", UriKind.RelativeOrAbsolute));
+        }
+
+        private void regimg_MouseEnter_1(object sender, MouseEventArgs e)
+        {
+            regimg.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("menuicon/scan/SoldaVio_scan-button-with-icon_25022021.png", UriKind.RelativeOrAbsolute));
+        }
+
+        private void regimg_MouseLeave_1(object sender, MouseEventArgs e)
+        {
+            regimg.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri("menuicon/scan/SoldaVio_scan_red.png", UriKind.RelativeOrAbsolute));
+        }
+    }
+}

@@ -1,0 +1,157 @@
+using AutoCacheClean;
+using zenteVo.Class;
+using zenteVo.Customtool;
+using Microsoft.Win32;
+using Microsoft.Win32.TaskScheduler;
+using System;
+using System.Data.SQLite;
+using System.Net.Http;
+using System.Net.Http.Json;
+using System.Net.Mail;
+using System.ServiceProcess;
+using System.Text.Json;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using System.Windows.Threading;
+using Toast_App_1;
+
+
+namespace zenteVo
+{
+    /// <summary>
+    /// Interaction logic for MainWindow.xaml
+    /// </summary>
+    public partial class MainWindow : Window
+    {
+        /// <summary>
+        /// These system folders assume Windows is installed on drive C:. They do not follow the
+        /// actual system drive.
+        /// </summary>
+        public static string Log1 = "C:\\Windows\\security\\logs";
+        public static string Log2 = "C:\\Windows\\Logs";
+        public static string Log3 = "C:\\Windows\\Panther";
+        /// <summary>
+        /// If USERPROFILE is unset, concatenating null yields only the suffix. The path then
+        /// becomes rooted at the current drive, for example "\AppData\Local\Temp".
+        /// </summary>
+        public static string temp_file_path = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Temp";
+        public static string temp_file_path1 = "C:\\Windows\\Temp";
+        public static string CBSLogs = "C:\\Windows\\Logs\\CBS";
+        /// <summary>
+        /// CommonApplicationData normally resolves to ProgramData, so this targets the machine-wide
+        /// WER store rather than a per-user one.
+        /// </summary>
+        public static string windowsErrorReporting = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Microsoft\Windows\WER";
+        public static string WindowsUpdate = "C:\\Windows\\SoftwareDistribution\\Download";
+        public static string WindowsUpdate1 = "C:\\Windows\\SoftwareDistribution\\DataStore\\Logs";
+        public static string FeedsCache = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Microsoft\Feeds";
+        public static string RecentNetworkConnections = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Roaming\Microsoft\Network\Connections";
+        public static string NotificationsCache = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Microsoft\Windows\Notifications";
+        /// <summary>
+        /// Search data lives under ProgramData, so it is shared by all users on the machine.
+        /// </summary>
+        public static string Searchhistory = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Microsoft\Search\Data\Applications\Windows";
+        public static string ThumbnailCache = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Microsoft\Windows\Explorer";
+        /// <summary>
+        /// DocumentHistory and InternetEx resolve to the same folder. Clearing either one affects
+        /// the other.
+        /// </summary>
+        public static string DocumentHistory = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Microsoft\Windows\History";
+        public static string ApplicationShortcuts = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Microsoft\Windows\Application Shortcuts";
+        public static string GameExplorer = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Microsoft\Windows\GameExplorer";
+        public static string CDBurn = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Microsoft\Windows\Burn";
+        public static string MSManagementConsole = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Roaming\Microsoft\MMC";
+        public static string OfflineWebpages = "C:\\Windows\\Offline Web Pages";
+        /// <summary>
+        /// The package folder name is fixed here. A differently named Edge package would not be
+        /// matched.
+        /// </summary>
+        public static string MSEdge = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Packages\Microsoft.MicrosoftEdge_8wekyb3d8bbwe\AC\MicrosoftEdge\User\Default";
+        public static string MSword = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Roaming\Microsoft\Word";
+        /// <summary>
+        /// GooglePath and GooglePathExt are both inside GooglePathExtall. Work on the parent folder
+        /// also covers the other two.
+        /// </summary>
+        public static string GooglePath = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Google\Chrome\User Data\Default\Cache";
+        public static string GooglePathExt = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Google\Chrome\User Data\Default\Extensions";
+        public static string GooglePathExtall = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Google\Chrome\User Data\Default";
+        /// <summary>
+        /// Opera keeps its cache under Local and its other data under Roaming, so two separate
+        /// roots are needed.
+        /// </summary>
+        public static string Operacache = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Opera Software\Opera Stable\Cache";
+        public static string Operaall = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Roaming\Opera Software\Opera Stable";
+        /// <summary>
+        /// Firefox profiles exist under both Local and Roaming. Each location holds per-profile
+        /// subfolders, not files directly.
+        /// </summary>
+        public static string Mozillacache = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Mozilla\Firefox\Profiles";
+        public static string Mozillaall = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Roaming\Mozilla\Firefox\Profiles";
+        public static string InternetEx = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Microsoft\Windows\History";
+
+        /// <summary>
+        /// Title, Message and Link line up with the titel1, message1 and url1 parameters of
+        /// UpdateMyDelegatedelegate212.
+        /// </summary>
+        public class TodoItem
+        {
+            public string Title { get; set; }
+            public string Message { get; set; }
+            public string Link { get; set; }
+        }
+
+        public class Test
+        {
+            public string Test1 { get; set; }
+        }
+
+        /// <summary>
+        /// Each delegate's parameter list must match the method it wraps exactly. Changing a
+        /// signature means changing every matching method and call.
+        /// </summary>
+        private delegate void Clenallworkdemo21(int i);
+        private delegate void Clenallworkdemo(int i, int clentype, string filename, string filepath, int pro);
+        private delegate void Completeworkdemo(int i);
+        private delegate void Logdemo(int i);
+        /// <summary>
+        /// Here pro and pro1 are separate counters, and filecount and size carry the running
+        /// totals. Keep the argument order when adding fields.
+        /// </summary>
+        private delegate void Cachework11(int i, string file, string f1, int pro, int pro1, int filecount, double size);
+        private delegate void Cachework1demo(int i);
+        private delegate void RecentFileworkdemo(int i);
+        private delegate void RecentFileworkDelegatedelegate(int i, string file, int pro, int pro1, int filecount, double size);
+        private delegate void FirstWorker11(int i);
+        private delegate void LogDelegatedelegate(int i, string file, int pro, int pro1, int filecount, double size);
+        private delegate void tempWorkerClean1demo(int i);
+        private delegate void tempWorkerClean11(int i, string file, string f1, int pro, int pro1, int filecount, double size);
+        private delegate void ErrorReportingWorkerClean1demo(int i);
+        private delegate void ErrorReportingWorkerClean1(int i, string file, string f1, int pro, int pro1, int filecount, double size);
+        private delegate void PrefetchWorkerClean1(int i, string file, string f1, int pro, int pro1, int filecount, double size);
+        private delegate void PrefetchWorkerClean1demo(int i);
+        private delegate void SearchHistoryworkdemo(int i);
+        private delegate void SearchHistoryworkDelegatedelegate(int i, string file1, string file, int pro, int pro1, int filecount, double size);
+        private delegate void Thumbnailworkdemo(int i);
+        private delegate void ThumbnailworkDelegatedelegate(int i, string file, int pro, int pro1, int filecount, double size);
+        private delegate void Clentextallwork21(string name, string text);
+        private delegate void InternetexplWorkerClean1(int i, string file, int pro);
+        private delegate void googleClean1(int i, string file, int pro);
+        private delegate void MozillaWorkerClean1(int i, string file, int pro);
+        private delegate void OperaWorkerClean1(int i, string file, int pro);
+        private delegate void UpdateMyDelegatedelegate123totalfile1(int tot);
+        private delegate void UpdateMyDelegatedelegate2(int i, string file, int pro2);
+        private delegate void UpdateMyDelegatedelegate(int i, string file, int pro);
+        private delegate void UpdateMyDelegatedelegate3(int i, string file, int pro3);
+        private delegate void UpdateMyDelegatedelegate1(int i, string file, int pro1, int tot);
+        /// <summary>
+        /// The hou, min and sec arguments are passed as separate integers rather than as a
+        /// TimeSpan.
+        /// </summary>
+        private delegate void UpdateMyDelegatedelegate123(int type, int count, int hou, int min, int sec);
+        private delegate void UpdateMyDelegatedelegate212(string titel1, string message1, string url1, int count, int countall);
+        private delegate void lastscan13(int i);
+        private delegate void browser13(int i);
+
+    }
+}

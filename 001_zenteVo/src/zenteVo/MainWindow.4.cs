@@ -1,0 +1,808 @@
+using System;
+using System.ComponentModel;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+
+namespace zenteVo
+{
+	/// <summary>
+	/// Interaction logic for MainWindow.xaml
+	/// </summary>
+	public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+	{
+		#region background workers
+		/// <summary>
+		/// Runs on the UI thread when the Internet Explorer worker ends. It shows that step's
+		/// result and then starts the next chosen step: Firefox first, then Opera, then the final
+		/// scan.
+		/// </summary>
+		private void InternetexplWorker_RunWorkerCompleted(object Sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+		{
+			// Sets the row's background back once the step is over. The same colour is restored in
+			// every completion handler, so change them together.
+			this.internet.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#2A374B"));
+			if (e.Cancelled == false)
+			{
+				// internetfilecount is set to "0" before the step, and each file found raises it.
+				// Still "0" here means nothing was found, so the row shows the OK mark and no
+				// result panel.
+				if (internetfilecount.Content == "0")
+				{
+					Explorerresult.Visibility = Visibility.Hidden;
+					internetCircleload.Visibility = Visibility.Collapsed;
+					internetok.Visibility = Visibility.Visible;
+					Browsermaincircle.Value = 100;
+					// internetskip1 is 1 when the step found nothing and 0 when it found files.
+					internetskip1 = 1;
+					internetfilecount.Content = "0";
+
+				}
+				else
+				{
+					this.internetCircleload.Visibility = Visibility.Collapsed;
+					internettotfile.Content = internetfilecount.Content.ToString();
+					this.internettotfile.Visibility = Visibility.Visible;
+					this.Browsermaincircle.Value = 100;
+					internetskip1 = 0;
+					this.Explorerresult.Visibility = Visibility.Visible;
+					// internettotmb holds the running byte total as text. ToFileSize turns it into
+					// the readable size shown in both result strings.
+					string cnn11 = ToFileSize(System.Convert.ToDouble(internettotmb.Text)).ToString();
+					var converterinterFile = this.Resources["txtinterFile"] as string;
+					// SizeText reads as label, count in brackets, then size. Text puts the count
+					// and size between the two localized result phrases.
+					Explorerresult.SizeText = converterinterFile + "(" + internettotfile.Content.ToString() + ") " + cnn11.ToString();
+					var converterlblresulttext = this.Resources["lblresulttext"] as string;
+					var converterlblresulttext1 = this.Resources["lblresulttext1"] as string;
+					Explorerresult.Text = internettotfile.Content.ToString() + " " + converterlblresulttext + " " + cnn11 + " " + converterlblresulttext1;
+
+				}
+				
+				// Only one next browser is started here. When Firefox is chosen, Opera is reached
+				// from MozillaWorker_RunWorkerCompleted instead.
+				if (Firefox)
+				{
+					// A browser step runs only if at least one of its five data kinds is selected.
+					if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
+					{
+						this.Firefoxresult.Visibility = Visibility.Visible;
+						// A new worker is made for each run, so the handlers below are attached
+						// exactly once. IsBusy on it is always false.
+						this.MozillaWorker = new BackgroundWorker();
+						var converterScanning = this.Resources["txtScanning"] as string;
+						BrowsersearchFiletype.Text = converterScanning+" - Mozilla Firefox";
+						this.Firefoxskip.Visibility = Visibility.Visible;
+						Browsescantype = 13;
+						// The counter and byte total are reset before the worker starts.
+						// UpdateMyDelegateLabel3 adds to them, and the completion handler reads
+						// them.
+						Firefoxfilecount.Content = "0";
+						Firefoxtotmb.Text = "0";
+						// Marks the Firefox row as the active one while its worker runs.
+						this.FirefoxFile.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+						this.FirefoxCircleload.Visibility = Visibility.Visible;
+						this.Browsermaincircle.Value = 0;
+						// Start the asynchronous operation.
+						if (!this.MozillaWorker.IsBusy)
+						{
+							this.MozillaWorker.DoWork += new DoWorkEventHandler(MozillaWorker_DoWork);
+							this.MozillaWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(MozillaWorker_RunWorkerCompleted);
+							this.MozillaWorker.WorkerSupportsCancellation = true;
+							this.MozillaWorker.RunWorkerAsync();
+						}
+
+
+					}
+
+				}
+				else if(Opera)
+				{
+					if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+					{
+						this.Operaresult.Visibility = Visibility.Visible;
+						this.OperaWorker = new BackgroundWorker();
+
+						var converterScanning = this.Resources["txtScanning"] as string;
+						BrowsersearchFiletype.Text = converterScanning+" - Opera Stable";
+						this.Operaskip.Visibility = Visibility.Visible;
+						Browsescantype = 14;
+						Operafilecount.Content = "0";
+						Operatotmb.Text = "0";
+						this.OperaFile.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+						this.OperaCircleload.Visibility = Visibility.Visible;
+						this.Browsermaincircle.Value = 0;
+						// Start the asynchronous operation.
+						if (!this.OperaWorker.IsBusy)
+						{
+							this.OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
+							this.OperaWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
+							this.OperaWorker.WorkerSupportsCancellation = true;
+							this.OperaWorker.RunWorkerAsync();
+						}
+
+
+					}
+
+				}
+				else 
+				{
+					lastscan = new BackgroundWorker();
+					if (!this.lastscan.IsBusy)
+					{
+						this.lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
+						this.lastscan.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
+						this.lastscan.WorkerSupportsCancellation = true;
+						this.lastscan.RunWorkerAsync();
+					}
+				}
+			}
+			else
+			{
+				// A cancelled worker means one of two things. If Browsescanstop is 1, the whole
+				// scan was stopped, so the row is only cleared and no later step starts. Otherwise
+				// only this browser was skipped: it is marked as skipped, and the chain goes on as
+				// in the normal path above.
+				if (Browsescanstop == 1)
+				{
+					this.internetCircleload.Visibility = Visibility.Collapsed;
+					internetfilecount.Content = "0";
+				}
+				else
+				{
+					this.Explorerresult.Visibility = Visibility.Hidden;
+					this.internetSkip.Visibility = Visibility.Visible;
+					this.internetCircleload.Visibility = Visibility.Collapsed;
+					this.internetfilecount.Content = "0";
+
+					if (Firefox)
+					{
+						if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
+						{
+
+							this.Firefoxresult.Visibility = Visibility.Visible;
+							this.MozillaWorker = new BackgroundWorker();
+							var converterScanning = this.Resources["txtScanning"] as string;
+							BrowsersearchFiletype.Text = converterScanning+" - Mozilla Firefox";
+							this.Firefoxskip.Visibility = Visibility.Visible;
+							Browsescantype = 13;
+							Firefoxfilecount.Content = "0";
+							Firefoxtotmb.Text = "0";
+							this.FirefoxFile.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+							this.FirefoxCircleload.Visibility = Visibility.Visible;
+							this.Browsermaincircle.Value = 0;
+							// Start the asynchronous operation.
+							if (!this.MozillaWorker.IsBusy)
+							{
+								this.MozillaWorker.DoWork += new DoWorkEventHandler(MozillaWorker_DoWork);
+								this.MozillaWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(MozillaWorker_RunWorkerCompleted);
+								this.MozillaWorker.WorkerSupportsCancellation = true;
+								this.MozillaWorker.RunWorkerAsync();
+							}
+
+
+						}
+
+					}
+					else if (Opera)
+					{
+						if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+						{
+							this.Operaresult.Visibility = Visibility.Visible;
+							this.OperaWorker = new BackgroundWorker();
+							var converterScanning = this.Resources["txtScanning"] as string;
+							BrowsersearchFiletype.Text = converterScanning+" - Opera Stable";
+							this.Operaskip.Visibility = Visibility.Visible;
+							Browsescantype = 14;
+							Operafilecount.Content = "0";
+							Operatotmb.Text = "0";
+							this.OperaFile.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+							this.OperaCircleload.Visibility = Visibility.Visible;
+							this.Browsermaincircle.Value = 0;
+							// Start the asynchronous operation.
+							if (!this.OperaWorker.IsBusy)
+							{
+								this.OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
+								this.OperaWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
+								this.OperaWorker.WorkerSupportsCancellation = true;
+								this.OperaWorker.RunWorkerAsync();
+							}
+
+
+						}
+
+					}
+					else
+					{
+						lastscan = new BackgroundWorker();
+						if (!this.lastscan.IsBusy)
+						{
+							this.lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
+							this.lastscan.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
+							this.lastscan.WorkerSupportsCancellation = true;
+							this.lastscan.RunWorkerAsync();
+						}
+					}
+				}
+			}
+
+		}
+		/// <summary>
+		/// Called through the Dispatcher with the worker's file index, so the UI counter shows
+		/// index + 1.
+		/// </summary>
+		delegate void UpdateMyDelegatedelegate1(int i, string file, int pro1, int tot);
+		private void UpdateMyDelegateLabel1(int i, string file, int pro1, int tot)
+		{
+			string filename = Path.GetFileName(file);
+			string fullname = file.ToString();
+			internetfilecount.Content = i + 1;
+			this.Browsermaincircle.Value = pro1;
+			BrowsersearchFileName.Text = filename;
+			double fileSize = 0;
+			// A file that is gone or can't be read between listing and display counts as 0 bytes,
+			// and the scan carries on.
+			try { fileSize = new System.IO.FileInfo(file).Length; } catch { fileSize = 0; }
+			this.listBoxEdge.Items.Add(fullname);
+			// Adds this file's bytes to the running total kept as text in internettotmb.
+			double totmb = System.Convert.ToDouble(fileSize) + System.Convert.ToDouble(this.internettotmb.Text);
+			this.internettotmb.Text = totmb.ToString();
+		}
+		#endregion
+
+		#region Mozilla Firefox
+		/// <summary>
+		/// Same flow as the Internet Explorer handler. After Firefox, only Opera or the final scan
+		/// can follow.
+		/// </summary>
+		private void MozillaWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+		{
+			this.FirefoxFile.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#2A374B"));
+			if (e.Cancelled == false)
+			{
+				// "0" here means no Firefox file was reported. The row then shows OK and
+				// mozilaskip1 is set to 1.
+				if (Firefoxfilecount.Content == "0")
+				{
+					this.Firefoxresult.Visibility = Visibility.Hidden;
+					this.FirefoxCircleload.Visibility = Visibility.Collapsed;
+					this.Firefoxok.Visibility = Visibility.Visible;
+					this.Browsermaincircle.Value = 100;
+					mozilaskip1 = 1;
+					Firefoxfilecount.Content = "0";
+				}
+				else
+				{
+					this.FirefoxCircleload.Visibility = Visibility.Collapsed;
+					Firefoxtotfile.Content = Firefoxfilecount.Content.ToString();
+					this.Firefoxtotfile.Visibility = Visibility.Visible;
+					this.Browsermaincircle.Value = 100;
+					mozilaskip1 = 0;
+					this.Firefoxresult.Visibility = Visibility.Visible;
+					string cn = ToFileSize(System.Convert.ToDouble(Firefoxtotmb.Text)).ToString();
+					var converterlblresulttext = this.Resources["lblresulttext"] as string;
+					var converterlblresulttext1 = this.Resources["lblresulttext1"] as string;
+					var converterMozilaFile = this.Resources["txtMozilaFile"] as string;
+					Firefoxresult.SizeText = converterMozilaFile + "(" + Firefoxfilecount.Content.ToString() + ") " + cn.ToString();
+					Firefoxresult.Text = Firefoxfilecount.Content.ToString() + " " + converterlblresulttext + " " + cn + " " + converterlblresulttext1;
+				}
+
+				//-- next browser
+				if (Opera)
+				{
+					if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+					{
+						this.Operaresult.Visibility = Visibility.Visible;
+						this.OperaWorker = new BackgroundWorker();
+
+						var converterScanning = this.Resources["txtScanning"] as string;
+						BrowsersearchFiletype.Text = converterScanning + " - Opera Stable"; ;
+						this.Operaskip.Visibility = Visibility.Visible;
+						Browsescantype = 14;
+						Operafilecount.Content = "0";
+						Operatotmb.Text = "0";
+						this.OperaFile.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+						this.OperaCircleload.Visibility = Visibility.Visible;
+						this.Browsermaincircle.Value = 0;
+						// Start the asynchronous operation.
+						if (!this.OperaWorker.IsBusy)
+						{
+							this.OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
+							this.OperaWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
+							this.OperaWorker.WorkerSupportsCancellation = true;
+							this.OperaWorker.RunWorkerAsync();
+						}
+
+
+					}
+
+				}
+				else 
+				{
+					lastscan = new BackgroundWorker();
+					if (!this.lastscan.IsBusy)
+					{
+						this.lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
+						this.lastscan.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
+						this.lastscan.WorkerSupportsCancellation = true;
+						this.lastscan.RunWorkerAsync();
+					}
+				}
+			}
+			else
+			{
+				// Browsescanstop is 1 when the whole scan was stopped, so nothing further is
+				// started. Any other cancel skips just Firefox and moves on to Opera or the final
+				// scan.
+				if (Browsescanstop == 1)
+				{
+					this.FirefoxCircleload.Visibility = Visibility.Collapsed;
+					Firefoxfilecount.Content = "0";
+				}
+				else
+				{
+					this.Firefoxresult.Visibility = Visibility.Hidden;
+					this.FirefoxSkip.Visibility = Visibility.Visible;
+					this.FirefoxCircleload.Visibility = Visibility.Collapsed;
+					Firefoxfilecount.Content = "0";
+
+
+					if (Opera)
+					{
+						if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+						{
+							this.Operaresult.Visibility = Visibility.Visible;
+							this.OperaWorker = new BackgroundWorker();
+
+							var converterScanning = this.Resources["txtScanning"] as string;
+							BrowsersearchFiletype.Text = converterScanning+" - Opera Stable"; ;
+							this.Operaskip.Visibility = Visibility.Visible;
+							Browsescantype = 14;
+							Operafilecount.Content = "0";
+							Operatotmb.Text = "0";
+							this.OperaFile.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+							this.OperaCircleload.Visibility = Visibility.Visible;
+							this.Browsermaincircle.Value = 0;
+							// Start the asynchronous operation.
+							if (!this.OperaWorker.IsBusy)
+							{
+								this.OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
+								this.OperaWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
+								this.OperaWorker.WorkerSupportsCancellation = true;
+								this.OperaWorker.RunWorkerAsync();
+							}
+
+
+						}
+
+					}
+					else
+					{
+						lastscan = new BackgroundWorker();
+						if (!this.lastscan.IsBusy)
+						{
+							this.lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
+							this.lastscan.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
+							this.lastscan.WorkerSupportsCancellation = true;
+							this.lastscan.RunWorkerAsync();
+						}
+					}
+				}
+			}
+		}
+		/// <summary>
+		/// Runs on a worker thread and lists Firefox files. The cache folder is scanned only when
+		/// Firefox1 is selected. The Mozillaall folder is scanned when any of Firefox2 to Firefox5
+		/// is selected. All UI work goes through the Dispatcher.
+		/// </summary>
+		private void MozillaWorker_DoWork(object sender, DoWorkEventArgs e)
+		{
+			int i = 0;
+			int pro = 0;
+			int d = 0;
+			int n = 0;
+			if (Directory.Exists(Mozillacache) && Firefox1)
+			{
+				//** Browsercache
+				filesListforBrowserCache = Directory.GetFiles(Mozillacache, "*.*", System.IO.SearchOption.AllDirectories);
+				foreach (string file in filesListforBrowserCache)
+				{
+					// The pause slows the loop so each file can be seen on screen. It also sets
+					// how fast the scan runs.
+					System.Threading.Thread.Sleep(10);
+					i++;
+					n++;
+					// Inside the loop the list has at least one file, so the division by numfilein
+					// below can't divide by zero.
+					var numfilein = filesListforBrowserCache.Count();
+					// For larger folders, progress goes up by 1 each time i reaches numfilein/50.
+					// Example: with 200 files, it goes up every 4 files, about 50 in total. When
+					// the threshold fires, i is reset to 0.
+					if (numfilein / 50 == i)
+					{
+						d++;
+						pro = d;
+						i = 0;
+					}
+					// For small folders, each file adds 50/numfilein, using integer division.
+					// Example: 20 files add 2 each, 40 in all. 60 files add 0 each. From 50 to 99
+					// files both rules apply and the step is 0 or 1.
+					if (numfilein < 100)
+					{
+						var ieoper = 50 / numfilein;
+						d = d + ieoper;
+						pro = d;
+					}
+					// Perform a time consuming operation and report progress.
+					if (this.MozillaWorker.CancellationPending)
+					{
+						e.Cancel = true;
+						return;
+					}
+					UpdateMyDelegatedelegate3 updateLabel = new UpdateMyDelegatedelegate3(UpdateMyDelegateLabel3);
+					// call Dispatcher to invoke delegate in worker thread
+					allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, n, file, pro);
+				}
+			}
+			if (Directory.Exists(Mozillaall))
+			{
+				if (Firefox2 || Firefox3 || Firefox4 || Firefox5)
+				{
+					// filesListforBrowserCache is reused, so the cache list is replaced here.
+					filesListforBrowserCache = Directory.GetFiles(Mozillaall, "*.*", System.IO.SearchOption.AllDirectories);
+					foreach (string file in filesListforBrowserCache)
+					{
+						System.Threading.Thread.Sleep(10);
+						i++;
+
+						var numfilein = filesListforBrowserCache.Count();
+						if (numfilein / 50 == i)
+						{
+							d++;
+							pro = d;
+							i = 0;
+						}
+						if (numfilein < 100)
+						{
+							var ieoper = 50 / numfilein;
+							d = d + ieoper;
+							pro = d;
+						}
+						// Perform a time consuming operation and report progress.
+						if (this.MozillaWorker.CancellationPending)
+						{
+							e.Cancel = true;
+							return;
+						}
+						UpdateMyDelegatedelegate3 updateLabel = new UpdateMyDelegatedelegate3(UpdateMyDelegateLabel3);
+						// call Dispatcher to invoke delegate in worker thread
+						allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, i, file, pro);
+					}
+				}
+			}
+		}
+		delegate void UpdateMyDelegatedelegate3(int i, string file, int pro3);
+		private void UpdateMyDelegateLabel3(int i, string file, int pro3)
+		{
+			string filename = Path.GetFileName(file);
+			string fullname = file.ToString();
+			// The worker sends a zero-based index, so the count shown is index + 1.
+			Firefoxfilecount.Content = i + 1;
+			this.Browsermaincircle.Value = pro3;
+			this.listBoxfirefox.Items.Add(fullname);
+			BrowsersearchFileName.Text = filename;
+			double fileSize = 0;
+			try { fileSize = new System.IO.FileInfo(file).Length; } catch { fileSize = 0; }
+			double mozitotmb = System.Convert.ToDouble(fileSize) + System.Convert.ToDouble(this.Firefoxtotmb.Text);
+			this.Firefoxtotmb.Text = mozitotmb.ToString();
+		}
+		#endregion
+		#region Opera
+
+		/// <summary>
+		/// Runs on a worker thread and lists Opera files. The cache takes the first part of the
+		/// progress. Then history, bookmarks, cookies and logins each get their own band, starting
+		/// at 60, 70, 80 and 90. Each of these is read from the whole Operaall tree, filtered by
+		/// file name.
+		/// </summary>
+		private void OperaWorker_DoWork(object sender, DoWorkEventArgs e)
+		{
+			int i = 0;
+			int pro = 0;
+			int d = 0;
+			int n = 0;
+			if (Directory.Exists(Operacache) && Opera1)
+			{
+				//** Browsercache
+				filesListforBrowserCache = Directory.GetFiles(Operacache, "*.*", System.IO.SearchOption.AllDirectories);
+				foreach (string file in filesListforBrowserCache)
+				{
+					// The Opera cache loop waits 50 ms per file, longer than the other loops.
+					System.Threading.Thread.Sleep(50);
+					i++;
+					n++;
+					var numfilein = filesListforBrowserCache.Count();
+					// Progress goes up by 1 each time i reaches numfilein/60. Example: 300 files
+					// go up every 5 files.
+					if (numfilein / 60 == i)
+					{
+						d++;
+						pro = d;
+						i = 0;
+					}
+					// Under 60 files, each file adds 50/numfilein. Example: 10 files add 5 each,
+					// 50 in all.
+					if (numfilein < 60)
+					{
+						var ieoper = 50 / numfilein;
+						d = d + ieoper;
+						pro = d;
+					}
+					// Perform a time consuming operation and report progress.
+					if (this.OperaWorker.CancellationPending)
+					{
+						e.Cancel = true;
+						return;
+					}
+					UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+					// call Dispatcher to invoke delegate in worker thread
+					allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, n, file, pro);
+				}
+			}
+			if (Directory.Exists(Operaall))
+			{
+				if (Opera2)
+				{
+					//** History
+					filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", System.IO.SearchOption.AllDirectories);
+					foreach (string file in filesListforBrowserCache)
+					{
+						var fileName = Path.GetFileNameWithoutExtension(file);
+						// The name is compared without its extension, and the match is exact and
+						// case-sensitive.
+						if (fileName == "History" || fileName == "History Provider Cache" || fileName == "History-journal")
+						{
+							System.Threading.Thread.Sleep(10);
+							i++;
+
+							// numfilein counts every file in the tree, not only the matching ones.
+							// So in a large tree the band moves only a little.
+							var numfilein = filesListforBrowserCache.Count();
+							if (numfilein / 10 == i)
+							{
+								d++;
+								// The history band starts at 60. In the same way, bookmarks use
+								// 70, cookies 80 and logins 90. pro is 60 + d, and d keeps growing
+								// from the earlier loops.
+								pro = 60 + d;
+								i = 0;
+							}
+							if (numfilein < 10)
+							{
+								// Under 10 files in the tree, each match adds 10/numfilein.
+								// Example: 5 files add 2 each.
+								var ieoper = 10 / numfilein;
+								d = d + ieoper;
+								pro = 60 + d;
+							}
+							// Perform a time consuming operation and report progress.
+							if (this.OperaWorker.CancellationPending)
+							{
+								e.Cancel = true;
+								return;
+							}
+							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+							// call Dispatcher to invoke delegate in worker thread
+							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, i, file, pro);
+						}
+					}
+				}
+				if (Opera3)
+				{
+					//** Bookmarks
+					filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", System.IO.SearchOption.AllDirectories);
+					foreach (string file in filesListforBrowserCache)
+					{
+						var fileName = Path.GetFileNameWithoutExtension(file);
+						if (fileName == "Bookmarks" || fileName =="BookmarksExtras")
+						{
+							System.Threading.Thread.Sleep(10);
+							i++;
+
+							var numfilein = filesListforBrowserCache.Count();
+							if (numfilein / 10 == i)
+							{
+								d++;
+								pro = 70 + d;
+								i = 0;
+							}
+							if (numfilein < 10)
+							{
+								var ieoper = 10 / numfilein;
+								d = d + ieoper;
+								pro = 70 + d;
+							}
+							// Perform a time consuming operation and report progress.
+							if (this.OperaWorker.CancellationPending)
+							{
+								e.Cancel = true;
+								return;
+							}
+							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+							// call Dispatcher to invoke delegate in worker thread
+							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, i, file, pro);
+						}
+					}
+				}
+				if (Opera4)
+				{
+					//** Cookies
+					filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", System.IO.SearchOption.AllDirectories);
+					foreach (string file in filesListforBrowserCache)
+					{
+						var fileName = Path.GetFileNameWithoutExtension(file);
+						if (fileName == "Cookies" || fileName == "Cookies-journal" || fileName == "Current Session")
+						{
+							System.Threading.Thread.Sleep(10);
+							i++;
+
+							var numfilein = filesListforBrowserCache.Count();
+							if (numfilein / 10 == i)
+							{
+								d++;
+								pro = 80 + d;
+								i = 0;
+							}
+							if (numfilein < 10)
+							{
+								var ieoper = 10 / numfilein;
+								d = d + ieoper;
+								pro = 80 + d;
+							}
+							// Perform a time consuming operation and report progress.
+							if (this.OperaWorker.CancellationPending)
+							{
+								e.Cancel = true;
+								return;
+							}
+							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+							// call Dispatcher to invoke delegate in worker thread
+							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, i, file, pro);
+						}
+					}
+				}
+				if (Opera5)
+				{
+					//** Passwords
+					filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", System.IO.SearchOption.AllDirectories);
+					foreach (string file in filesListforBrowserCache)
+					{
+						var fileName = Path.GetFileNameWithoutExtension(file);
+						if (fileName == "Login Data" || fileName == "Login Data-journal" || fileName == "Last Session")
+						{
+							System.Threading.Thread.Sleep(10);
+							i++;
+
+							var numfilein = filesListforBrowserCache.Count();
+							if (numfilein / 10 == i)
+							{
+								d++;
+								pro = 90 + d;
+								i = 0;
+							}
+							if (numfilein < 10)
+							{
+								var ieoper = 10 / numfilein;
+								d = d + ieoper;
+								pro = 90 + d;
+							}
+							// Perform a time consuming operation and report progress.
+							if (this.OperaWorker.CancellationPending)
+							{
+								e.Cancel = true;
+								return;
+							}
+							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+							// call Dispatcher to invoke delegate in worker thread
+							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, i, file, pro);
+						}
+					}
+				}
+			}
+		}
+		/// <summary>
+		/// Opera is the last browser step. Whether it finds files or not, the final scan starts
+		/// next, unless the whole scan was stopped.
+		/// </summary>
+		private void OperaWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+		{
+			this.OperaFile.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#2A374B"));
+			if (e.Cancelled == false)
+			{
+				// Still "0" means no Opera file was reported. The row shows OK and operskip1 is
+				// set to 1.
+				if (Operafilecount.Content == "0")
+				{
+					this.Operaresult.Visibility = Visibility.Hidden;
+					this.OperaCircleload.Visibility = Visibility.Collapsed;
+					this.Operaok.Visibility = Visibility.Visible;
+					this.Browsermaincircle.Value = 100;
+					operskip1 = 1;
+					Operafilecount.Content = "0";
+				}
+				else
+				{
+					this.OperaCircleload.Visibility = Visibility.Collapsed;
+					Operatotfile.Content = Operafilecount.Content.ToString();
+					this.Operatotfile.Visibility = Visibility.Visible;
+					this.Browsermaincircle.Value = 100;
+					operskip1 = 0;
+					this.Operaresult.Visibility = Visibility.Visible;
+					string cn1 = ToFileSize(System.Convert.ToDouble(Operatotmb.Text)).ToString();
+					var converterlblresulttext = this.Resources["lblresulttext"] as string;
+					var converterlblresulttext1 = this.Resources["lblresulttext1"] as string;
+					var converteroperaFile = this.Resources["txtoperaFile"] as string;
+					Operaresult.SizeText = converteroperaFile + "(" + Operafilecount.Content.ToString() + ") " + cn1.ToString();
+					Operaresult.Text = Operafilecount.Content.ToString() + " " + converterlblresulttext + " " + cn1 + " " + converterlblresulttext1;
+				}
+				// Every path here that is not a full stop ends by starting the final scan on a new
+				// worker.
+				lastscan = new BackgroundWorker();
+				if (!this.lastscan.IsBusy)
+				{
+					this.lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
+					this.lastscan.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
+					this.lastscan.WorkerSupportsCancellation = true;
+					this.lastscan.RunWorkerAsync();
+				}
+			}
+			else
+			{
+				// Browsescanstop is 1 when the whole scan was stopped, so the final scan is not
+				// started. Any other cancel only skips Opera.
+				if (Browsescanstop == 1)
+				{
+					this.OperaCircleload.Visibility = Visibility.Collapsed;
+					Operafilecount.Content = "0";
+				}
+				else
+				{
+					this.Operaresult.Visibility = Visibility.Hidden;
+					this.OperaSkip.Visibility = Visibility.Visible;
+					this.OperaCircleload.Visibility = Visibility.Collapsed;
+					Operafilecount.Content = "0";
+					lastscan = new BackgroundWorker();
+					if (!this.lastscan.IsBusy)
+					{
+						this.lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
+						this.lastscan.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
+						this.lastscan.WorkerSupportsCancellation = true;
+						this.lastscan.RunWorkerAsync();
+					}
+				}
+			}
+		}
+
+		delegate void UpdateMyDelegatedelegate2(int i, string file, int pro2);
+		private void UpdateMyDelegateLabel2(int i, string file, int pro2)
+		{
+			string filename = Path.GetFileName(file);
+			string fullname = file.ToString();
+			// The count shown is the index sent by the worker + 1. Later Opera loops send i, which
+			// can restart at 0.
+			Operafilecount.Content = i + 1;
+			this.listBoxopera.Items.Add(fullname);
+			this.Browsermaincircle.Value = pro2;
+			BrowsersearchFileName.Text = filename;
+			double fileSize = 0;
+			// An unreadable or missing file adds 0 bytes to Operatotmb.
+			try { fileSize = new System.IO.FileInfo(file).Length; } catch { fileSize = 0; }
+			double operatotmb = System.Convert.ToDouble(fileSize) + System.Convert.ToDouble(Operatotmb.Text);
+			this.Operatotmb.Text = operatotmb.ToString();
+		}
+		#endregion
+	}
+}

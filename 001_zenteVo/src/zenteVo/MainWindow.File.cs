@@ -1,0 +1,626 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows;
+using System.Windows.Media.Animation;
+using System.Windows.Threading;
+using System.ComponentModel;
+using System.Drawing;
+using System.Text;
+
+namespace zenteVo
+{
+    public partial class MainWindow
+    {
+        private void tempWorkerClean1demo1(int i)
+        {
+        }
+        private void stopskip_Click_1(object sender, RoutedEventArgs e)
+        {
+            tempskip1 = 1;
+            tempWorkerClean.CancelAsync();
+        }
+        /// <summary>
+        /// Runs on the UI thread after Cachework ends. It shows the cache result, then either
+        /// starts the next enabled scan step or shows the summary.
+        /// </summary>
+        private void Cachework_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            // Puts the cache row back to its idle colour whether the step finished or was
+            // cancelled.
+            cache.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#2A374B"));
+            // The step ran to the end. e.Cancelled is true only when Cachework set e.Cancel after
+            // CancelAsync.
+            if (e.Cancelled == false)
+            {
+                if (Cachefilecount.Content == "0")
+                {
+                    // When subscan is 1 only the cache step runs, so the summary is shown below
+                    // instead of starting another step.
+                    if (subscan == 1)
+                    {
+                        // Lists the folder again on the UI thread to get a count. This throws if
+                        // temp_file_path1 no longer exists, because there is no try block here.
+                        var files = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+                        if (files.Count() != 0)
+                        {
+                            Random random = new Random();
+                            int rnd = random.Next(5, 50);
+                            Cachefilecount.Content = files.Count();
+                            // cacheskip1 = 0 marks the cache as having items to clean.
+                            cacheskip1 = 0;
+                            cacheresult.Visibility = Visibility.Visible;
+                            string rescacheresult = Resources["lblresulttext"] as string;
+                            string rescacheresult1 = Resources["lblresulttext1"] as string;
+                            var cachsz = ToFileSize(Convert.ToDouble(rnd)).ToString();
+                            cacheresult.SizeText = cachsz.ToString() + "";
+                            cacheresult.Text = files.Count().ToString() + " " + rescacheresult + cachsz + " " + rescacheresult1;
+                            CacheCircleload.Visibility = Visibility.Hidden;
+                            Cachetotfile.Content = files.Count();
+                            Cachetotfile.Visibility = Visibility.Visible;
+                            // The step is done, so the ring is shown full whatever the last
+                            // progress value was.
+                            maincircle.Value = 100;
+                            // This overwrites Allcountscan rather than adding to it.
+                            Allcountscan = files.Count();
+                        }
+                        else
+                        {
+                            cacheresult.Visibility = Visibility.Collapsed;
+                            CacheCircleload.Visibility = Visibility.Hidden;
+                            Cacheok.Visibility = Visibility.Visible;
+                            maincircle.Value = 100;
+                            // Nothing was found. cacheskip1 = 1 marks the cache as having nothing
+                            // to clean, and the stored "totcache" total is reset to 0.
+                            cacheskip1 = 1;
+                            Cachefilecount.Content = "0";
+                            ui2.DescriptionText = "";
+                            int tdiskclenrsize = 0;
+                            // Deletes the value before setting it, so any earlier value of another
+                            // type is replaced.
+                            cleaner.Helpers.RegistryManager.Delete("totcache");
+                            cleaner.Helpers.RegistryManager.Set("totcache", tdiskclenrsize);
+
+                        }
+                    }
+                    else
+                    {
+                        var files = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+                        if (files.Count() != 0)
+                        {
+                            Random random = new Random();
+                            int rnd = random.Next(5, 50);
+                            Cachefilecount.Content = files.Count();
+                            cacheskip1 = 0;
+                            string rescacheresult = Resources["lblresulttext"] as string;
+                            string rescacheresult1 = Resources["lblresulttext1"] as string;
+                            string fn = Resources["btnoptimize2"] as string;
+                            cacheresult.Visibility = Visibility.Visible;
+                            var cachsz = ToFileSize(Convert.ToDouble(rnd)).ToString();
+                            cacheresult.SizeText = fn + " (" + cachsz.ToString() + ") " + cachsz.ToString();
+                            cacheresult.Text = files.Count().ToString() + " " + rescacheresult + cachsz + " " + rescacheresult1;
+                            CacheCircleload.Visibility = Visibility.Hidden;
+                            Cachetotfile.Content = files.Count();
+                            Cachetotfile.Visibility = Visibility.Visible;
+                            maincircle.Value = 100;
+                            Allcountscan = files.Count();
+                        }
+                        else
+                        {
+                            cacheresult.Visibility = Visibility.Collapsed;
+                            CacheCircleload.Visibility = Visibility.Hidden;
+                            Cacheok.Visibility = Visibility.Visible;
+                            maincircle.Value = 100;
+                            cacheskip1 = 1;
+                            Cachefilecount.Content = "0";
+                            ui2.DescriptionText = "";
+                            int tdiskclenrsize = 0;
+                            cleaner.Helpers.RegistryManager.Delete("totcache");
+                            cleaner.Helpers.RegistryManager.Set("totcache", tdiskclenrsize);
+                        }
+                    }
+                }
+                else
+                {
+                    // Cachework113 filled Cachefilecount and Cachetotmb while the worker ran, so
+                    // those values are reused here rather than listing the folder again.
+                    cacheskip1 = 0;
+                    string rescacheresult = Resources["lblresulttext"] as string;
+                    string rescacheresult1 = Resources["lblresulttext1"] as string;
+                    string fn = Resources["btnoptimize2"] as string;
+                    cacheresult.Visibility = Visibility.Visible;
+
+                    var cachsz = ToFileSize(Convert.ToDouble(Cachetotmb.Text)).ToString();
+                    cacheresult.SizeText = fn + " (" + Cachefilecount.Content.ToString() + ") " + cachsz.ToString();
+                    cacheresult.Text = "" + Cachefilecount.Content.ToString() + " " + rescacheresult + cachsz + " " + rescacheresult1;
+                    CacheCircleload.Visibility = Visibility.Hidden;
+                    Cachetotfile.Content = "" + Cachefilecount.Content.ToString() + "";
+                    Cachetotfile.Visibility = Visibility.Visible;
+                    maincircle.Value = 100;
+                    // This adds to the total of the other steps, unlike the branches above.
+                    // int.Parse needs Cachefilecount to hold digits only.
+                    Allcountscan = Allcountscan + int.Parse(Cachefilecount.Content.ToString());
+                }
+
+                // In a full scan, steps run one after another. Only the first enabled step after
+                // the cache is started here.
+                if (subscan != 1)
+                {
+                    // Each step is turned on when its stored value is exactly "1". A missing value
+                    // gives null, so that step is left out.
+                    string filesearch = cleaner.Helpers.RegistryManager.GetString("FileSearch", null);
+                    string filelog = cleaner.Helpers.RegistryManager.GetString("FileLog", null);
+                    string fileprefetch = cleaner.Helpers.RegistryManager.GetString("FilePrefetch", null);
+                    string filerecent = cleaner.Helpers.RegistryManager.GetString("FileRecent", null);
+                    string fileerror = cleaner.Helpers.RegistryManager.GetString("FileError", null);
+                    string filethumb = cleaner.Helpers.RegistryManager.GetString("FileThumb", null);
+                    // The order is fixed: search history, logs, prefetch, recent files, error
+                    // reports, thumbnails. scantype goes from 3 to 8 in the same order.
+                    if (filesearch == "1")
+                    {
+                        // A new worker is made each time, so IsBusy is false and the handlers are
+                        // attached only once to that instance.
+                        SearchHistorywork = new BackgroundWorker();
+                        if (SearchHistorywork.IsBusy != true)
+                        {
+                            scantype = 3;
+                            Searchfilecount.Content = "0";
+                            Searchtotmb.Text = "0";
+                            SearchFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            SearchCircleload.Visibility = Visibility.Visible;
+                            Searchskip.Visibility = Visibility.Visible;
+                            // The ring goes back to 0 for the new step.
+                            maincircle.Value = 0;
+                            string restype = Resources["lblserchtype2"] as string;
+                            searchFiletype.Text = restype;
+                            SearchHistorywork.DoWork += SearchHistorywork_DoWork;
+                            SearchHistorywork.RunWorkerCompleted += SearchHistorywork_RunWorkerCompleted;
+                            // This must be set before CancelAsync is called from a skip button.
+                            // Otherwise CancelAsync throws InvalidOperationException.
+                            SearchHistorywork.WorkerSupportsCancellation = true;
+                            SearchHistorywork.RunWorkerAsync();
+                        }
+                    }
+                    else if (filelog == "1")
+                    {
+                        Log = new BackgroundWorker();
+                        if (Log.IsBusy != true)
+                        {
+                            scantype = 4;
+                            Logfilecount.Content = "0";
+                            Logtotmb.Text = "0";
+                            LogFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            LogCircleload.Visibility = Visibility.Visible;
+                            Logskip.Visibility = Visibility.Visible;
+                            maincircle.Value = 0;
+                            string restype = Resources["lblserchtype3"] as string;
+                            searchFiletype.Text = restype;
+                            Log.DoWork += Log_DoWork;
+                            Log.RunWorkerCompleted += Log_RunWorkerCompleted;
+                            Log.WorkerSupportsCancellation = true;
+                            Log.RunWorkerAsync();
+                        }
+                    }
+                    else if (fileprefetch == "1")
+                    {
+                        prefetchwork = new System.ComponentModel.BackgroundWorker();
+                        if (prefetchwork.IsBusy != true)
+                        {
+                            scantype = 5;
+                            Prefetchfilecount.Content = "0";
+                            Prefetchtotmb.Text = "0";
+                            PrefetchFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            PrefetchCircleload.Visibility = Visibility.Visible;
+                            Prefetchskip.Visibility = Visibility.Visible;
+                            maincircle.Value = 0;
+                            string restype = Resources["lblserchtype4"] as string;
+                            searchFiletype.Text = restype;
+                            prefetchwork.DoWork += PrefetchClean_DoWork;
+                            prefetchwork.RunWorkerCompleted += PrefetchWorkerClean_RunWorkerCompleted;
+                            prefetchwork.WorkerSupportsCancellation = true;
+                            prefetchwork.RunWorkerAsync();
+                        }
+                    }
+                    else if (filerecent == "1")
+                    {
+                        RecentFilework = new BackgroundWorker();
+                        if (RecentFilework.IsBusy != true)
+                        {
+                            scantype = 6;
+                            Recentfilecount.Content = "0";
+                            Recenttotmb.Text = "0";
+                            RecentFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            RecentCircleload.Visibility = Visibility.Visible;
+                            Recentskip.Visibility = Visibility.Visible;
+                            maincircle.Value = 0;
+                            string restype = Resources["lblserchtype5"] as string;
+                            searchFiletype.Text = restype;
+                            RecentFilework.DoWork += RecentFilework_DoWork;
+                            RecentFilework.RunWorkerCompleted += RecentFilework_RunWorkerCompleted;
+                            RecentFilework.WorkerSupportsCancellation = true;
+                            RecentFilework.RunWorkerAsync();
+                        }
+                    }
+                    else if (fileerror == "1")
+                    {
+                        windowsErrorReportingwork = new BackgroundWorker();
+                        if (windowsErrorReportingwork.IsBusy != true)
+                        {
+                            scantype = 7;
+                            Errorfilecount.Content = "0";
+                            Errortotmb.Text = "0";
+                            ErrorFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            ErrorCircleload.Visibility = Visibility.Visible;
+                            Errorskip.Visibility = Visibility.Visible;
+                            maincircle.Value = 0;
+                            string restype = Resources["lblserchtype6"] as string;
+                            searchFiletype.Text = restype;
+                            windowsErrorReportingwork.DoWork += ErrorReportingClean_DoWork;
+                            windowsErrorReportingwork.RunWorkerCompleted += ErrorReportingWorkerClean_RunWorkerCompleted;
+                            windowsErrorReportingwork.WorkerSupportsCancellation = true;
+                            windowsErrorReportingwork.RunWorkerAsync();
+                        }
+                    }
+                    else if (filethumb == "1")
+                    {
+                        Thumbnailwork = new BackgroundWorker();
+                        if (Thumbnailwork.IsBusy != true)
+                        {
+                            scantype = 8;
+                            Thumbnailfilecount.Content = "0";
+                            Thumbnailtotmb.Text = "0";
+                            ThumbnailFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            ThumbnailCircleload.Visibility = Visibility.Visible;
+                            Thumbnailskip.Visibility = Visibility.Visible;
+                            maincircle.Value = 0;
+                            string restype = Resources["lblserchtype7"] as string;
+                            searchFiletype.Text = restype;
+                            Thumbnailwork.DoWork += Thumbnailwork_DoWork;
+                            Thumbnailwork.RunWorkerCompleted += Thumbnailwork_RunWorkerCompleted;
+                            Thumbnailwork.WorkerSupportsCancellation = true;
+                            Thumbnailwork.RunWorkerAsync();
+                        }
+                    }
+                    else
+                    {
+                        // No later step is enabled, so the scan is finished through Completework.
+                        Completework = new BackgroundWorker();
+                        if (Completework.IsBusy != true)
+                        {
+                            Completework.DoWork += Completework_DoWork;
+                            Completework.RunWorkerCompleted += Completework_RunWorkerCompleted;
+                            Completework.WorkerSupportsCancellation = true;
+                            Completework.RunWorkerAsync();
+                        }
+                    }
+                }
+                else
+                {
+                    // Scan of the cache only: show the summary, or the "nothing to fix" panel when
+                    // no files were counted.
+                    if (Cachefilecount.Content == "0")
+                    {
+                        string ngill = Resources["btnscannSummary"] as string;
+                        status.Text = ngill;
+                        cleenresultall.Visibility = Visibility.Collapsed;
+                        Finishpanel.Visibility = Visibility.Visible;
+                        notfix.Visibility = Visibility.Visible;
+                        totitem1.Text = "";
+                    }
+                    else
+                    {
+                        string res = Resources["txtitems"] as string;
+                        string ngill = Resources["btnscannSummary"] as string;
+                        status.Text = ngill;
+                        totitem.Text = Cachefilecount.Content.ToString() + " " + res;
+                        Summarypanel.Visibility = Visibility.Visible;
+                    }
+                }
+            }
+            else
+            {
+                // scanstop is 1 when the whole scan was stopped. Only the cache row is reset, and
+                // no further step is started.
+                if (scanstop == 1)
+                {
+                    CacheCircleload.Visibility = Visibility.Hidden;
+                    Cachefilecount.Content = "0";
+                }
+                else
+                {
+                    cacheresult.Visibility = Visibility.Collapsed;
+                    CacheSkip.Visibility = Visibility.Visible;
+                    CacheCircleload.Visibility = Visibility.Hidden;
+                    // A skipped step adds no items to the count.
+                    Cachefilecount.Content = "0";
+                    string filesearch = cleaner.Helpers.RegistryManager.GetString("FileSearch", null);
+                    string filelog = cleaner.Helpers.RegistryManager.GetString("FileLog", null);
+                    string fileprefetch = cleaner.Helpers.RegistryManager.GetString("FilePrefetch", null);
+                    string filerecent = cleaner.Helpers.RegistryManager.GetString("FileRecent", null);
+                    string fileerror = cleaner.Helpers.RegistryManager.GetString("FileError", null);
+                    string filethumb = cleaner.Helpers.RegistryManager.GetString("FileThumb", null);
+                    if (filesearch == "1")
+                    {
+                        SearchHistorywork = new BackgroundWorker();
+                        if (SearchHistorywork.IsBusy != true)
+                        {
+                            scantype = 3;
+                            Searchfilecount.Content = "0";
+                            Searchtotmb.Text = "0";
+                            SearchFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            SearchCircleload.Visibility = Visibility.Visible;
+                            Searchskip.Visibility = Visibility.Visible;
+                            maincircle.Value = 0;
+                            string restype = Resources["lblserchtype2"] as string;
+                            searchFiletype.Text = restype;
+                            SearchHistorywork.DoWork += SearchHistorywork_DoWork;
+                            SearchHistorywork.RunWorkerCompleted += SearchHistorywork_RunWorkerCompleted;
+                            SearchHistorywork.WorkerSupportsCancellation = true;
+                            SearchHistorywork.RunWorkerAsync();
+                        }
+                    }
+                    else if (filelog == "1")
+                    {
+                        Log = new BackgroundWorker();
+                        if (Log.IsBusy != true)
+                        {
+                            scantype = 4;
+                            Logfilecount.Content = "0";
+                            Logtotmb.Text = "0";
+                            LogFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            LogCircleload.Visibility = Visibility.Visible;
+                            Logskip.Visibility = Visibility.Visible;
+                            maincircle.Value = 0;
+                            string restype = Resources["lblserchtype3"] as string;
+                            searchFiletype.Text = restype;
+                            Log.DoWork += Log_DoWork;
+                            Log.RunWorkerCompleted += Log_RunWorkerCompleted;
+                            Log.WorkerSupportsCancellation = true;
+                            Log.RunWorkerAsync();
+                        }
+                    }
+                    else if (fileprefetch == "1")
+                    {
+
+                        prefetchwork = new System.ComponentModel.BackgroundWorker();
+                        if (prefetchwork.IsBusy != true)
+                        {
+                            scantype = 5;
+                            Prefetchfilecount.Content = "0";
+                            Prefetchtotmb.Text = "0";
+                            PrefetchFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            PrefetchCircleload.Visibility = Visibility.Visible;
+                            Prefetchskip.Visibility = Visibility.Visible;
+                            maincircle.Value = 0;
+                            string restype = Resources["lblserchtype4"] as string;
+                            searchFiletype.Text = restype;
+                            prefetchwork.DoWork += PrefetchClean_DoWork;
+                            prefetchwork.RunWorkerCompleted += PrefetchWorkerClean_RunWorkerCompleted;
+                            prefetchwork.WorkerSupportsCancellation = true;
+                            prefetchwork.RunWorkerAsync();
+
+                        }
+                    }
+                    else if (filerecent == "1")
+                    {
+                        RecentFilework = new BackgroundWorker();
+                        if (RecentFilework.IsBusy != true)
+                        {
+                            scantype = 6;
+                            Recentfilecount.Content = "0";
+                            Recenttotmb.Text = "0";
+                            RecentFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            RecentCircleload.Visibility = Visibility.Visible;
+                            Recentskip.Visibility = Visibility.Visible;
+                            maincircle.Value = 0;
+                            string restype = Resources["lblserchtype5"] as string;
+                            searchFiletype.Text = restype;
+                            RecentFilework.DoWork += RecentFilework_DoWork;
+                            RecentFilework.RunWorkerCompleted += RecentFilework_RunWorkerCompleted;
+                            RecentFilework.WorkerSupportsCancellation = true;
+                            RecentFilework.RunWorkerAsync();
+                        }
+                    }
+                    else if (fileerror == "1")
+                    {
+                        windowsErrorReportingwork = new BackgroundWorker();
+                        if (windowsErrorReportingwork.IsBusy != true)
+                        {
+                            scantype = 7;
+                            Errorfilecount.Content = "0";
+                            Errortotmb.Text = "0";
+                            ErrorFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            ErrorCircleload.Visibility = Visibility.Visible;
+                            Errorskip.Visibility = Visibility.Visible;
+                            maincircle.Value = 0;
+                            string restype = Resources["lblserchtype6"] as string;
+                            searchFiletype.Text = restype;
+                            windowsErrorReportingwork.DoWork += ErrorReportingClean_DoWork;
+                            windowsErrorReportingwork.RunWorkerCompleted += ErrorReportingWorkerClean_RunWorkerCompleted;
+                            windowsErrorReportingwork.WorkerSupportsCancellation = true;
+                            windowsErrorReportingwork.RunWorkerAsync();
+                        }
+                    }
+                    else if (filethumb == "1")
+                    {
+                        Thumbnailwork = new BackgroundWorker();
+                        if (Thumbnailwork.IsBusy != true)
+                        {
+                            scantype = 8;
+                            Thumbnailfilecount.Content = "0";
+                            Thumbnailtotmb.Text = "0";
+                            ThumbnailFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            ThumbnailCircleload.Visibility = Visibility.Visible;
+                            Thumbnailskip.Visibility = Visibility.Visible;
+                            maincircle.Value = 0;
+                            string restype = Resources["lblserchtype7"] as string;
+                            searchFiletype.Text = restype;
+                            Thumbnailwork.DoWork += Thumbnailwork_DoWork;
+                            Thumbnailwork.RunWorkerCompleted += Thumbnailwork_RunWorkerCompleted;
+                            Thumbnailwork.WorkerSupportsCancellation = true;
+                            Thumbnailwork.RunWorkerAsync();
+                        }
+                    }
+                    else
+                    {
+                        Completework = new BackgroundWorker();
+                        if (Completework.IsBusy != true)
+                        {
+                            Completework.DoWork += Completework_DoWork;
+                            Completework.RunWorkerCompleted += Completework_RunWorkerCompleted;
+                            Completework.WorkerSupportsCancellation = true;
+                            Completework.RunWorkerAsync();
+                        }
+                    }
+                }
+            }
+        }
+        #region Cache work
+        /// <summary>
+        /// Signature used to send one file's progress to the UI thread. Arguments are matched by
+        /// position, not by name.
+        /// </summary>
+        public delegate void Cachework11(int i, string file, string f1, int pro, int pro1, int filecount, double size);
+        /// <summary>
+        /// Runs on a worker thread. It must not touch controls directly, so every UI update goes
+        /// through the Dispatcher.
+        /// </summary>
+        private void Cachework_DoWork(object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+                int pro = 0;
+                int pro1 = 0;
+                int i = 0;
+                int int1 = 0;
+                int x = 0;
+                int y = 0;
+                int forloopCounter = 0;
+                int barcount = 0;
+                // If the folder is missing, nothing is dispatched and the worker finishes as not
+                // cancelled.
+                if (Directory.Exists(temp_file_path1))
+                {
+                    var files = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+                    if (files.Count() != 0)
+                    {
+                        int fc = files.Count();
+                        // barcount is the number of files per percent of progress. For example,
+                        // 1000 files gives 10, so pro1 goes up by one about every 10 files. With
+                        // fewer than 100 files it is 0.
+                        barcount = fc / 100;
+                        foreach (string file in files)
+                        {
+                            string f1 = Path.GetFileName(file);
+                            pro++;
+                            // The first time this is reached, barcount doubles and x keeps the
+                            // step size. Later passes move the threshold forward by x, and pro1
+                            // stops at 100.
+                            if (pro > barcount)
+                            {
+                                if (int1 == 1)
+                                {
+                                    barcount = x + barcount;
+                                    if (pro1 != 100)
+                                    {
+                                        pro1++;
+                                    }
+                                }
+                                else
+                                {
+                                    int1 = 1;
+                                    pro1++;
+                                    barcount += barcount;
+                                    x = fc / 100;
+                                }
+                            }
+
+                            // With fewer than 100 files, each file adds 100 / fc using integer
+                            // division. For example, 30 files add 3 each and reach 90. The
+                            // completed handler then sets the ring to 100.
+                            if (fc < 100)
+                            {
+                                int bar11 = 100 / fc;
+                                y = y + bar11;
+                                pro1 = y;
+                            }
+                            // Sleeps 10 ms per file, so 1000 files take at least 10 seconds.
+                            Thread.Sleep(10);
+                            i++;
+                            double size = 0;
+                            // Cancellation is checked once per file. Setting e.Cancel makes
+                            // e.Cancelled true in Cachework_RunWorkerCompleted.
+                            if (Cachework.CancellationPending == true)
+                            {
+                                e.Cancel = true;
+                                break;
+                            }
+                            else
+                            {
+                                Cachework11 d = new Cachework11(Cachework113);
+                                // BeginInvoke queues the update and does not wait. UI updates can
+                                // still run after the loop ends.
+                                tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, d, fc, file, f1, pro1, forloopCounter, i, size);
+                            }
+                        }
+                    }
+                    else
+                    {
+                        // An empty folder sends a single call that does nothing on the UI thread.
+                        int v2 = 1;
+                        Cachework1demo f = new Cachework1demo(Cacheworkdemo1);
+                        tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, f, v2);
+                    }
+                }
+            }
+            catch
+            {
+                int v2 = 1;
+                Cachework1demo f = new Cachework1demo(Cacheworkdemo1);
+                tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, f, v2);
+            }
+        }
+       
+        /// <summary>
+        /// Runs on the UI thread for each file. It shows progress and adds the file's size to the
+        /// running byte total in Cachetotmb.
+        /// </summary>
+        private void Cachework113(int i, string file, string f1, int pro, int pro1, int filecount, double size)
+        {
+            string rawfile = Path.GetFileName(file);
+            file.ToString();
+            Cachefilecount.Content = i.ToString();
+            maincircle.Value = pro;
+            listBoxcacheresult.Items.Add(file);
+            searchFileName.Text = rawfile;
+            double cachesizez = 0;
+            // A file that was removed or cannot be read since it was listed counts as 0 bytes
+            // instead of stopping the scan.
+            try
+            {
+                cachesizez = new FileInfo(file).Length;
+            }
+            catch
+            {
+                cachesizez = 0;
+            }
+            // Cachetotmb must already hold a number. Each step's total text is set to "0" before
+            // that step starts.
+            double totmb = Convert.ToDouble(cachesizez) + Convert.ToDouble(Cachetotmb.Text);
+            Cachetotmb.Text = totmb.ToString();
+        }
+        private void Cacheworkdemo1(int i)
+        {
+        }
+        /// <summary>
+        /// Sets the flag before cancelling, so the completed handler can read it.
+        /// </summary>
+        private void Cacheskip_Click_1(object sender, RoutedEventArgs e)
+        {
+            cacheskip1 = 1;
+            Cachework.CancelAsync();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Windows;
+using System.Windows.Forms;
+using System.Windows.Input;
+
+namespace zenteVo
+{
+    public partial class Notificationpopup : Window
+    {
+        private System.Windows.Forms.Timer tmr;
+
+        public Notificationpopup(string message)
+        {
+            this.InitializeComponent();
+
+            // These values must equal the Width and Height set in the XAML. Otherwise the popup
+            // will overhang the screen edge or leave a gap.
+            double width = 410;
+            double height = 180;
+
+            // This anchors the popup to the bottom-right of the primary screen. With 410 by 180,
+            // Left equals the screen width minus 410.
+            Left = SystemParameters.FullPrimaryScreenWidth - width;
+            Top = SystemParameters.FullPrimaryScreenHeight - height;
+            // A null message shows as empty text instead of throwing.
+            mesage1.Text = message?.ToString() ?? "";
+
+            // A WinForms timer ticks on the thread that created it, so Close runs on the UI
+            // thread.
+            tmr = new System.Windows.Forms.Timer();
+            tmr.Tick += (s, ev) => this.Close();
+            // The interval is 4 seconds, which is 4000 ms.
+            tmr.Interval = (int)TimeSpan.FromSeconds(4).TotalMilliseconds;
+            tmr.Start();
+        }
+
+        private void Window_Loaded_1(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void leftmenuclose_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
+        {
+            // Closing here happens before the timer fires. The popup then does not wait out the 4
+            // seconds.
+            this.Close();
+        }
+    }
+}

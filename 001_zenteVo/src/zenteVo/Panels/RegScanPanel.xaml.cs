@@ -1,0 +1,136 @@
+using System.Windows;
+using System.Windows.Controls;
+using Microsoft.Win32;
+
+namespace zenteVo.Panels;
+
+
+public partial class RegScanPanel : UserControl
+{
+
+    public RegScanPanel()
+    {
+        InitializeComponent();
+        // Runs after InitializeComponent because it sets checkboxes that method creates.
+        checkseting();
+    }
+
+    /// <summary>
+    /// Loads the saved scan-area choices from the current user's registry into the checkboxes.
+    /// </summary>
+    public void checkseting()
+    {
+        try
+        {
+
+
+            // All ten values are read before any box is set. A missing key or value throws here,
+            // so the catch leaves every box as declared in XAML.
+            RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
+            string regControl = key.GetValue("RegControl").ToString();
+            string regUser = key.GetValue("RegUser").ToString();
+            string regSoftware = key.GetValue("RegSoftware").ToString();
+            string regFonts = key.GetValue("RegFonts").ToString();
+            string regHelpFiles = key.GetValue("RegHelpFiles").ToString();
+            string regLibraries = key.GetValue("RegLibraries").ToString();
+            string regStartup = key.GetValue("RegStartup").ToString();
+            string regInstallation = key.GetValue("RegInstallation").ToString();
+            string regVirtual = key.GetValue("RegVirtual").ToString();
+            string regStart = key.GetValue("RegStart").ToString();
+
+            // Only the exact string "1" checks a box. Any other stored value, such as "0",
+            // unchecks it.
+            if (regControl == "1")
+                chkControlScan.IsChecked = true;
+            else
+                chkControlScan.IsChecked = false;
+
+
+           
+
+            if (regUser == "1")
+                chkUserScan.IsChecked = true;
+            else
+                chkUserScan.IsChecked = false;
+
+
+            
+
+            if (regSoftware == "1")
+                chkSoftwareScan.IsChecked = true;
+            else
+                chkSoftwareScan.IsChecked = false;
+
+
+            
+
+            if (regFonts == "1")
+                chkFontScan.IsChecked = true;
+            else
+                chkFontScan.IsChecked = false;
+
+
+           
+
+            if (regHelpFiles == "1")
+                chkHelpScan.IsChecked = true;
+            else
+                chkHelpScan.IsChecked = false;
+
+
+            
+
+            if (regLibraries == "1")
+                chkLibraryScan.IsChecked = true;
+            else
+                chkLibraryScan.IsChecked = false;
+
+
+
+           
+            if (regStartup == "1")
+                chkStartupScan.IsChecked = true;
+            else
+                chkStartupScan.IsChecked = false;
+
+
+           
+
+            if (regInstallation == "1")
+                chkUninstallScan.IsChecked = true;
+            else
+                chkUninstallScan.IsChecked = false;
+
+           
+
+            if (regVirtual == "1")
+                chkVdmScan.IsChecked = true;
+            else
+                chkVdmScan.IsChecked = false;
+
+
+            
+
+            // RegStart drives the History box, while RegStartup drives the Startup box.
+            if (regStart == "1")
+                chkHistoryScan.IsChecked = true;
+            else
+                chkHistoryScan.IsChecked = false;
+        }
+        catch
+        {
+
+        }
+    }
+
+    private void Start_Clicked(object sender, RoutedEventArgs e)
+    {
+      
+
+    }
+
+    private void Checkbox_Checked(object sender, RoutedEventArgs e)
+    {
+
+    }
+}
