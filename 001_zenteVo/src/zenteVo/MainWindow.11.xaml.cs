@@ -1,6 +1,5 @@
 using zenteVo;
 using zenteVo.Customtool;
-using zenteVo.Infoho;
 using System.Data.SQLite;
 using System.Management;
 using System.Media;
@@ -12,9 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
-using WindowsFormsApp1;
 using Brushes = System.Windows.Media.Brushes;
-using BUtilities = DFregscan.Utilities;
 using Panel = System.Windows.Controls.Panel;
 
 namespace zenteVo

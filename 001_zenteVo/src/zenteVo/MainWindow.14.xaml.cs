@@ -16,7 +16,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Shell;
 using System.Windows.Threading;
-using TaskScheduler = Microsoft.Win32.TaskScheduler.TaskScheduler;
 
 namespace zenteVo
 {

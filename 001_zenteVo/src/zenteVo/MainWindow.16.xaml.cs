@@ -1,5 +1,3 @@
-using AutoCacheClean;
-using zenteVo.Class;
 using zenteVo.Customtool;
 using Microsoft.Win32;
 using Microsoft.Win32.TaskScheduler;
@@ -14,7 +12,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using Toast_App_1;
 
 
 namespace zenteVo

@@ -18,7 +18,6 @@ using cleaner;
 using cleaner.Helpers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Mbs = cleaner.Helpers.Mbs;
 
 namespace zenteVo
 {

@@ -16,9 +16,7 @@ using System.Windows.Threading;
 using ComboBox = System.Windows.Controls.ComboBox;
 using CheckBox = System.Windows.Controls.CheckBox;
 using ListViewItem = System.Windows.Controls.ListViewItem;
-using cleaner.Views;
 using Microsoft.Toolkit.Uwp.Notifications;
-using zenteVo.Views;
 using cleaner.Helpers;
 
 namespace zenteVo

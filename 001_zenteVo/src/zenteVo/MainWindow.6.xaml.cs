@@ -20,8 +20,6 @@ using System.IO.Compression;
 using System.Net.Mail;
 using System.ComponentModel;
 using System.Threading;
-using DFRegScan;
-using cleaner.Helpers.IO;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -38,7 +36,6 @@ using static System.Windows.Forms.VisualStyles.VisualStyleElement.TrackBar;
 using System.Net.NetworkInformation;
 using System.Net;
 using static System.Net.WebRequestMethods;
-using zenteVo.Helpers;
 using System.Runtime.ConstrainedExecution;
 namespace zenteVo
 {

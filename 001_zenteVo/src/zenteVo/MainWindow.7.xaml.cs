@@ -1,4 +1,3 @@
-using zenteVo.Extra;
 using Microsoft.Win32;
 using Microsoft.Win32.TaskScheduler;
 using Newtonsoft.Json;

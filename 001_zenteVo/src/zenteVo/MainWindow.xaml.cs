@@ -1,7 +1,5 @@
 using cleaner;
 using cleaner.Helpers;
-using cleaner.Process.PC;
-using DFregscan;
 using Microsoft.Toolkit.Uwp.Notifications;
 using Microsoft.Win32;
 using Microsoft.Win32.TaskScheduler;

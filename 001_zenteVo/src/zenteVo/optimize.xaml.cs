@@ -1,4 +1,3 @@
-using zenteVo.Class;
 using Microsoft.Win32.TaskScheduler;
 using System.Data.SQLite;
 using System.ServiceProcess;

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Toast_App_1;
 
 namespace zenteVo
 {
