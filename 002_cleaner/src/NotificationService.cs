@@ -100,10 +100,10 @@ public static class NotificationService
                 Type? tncType = Type.GetType("Microsoft.Toolkit.Uwp.Notifications.ToastNotificationManagerCompat, Microsoft.Toolkit.Uwp.Notifications");
                 if (tncType != null)
                 {
-                    MethodInfo? showMethod = tncType.GetMethod("Show", new Type[] { typeof(Microsoft.Toolkit.Uwp.Notifications.ToastContentBuilder) });
+                    MethodInfo? showMethod = typeof(Microsoft.Toolkit.Uwp.Notifications.ToastContentBuilder).GetMethod("Show", Type.EmptyTypes);
                     if (showMethod != null)
                     {
-                        showMethod.Invoke(null, new object[] { builder });
+                        showMethod.Invoke(builder, null);
                         shown = true;
                     }
                 }

@@ -255,7 +255,7 @@ namespace ixviRo
                             // A decoded JSON payload is passed whole. Otherwise a payload is built
                             // from the parsed strings.
                             var notifyData = notificationData ?? new cleaner.Models.PushNotificationData { Title = title, InAppBody = inAppBody, PushBody = pushBody };
-                            var win = new PushNotificationWindow(notifyData, null, isLockScreenMode: true);
+                            var win = new PushNotificationWindow(notifyData, null, shutdownDispatcherOnClose: true);
                             win.Show();
                             // Run blocks until the dispatcher shuts down, so this process lives as
                             // long as the window's dispatcher.
@@ -277,7 +277,7 @@ namespace ixviRo
                         try
                         {
                             var notifyData = notificationData ?? new cleaner.Models.PushNotificationData { Title = title, InAppBody = inAppBody, PushBody = pushBody };
-                            var win = new PushNotificationWindow(notifyData, null, isLockScreenMode: true);
+                            var win = new PushNotificationWindow(notifyData, null, shutdownDispatcherOnClose: true);
                             win.Show();
                             System.Windows.Threading.Dispatcher.Run();
                         }
