@@ -150,5 +150,46 @@ namespace zenteVo
         private delegate void lastscan13(int i);
         private delegate void browser13(int i);
 
+        private void SetLanguageDictionary()
+        {
+            try
+            {
+                ResourceDictionary dict = new ResourceDictionary();
+                switch (cleaner.Helpers.RegistryManager.GetString("Language"))
+                {
+                    case "US":
+                        dict.Source = new Uri("..\\Resources\\StringResources.en-GB.xaml", UriKind.Relative);
+                        break;
+                    case "ZH":
+                        dict.Source = new Uri("..\\Resources\\StringResources.zh-CN.xaml", UriKind.Relative);
+                        break;
+                    case "RU":
+                        dict.Source = new Uri("..\\Resources\\StringResources.ru-RU.xaml", UriKind.Relative);
+                        break;
+                    case "ES":
+                        dict.Source = new Uri("..\\Resources\\StringResources.es-ES.xaml", UriKind.Relative);
+                        break;
+                    case "FR":
+                        dict.Source = new Uri("..\\Resources\\StringResources.fr-FR.xaml", UriKind.Relative);
+                        break;
+                    case "JP":
+                        dict.Source = new Uri("..\\Resources\\StringResources.ja-JP.xaml", UriKind.Relative);
+                        break;
+                    case "AE":
+                        dict.Source = new Uri("..\\Resources\\StringResources.ar-AE.xaml", UriKind.Relative);
+                        break;
+                    case "DE":
+                        dict.Source = new Uri("..\\Resources\\StringResources.de-DE.xaml", UriKind.Relative);
+                        break;
+                    default:
+                        dict.Source = new Uri("..\\Resources\\StringResources.en-GB.xaml", UriKind.Relative);
+                        break;
+                }
+                Resources.MergedDictionaries.Add(dict);
+            }
+            catch
+            {
+            }
+        }
     }
 }
