@@ -308,13 +308,13 @@ namespace cleaner.Class
             return folderlocklist;
         }
         /// <summary>
-        /// Matches column ID, while insertlocklist writes slno into column 4.
+        /// Matches column Slno, where insertlocklist writes slno (column 4).
         /// </summary>
         public static int deletelocklist(string slno)
         {
             int ris = 0;
             DataRow[] dr;
-            dr = folderlocklist.Select("ID='" + slno + "'");
+            dr = folderlocklist.Select("Slno='" + slno + "'");
             if ((dr != null) && (dr.Length != 0))
             {
                 foreach (DataRow r in dr)

@@ -1,0 +1,40 @@
+using System.Data;
+using cleaner.Class;
+using Xunit;
+
+namespace Program.Tests
+{
+    public class MainclassTests
+    {
+        [Fact]
+        public void WebsiteInsertGetByStatusAndDeleteByName()
+        {
+            Mainclass.insertwebsite("a.example", "block");
+            Mainclass.insertwebsite("b.example", "allow");
+
+            DataTable blocked = Mainclass.getwebsite("block");
+            Assert.Single(blocked.Rows);
+            Assert.Equal("a.example", blocked.Rows[0]["Websitename"]);
+
+            Assert.Equal(1, Mainclass.deletewebsite("a.example"));
+            Assert.Equal(0, Mainclass.deletewebsite("a.example"));
+            Assert.Empty(Mainclass.getwebsite("block").Rows);
+        }
+
+        [Fact]
+        public void QuoteInNameGivesZeroAndNullThroughTheCatch()
+        {
+            Assert.Equal(0, Mainclass.deletetaskmg("it's"));
+            Assert.Null(Mainclass.gettaskmg("it's"));
+        }
+
+        [Fact]
+        public void LockListIsDeletedByTheSlnoItWasInsertedWith()
+        {
+            Mainclass.insertlocklist("docs", "C:\\docs", "locked", "7");
+            Assert.Equal(new object[] { "7", "docs", "C:\\docs" }, Mainclass.getlocklist("locked").Rows[0].ItemArray);
+            Assert.Equal(1, Mainclass.deletelocklist("7"));
+            Assert.Empty(Mainclass.getlocklist("locked").Rows);
+        }
+    }
+}
