@@ -19,6 +19,7 @@ using Newtonsoft.Json;
 using System.Net.Http;
 using System.Net.Http.Json;
 using zenteVo.Customtool;
+using Properties = cleaner.Properties;
 
 namespace zenteVo
 {
