@@ -120,7 +120,7 @@ namespace zenteVo
             try
             {
                 DateTime dt = DateTime.Now;
-                var hourString = DateTime.Now.ToString("hh");
+                var hourString = DateTime.Now.ToString("HH");
                 var minutString = DateTime.Now.ToString("mm");
                 var secondString = DateTime.Now.ToString("ss");
                 int daily_hours = int.Parse(hourString);

@@ -97,9 +97,6 @@ namespace cleaner.Class
             //Trigger
             var trigger = new DailyTrigger();
             trigger.StartBoundary = time;
-            // A duration with no interval set; only the daily start time decides when the action
-            // runs.
-            trigger.Repetition.Duration = TimeSpan.FromDays(1);
 
             definition.Triggers.Add(trigger);
 
