@@ -31,7 +31,7 @@ namespace zenteVo
     /// <summary>
     /// Interaction logic for MainWindow.xaml
     /// </summary>
-    public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public partial class MainWindow : System.Windows.Window
     {
         /// <summary>
         /// Runs on the UI thread once the scan worker ends. It closes the scan state and shows

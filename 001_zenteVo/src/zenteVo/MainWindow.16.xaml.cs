@@ -111,22 +111,14 @@ namespace zenteVo
         private delegate void Clenallworkdemo(int i, int clentype, string filename, string filepath, int pro);
         private delegate void Completeworkdemo(int i);
         private delegate void Logdemo(int i);
-        /// <summary>
-        /// Here pro and pro1 are separate counters, and filecount and size carry the running
-        /// totals. Keep the argument order when adding fields.
-        /// </summary>
-        private delegate void Cachework11(int i, string file, string f1, int pro, int pro1, int filecount, double size);
         private delegate void Cachework1demo(int i);
         private delegate void RecentFileworkdemo(int i);
         private delegate void RecentFileworkDelegatedelegate(int i, string file, int pro, int pro1, int filecount, double size);
-        private delegate void FirstWorker11(int i);
         private delegate void LogDelegatedelegate(int i, string file, int pro, int pro1, int filecount, double size);
         private delegate void tempWorkerClean1demo(int i);
         private delegate void tempWorkerClean11(int i, string file, string f1, int pro, int pro1, int filecount, double size);
         private delegate void ErrorReportingWorkerClean1demo(int i);
         private delegate void ErrorReportingWorkerClean1(int i, string file, string f1, int pro, int pro1, int filecount, double size);
-        private delegate void PrefetchWorkerClean1(int i, string file, string f1, int pro, int pro1, int filecount, double size);
-        private delegate void PrefetchWorkerClean1demo(int i);
         private delegate void SearchHistoryworkdemo(int i);
         private delegate void SearchHistoryworkDelegatedelegate(int i, string file1, string file, int pro, int pro1, int filecount, double size);
         private delegate void Thumbnailworkdemo(int i);
@@ -137,10 +129,7 @@ namespace zenteVo
         private delegate void MozillaWorkerClean1(int i, string file, int pro);
         private delegate void OperaWorkerClean1(int i, string file, int pro);
         private delegate void UpdateMyDelegatedelegate123totalfile1(int tot);
-        private delegate void UpdateMyDelegatedelegate2(int i, string file, int pro2);
         private delegate void UpdateMyDelegatedelegate(int i, string file, int pro);
-        private delegate void UpdateMyDelegatedelegate3(int i, string file, int pro3);
-        private delegate void UpdateMyDelegatedelegate1(int i, string file, int pro1, int tot);
         /// <summary>
         /// The hou, min and sec arguments are passed as separate integers rather than as a
         /// TimeSpan.

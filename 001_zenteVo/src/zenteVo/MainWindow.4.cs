@@ -12,7 +12,7 @@ namespace zenteVo
 	/// <summary>
 	/// Interaction logic for MainWindow.xaml
 	/// </summary>
-	public partial class MainWindow : System.Windows.Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+	public partial class MainWindow : System.Windows.Window
 	{
 		#region background workers
 		/// <summary>

@@ -25,7 +25,7 @@ namespace zenteVo
     /// <summary>
     /// Interaction logic for MainWindow.xaml
     /// </summary>
-    public partial class MainWindow : Window, System.Windows.Markup.IComponentConnector, System.Windows.Markup.IStyleConnector
+    public partial class MainWindow : Window
     {
         private void Notificationwoprk1_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -510,18 +510,6 @@ namespace zenteVo
             }
         }
 
-        private void StackPanel_MouseMove_1(object sender, System.Windows.Input.MouseEventArgs e)
-        {
-            if (e.LeftButton == MouseButtonState.Pressed)
-            {
-                this.DragMove();
-            }
-        }
-
-        private void StackPanel_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
-        {
-
-        }
     }
 
 
