@@ -86,6 +86,24 @@ namespace zenteVo
         public static string Mozillacache = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Mozilla\Firefox\Profiles";
         public static string Mozillaall = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Roaming\Mozilla\Firefox\Profiles";
         public static string InternetEx = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Microsoft\Windows\History";
+        public static string prefetch = "C:\\Windows\\Prefetch";
+        public static string recent_path = Environment.GetFolderPath(Environment.SpecialFolder.Recent);
+
+        // The workers that run each scan and clean; the handlers are joined where each is started,
+        // or in the constructor for those started from several places.
+        System.ComponentModel.BackgroundWorker Cachework, Clenallwork, Clentextallwork, Completework, FirstWorker, Log, RecentFilework, SearchHistorywork, Thumbnailwork, prefetchwork, tempWorkerClean, windowsErrorReportingwork;
+        System.ComponentModel.BackgroundWorker MyWorker, InternetexplWorker, MozillaWorker, OperaWorker, lastscan, browser1, googleClean, InternetexplWorkerClean, MozillaWorkerClean, OperaWorkerClean, Notificationwoprk1;
+
+        // Scan state: running flags, the category and browser in progress, and each category's skip flag (1: nothing to clean).
+        int scan, scanstop, subscan, scantype, Allcountscan, checkvisible, close_minimize;
+        int tempskip1, cacheskip1, searchskip1, Logskip1, prefetchskip1, RecentFileskip1, ErrorReportingskip1, Thumbnailskip1;
+        int Browsescanstop, Browsescantype, BrowseCleenstop, Chormskip1, internetskip1, mozilaskip1, operskip1;
+        bool Ischetemp, Ischecache, Ischesearch, Ischelog, Ischepreftch, Ischerecent, Ischeerror, Ischethumb, browserruning, novistring;
+
+        // Which parts of each browser are chosen (set from the browser cards), and what each clean freed.
+        bool Google, goog, goog1, goog2, goog3, goog4, Internet, Internet1, Internet2, Internet3, Internet4, Internet5;
+        bool Firefox, Firefox1, Firefox2, Firefox3, Firefox4, Firefox5, Opera, Opera1, Opera2, Opera3, Opera4, Opera5;
+        double Chrometotclean, internettotclean, Firefoxtotclean, Operatotclean, globalClenfileSzie;
 
         /// <summary>
         /// Title, Message and Link line up with the titel1, message1 and url1 parameters of

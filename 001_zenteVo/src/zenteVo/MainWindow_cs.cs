@@ -160,7 +160,7 @@ namespace zenteVo
             }
         }
 
-        private void btnsave_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)//save username
+        internal void btnsave_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)//save username
         {
             try
             {
