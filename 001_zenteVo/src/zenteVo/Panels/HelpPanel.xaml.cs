@@ -1,5 +1,7 @@
+using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
+using cleaner.Constants;
 
 namespace zenteVo.Panels;
 
@@ -15,7 +17,12 @@ public partial class HelpPanel : UserControl
     /// </summary>
     private void Start_Clicked(object sender, RoutedEventArgs e)
     {
-
+        string route = sender == btnHelpMain ? ApiRoutes.HelpAndSupport : sender == btnHelpAbout ? ApiRoutes.AboutUs : "";
+        try
+        {
+            Process.Start(new ProcessStartInfo(ApiRoutes.BaseUrl + route) { UseShellExecute = true });
+        }
+        catch { }
     }
 
 

@@ -11,11 +11,14 @@ public partial class RegScanActivePanel2 : UserControl
     {
         InitializeComponent();
     }
+    /// <summary>Raised by either Cancel button; Regclean stops the scan.</summary>
+    public event RoutedEventHandler? Cancel;
+
     /// <summary>
     /// Both Cancel buttons share this handler; tell them apart by sender.
     /// </summary>
     private void Start_Clicked(object sender, RoutedEventArgs e)
     {
-     
+        Cancel?.Invoke(sender, e);
     }
 }

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
+using cleaner.Helpers;
 
 namespace zenteVo.Panels;
 
@@ -13,7 +14,18 @@ public partial class RegScanPanel : UserControl
         InitializeComponent();
         // Runs after InitializeComponent because it sets checkboxes that method creates.
         checkseting();
+        foreach (CheckBox box in stkCheckPanel.Children)
+        {
+            box.Checked += Checkbox_Checked;
+            box.Unchecked += Checkbox_Checked;
+        }
     }
+
+    /// <summary>Raised by the Start button; Regclean runs the scan for the checked areas.</summary>
+    public event RoutedEventHandler? Start;
+
+    /// <summary>The Protection value behind each box, in box order (as checkseting reads them).</summary>
+    private static readonly string[] Values = { "RegControl", "RegUser", "RegSoftware", "RegFonts", "RegHelpFiles", "RegLibraries", "RegStartup", "RegInstallation", "RegVirtual", "RegStart" };
 
     /// <summary>
     /// Loads the saved scan-area choices from the current user's registry into the checkboxes.
@@ -125,12 +137,17 @@ public partial class RegScanPanel : UserControl
 
     private void Start_Clicked(object sender, RoutedEventArgs e)
     {
-      
+        Start?.Invoke(this, e);
 
     }
 
+    /// <summary>
+    /// Saves all ten boxes, "1" or "0", so that checkseting finds every value it reads.
+    /// </summary>
     private void Checkbox_Checked(object sender, RoutedEventArgs e)
     {
+        for (int i = 0; i < Values.Length; i++)
+            RegistryManager.Set(Values[i], ((CheckBox)stkCheckPanel.Children[i]).IsChecked == true ? "1" : "0");
 
     }
 }
