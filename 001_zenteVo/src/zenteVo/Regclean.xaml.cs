@@ -82,8 +82,10 @@ namespace zenteVo
 
         private void Start_Clicked(object sender, RoutedEventArgs e)
         {
+            if (worker.IsBusy)
+                return;
             areas = Enumerable.Range(0, boxes.Length).Where(i => boxes[i].IsChecked == true).ToList();
-            if (areas.Count == 0 || worker.IsBusy)
+            if (areas.Count == 0)
                 return;
             for (int i = 0; i < rings.Length; i++)
             {
