@@ -170,7 +170,7 @@ namespace zenteVo
 				trailform.ShowDialog();
 				var condition = RegistryManager.GetString("Condition")!;
 
-				if (condition == "Trial")
+				if (!App.SetupDone())
 				{
 					var optimize = new Firstpopup();
 					optimize.Show();
@@ -207,7 +207,7 @@ namespace zenteVo
 				activation.ShowDialog();
 				var condition = RegistryManager.GetString("Condition")!;
 
-				if (condition == "Trial")
+				if (!App.SetupDone())
 				{
 					var optimize = new Firstpopup();
 					optimize.Show();

@@ -577,7 +577,7 @@ namespace zenteVo
                       RegistryManager.Delete(refVal);
                       RegistryManager.Set("refreshValuse", 1);
                      }
-                    Protect notification = new Protect();
+                    zenteVo.Protect notification = new zenteVo.Protect();
                     // When prote is 1, the main area is rebuilt with a new Protect view so that
                     // view picks up the new language.
                     mainload.Children.Clear();

@@ -25,6 +25,43 @@ namespace zenteVo
 {
     public partial class MainWindow : Window
     {
+        public MainWindow()
+        {
+            InitializeComponent();
+            // Each worker exists from the start, so a stop or skip before its first run finds it;
+            // the places that start a worker may make a fresh one with the same handlers.
+            System.ComponentModel.BackgroundWorker Worker(System.ComponentModel.DoWorkEventHandler work, System.ComponentModel.RunWorkerCompletedEventHandler done)
+            {
+                var worker = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+                worker.DoWork += work;
+                worker.RunWorkerCompleted += done;
+                return worker;
+            }
+            FirstWorker = Worker(FirstWorker_DoWork, FirstWorker_RunWorkerCompleted);
+            tempWorkerClean = Worker(tempWorkerClean_DoWork, tempWorkerClean_RunWorkerCompleted);
+            Cachework = Worker(Cachework_DoWork, Cachework_RunWorkerCompleted);
+            SearchHistorywork = Worker(SearchHistorywork_DoWork, SearchHistorywork_RunWorkerCompleted);
+            Log = Worker(Log_DoWork, Log_RunWorkerCompleted);
+            prefetchwork = Worker(PrefetchClean_DoWork, PrefetchWorkerClean_RunWorkerCompleted);
+            RecentFilework = Worker(RecentFilework_DoWork, RecentFilework_RunWorkerCompleted);
+            windowsErrorReportingwork = Worker(ErrorReportingClean_DoWork, ErrorReportingWorkerClean_RunWorkerCompleted);
+            Thumbnailwork = Worker(Thumbnailwork_DoWork, Thumbnailwork_RunWorkerCompleted);
+            Completework = Worker(Completework_DoWork, Completework_RunWorkerCompleted);
+            Clenallwork = Worker(Clenallwork_DoWork, Clenallwork_RunWorkerCompleted);
+            Clentextallwork = Worker(Clentextallwork_DoWork, Clentextallwork_RunWorkerCompleted);
+            MyWorker = Worker(MyWorker_DoWork, MyWorker_RunWorkerCompleted);
+            InternetexplWorker = Worker(InternetexplWorker_DoWork, InternetexplWorker_RunWorkerCompleted);
+            MozillaWorker = Worker(MozillaWorker_DoWork, MozillaWorker_RunWorkerCompleted);
+            OperaWorker = Worker(OperaWorker_DoWork, OperaWorker_RunWorkerCompleted);
+            lastscan = Worker(lastscan_DoWork, lastscan_RunWorkerCompleted);
+            googleClean = Worker(googleClean_DoWork, googleClean_RunWorkerCompleted);
+            InternetexplWorkerClean = Worker(InternetexplWorkerClean_DoWork, InternetexplWorkerClean_RunWorkerCompleted);
+            MozillaWorkerClean = Worker(MozillaWorkerClean_DoWork, MozillaWorkerClean_RunWorkerCompleted);
+            OperaWorkerClean = Worker(OperaWorkerClean_DoWork, OperaWorkerClean_RunWorkerCompleted);
+            browser1 = Worker(browser1_DoWork, browser1_RunWorkerCompleted);
+            Activated += (s, e) => { if (IsLoaded) OpenPassedPage(); };
+        }
+
         private void Window_Loaded_1(object sender, RoutedEventArgs e)
         {
             // The side menus, main panel and notice are collapsed before allwork runs, so the work
@@ -34,7 +71,7 @@ namespace zenteVo
             mainOpen.Visibility = Visibility.Collapsed;
             noti31.Visibility = Visibility.Collapsed;
             allwork();
-
+            OpenPassedPage();
         }
         /// <summary>
         /// One Mainwork instance is created per window and lives as long as the window does.
@@ -98,9 +135,9 @@ namespace zenteVo
                 frmmsg.ShowDialog("", arr, 350);
                 // The button is hidden and disabled after one run so the plan commands are not
                 // sent again, and the activated state is shown instead.
-                Activate.Visibility = Visibility.Collapsed;
+                PowerPlan.Visibility = Visibility.Collapsed;
                 activatedPlanStack.Visibility = Visibility.Visible;
-                Activate.IsEnabled = false;
+                PowerPlan.IsEnabled = false;
             } //command-line 값을 루프를 돌며 받아옴
         }
 
@@ -245,15 +282,37 @@ namespace zenteVo
             System.Diagnostics.Process.Start(new ProcessStartInfo { FileName = "https://helpdesk.example/support/?index_login_action=connect", UseShellExecute = true });
         }
 
+        /// <summary>
+        /// A side-menu widget box stores its value under the name in its Tag, which the floating
+        /// widget reads; the widget is shown while any of the three is on.
+        /// </summary>
+        private void WidgetOption_Changed(object sender, RoutedEventArgs e)
+        {
+            cleaner.Helpers.RegistryManager.Set((string)((CheckBox)sender).Tag, ((CheckBox)sender).IsChecked == true ? "1" : "0");
+            if (ramUsage.IsChecked == true || cpuUsage.IsChecked == true || internetSpeed.IsChecked == true)
+                cleaner.widget.WidgetManager.ShowWidget();
+            else
+                cleaner.widget.WidgetManager.HideWidget();
+        }
+
+        /// <summary>
+        /// A side-menu option box stores its value in the setting named in its Tag.
+        /// </summary>
+        private void SettingOption_Changed(object sender, RoutedEventArgs e)
+        {
+            Properties.Settings.Default[(string)((CheckBox)sender).Tag] = ((CheckBox)sender).IsChecked == true;
+            Properties.Settings.Default.Save();
+        }
+
         private void btnLeftMenuShow_Click_1(object sender, RoutedEventArgs e)
         {
             // Each time the menu opens, every checkbox is reloaded from saved settings, so unsaved
             // toggles from an earlier opening are dropped.
             Storyboard OpenMenu = (Storyboard)FindResource("OpenSidemenu");
             OpenMenu.Begin();
-            ramUsage.IsChecked = Properties.Settings.Default.isRam;
-            cpuUsage.IsChecked = Properties.Settings.Default.isCpu;
-            internetSpeed.IsChecked = Properties.Settings.Default.isInternet;
+            ramUsage.IsChecked = cleaner.Helpers.RegistryManager.GetString("widget_ram_usage") == "1";
+            cpuUsage.IsChecked = cleaner.Helpers.RegistryManager.GetString("widget_cpu_usage") == "1";
+            internetSpeed.IsChecked = cleaner.Helpers.RegistryManager.GetString("widget_internet_speed") == "1";
             startup.IsChecked = Properties.Settings.Default.isStartup;
             warning.IsChecked = Properties.Settings.Default.isWarning;
             optimizescan.IsChecked = Properties.Settings.Default.isOptiFix;

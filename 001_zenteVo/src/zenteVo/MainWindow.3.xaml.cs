@@ -264,7 +264,7 @@ namespace zenteVo
             (this.Resources["Optimizehide"] as Storyboard).Begin();
             // Unlike the registry page, a failure building this page is not caught and propagates
             // out of the click handler.
-            Protect regc = new Protect();
+            zenteVo.Protect regc = new zenteVo.Protect();
             mainload.Children.Clear();
             mainload.Children.Add(regc);
         }
@@ -413,6 +413,19 @@ namespace zenteVo
         private void Image_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
             regclick();
+        }
+
+        /// <summary>
+        /// Opens the page that a tray popup tile chose through "Passingvalues" (1 one-click
+        /// optimize, 2 browser cleaner, 3 registry cleaner), once.
+        /// </summary>
+        private void OpenPassedPage()
+        {
+            string? page = cleaner.Helpers.RegistryManager.GetString("Passingvalues");
+            cleaner.Helpers.RegistryManager.Delete("Passingvalues");
+            if (page == "1") onclick();
+            else if (page == "2") clickbrowser();
+            else if (page == "3") regclick();
         }
 
         /// <summary>

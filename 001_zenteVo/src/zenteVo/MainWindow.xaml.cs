@@ -212,9 +212,13 @@ namespace zenteVo
                     DispatcherPriority priority = DispatcherPriority.Normal;
                     dispatcher.BeginInvoke(action, priority, type, alltotal, hou, min, sec);
                 }
+                Directory.CreateDirectory("C:\\Windows\\Soldavio");
                 SQLiteConnection conn = new SQLiteConnection("Data Source=C:\\" + "Windows\\Soldavio\\" + "Database.sqlite;Version=3;New=True;Compress=True;");
                 if (conn.State != System.Data.ConnectionState.Open)
                     conn.Open();
+                // A new database has no inbox yet: the table is made empty, so the list shows no notices.
+                using (SQLiteCommand create = new SQLiteCommand("CREATE TABLE IF NOT EXISTS Notification (Slno TEXT, Title TEXT, Message TEXT, Url TEXT, Status TEXT)", conn))
+                    create.ExecuteNonQuery();
 
                 using (SQLiteCommand command = conn.CreateCommand())
                 {
