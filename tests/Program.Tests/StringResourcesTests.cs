@@ -19,7 +19,7 @@ namespace Program.Tests
             while (!File.Exists(Path.Combine(root, "Program.sln"))) root = Path.GetDirectoryName(root)!;
             string src = Path.Combine(root, "001_zenteVo", "src");
             var looked = Directory.GetFiles(src, "*.cs", SearchOption.AllDirectories)
-                .SelectMany(f => Regex.Matches(File.ReadAllText(f), "(?:Resources\\[|FindResource\\(|SetResourceReference\\([^,]+,)\\s*\"([^\"]+)\"").Select(m => m.Groups[1].Value))
+                .SelectMany(f => Regex.Matches(File.ReadAllText(f), "(?:Resources\\[|FindResource\\(|SetResourceReference\\([^,]+,)\\s*\"([^\"]+)\"\\s*[\\])]").Select(m => m.Groups[1].Value))
                 .Where(k => !NotStrings.Contains(k) && !Regex.IsMatch(k, "(Storyboard|StoryBoard|Animation)$")).ToHashSet();
             Assert.Contains("lblresulttext", looked);
             XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";
