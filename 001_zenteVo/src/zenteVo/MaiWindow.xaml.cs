@@ -144,6 +144,21 @@ namespace zenteVo
 
         }
         /// <summary>
+        /// Writes each category's setting from its checkbox: "1" when checked, else "0". These are
+        /// the values FirstWorker_RunWorkerCompleted and visiblecheck read.
+        /// </summary>
+        public void registry()
+        {
+            RegistryManager.Set("FileTemp", cheTempFile.IsChecked == true ? "1" : "0");
+            RegistryManager.Set("FileCache", cheCacheFile2.IsChecked == true ? "1" : "0");
+            RegistryManager.Set("FileSearch", cheSearchFile3.IsChecked == true ? "1" : "0");
+            RegistryManager.Set("FileLog", cheLogFile4.IsChecked == true ? "1" : "0");
+            RegistryManager.Set("FilePrefetch", chePrefetchFile5.IsChecked == true ? "1" : "0");
+            RegistryManager.Set("FileRecent", cheRecentFile6.IsChecked == true ? "1" : "0");
+            RegistryManager.Set("FileError", cheErrorFile7.IsChecked == true ? "1" : "0");
+            RegistryManager.Set("FileThumb", cheThumbFile8.IsChecked == true ? "1" : "0");
+        }
+        /// <summary>
         /// Starts a full scan. It resets the result views, marks the scan as running and launches
         /// the background worker on a fresh BackgroundWorker instance.
         /// </summary>

@@ -1222,4 +1222,22 @@ public partial class MainWindow
 		CleenPanel.Visibility = Visibility.Hidden;
 		Finishpanel.Visibility = Visibility.Visible;
 	}
+
+	/// <summary>
+	/// Sums the file counts that Clenallwork_RunWorkerCompleted left under the eight category keys.
+	/// </summary>
+	private void Clentextallwork_DoWork(object sender, DoWorkEventArgs e)
+	{
+		e.Result = new[] { "tottemp", "totcache", "totSearch", "totLog", "totprefetch", "totrecent", "totwindowsError", "totThumbnail" }.Sum(k => Convert.ToInt32(RegistryManager.Get(k) ?? 0));
+	}
+
+	/// <summary>
+	/// Stores the sum as the dashboard's total and shows the status from it.
+	/// </summary>
+	private void Clentextallwork_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+	{
+		if (e.Error == null)
+			UpdateMyDelegateLabel123totalfile((int)e.Result);
+		statusscan();
+	}
 }

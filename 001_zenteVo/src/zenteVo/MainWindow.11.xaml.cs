@@ -649,5 +649,13 @@ namespace zenteVo
             }
         }
 
+
+        /// <summary>
+        /// Called when a category folder is empty; like the other scans' nothing-found callbacks
+        /// it has nothing to show.
+        /// </summary>
+        private void Clenallworkdemo2122(int i)
+        {
+        }
     }
 }

@@ -544,6 +544,16 @@ namespace zenteVo
 
         }
 
+        /// <summary>
+        /// Shows the days left until the stored licence expiry ("Expire", dd/MM/yyyy), or nothing
+        /// when there is none.
+        /// </summary>
+        public void dayfetch()
+        {
+            string expire = RegistryManager.GetString("Expire");
+            txtday.Text = expire == null ? "" : (DateTime.ParseExact(expire, "dd/MM/yyyy", null) - DateTime.Today).Days.ToString();
+        }
+
         private void uc4_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             try

@@ -36,6 +36,21 @@ namespace zenteVo
             allwork();
 
         }
+
+        /// <summary>
+        /// Fills the dashboard (status, last-scan date, licence days, user name) and starts the
+        /// worker that counts each category's files and loads the unread notifications.
+        /// </summary>
+        public void allwork()
+        {
+            statusscan();
+            lastscaning();
+            dayfetch();
+            usernameget();
+            Notificationwoprk1 = new System.ComponentModel.BackgroundWorker();
+            Notificationwoprk1.DoWork += Notificationwoprk1_DoWork;
+            Notificationwoprk1.RunWorkerAsync();
+        }
         /// <summary>
         /// One Mainwork instance is created per window and lives as long as the window does.
         /// </summary>
@@ -330,6 +345,17 @@ namespace zenteVo
             finishreset();
         }
 
+        /// <summary>
+        /// Leaves the finished clean the way optimizeback_Click_2 leaves a scan.
+        /// </summary>
+        private void finishreset()
+        {
+            hide();
+            scan = 0;
+            (Resources["Scanhide"] as Storyboard).Begin();
+            onclick();
+        }
+
 
 
 
@@ -600,6 +626,29 @@ namespace zenteVo
                 NumberFormatInfo numberFormatInfo = new NumberFormatInfo();
                 globalClenfileSzie = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalClenfileSzie);
             }
+        }
+
+        /// <summary>
+        /// Reads back a number written with the invariant NumberFormatInfo.
+        /// </summary>
+        private double GetRealFileCount(string count)
+        {
+            return double.Parse(count, NumberFormatInfo.InvariantInfo);
+        }
+
+        /// <summary>
+        /// Formats a byte count as B, KB, MB or GB, e.g. 1536 gives "1.5 KB".
+        /// </summary>
+        public string ToFileSize(double bytes)
+        {
+            string[] units = { "B", "KB", "MB", "GB" };
+            int unit = 0;
+            while (bytes >= 1024 && unit < units.Length - 1)
+            {
+                bytes /= 1024;
+                unit++;
+            }
+            return bytes.ToString("0.##") + " " + units[unit];
         }
         private void BrowserReset()
         {

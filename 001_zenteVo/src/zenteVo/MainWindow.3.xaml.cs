@@ -104,6 +104,18 @@ namespace zenteVo
         }
         private string browserlastscan;
 
+        /// <summary>
+        /// Marks which browsers are installed, with the same check Browser2.show uses for its
+        /// cards; BrowserOptimize and the clean start only with an installed browser.
+        /// </summary>
+        public void show()
+        {
+            Google = Browser2.getbrowser("Google Chrome") == 1;
+            Internet = Browser2.getbrowser("Internet Explorer") == 1;
+            Firefox = Browser2.getbrowser("Mozilla Firefox") == 1;
+            Opera = Browser2.getbrowser1("Opera Stable") == 1;
+        }
+
 
         private void RegistryCleaner_MouseLeave_1(object sender, MouseEventArgs e)
         {

@@ -320,6 +320,31 @@ namespace zenteVo
 
 
         }
+        /// <summary>
+        /// Shows the dashboard status the way the count pass does: good until the ScanTime1 that a
+        /// clean stores, afterwards by the stored file total.
+        /// </summary>
+        public void statusscan()
+        {
+            int count = Convert.ToInt32(RegistryManager.Get("totalfile") ?? 0);
+            if (RegistryManager.Exists("ScanTime1"))
+            {
+                TimeSpan left = Convert.ToDateTime(RegistryManager.Get("ScanTime1").ToString()) - DateTime.Now;
+                UpdateMyDelegateLabel123(9, count, left.Hours, left.Minutes, left.Seconds);
+            }
+            else
+            {
+                UpdateMyDelegateLabel123(10, count, 0, 0, 0);
+            }
+        }
+        /// <summary>
+        /// Shows the date of the last clean; allfix stores ScanTime1 one hour after it.
+        /// </summary>
+        public void lastscaning()
+        {
+            string scanTime = RegistryManager.GetString("ScanTime1");
+            txtlastscan.Text = scanTime == null ? "" : Convert.ToDateTime(scanTime).AddHours(-1).ToString("dd/MM/yyyy");
+        }
         private void UpdateMyDelegateLabel123(int type, int count, int hou, int min, int sec)
         {
 

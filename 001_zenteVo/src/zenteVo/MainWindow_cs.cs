@@ -235,6 +235,14 @@ namespace zenteVo
             }
         }
 
+        /// <summary>
+        /// Shows the stored user name.
+        /// </summary>
+        public void usernameget()
+        {
+            txtusername.Text = RegistryManager.GetString("UserName", "");
+        }
+
         private void website_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
             try
