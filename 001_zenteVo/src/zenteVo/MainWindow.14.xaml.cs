@@ -551,7 +551,7 @@ namespace zenteVo
         public void dayfetch()
         {
             string expire = RegistryManager.GetString("Expire");
-            txtday.Text = expire == null ? "" : (DateTime.ParseExact(expire, "dd/MM/yyyy", null) - DateTime.Today).Days.ToString();
+            sidemenuday.Text = expire == null ? "" : (DateTime.ParseExact(expire, "dd/MM/yyyy", null) - DateTime.Today).Days.ToString();
         }
 
         private void uc4_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
