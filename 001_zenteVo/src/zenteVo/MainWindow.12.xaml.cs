@@ -223,6 +223,71 @@ namespace zenteVo {
 
         }//BrowserOptimize funcation
 
+        /// <summary>
+        /// Hides what the last browser scan or clean left showing (done marks, spinners, skip
+        /// buttons, the finish panel), so a new scan starts from a clean page.
+        /// </summary>
+        private void browsehide() {
+            Chromeok.Visibility = Visibility.Collapsed;
+            internetok.Visibility = Visibility.Collapsed;
+            Firefoxok.Visibility = Visibility.Collapsed;
+            Operaok.Visibility = Visibility.Collapsed;
+            ChromeCircleload.Visibility = Visibility.Collapsed;
+            internetCircleload.Visibility = Visibility.Collapsed;
+            FirefoxCircleload.Visibility = Visibility.Collapsed;
+            OperaCircleload.Visibility = Visibility.Collapsed;
+            Chromeskip.Visibility = Visibility.Collapsed;
+            Explorerskip.Visibility = Visibility.Collapsed;
+            Firefoxskip.Visibility = Visibility.Collapsed;
+            Operaskip.Visibility = Visibility.Collapsed;
+            BrowserFinishpanel.Visibility = Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// Called by a BrowserCard check box: browser is the card's DescriptionText (the names
+        /// Browser2.show looks up), option the box's label, check 1 for ticked and 0 for cleared.
+        /// Options 1 to 5 are Cache, History, Bookmarks, Extensions and Login data (Chrome: goog to
+        /// goog4). A browser is on while any of its options is, as BrowserOptimize and browsercleen
+        /// expect.
+        /// </summary>
+        public void Browsercheckclick(string browser, string option, int check) {
+            bool on = check == 1;
+            switch (browser) {
+                case "Google Chrome":
+                    if (option == "Cache") goog = on;
+                    if (option == "History") goog1 = on;
+                    if (option == "Bookmarks") goog2 = on;
+                    if (option == "Extensions") goog3 = on;
+                    if (option == "Login data") goog4 = on;
+                    Google = goog || goog1 || goog2 || goog3 || goog4;
+                    break;
+                case "Internet Explorer":
+                    if (option == "Cache") Internet1 = on;
+                    if (option == "History") Internet2 = on;
+                    if (option == "Bookmarks") Internet3 = on;
+                    if (option == "Extensions") Internet4 = on;
+                    if (option == "Login data") Internet5 = on;
+                    Internet = Internet1 || Internet2 || Internet3 || Internet4 || Internet5;
+                    break;
+                case "Mozilla Firefox":
+                    if (option == "Cache") Firefox1 = on;
+                    if (option == "History") Firefox2 = on;
+                    if (option == "Bookmarks") Firefox3 = on;
+                    if (option == "Extensions") Firefox4 = on;
+                    if (option == "Login data") Firefox5 = on;
+                    Firefox = Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5;
+                    break;
+                case "Opera Stable":
+                    if (option == "Cache") Opera1 = on;
+                    if (option == "History") Opera2 = on;
+                    if (option == "Bookmarks") Opera3 = on;
+                    if (option == "Extensions") Opera4 = on;
+                    if (option == "Login data") Opera5 = on;
+                    Opera = Opera1 || Opera2 || Opera3 || Opera4 || Opera5;
+                    break;
+            }
+        }
+
         #region Chrome Scanning
 
         /// <summary>

@@ -369,6 +369,28 @@ namespace zenteVo
 
         }
         /// <summary>
+        /// Stores the browser notification choices the browser code reads back: "Browserscan"
+        /// (lastscan_RunWorkerCompleted) and "Browserfix" (browser1_RunWorkerCompleted), "1" for
+        /// each box that is on, as registry() does for the scan categories.
+        /// </summary>
+        private void registrybrowser()
+        {
+            cleaner.Helpers.RegistryManager.Set("Browserscan", Browserscan.IsChecked == true ? "1" : "0");
+            cleaner.Helpers.RegistryManager.Set("Browserfix", Browserfix.IsChecked == true ? "1" : "0");
+        }
+
+        /// <summary>
+        /// Ends every process of the named browser (any case), so its files are free to delete.
+        /// </summary>
+        private void KillProcess(string name)
+        {
+            foreach (var p in System.Diagnostics.Process.GetProcessesByName(name))
+            {
+                p.Kill();
+                p.Close();
+            }
+        }
+        /// <summary>
         /// A cancelled run shows nothing and starts no further browser, which is how the stop
         /// button ends the chain.
         /// </summary>

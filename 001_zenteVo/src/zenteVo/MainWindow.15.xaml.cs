@@ -323,6 +323,16 @@ namespace zenteVo
             BrowseronAllpanel.Visibility = Visibility.Collapsed;
         }
 
+        /// <summary>
+        /// Checks whether any of the browsers browsercleen ends is still running; browserruning and
+        /// the findBrowser notice say so.
+        /// </summary>
+        private void Processcheck()
+        {
+            browserruning = new[] { "FireFox", "Chrome", "iexplore", "MicrosoftEdge", "Opera" }.Any(n => Process.GetProcessesByName(n).Length > 0);
+            findBrowser.Visibility = browserruning ? Visibility.Visible : Visibility.Collapsed;
+        }
+
         // ------------ 결과 -------------
         #region mainop
         private void Finish_Click_1(object sender, RoutedEventArgs e)
@@ -601,6 +611,22 @@ namespace zenteVo
                 globalClenfileSzie = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalClenfileSzie);
             }
         }
+        /// <summary>
+        /// Rates the system again: the dashboard status from the stored scan results.
+        /// </summary>
+        private void Rerating()
+        {
+            statusscan();
+        }
+
+        /// <summary>
+        /// Rates the browsers again: the status the Browser page shows.
+        /// </summary>
+        private void ratingbrowsing()
+        {
+            browserstatus();
+        }
+
         private void BrowserReset()
         {
             // Clears all four browser counters and text before Browsertotmb runs, so the summary
@@ -652,8 +678,8 @@ namespace zenteVo
 
         private void BrowserFix_Click_1(object sender, RoutedEventArgs e)
         {
-            // Browserclean starts before the panel is shown; the circle animation starts from 0.
-            Browserclean();
+            // browsercleen starts before the panel is shown; the circle animation starts from 0.
+            browsercleen();
             BrowserCleenPanel.Visibility = Visibility.Visible;
             Browsermaincircle1.scanAnimation(0);
 

@@ -104,6 +104,19 @@ namespace zenteVo
         }
         private string browserlastscan;
 
+        /// <summary>
+        /// Sets what the Browser page shows from the flags the browser scan and clean store:
+        /// browsertotpass 0 (no clean yet: no mark), 1 (last clean ended: optimized) or 2 (a clean
+        /// is on: not optimized); browserlastscan the scanning text while a scan is on, else "0"
+        /// (empty).
+        /// </summary>
+        private void browserstatus()
+        {
+            string? fix = RegistryManager.GetString("browserCheckFix");
+            browsertotpass = fix == null ? 0 : fix == "off" ? 1 : 2;
+            browserlastscan = RegistryManager.GetString("browserCheck") == "on" ? Resources["txtScanning"] as string : "0";
+        }
+
 
         private void RegistryCleaner_MouseLeave_1(object sender, MouseEventArgs e)
         {
