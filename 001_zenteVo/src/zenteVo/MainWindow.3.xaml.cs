@@ -105,15 +105,28 @@ namespace zenteVo
         private string browserlastscan;
 
         /// <summary>
-        /// Marks which browsers are installed, with the same check Browser2.show uses for its
-        /// cards; BrowserOptimize and the clean start only with an installed browser.
+        /// Marks a browser as on when it is installed (the check Browser2.show uses for its cards)
+        /// and any of its parts is chosen; BrowserOptimize and the clean start with the first one on.
         /// </summary>
         public void show()
         {
-            Google = Browser2.getbrowser("Google Chrome") == 1;
-            Internet = Browser2.getbrowser("Internet Explorer") == 1;
-            Firefox = Browser2.getbrowser("Mozilla Firefox") == 1;
-            Opera = Browser2.getbrowser1("Opera Stable") == 1;
+            Google = (goog || goog1 || goog2 || goog3 || goog4) && Browser2.getbrowser("Google Chrome") == 1;
+            Internet = (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) && Browser2.getbrowser("Internet Explorer") == 1;
+            Firefox = (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5) && Browser2.getbrowser("Mozilla Firefox") == 1;
+            Opera = (Opera1 || Opera2 || Opera3 || Opera4 || Opera5) && Browser2.getbrowser1("Opera Stable") == 1;
+        }
+
+        /// <summary>
+        /// Sets what the Browser page shows from the flags the browser scan and clean store:
+        /// browsertotpass 0 (no clean yet: no mark), 1 (last clean ended: optimized) or 2 (a clean
+        /// is on: not optimized); browserlastscan the scanning text while a scan is on, else "0"
+        /// (empty).
+        /// </summary>
+        private void browserstatus()
+        {
+            string? fix = RegistryManager.GetString("browserCheckFix");
+            browsertotpass = fix == null ? 0 : fix == "off" ? 1 : 2;
+            browserlastscan = RegistryManager.GetString("browserCheck") == "on" ? Resources["txtScanning"] as string : "0";
         }
 
 
