@@ -386,7 +386,14 @@ namespace zenteVo
         {
             foreach (var p in System.Diagnostics.Process.GetProcessesByName(name))
             {
-                p.Kill();
+                try
+                {
+                    p.Kill();
+                }
+                catch
+                {
+                    // A process this user may not end is left running; the clean goes on.
+                }
                 p.Close();
             }
         }

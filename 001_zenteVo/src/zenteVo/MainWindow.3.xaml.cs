@@ -344,6 +344,8 @@ namespace zenteVo
                     {
                         string lblactive = this.Resources["lblactivationAlready"] as string;
                         new Notificationpopup(lblactive).Show();
+                        // An activated install is offered the reset of its key here.
+                        new cleaner.ResetActivationKey { Owner = this }.ShowDialog();
                     }
                     else
                     {

@@ -29,6 +29,11 @@ namespace zenteVo
 			status = false;
 		}
 
+		private void Forget_Click(object sender, RoutedEventArgs e)
+		{
+			new Forgetpassword { Owner = this }.ShowDialog();
+		}
+
 		private void Button_Click_2(object sender, RoutedEventArgs e)
 		{
 			Close();
