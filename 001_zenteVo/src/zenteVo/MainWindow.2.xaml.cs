@@ -191,6 +191,7 @@ public partial class MainWindow : Window
 
     private void NotificationShow_Click_1(object sender, RoutedEventArgs e)
     {
+        notificationupadte();
     }
 
     private void ShowHideMenu(string Storyboard, Button btnHide, Button btnShow, StackPanel pnl)

@@ -493,7 +493,7 @@ namespace zenteVo
         {
             try
             {
-                Process.Start((sender as System.Windows.Controls.Button).Tag.ToString());
+                Process.Start(new ProcessStartInfo { FileName = (sender as System.Windows.Controls.Button).Tag.ToString(), UseShellExecute = true });
             }
             catch
             {
