@@ -311,12 +311,16 @@ namespace zenteVo
         }
 
         /// <summary>
-        /// A side-menu option box stores its value in the setting named in its Tag.
+        /// A side-menu option box stores its value in the setting named in its Tag, and as "1"/"0"
+        /// under its own name, which the scan and clean summaries read (optimizescan, optimizefix,
+        /// Browserscan, Browserfix).
         /// </summary>
         private void SettingOption_Changed(object sender, RoutedEventArgs e)
         {
-            Properties.Settings.Default[(string)((CheckBox)sender).Tag] = ((CheckBox)sender).IsChecked == true;
+            CheckBox box = (CheckBox)sender;
+            Properties.Settings.Default[(string)box.Tag] = box.IsChecked == true;
             Properties.Settings.Default.Save();
+            cleaner.Helpers.RegistryManager.Set(box.Name, box.IsChecked == true ? "1" : "0");
         }
 
         private void btnLeftMenuShow_Click_1(object sender, RoutedEventArgs e)
