@@ -323,6 +323,17 @@ namespace zenteVo
             cleaner.Helpers.RegistryManager.Set(box.Name, box.IsChecked == true ? "1" : "0");
         }
 
+        /// <summary>
+        /// A side-menu category box stores its value in the setting named in its Tag, which the
+        /// menu loads each time it opens.
+        /// </summary>
+        private void CategoryOption_Changed(object sender, RoutedEventArgs e)
+        {
+            CheckBox box = (CheckBox)e.OriginalSource;
+            Properties.Settings.Default[(string)box.Tag] = box.IsChecked == true;
+            Properties.Settings.Default.Save();
+        }
+
         private void btnLeftMenuShow_Click_1(object sender, RoutedEventArgs e)
         {
             // Each time the menu opens, every checkbox is reloaded from saved settings, so unsaved
