@@ -20,6 +20,7 @@ namespace zenteVo {
         /// lastscan.
         /// </summary>
         public void BrowserOptimize() {
+            registrybrowser();
             browsehide();
             listBoxChorm.Items.Clear();
             listBoxEdge.Items.Clear();
@@ -163,9 +164,7 @@ namespace zenteVo {
                                      ColorConverter.ConvertFromString("#454D73"));
                     FirefoxCircleload.Visibility = Visibility.Visible;
                     Browsermaincircle.Value = 0;
-                   
-                    // This branch uses the existing MozillaWorker instance instead of creating a
-                    // new one as the Chrome and Internet Explorer branches do.
+                    MozillaWorker = new BackgroundWorker();
                     if (!MozillaWorker.IsBusy) {
                         MozillaWorker.DoWork += new DoWorkEventHandler(MozillaWorker_DoWork);
                         MozillaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MozillaWorker_RunWorkerCompleted);
@@ -199,6 +198,7 @@ namespace zenteVo {
                                      ColorConverter.ConvertFromString("#454D73"));
                     OperaCircleload.Visibility = Visibility.Visible;
                     Browsermaincircle.Value = 0;
+                    OperaWorker = new BackgroundWorker();
                     if (!OperaWorker.IsBusy) {
                         OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
                         OperaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
@@ -225,7 +225,7 @@ namespace zenteVo {
 
         /// <summary>
         /// Hides what the last browser scan or clean left showing (done marks, spinners, skip
-        /// buttons, the finish panel), so a new scan starts from a clean page.
+        /// buttons and skipped marks, the finish panel), so a new scan starts from a clean page.
         /// </summary>
         private void browsehide() {
             Chromeok.Visibility = Visibility.Collapsed;
@@ -240,6 +240,10 @@ namespace zenteVo {
             Explorerskip.Visibility = Visibility.Collapsed;
             Firefoxskip.Visibility = Visibility.Collapsed;
             Operaskip.Visibility = Visibility.Collapsed;
+            ChromeSkip.Visibility = Visibility.Collapsed;
+            internetSkip.Visibility = Visibility.Collapsed;
+            FirefoxSkip.Visibility = Visibility.Collapsed;
+            OperaSkip.Visibility = Visibility.Collapsed;
             BrowserFinishpanel.Visibility = Visibility.Collapsed;
         }
 
@@ -466,8 +470,7 @@ namespace zenteVo {
                         Explorerskip.Visibility = Visibility.Visible;
                         var txtScanning = this.Resources["txtScanning"] as string;
                         BrowsersearchFiletype.Text = txtScanning+" -Internet Explorer";
-                        // This branch sets scantype, while the other branches set Browsescantype.
-                        scantype = 12;
+                        Browsescantype = 12;
                         internetfilecount.Content = "0";
                         internettotmb.Text = "0";
                    
@@ -491,7 +494,7 @@ namespace zenteVo {
                         var txtScanning = this.Resources["txtScanning"] as string;
                         BrowsersearchFiletype.Text = txtScanning+" -Mozilla Firefox";
                         Firefoxskip.Visibility = Visibility.Visible;
-                        scantype = 13;
+                        Browsescantype = 13;
                         Firefoxfilecount.Content = "0";
                         Firefoxtotmb.Text = "0";
                         FirefoxFile.Background = new SolidColorBrush((Color)
@@ -513,7 +516,7 @@ namespace zenteVo {
                         var txtScanning = this.Resources["txtScanning"] as string;
                         BrowsersearchFiletype.Text = txtScanning+" -Opera Stable";
                         Operaskip.Visibility = Visibility.Visible;
-                        scantype = 14;
+                        Browsescantype = 14;
                         Operafilecount.Content = "0";
                         Operatotmb.Text = "0";
                         OperaFile.Background = new SolidColorBrush((Color)

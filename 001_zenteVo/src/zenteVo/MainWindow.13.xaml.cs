@@ -371,12 +371,12 @@ namespace zenteVo
         /// <summary>
         /// Stores the browser notification choices the browser code reads back: "Browserscan"
         /// (lastscan_RunWorkerCompleted) and "Browserfix" (browser1_RunWorkerCompleted), "1" for
-        /// each box that is on, as registry() does for the scan categories.
+        /// each that is on in the saved settings (the side-menu boxes show them only once opened).
         /// </summary>
         private void registrybrowser()
         {
-            cleaner.Helpers.RegistryManager.Set("Browserscan", Browserscan.IsChecked == true ? "1" : "0");
-            cleaner.Helpers.RegistryManager.Set("Browserfix", Browserfix.IsChecked == true ? "1" : "0");
+            cleaner.Helpers.RegistryManager.Set("Browserscan", cleaner.Properties.Settings.Default.isBrowserscan ? "1" : "0");
+            cleaner.Helpers.RegistryManager.Set("Browserfix", cleaner.Properties.Settings.Default.isBrowserfix ? "1" : "0");
         }
 
         /// <summary>
