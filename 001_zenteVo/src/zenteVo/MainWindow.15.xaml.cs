@@ -64,6 +64,7 @@ namespace zenteVo
 
         private void Window_Loaded_1(object sender, RoutedEventArgs e)
         {
+            SetLanguageDictionary();
             // The side menus, main panel and notice are collapsed before allwork runs, so the work
             // starts from a known layout.
             RightMenu.Visibility = Visibility.Collapsed;
