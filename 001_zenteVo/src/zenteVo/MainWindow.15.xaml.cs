@@ -384,18 +384,21 @@ namespace zenteVo
         {
             Processcheck();
             BrowseronAllpanel.Visibility = Visibility.Collapsed;
+            rectanglenoti1.Visibility = Visibility.Collapsed;
         }
 
         private void BrowseronAllStop_Click_1(object sender, RoutedEventArgs e)
         {
 
-
+            // The running browser scan is stopped as the scan page's Stop does.
+            stopAll_Click_1(sender, e);
             // Browser state is reset first, then processes are checked, then the confirmation
             // panel is hidden.
             BrowserReset();
 
             Processcheck();
             BrowseronAllpanel.Visibility = Visibility.Collapsed;
+            rectanglenoti1.Visibility = Visibility.Collapsed;
         }
 
         /// <summary>
