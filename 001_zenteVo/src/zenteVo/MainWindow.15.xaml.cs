@@ -64,6 +64,7 @@ namespace zenteVo
 
         private void Window_Loaded_1(object sender, RoutedEventArgs e)
         {
+            SetLanguageDictionary();
             // The side menus, main panel and notice are collapsed before allwork runs, so the work
             // starts from a known layout.
             RightMenu.Visibility = Visibility.Collapsed;
@@ -398,18 +399,21 @@ namespace zenteVo
         {
             Processcheck();
             BrowseronAllpanel.Visibility = Visibility.Collapsed;
+            rectanglenoti1.Visibility = Visibility.Collapsed;
         }
 
         private void BrowseronAllStop_Click_1(object sender, RoutedEventArgs e)
         {
 
-
+            // The running browser scan is stopped as the scan page's Stop does.
+            stopAll_Click_1(sender, e);
             // Browser state is reset first, then processes are checked, then the confirmation
             // panel is hidden.
             BrowserReset();
 
             Processcheck();
             BrowseronAllpanel.Visibility = Visibility.Collapsed;
+            rectanglenoti1.Visibility = Visibility.Collapsed;
         }
 
         /// <summary>
