@@ -59,6 +59,8 @@ namespace zenteVo
             MozillaWorkerClean = Worker(MozillaWorkerClean_DoWork, MozillaWorkerClean_RunWorkerCompleted);
             OperaWorkerClean = Worker(OperaWorkerClean_DoWork, OperaWorkerClean_RunWorkerCompleted);
             browser1 = Worker(browser1_DoWork, browser1_RunWorkerCompleted);
+            // The tray popup reuses the application's main window, so each MainWindow registers as it.
+            Application.Current.MainWindow = this;
             Activated += (s, e) => { if (IsLoaded) OpenPassedPage(); };
         }
 
