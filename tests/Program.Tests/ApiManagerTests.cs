@@ -1,8 +1,4 @@
 using System;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading.Tasks;
 using cleaner.API;
 using cleaner.Models;
@@ -10,53 +6,14 @@ using Xunit;
 
 namespace Program.Tests
 {
-    /// <summary>
-    /// A loopback HttpListener that answers one request with the given status and body.
-    /// </summary>
-    public sealed class OneAnswerServer : IDisposable
-    {
-        private readonly HttpListener _listener = new HttpListener();
-        public string BaseUrl { get; }
-        public Task<string> Received { get; }
-
-        public OneAnswerServer(int status, string body)
-        {
-            BaseUrl = "http://127.0.0.1:" + FreePort();
-            _listener.Prefixes.Add(BaseUrl + "/");
-            _listener.Start();
-            Received = Task.Run(async () =>
-            {
-                var context = await _listener.GetContextAsync();
-                string request = context.Request.HttpMethod + " " + context.Request.Url!.AbsolutePath + " " +
-                    await new StreamReader(context.Request.InputStream).ReadToEndAsync();
-                byte[] bytes = Encoding.UTF8.GetBytes(body);
-                context.Response.StatusCode = status;
-                await context.Response.OutputStream.WriteAsync(bytes);
-                context.Response.Close();
-                return request;
-            });
-        }
-
-        public static int FreePort()
-        {
-            var tcp = new TcpListener(IPAddress.Loopback, 0);
-            tcp.Start();
-            int port = ((IPEndPoint)tcp.LocalEndpoint).Port;
-            tcp.Stop();
-            return port;
-        }
-
-        public void Dispose() { _listener.Close(); }
-    }
-
     public class ApiManagerTests
     {
         [Fact]
         public async Task GetReadsAGoodAnswerIntoTheModel()
         {
-            using var server = new OneAnswerServer(200, "{\"show_upgrade\":\"yes\",\"show_buy_now\":\"no\"}");
-            var result = await new ApiManager(server.BaseUrl).GetAsync<SettingDataResponse>("/api/get-settings");
-            Assert.Equal("GET /api/get-settings ", await server.Received);
+            using var server = new LoopbackServer((path, n) => (200, "{\"show_upgrade\":\"yes\",\"show_buy_now\":\"no\"}"));
+            var result = await new ApiManager(server.Url).GetAsync<SettingDataResponse>("/api/get-settings");
+            Assert.Equal("GET /api/get-settings ", server.Next());
             Assert.Equal("yes", result!.show_upgrade);
             Assert.Equal("no", result.show_buy_now);
         }
@@ -64,10 +21,10 @@ namespace Program.Tests
         [Fact]
         public async Task PostSendsTheDetailsAndReadsTheActivation()
         {
-            using var server = new OneAnswerServer(200, "{\"token\":\"K-1\",\"user_id\":7,\"plan_id\":2,\"expire_day\":\"2027-01-31\",\"system_optimizer\":\"yes\"}");
-            var result = await new ApiManager(server.BaseUrl).PostAsync<TokenActivationresponse>("/api/user-token-activate",
+            using var server = new LoopbackServer((path, n) => (200, "{\"token\":\"K-1\",\"user_id\":7,\"plan_id\":2,\"expire_day\":\"2027-01-31\",\"system_optimizer\":\"yes\"}"));
+            var result = await new ApiManager(server.Url).PostAsync<TokenActivationresponse>("/api/user-token-activate",
                 new ActivationDetails { token = "K-1", macAd = "00AA", country_id = 3 });
-            string received = await server.Received;
+            string received = server.Next();
             Assert.StartsWith("POST /api/user-token-activate {", received);
             Assert.Contains("\"token\":\"K-1\"", received);
             Assert.Contains("\"macAd\":\"00AA\"", received);
@@ -80,8 +37,8 @@ namespace Program.Tests
         [Fact]
         public async Task RefusalGivesNullAndTheServiceMessage()
         {
-            using var server = new OneAnswerServer(422, "{\"message\":\"Invalid token\",\"status\":\"error\"}");
-            var api = new ApiManager(server.BaseUrl);
+            using var server = new LoopbackServer((path, n) => (422, "{\"message\":\"Invalid token\",\"status\":\"error\"}"));
+            var api = new ApiManager(server.Url);
             Assert.Null(await api.PostAsync<TokenActivationresponse>("/api/user-token-activate", new ActivationDetails()));
             Assert.Equal("Invalid token", api.LastError);
         }
@@ -89,8 +46,8 @@ namespace Program.Tests
         [Fact]
         public async Task ServerErrorWithoutJsonGivesNull()
         {
-            using var server = new OneAnswerServer(500, "<html>oops</html>");
-            var api = new ApiManager(server.BaseUrl);
+            using var server = new LoopbackServer((path, n) => (500, "<html>oops</html>"));
+            var api = new ApiManager(server.Url);
             Assert.Null(await api.GetAsync<CountryResponse>("/api/get-countries"));
             Assert.False(string.IsNullOrEmpty(api.LastError));
         }
@@ -98,7 +55,7 @@ namespace Program.Tests
         [Fact]
         public async Task RefusedConnectionGivesNull()
         {
-            var api = new ApiManager("http://127.0.0.1:" + OneAnswerServer.FreePort());
+            var api = new ApiManager("http://127.0.0.1:" + LoopbackServer.FreePort());
             Assert.Null(await api.GetAsync<SettingDataResponse>("/api/get-settings"));
             Assert.NotNull(api.LastError);
         }
