@@ -320,9 +320,8 @@ namespace zenteVo
         /// </summary>
         private void SettingOption_Changed(object sender, RoutedEventArgs e)
         {
+            CategoryOption_Changed(sender, e);
             CheckBox box = (CheckBox)sender;
-            Properties.Settings.Default[(string)box.Tag] = box.IsChecked == true;
-            Properties.Settings.Default.Save();
             cleaner.Helpers.RegistryManager.Set(box.Name, box.IsChecked == true ? "1" : "0");
         }
 
