@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 namespace WelveDor.Service
 {
     /// <summary>
-    /// Opens the desktop app (zenteVo.exe beside the agent), or brings its window forward when it
+    /// Opens the desktop app (cleaner.exe beside the agent), or brings its window forward when it
     /// already runs. Failures are swallowed like the callers' own.
     /// </summary>
     public static class AppLauncher
@@ -18,7 +18,7 @@ namespace WelveDor.Service
         private static extern bool ShowWindow(IntPtr hWnd, int nCmdShow);
 
         private const int SW_RESTORE = 9;
-        private const string MainAppName = "zenteVo";
+        private const string MainAppName = "cleaner";
 
         public static void OpenMainApplication()
         {
