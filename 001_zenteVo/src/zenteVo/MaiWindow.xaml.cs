@@ -145,7 +145,7 @@ namespace zenteVo
         }
         /// <summary>
         /// Writes each category's setting from its checkbox: "1" when checked, else "0". These are
-        /// the values FirstWorker_RunWorkerCompleted and visiblecheck read.
+        /// the values optimizeall checks, and FirstWorker_RunWorkerCompleted and visiblecheck read.
         /// </summary>
         public void registry()
         {
@@ -186,6 +186,8 @@ namespace zenteVo
                 // The result area is reset before the settings are read, so a scan that ends up
                 // not starting still leaves the views cleared.
                 useditemmess.Text = "";
+                // The values checked below are the boxes' choice at this press.
+                registry();
 
 
                 string temp = RegistryManager.GetString("FileTemp", null);
@@ -199,9 +201,8 @@ namespace zenteVo
 
 
 
-                // The scan starts when at least one category is not exactly "0". An unset (null)
-                // category counts as enabled, so the scan runs unless all eight are explicitly
-                // "0".
+                // The scan starts when at least one category is not exactly "0", so with all
+                // eight boxes cleared nothing starts.
                 if (temp != "0" || cacheSetting != "0" || search != "0" || log != "0" || prefetch != "0" || recent != "0" || error != "0" || thumb != "0")
                 {
                     // ScanCheck is deleted before it is written, so the stored value is always
@@ -231,7 +232,6 @@ namespace zenteVo
                     listBoxrecentresult.Items.Clear();
                     listBoxerrorresult.Items.Clear();
                     listBoxthumbnialresult.Items.Clear();
-                    registry();
                     // This runs after the lists are cleared, so the skip flags and panel
                     // visibility match the current settings before any worker reads them.
                     visiblecheck();
@@ -247,6 +247,7 @@ namespace zenteVo
                     status.Text = scaningbutton;
                     scanresult.Visibility = Visibility.Visible;
                     Summarypanel.Visibility = Visibility.Collapsed;
+                    notfix.Visibility = Visibility.Collapsed;
                     // scan = 1 marks a scan in progress. stop_Click_1 sets it back to 0.
                     scan = 1;
                     // This cast to Storyboard gives null if the resource is missing, and Begin

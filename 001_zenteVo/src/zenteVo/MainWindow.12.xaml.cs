@@ -245,6 +245,8 @@ namespace zenteVo {
             FirefoxSkip.Visibility = Visibility.Collapsed;
             OperaSkip.Visibility = Visibility.Collapsed;
             BrowserFinishpanel.Visibility = Visibility.Collapsed;
+            // BrowserBack_Click_1 collapses Finish; the next finish panel shows it again.
+            BrowserFinish.Visibility = Visibility.Visible;
         }
 
         /// <summary>

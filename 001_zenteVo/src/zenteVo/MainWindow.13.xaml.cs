@@ -380,7 +380,8 @@ namespace zenteVo
         }
 
         /// <summary>
-        /// Ends every process of the named browser (any case), so its files are free to delete.
+        /// Ends every process of the named browser (any case), and waits up to two seconds for each
+        /// to exit, so its files are free to delete.
         /// </summary>
         private void KillProcess(string name)
         {
@@ -389,6 +390,7 @@ namespace zenteVo
                 try
                 {
                     p.Kill();
+                    p.WaitForExit(2000);
                 }
                 catch
                 {

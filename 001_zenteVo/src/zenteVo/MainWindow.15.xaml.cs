@@ -59,6 +59,7 @@ namespace zenteVo
             MozillaWorkerClean = Worker(MozillaWorkerClean_DoWork, MozillaWorkerClean_RunWorkerCompleted);
             OperaWorkerClean = Worker(OperaWorkerClean_DoWork, OperaWorkerClean_RunWorkerCompleted);
             browser1 = Worker(browser1_DoWork, browser1_RunWorkerCompleted);
+            categoryload();
             // The tray popup reuses the application's main window, so each MainWindow registers as it.
             Application.Current.MainWindow = this;
             Activated += (s, e) => { if (IsLoaded) OpenPassedPage(); };
@@ -327,10 +328,13 @@ namespace zenteVo
 
         /// <summary>
         /// A side-menu category box stores its value in the setting named in its Tag, which the
-        /// menu loads each time it opens.
+        /// menu loads each time it opens. The boxes set from the settings while the window is
+        /// built write nothing back.
         /// </summary>
         private void CategoryOption_Changed(object sender, RoutedEventArgs e)
         {
+            if (!IsLoaded)
+                return;
             CheckBox box = (CheckBox)e.OriginalSource;
             Properties.Settings.Default[(string)box.Tag] = box.IsChecked == true;
             Properties.Settings.Default.Save();
@@ -353,15 +357,7 @@ namespace zenteVo
             optimizeFix.IsChecked = Properties.Settings.Default.isOptiScan;
             Browserscan.IsChecked = Properties.Settings.Default.isBrowserscan;
             Browserfix.IsChecked = Properties.Settings.Default.isBrowserfix;
-
-            cheTempFile.IsChecked = Properties.Settings.Default.TempFile;
-            cheCacheFile2.IsChecked = Properties.Settings.Default.cacheFile;
-            cheSearchFile3.IsChecked = Properties.Settings.Default.SearchFile;
-            cheLogFile4.IsChecked = Properties.Settings.Default.LogFile;
-            chePrefetchFile5.IsChecked = Properties.Settings.Default.PrefetchFile;
-            cheRecentFile6.IsChecked = Properties.Settings.Default.RecentFile;
-            cheErrorFile7.IsChecked = Properties.Settings.Default.ErrorFile;
-            cheThumbFile8.IsChecked = Properties.Settings.Default.ThumbFile;
+            categoryload();
 
             cheControlFile12.IsChecked = Properties.Settings.Default.ControlFile;
             cheLogFile16.IsChecked = Properties.Settings.Default.InstallerFile;
@@ -375,11 +371,34 @@ namespace zenteVo
             cheLogFile1811.IsChecked = Properties.Settings.Default.ApplicationFile;
         }
 
+        /// <summary>
+        /// Sets the eight scan-category boxes from the saved settings: at start, so the one-click
+        /// scan takes the saved choice, and each time the menu opens.
+        /// </summary>
+        private void categoryload()
+        {
+            cheTempFile.IsChecked = Properties.Settings.Default.TempFile;
+            cheCacheFile2.IsChecked = Properties.Settings.Default.cacheFile;
+            cheSearchFile3.IsChecked = Properties.Settings.Default.SearchFile;
+            cheLogFile4.IsChecked = Properties.Settings.Default.LogFile;
+            chePrefetchFile5.IsChecked = Properties.Settings.Default.PrefetchFile;
+            cheRecentFile6.IsChecked = Properties.Settings.Default.RecentFile;
+            cheErrorFile7.IsChecked = Properties.Settings.Default.ErrorFile;
+            cheThumbFile8.IsChecked = Properties.Settings.Default.ThumbFile;
+        }
+
         // ------------- 메뉴 --------
         private void leftnoticlose_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
             Storyboard CloseMenu = (Storyboard)FindResource("CloseSidemenu");
             CloseMenu.Begin();
+            // Opening the list marked its notices read; the notification worker now reloads the
+            // badge and the list from what is still unread.
+            if (!Notificationwoprk1.IsBusy)
+            {
+                listbox1.Items.Clear();
+                Notificationwoprk1.RunWorkerAsync();
+            }
         }
 
 
@@ -820,6 +839,16 @@ namespace zenteVo
             Option.Width = 40;
             Option1.Width = 40;
             noti0.Visibility = Visibility.Hidden;
+        }
+
+        /// <summary>
+        /// Finish leaves the browser scan page for the browser page, as the summary's Cancel does.
+        /// </summary>
+        private void BrowserFinish_Click_1(object sender, RoutedEventArgs e)
+        {
+            scan = 0;
+            ((Storyboard)Resources["BrowserScanhide"]).Begin();
+            clickbrowser();
         }
 
         private void BrowserBack_Click_1(object sender, RoutedEventArgs e)

@@ -185,6 +185,24 @@ public partial class MainWindow : Window
         }
     }
 
+    /// <summary>
+    /// The scan page's details link: while a system scan runs it holds navigation as going home
+    /// does, with typestop "linkopti", so the stop handler opens the details once the scan is
+    /// stopped; otherwise the details open at once.
+    /// </summary>
+    private void linkopti_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
+    {
+        if (cleaner.Helpers.RegistryManager.GetString("ScanCheck") == "on")
+        {
+            rectanglenoti1.Visibility = Visibility.Collapsed;
+            rectanglenoti.Visibility = Visibility.Visible;
+            scanonAllpanel.Visibility = Visibility.Visible;
+            typestop.Text = "linkopti";
+        }
+        else
+            showdetail();
+    }
+
     private void user_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
     {
     }
@@ -371,8 +389,11 @@ public partial class MainWindow : Window
         image13.RenderTransform = new ScaleTransform(1.0, 1.0, 25.0, 25.0);
         image12.RenderTransform = new ScaleTransform(1.0, 1.0, 25.0, 25.0);
         image11.RenderTransform = new ScaleTransform(1.1, 1.1, 25.0, 25.0);
-        // Unlike going home, this path does not hide the browser scan view or check running scans.
+        // Unlike going home, this path does not check running scans; a scan page left open is
+        // hidden so the dashboard is seen.
         mainload.Children.Clear();
+        ((Storyboard)Resources["Scanhide"]).Begin();
+        ((Storyboard)Resources["BrowserScanhide"]).Begin();
         ((Storyboard)Resources["Optimizehide"]).Begin();
         ((Storyboard)Resources["teopen"]).Begin();
     }
@@ -441,6 +462,7 @@ public partial class MainWindow : Window
         image12.RenderTransform = new ScaleTransform(1.0, 1.0, 25.0, 25.0);
         image11.RenderTransform = new ScaleTransform(1.1, 1.1, 25.0, 25.0);
         ((Storyboard)Resources["tehide"]).Begin();
+        ((Storyboard)Resources["BrowserScanhide"]).Begin();
         mainload.Children.Clear();
         ((Storyboard)Resources["Optimizeopen"]).Begin();
     }

@@ -79,6 +79,8 @@ namespace zenteVo
             (this.Resources["tehide"] as Storyboard).Begin();
 
             (this.Resources["Optimizehide"] as Storyboard).Begin();
+            (this.Resources["Scanhide"] as Storyboard).Begin();
+            (this.Resources["BrowserScanhide"] as Storyboard).Begin();
             // show is called before the page is loaded so the browser page is built after it runs.
             show();
             clickbrowser();
@@ -86,11 +88,18 @@ namespace zenteVo
 
         /// <summary>
         /// Refreshes the browser figures first so the new page receives the current total and last
-        /// scan values rather than stale ones.
+        /// scan values rather than stale ones. The new page shows every option cleared, and so
+        /// do the browser choices the next scan and clean take (a running one still reads them).
         /// </summary>
         public void clickbrowser()
         {
             browserstatus();
+            if (browsertotpass != 2 && browserlastscan == "0")
+            {
+                goog = goog1 = goog2 = goog3 = goog4 = Internet1 = Internet2 = Internet3 = Internet4 = Internet5 = false;
+                Firefox1 = Firefox2 = Firefox3 = Firefox4 = Firefox5 = Opera1 = Opera2 = Opera3 = Opera4 = Opera5 = false;
+                Google = Internet = Firefox = Opera = false;
+            }
             Browser2 browser1 = new Browser2();
             browser1.progresspassvaluse = browsertotpass;
             browser1.lastscanpassvaluse=browserlastscan;
@@ -204,6 +213,8 @@ namespace zenteVo
             (this.Resources["tehide"] as Storyboard).Begin();
 
             (this.Resources["Optimizehide"] as Storyboard).Begin();
+            (this.Resources["Scanhide"] as Storyboard).Begin();
+            (this.Resources["BrowserScanhide"] as Storyboard).Begin();
             // If the registry page throws while being built, the handler swallows the error; since
             // Clear sits inside the try, the old page stays only when the constructor is what
             // failed.
@@ -287,6 +298,8 @@ namespace zenteVo
             (this.Resources["tehide"] as Storyboard).Begin();
 
             (this.Resources["Optimizehide"] as Storyboard).Begin();
+            (this.Resources["Scanhide"] as Storyboard).Begin();
+            (this.Resources["BrowserScanhide"] as Storyboard).Begin();
             // Unlike the registry page, a failure building this page is not caught and propagates
             // out of the click handler.
             zenteVo.Protect regc = new zenteVo.Protect();
@@ -444,15 +457,15 @@ namespace zenteVo
 
         /// <summary>
         /// Opens the page that a tray popup tile chose through "Passingvalues" (1 one-click
-        /// optimize, 2 browser cleaner, 3 registry cleaner), once.
+        /// optimize, 2 browser cleaner, 3 registry cleaner), once, as its side-menu entry does.
         /// </summary>
         private void OpenPassedPage()
         {
             string? page = cleaner.Helpers.RegistryManager.GetString("Passingvalues");
             cleaner.Helpers.RegistryManager.Delete("Passingvalues");
             if (page == "1") onclick();
-            else if (page == "2") clickbrowser();
-            else if (page == "3") regclick();
+            else if (page == "2") BrowserCleaner_MouseLeftButtonDown_1(null, null);
+            else if (page == "3") RegistryCleaner_MouseLeftButtonDown_1(null, null);
         }
 
         /// <summary>

@@ -685,19 +685,7 @@ namespace zenteVo
                     }
                     RegistryManager.Set("ScanCheck", "off");
                     optimizepanel.Visibility = Visibility.Collapsed;
-
-                    // ShowDialog blocks until the details window closes, so the shadow overlay
-                    // stays visible exactly as long as the dialog is open.
-                    ShowDetails showDetails = new ShowDetails();
-                    showDetails.Owner = Window.GetWindow(this);
-                    DoubleAnimation da = new DoubleAnimation();
-                    da.From = 0;
-                    da.To = 1;
-                    da.Duration = new Duration(TimeSpan.FromSeconds(.2));
-                    showDetails.BeginAnimation(OpacityProperty, da);
-                    shadow.Visibility = Visibility.Visible;
-                    showDetails.ShowDialog();
-                    shadow.Visibility = Visibility.Hidden;
+                    showdetail();
                 }
                 else if (typestop.Text == "sidemenu")
                 {
@@ -739,6 +727,25 @@ namespace zenteVo
             {
 
             }
+        }
+
+        /// <summary>
+        /// Opens the details window, the files the scan listed under each category.
+        /// </summary>
+        private void showdetail()
+        {
+            // ShowDialog blocks until the details window closes, so the shadow overlay
+            // stays visible exactly as long as the dialog is open.
+            ShowDetails showDetails = new ShowDetails();
+            showDetails.Owner = Window.GetWindow(this);
+            DoubleAnimation da = new DoubleAnimation();
+            da.From = 0;
+            da.To = 1;
+            da.Duration = new Duration(TimeSpan.FromSeconds(.2));
+            showDetails.BeginAnimation(OpacityProperty, da);
+            shadow.Visibility = Visibility.Visible;
+            showDetails.ShowDialog();
+            shadow.Visibility = Visibility.Hidden;
         }
 
         /// <summary>
