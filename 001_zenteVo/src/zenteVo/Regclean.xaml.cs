@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Security;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -27,50 +26,76 @@ namespace zenteVo
         /// the value name).</summary>
         private enum Look { Data, Name, Key }
 
-        /// <summary>Where each area looks; Area is the box's place in RegScanPanel (and the ring's in
-        /// RegScanActivePanel2).</summary>
-        private static readonly (int Area, RegistryKey Hive, string Path, Look Look, string Sub)[] Roots =
+        /// <summary>One key an area looks in; Area is the box's place in RegScanPanel (and the
+        /// ring's in RegScanActivePanel2).</summary>
+        private class AreaKey
         {
-            (0, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Control Panel\Cpls", Look.Data, ""),
-            (0, Registry.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Control Panel\Cpls", Look.Data, ""),
-            (1, Registry.CurrentUser, @"Software\Classes\Applications", Look.Key, @"shell\open\command\"),
-            (1, Registry.CurrentUser, @"Software\Microsoft\Windows NT\CurrentVersion\AppCompatFlags\Layers", Look.Name, ""),
-            (2, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths", Look.Key, ""),
-            (2, Registry.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\App Paths", Look.Key, ""),
-            (3, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Fonts", Look.Data, ""),
-            (3, Registry.CurrentUser, @"Software\Microsoft\Windows NT\CurrentVersion\Fonts", Look.Data, ""),
-            (4, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\Help", Look.Data, ""),
-            (4, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\HTML Help", Look.Data, ""),
-            (5, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\SharedDLLs", Look.Name, ""),
-            (6, Registry.LocalMachine, RegistryPaths.StartupRun, Look.Data, ""),
-            (6, Registry.CurrentUser, RegistryPaths.StartupRun, Look.Data, ""),
-            (7, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", Look.Key, "UninstallString"),
-            (7, Registry.LocalMachine, @"SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall", Look.Key, "UninstallString"),
-            (7, Registry.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Uninstall", Look.Key, "UninstallString"),
-            (8, Registry.LocalMachine, @"SYSTEM\CurrentControlSet\Control\VirtualDeviceDrivers", Look.Data, ""),
-            (9, Registry.CurrentUser, @"Software\Classes\Local Settings\Software\Microsoft\Windows\Shell\MuiCache", Look.Name, ""),
-            (9, Registry.CurrentUser, @"Software\Microsoft\Windows NT\CurrentVersion\AppCompatFlags\Compatibility Assistant\Store", Look.Name, ""),
+            public int Area;
+            public RegistryKey Hive;
+            public string Path, Sub;
+            public Look Look;
+            public AreaKey(int area, RegistryKey hive, string path, Look look, string sub = "")
+            {
+                Area = area;
+                Hive = hive;
+                Path = path;
+                Look = look;
+                Sub = sub;
+            }
+        }
+
+        private static readonly AreaKey[] AreaKeys =
+        {
+            new(0, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Control Panel\Cpls", Look.Data),
+            new(0, Registry.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Control Panel\Cpls", Look.Data),
+            new(1, Registry.CurrentUser, @"Software\Classes\Applications", Look.Key, @"shell\open\command\"),
+            new(1, Registry.CurrentUser, @"Software\Microsoft\Windows NT\CurrentVersion\AppCompatFlags\Layers", Look.Name),
+            new(2, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths", Look.Key),
+            new(2, Registry.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\App Paths", Look.Key),
+            new(3, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Fonts", Look.Data),
+            new(3, Registry.CurrentUser, @"Software\Microsoft\Windows NT\CurrentVersion\Fonts", Look.Data),
+            new(4, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\Help", Look.Data),
+            new(4, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\HTML Help", Look.Data),
+            new(5, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\SharedDLLs", Look.Name),
+            new(6, Registry.LocalMachine, RegistryPaths.StartupRun, Look.Data),
+            new(6, Registry.CurrentUser, RegistryPaths.StartupRun, Look.Data),
+            new(7, Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", Look.Key, "UninstallString"),
+            new(7, Registry.LocalMachine, @"SOFTWARE\WOW6432Node\Microsoft\Windows\CurrentVersion\Uninstall", Look.Key, "UninstallString"),
+            new(7, Registry.CurrentUser, @"Software\Microsoft\Windows\CurrentVersion\Uninstall", Look.Key, "UninstallString"),
+            new(8, Registry.LocalMachine, @"SYSTEM\CurrentControlSet\Control\VirtualDeviceDrivers", Look.Data),
+            new(9, Registry.CurrentUser, @"Software\Classes\Local Settings\Software\Microsoft\Windows\Shell\MuiCache", Look.Name),
+            new(9, Registry.CurrentUser, @"Software\Microsoft\Windows NT\CurrentVersion\AppCompatFlags\Compatibility Assistant\Store", Look.Name),
         };
 
-        /// <summary>One entry found: the value Name (or, for Key, the subkey Name) under Key; Item is
-        /// the missing string when the value is a list of them.</summary>
-        private sealed record Finding(RegistryKey Hive, string Key, string Name, bool IsKey, string? Item, string Path)
+        /// <summary>One entry found: the value (for Look.Key, the subkey) Name under Root's key names
+        /// the missing Path; Item is the missing string when the value is a list of them.</summary>
+        private class Finding
         {
-            public override string ToString() => $"{Hive.Name}\\{Key}\\{Name} -> {Path}";
+            public AreaKey Root;
+            public string Name, Path;
+            public string? Item;
+            public override string ToString() => $"{Root.Hive.Name}\\{Root.Path}\\{Name} -> {Path}";
         }
 
         private readonly BackgroundWorker worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
         private readonly Stopwatch clock = new Stopwatch();
-        private readonly CheckBox[] boxes;
-        private readonly RangeBase[] rings;
+        private readonly List<CheckBox> boxes = new List<CheckBox>();
+        private readonly List<RangeBase> rings = new List<RangeBase>();
         private List<int> areas = new List<int>();
         private List<Finding> found = new List<Finding>();
+        // Written by Scan for Scan_ProgressChanged to show.
+        private string scanHive = "", scanKey = "", scanName = "", lastFound = "";
+        private int scanned, foundCount;
 
         public Regclean()
         {
             InitializeComponent();
-            boxes = scanPanel.stkCheckPanel.Children.OfType<CheckBox>().ToArray();
-            rings = activePanel.stkProgressBarPanel.Children.OfType<StackPanel>().Select(s => (RangeBase)s.Children[0]).Append(activePanel.prgMain).ToArray();
+            foreach (CheckBox box in scanPanel.stkCheckPanel.Children)
+                boxes.Add(box);
+            foreach (UIElement child in activePanel.stkProgressBarPanel.Children)
+                if (child is StackPanel panel)
+                    rings.Add((RangeBase)panel.Children[0]);
+            rings.Add(activePanel.prgMain);
             foreach (RangeBase ring in rings)
                 ring.Maximum = 100;
             scanPanel.Start += Start_Clicked;
@@ -84,13 +109,16 @@ namespace zenteVo
         {
             if (worker.IsBusy)
                 return;
-            areas = Enumerable.Range(0, boxes.Length).Where(i => boxes[i].IsChecked == true).ToList();
+            areas = new List<int>();
+            for (int i = 0; i < boxes.Count; i++)
+                if (boxes[i].IsChecked == true)
+                    areas.Add(i);
             if (areas.Count == 0)
                 return;
-            for (int i = 0; i < rings.Length; i++)
+            for (int i = 0; i < rings.Count; i++)
             {
                 rings[i].Value = 0;
-                if (i < boxes.Length)
+                if (i < boxes.Count)
                     ((FrameworkElement)rings[i].Parent).Visibility = areas.Contains(i) ? Visibility.Visible : Visibility.Collapsed;
             }
             scanPanel.Visibility = Visibility.Collapsed;
@@ -106,42 +134,64 @@ namespace zenteVo
 
         /// <summary>
         /// Runs on the worker thread over the areas chosen (the list is not replaced while the
-        /// worker is busy) and only reads: every key is opened without write access.
+        /// worker is busy) and only reads: every key is opened without write access. A report's
+        /// UserState is the area's place in areas.
         /// </summary>
         private void Scan(object? sender, DoWorkEventArgs e)
         {
             var hits = new List<Finding>();
             string fonts = Environment.GetFolderPath(Environment.SpecialFolder.Fonts);
-            int entries = 0;
+            scanned = foundCount = 0;
+            lastFound = "";
             for (int n = 0; n < areas.Count; n++)
             {
-                var roots = Roots.Where(r => r.Area == areas[n]).Select(r => (Root: r, Key: r.Hive.OpenSubKey(r.Path))).Where(r => r.Key != null).ToList();
-                int total = roots.Sum(r => r.Root.Look == Look.Key ? r.Key!.SubKeyCount : r.Key!.ValueCount), done = 0;
-                foreach (var (root, key) in roots)
-                    using (key)
-                        foreach (string name in root.Look == Look.Key ? key!.GetSubKeyNames() : key!.GetValueNames())
+                var keys = new RegistryKey?[AreaKeys.Length];
+                int total = 0, done = 0;
+                for (int i = 0; i < AreaKeys.Length; i++)
+                {
+                    keys[i] = AreaKeys[i].Area == areas[n] ? AreaKeys[i].Hive.OpenSubKey(AreaKeys[i].Path) : null;
+                    if (keys[i] != null)
+                        total += AreaKeys[i].Look == Look.Key ? keys[i]!.SubKeyCount : keys[i]!.ValueCount;
+                }
+                for (int i = 0; i < AreaKeys.Length; i++)
+                {
+                    if (keys[i] == null)
+                        continue;
+                    AreaKey root = AreaKeys[i];
+                    using RegistryKey key = keys[i]!;
+                    scanHive = root.Hive.Name;
+                    scanKey = root.Path;
+                    foreach (string name in root.Look == Look.Key ? key.GetSubKeyNames() : key.GetValueNames())
+                    {
+                        if (worker.CancellationPending)
                         {
-                            if (worker.CancellationPending)
-                            {
-                                e.Cancel = true;
-                                roots.ForEach(r => r.Key!.Dispose());
-                                return;
-                            }
-                            try
-                            {
-                                object? value = root.Look == Look.Name ? name : root.Look == Look.Data ? key.GetValue(name) : SubValue(key, name, root.Sub);
-                                foreach (string text in value as string[] ?? (value is string one ? new[] { one } : Array.Empty<string>()))
-                                {
-                                    // HKLM's Fonts key holds bare file names of the Fonts folder.
-                                    string? path = PathIn(root.Area == 3 && !text.Contains('\\') ? Path.Combine(fonts, text) : text);
-                                    if (path != null && !File.Exists(path) && !Directory.Exists(path))
-                                        hits.Add(new Finding(root.Hive, root.Path, name, root.Look == Look.Key, value is string[] ? text : null, path));
-                                }
-                            }
-                            catch (SecurityException) { }
-                            worker.ReportProgress(++done * 100 / total, (n, root.Hive.Name, root.Path, name, ++entries, hits.Count, hits.LastOrDefault()?.ToString()));
+                            e.Cancel = true;
+                            foreach (RegistryKey? open in keys)
+                                open?.Dispose();
+                            return;
                         }
-                worker.ReportProgress(100, (n, "", "", "", entries, hits.Count, hits.LastOrDefault()?.ToString()));
+                        try
+                        {
+                            object? value = root.Look == Look.Name ? name : root.Look == Look.Data ? key.GetValue(name) : SubValue(key, name, root.Sub);
+                            foreach (string text in value is string one ? new[] { one } : value as string[] ?? new string[0])
+                            {
+                                // HKLM's Fonts key holds bare file names of the Fonts folder.
+                                string? path = PathIn(root.Area == 3 && !text.Contains('\\') ? Path.Combine(fonts, text) : text);
+                                if (path == null || File.Exists(path) || Directory.Exists(path))
+                                    continue;
+                                hits.Add(new Finding { Root = root, Name = name, Item = value is string[] ? text : null, Path = path });
+                                lastFound = hits[hits.Count - 1].ToString();
+                                foundCount = hits.Count;
+                            }
+                        }
+                        catch (SecurityException) { }
+                        scanName = name;
+                        scanned++;
+                        worker.ReportProgress(++done * 100 / total, n);
+                    }
+                }
+                scanHive = scanKey = scanName = "";
+                worker.ReportProgress(100, n);
             }
             e.Result = hits;
         }
@@ -154,8 +204,9 @@ namespace zenteVo
         }
 
         /// <summary>
-        /// The file or folder a registry string names (the quoted part, else up to the first file
-        /// extension, else up to a comma), or null when that is no full local path. MuiCache names
+        /// The file or folder a registry string names: the quoted part, else up to the first listed
+        /// extension, else the string up to a comma if it holds no white space (arguments would
+        /// follow one). Null when no path is certain or it is no full local path. MuiCache names
         /// end in ".FriendlyAppName" or ".ApplicationCompany" after the file.
         /// </summary>
         private static string? PathIn(string text)
@@ -167,25 +218,27 @@ namespace zenteVo
             {
                 Match m = Regex.Match(s, @"^.+?\.(exe|dll|cpl|ocx|sys|drv|ttf|ttc|otf|fon|chm|hlp|scr|msc|bat|cmd)(?=$|[\s,""/]|\.(FriendlyAppName|ApplicationCompany)$)", RegexOptions.IgnoreCase);
                 s = m.Success ? m.Value : s.Split(',')[0];
+                if (!m.Success && Regex.IsMatch(s, @"\s"))
+                    return null;
             }
             return s.Length > 3 && !s.StartsWith(@"\\") && s.IndexOfAny(Path.GetInvalidPathChars()) < 0 && Path.IsPathFullyQualified(s) ? s : null;
         }
 
         private void Scan_ProgressChanged(object? sender, ProgressChangedEventArgs e)
         {
-            var (n, hive, key, name, entries, count, last) = ((int, string, string, string, int, int, string?))e.UserState!;
+            int n = (int)e.UserState!;
             rings[areas[n]].Value = e.ProgressPercentage;
             activePanel.prgMain.Value = (n * 100 + e.ProgressPercentage) / areas.Count;
             activePanel.txtScanPhase.Text = boxes[areas[n]].Content.ToString();
-            activePanel.txtScanDescription.Text = key;
-            activePanel.txtScanningHive.Text = hive;
-            activePanel.txtScanningKey.Text = name;
-            activePanel.txtKeyCount.Text = $"Entries scanned: {entries}";
-            activePanel.txtMatchCount.Text = $"Invalid entries: {count}";
-            activePanel.txtLastMatch.Text = last ?? "";
-            int scanned = n + (e.ProgressPercentage == 100 ? 1 : 0);
-            activePanel.txtSegmentsScanned.Text = $"Areas scanned: {scanned}";
-            activePanel.txtSegmentsRemaining.Text = $"Areas remaining: {areas.Count - scanned}";
+            activePanel.txtScanDescription.Text = scanKey;
+            activePanel.txtScanningHive.Text = scanHive;
+            activePanel.txtScanningKey.Text = scanName;
+            activePanel.txtKeyCount.Text = $"Entries scanned: {scanned}";
+            activePanel.txtMatchCount.Text = $"Invalid entries: {foundCount}";
+            activePanel.txtLastMatch.Text = lastFound;
+            int areasDone = n + (e.ProgressPercentage == 100 ? 1 : 0);
+            activePanel.txtSegmentsScanned.Text = $"Areas scanned: {areasDone}";
+            activePanel.txtSegmentsRemaining.Text = $"Areas remaining: {areas.Count - areasDone}";
             activePanel.txtTimeElapsed.Text = clock.Elapsed.ToString(@"hh\:mm\:ss");
         }
 
@@ -219,13 +272,13 @@ namespace zenteVo
         {
             try
             {
-                using RegistryKey? key = f.Hive.OpenSubKey(f.Key, true);
+                using RegistryKey? key = f.Root.Hive.OpenSubKey(f.Root.Path, true);
                 if (key == null)
                     return true;
-                if (f.IsKey)
+                if (f.Root.Look == Look.Key)
                     key.DeleteSubKeyTree(f.Name, false);
                 else if (f.Item != null && key.GetValue(f.Name) is string[] items)
-                    key.SetValue(f.Name, items.Where(i => i != f.Item).ToArray(), RegistryValueKind.MultiString);
+                    key.SetValue(f.Name, Array.FindAll(items, item => item != f.Item), RegistryValueKind.MultiString);
                 else
                     key.DeleteValue(f.Name, false);
                 return true;
