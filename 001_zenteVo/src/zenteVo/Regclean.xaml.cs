@@ -34,14 +34,7 @@ namespace zenteVo
             public RegistryKey Hive;
             public string Path, Sub;
             public Look Look;
-            public AreaKey(int area, RegistryKey hive, string path, Look look, string sub = "")
-            {
-                Area = area;
-                Hive = hive;
-                Path = path;
-                Look = look;
-                Sub = sub;
-            }
+            public AreaKey(int area, RegistryKey hive, string path, Look look, string sub = "") { Area = area; Hive = hive; Path = path; Look = look; Sub = sub; }
         }
 
         private static readonly AreaKey[] AreaKeys =
@@ -148,11 +141,8 @@ namespace zenteVo
                 var keys = new RegistryKey?[AreaKeys.Length];
                 int total = 0, done = 0;
                 for (int i = 0; i < AreaKeys.Length; i++)
-                {
-                    keys[i] = AreaKeys[i].Area == areas[n] ? AreaKeys[i].Hive.OpenSubKey(AreaKeys[i].Path) : null;
-                    if (keys[i] != null)
+                    if (AreaKeys[i].Area == areas[n] && (keys[i] = AreaKeys[i].Hive.OpenSubKey(AreaKeys[i].Path)) != null)
                         total += AreaKeys[i].Look == Look.Key ? keys[i]!.SubKeyCount : keys[i]!.ValueCount;
-                }
                 for (int i = 0; i < AreaKeys.Length; i++)
                 {
                     if (keys[i] == null)
