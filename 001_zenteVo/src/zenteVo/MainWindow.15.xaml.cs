@@ -758,6 +758,37 @@ namespace zenteVo
             }
             return bytes.ToString("0.##") + " " + units[unit];
         }
+
+        /// <summary>
+        /// Lists the files that match the pattern in a folder and all its subfolders, as
+        /// Directory.GetFiles does, but passes over subfolders that cannot be read and gives none
+        /// when the folder is absent, so one such folder does not end a scan or its result.
+        /// </summary>
+        private static string[] ListFiles(string path, string pattern)
+        {
+            if (!Directory.Exists(path))
+            {
+                return new string[0];
+            }
+            return Directory.GetFiles(path, pattern, new EnumerationOptions { RecurseSubdirectories = true, MatchType = MatchType.Win32, AttributesToSkip = 0 });
+        }
+
+        /// <summary>
+        /// The summed size in bytes of the files; a file removed since it was listed counts 0.
+        /// </summary>
+        private static long FilesSize(IEnumerable<string> files)
+        {
+            long size = 0;
+            foreach (string file in files)
+            {
+                FileInfo info = new FileInfo(file);
+                if (info.Exists)
+                {
+                    size += info.Length;
+                }
+            }
+            return size;
+        }
         /// <summary>
         /// Rates the system again: the dashboard status from the stored scan results.
         /// </summary>
