@@ -115,10 +115,9 @@ public static class NotificationService
                 log("[TOAST-SHOW] ToastNotificationManagerCompat not present, opening via fallback app launcher");
             }
 
-            // This runs and returns true even when shown is false, so the result only reports that
-            // building the content succeeded.
+            // The log line reports that the content was built; the result, whether it was shown.
             log("[TOAST-SHOW] Windows Toast successfully processed for '" + title + "'");
-            return true;
+            return shown;
         }
         catch (Exception ex)
         {

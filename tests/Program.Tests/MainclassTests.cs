@@ -36,5 +36,14 @@ namespace Program.Tests
             Assert.Equal(1, Mainclass.deletelocklist("7"));
             Assert.Empty(Mainclass.getlocklist("locked").Rows);
         }
+
+        [Fact]
+        public void FolderLockAndBackupNamedWithAnApostropheAreDeletedByName()
+        {
+            Mainclass.insertfolderlock("John's", "C:\\John's", "locked", "icon");
+            Assert.Equal(1, Mainclass.deletefolderlock("John's"));
+            Mainclass.insertback("C:\\John's\\a.txt", "saved");
+            Assert.Equal(1, Mainclass.deleteback("C:\\John's\\a.txt"));
+        }
     }
 }

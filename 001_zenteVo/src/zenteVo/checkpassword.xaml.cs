@@ -1,5 +1,4 @@
 using cleaner.Helpers;
-using Microsoft.Win32;
 using System;
 using System.Windows;
 
@@ -18,8 +17,7 @@ namespace zenteVo
 
 		private void Button_Click_1(object sender, RoutedEventArgs e)
 		{
-			RegistryKey registryKey = Registry.CurrentUser.CreateSubKey("SOFTWARE\\WelveDor\\Protection");
-			string strB = registryKey.GetValue("Password").ToString();
+			string strB = RegistryManager.GetString("Password");
 			if (textBox1.Password.Equals(strB))
 			{
 				status = true;

@@ -13,7 +13,7 @@ namespace cleaner.Class
             int returnvalue = 0;
             try
             {
-                SqlConnection SqlCon = ClassCon.Connection();
+                using SqlConnection SqlCon = ClassCon.Connection();
                 SqlCon.Open();
                 string sc = "select * from UserDetails WHERE Email=@Email";
                 SqlCommand Sqlcmdd = new SqlCommand(sc, SqlCon);
@@ -42,7 +42,7 @@ namespace cleaner.Class
             int returnvalue = 0;
             try
             {
-                SqlConnection SqlCon = ClassCon.Connection();
+                using SqlConnection SqlCon = ClassCon.Connection();
                 SqlCon.Open();
                 string sc = "select * from UserDetails WHERE PlanPrice=@PlanPrice";
                 SqlCommand Sqlcmdd = new SqlCommand(sc, SqlCon);

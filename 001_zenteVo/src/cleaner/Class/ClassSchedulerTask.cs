@@ -18,7 +18,7 @@ namespace cleaner.Class
         /// </summary>
         public static void SetTask(string filePath, DateTime startDate, DaysOfTheWeek daysOfWeek, bool enabled)
         {
-            var task = new TaskService();
+            using var task = new TaskService();
             var definition = task.NewTask();
             definition.RegistrationInfo.Author = "Soldavio Pty Ltd";
             definition.RegistrationInfo.Description = "Runs soldavio Computer Optimizer";
@@ -49,7 +49,7 @@ namespace cleaner.Class
         /// </summary>
         public static void SetDailyTask(string filePath, int time, bool enabled)
         {
-            var task = new TaskService();
+            using var task = new TaskService();
             var definition = task.NewTask();
             definition.RegistrationInfo.Author = "Soldavio Pty Ltd";
             definition.RegistrationInfo.Description = "Runs soldavio Computer Optimizer";
@@ -82,7 +82,7 @@ namespace cleaner.Class
         /// </summary>
         public static void SetDailyCustomTask(string filePath, DateTime time, bool enabled)
         {
-            var task = new TaskService();
+            using var task = new TaskService();
             var definition = task.NewTask();
             definition.RegistrationInfo.Author = "Soldavio Pty Ltd";
             definition.RegistrationInfo.Description = "Runs soldavio Computer Optimizer";
@@ -110,7 +110,7 @@ namespace cleaner.Class
         /// </summary>
         public static void SetOnTimeTask(string filePath, DateTime time, bool enabled)
         {
-            var task = new TaskService();
+            using var task = new TaskService();
             var definition = task.NewTask();
             definition.RegistrationInfo.Author = "Soldavio Pty Ltd";
             definition.RegistrationInfo.Description = "Runs soldavio Computer Optimizer";
@@ -140,7 +140,7 @@ namespace cleaner.Class
         /// </summary>
         public static void DeleteTask()
         {
-            var task = new TaskService();
+            using var task = new TaskService();
             var singleTask = task.RootFolder.GetTasks().Where(a => a.Name.ToLower() == TaskName.ToLower()).FirstOrDefault();
             if (singleTask != null)
             {

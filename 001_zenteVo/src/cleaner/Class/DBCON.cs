@@ -76,7 +76,8 @@ namespace cleaner.Class
                 if (File.Exists(data_path) == false)
                 {
                     string Folder = System.IO.Path.GetDirectoryName(data_path);
-                    if (Directory.Exists(Folder) == false)
+                    // A bare file name has no folder part, and the file goes in the current folder.
+                    if (Folder != "" && Directory.Exists(Folder) == false)
                         Directory.CreateDirectory(Folder);
                     fs = new FileStream(data_path, FileMode.CreateNew);
                     fs.Close();

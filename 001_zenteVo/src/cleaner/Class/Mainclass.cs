@@ -190,7 +190,7 @@ namespace cleaner.Class
             try
             {
                 DataRow[] dr;
-                dr = back.Select("Filepath='" + name + "'");
+                dr = back.Select("Filepath='" + name.Replace("'", "''") + "'");
                 if ((dr != null) && (dr.Length != 0))
                 {
                     foreach (DataRow r in dr)
@@ -251,7 +251,7 @@ namespace cleaner.Class
         {
             int ris = 0;
             DataRow[] dr;
-            dr = folderlock.Select("Name='" + name + "'");
+            dr = folderlock.Select("Name='" + name.Replace("'", "''") + "'");
             if ((dr != null) && (dr.Length != 0))
             {
                 foreach (DataRow r in dr)
