@@ -72,10 +72,10 @@ namespace cleaner
         /// </summary>
         public void SetWindowToBottomRightOfScreen()
         {
-            // Uses the work area, so the taskbar is excluded; with a 1920x1040 work area and
-            // 300x400 window, Left is 1610 and Top is 630.
-            this.Left = SystemParameters.WorkArea.Width - this.Width - 10;
-            this.Top = SystemParameters.WorkArea.Height - this.Height - 10;
+            // Uses the work area's right and bottom edges, so the taskbar is excluded on any side;
+            // with a 1920x1040 work area and 300x400 window, Left is 1610 and Top is 630.
+            this.Left = SystemParameters.WorkArea.Right - this.Width - 10;
+            this.Top = SystemParameters.WorkArea.Bottom - this.Height - 10;
         }
 
         public void ShowTrayPopup()

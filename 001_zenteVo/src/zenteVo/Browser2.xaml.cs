@@ -100,10 +100,9 @@ namespace zenteVo
 
 
             }
-            catch
+            catch (Exception ex)
             {
-                
-
+                MessageBox.Show(ex.Message);
             }
         }
 

@@ -45,7 +45,7 @@ namespace zenteVo
         {
             try
             {
-                RegistryKey my = Registry.CurrentUser.CreateSubKey("SOFTWARE\\WelveDor\\Protection");
+                using RegistryKey my = Registry.CurrentUser.CreateSubKey("SOFTWARE\\WelveDor\\Protection");
                 if (my.GetValue("LanguagePopup") != null)
                 {
                     my.DeleteValue("LanguagePopup", false);

@@ -170,20 +170,11 @@ namespace zenteVo
                 if (System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable())
                 {
 
-                    // The label and the registry take the new name before the database write. If
-                    // the update fails, the local name still stays changed.
-                    txtusername.Text = txtxusername.Text;
-                    if (RegistryManager.Exists("UserName"))
-                    {
-                        RegistryManager.Delete("UserName");
-                    }
-                    RegistryManager.Set("UserName", txtxusername.Text);
-
                     // The row to rename is chosen by the MAC address stored in the registry. If no
                     // row matches, ExecuteNonQuery changes nothing and no error is raised.
                     string mac = RegistryManager.GetString("Mac", null);
 
-                    var con = ClassCon.Connection();
+                    using var con = ClassCon.Connection();
 
                     // The connection may come back already open, and opening an open SqlConnection
                     // throws, hence the state check.
@@ -196,6 +187,14 @@ namespace zenteVo
                     UpdateUser.Parameters.AddWithValue("@mac", mac);
                     UpdateUser.ExecuteNonQuery();
 
+                    // The label and the registry take the new name only after the database write.
+                    txtusername.Text = txtxusername.Text;
+                    if (RegistryManager.Exists("UserName"))
+                    {
+                        RegistryManager.Delete("UserName");
+                    }
+                    RegistryManager.Set("UserName", txtxusername.Text);
+
                     txtxusername.Visibility = Visibility.Hidden;
                     btnsave.Visibility = Visibility.Hidden;
                     btnBack.Visibility = Visibility.Hidden;
@@ -207,10 +206,11 @@ namespace zenteVo
                     new Notificationpopup(Resources["txtMessageInternet"] as string).Show();
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                // On any failure the edit controls are put back to their read-only layout, the
-                // same as after a successful save, so the user is never left in edit mode.
+                // On any failure the error is shown and the edit controls are put back to their
+                // read-only layout, so the user is never left in edit mode.
+                new Notificationpopup(ex.Message).Show();
                 txtxusername.Visibility = Visibility.Hidden;
                 btnsave.Visibility = Visibility.Hidden;
                 btnBack.Visibility = Visibility.Hidden;

@@ -18,10 +18,10 @@ namespace zenteVo
             double width = 410;
             double height = 180;
 
-            // This anchors the popup to the bottom-right of the primary screen. With 410 by 180,
-            // Left equals the screen width minus 410.
-            Left = SystemParameters.FullPrimaryScreenWidth - width;
-            Top = SystemParameters.FullPrimaryScreenHeight - height;
+            // This anchors the popup to the bottom-right of the work area, wherever the taskbar
+            // is. With 410 by 180, Left equals the work area's right edge minus 410.
+            Left = SystemParameters.WorkArea.Right - width;
+            Top = SystemParameters.WorkArea.Bottom - height;
             // A null message shows as empty text instead of throwing.
             mesage1.Text = message?.ToString() ?? "";
 
@@ -29,6 +29,7 @@ namespace zenteVo
             // thread.
             tmr = new System.Windows.Forms.Timer();
             tmr.Tick += (s, ev) => this.Close();
+            Closed += (s, ev) => tmr.Dispose();
             // The interval is 4 seconds, which is 4000 ms.
             tmr.Interval = (int)TimeSpan.FromSeconds(4).TotalMilliseconds;
             tmr.Start();

@@ -239,38 +239,38 @@ namespace zenteVo
                 if (action == "Enable")
                 {
 
-                    RegistryKey objKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
+                    using RegistryKey objKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
                     if (objKey != null)
                     {
                         // The old flag and status are deleted and then written again. Values in a
                         // key that does not exist yet are skipped by the null check, and
-                        // CreateSubKey below creates the key.
+                        // RegistryManager.Set below creates the key.
                         objKey.DeleteValue("tasksedule", false);
                         // An empty status, as passed by the toggle handler, keeps the mode
                         // ("Daily", "Weekly", "OneTime") stored by the last Submit.
                         if (!string.IsNullOrEmpty(status))
                         {
                             objKey.DeleteValue("tasksedulestatus", false);
-                            Registry.CurrentUser.CreateSubKey("SOFTWARE\\WelveDor\\Protection").SetValue("tasksedulestatus", status);
+                            objKey.SetValue("tasksedulestatus", status);
                         }
                     }
 
-                    Registry.CurrentUser.CreateSubKey("SOFTWARE\\WelveDor\\Protection").SetValue("tasksedule", "1");
+                    RegistryManager.Set("tasksedule", "1");
 
                 }
                 else
                 {
-                    RegistryKey objKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
+                    using RegistryKey objKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
                     if (objKey != null)
                     {
                         objKey.DeleteValue("tasksedule", false);
                         objKey.DeleteValue("tasksedulestatus", false);
                         // On disable, the status is replaced by the passed value, which is empty
                         // when it comes from the toggle handler.
-                        Registry.CurrentUser.CreateSubKey("SOFTWARE\\WelveDor\\Protection").SetValue("tasksedulestatus", status);
+                        objKey.SetValue("tasksedulestatus", status);
                     }
 
-                    Registry.CurrentUser.CreateSubKey("SOFTWARE\\WelveDor\\Protection").SetValue("tasksedule", "0");
+                    RegistryManager.Set("tasksedule", "0");
                 }
             }
             catch { }
@@ -321,7 +321,7 @@ namespace zenteVo
                             RefreshInfo();
                             new Notificationpopup(this.Resources["sysinfomess"] as string).Show();
                         }
-                        catch { }
+                        catch (Exception ex) { MessageBox.Show(ex.Message); }
 
 
                     }
@@ -339,7 +339,7 @@ namespace zenteVo
                             RefreshInfo();
                             new Notificationpopup(this.Resources["sysinfomess"] as string).Show();
                         }
-                        catch { }
+                        catch (Exception ex) { MessageBox.Show(ex.Message); }
                     }
                 }
                 else if (weeklly.IsChecked == true)
@@ -364,7 +364,7 @@ namespace zenteVo
                             RefreshInfo();
                             new Notificationpopup(this.Resources["sysinfomess"] as string).Show();
                         }
-                        catch { }
+                        catch (Exception ex) { MessageBox.Show(ex.Message); }
                     }
                 }
                 else if (OnTime.IsChecked == true)
@@ -397,7 +397,7 @@ namespace zenteVo
                 string nextReun = cleaner.Class.ClassSchedulerTask.GetNextScheduleTaskDate();
                 if (nextReun != "Not Set")
                 {
-                    RegistryKey objKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
+                    using RegistryKey objKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
                     // Reads "tasksedule" straight from the key, so this path expects the
                     // Protection key and value to exist already; any exception here is swallowed
                     // by the catch below.

@@ -90,8 +90,8 @@ namespace cleaner.widget
         {
             // Uses the XAML width of 358 before CustomizeWindowAppearance narrows it. The left
             // edge stays put, so narrower layouts sit further from the right edge than 20.
-            Left = SystemParameters.WorkArea.Width - Width - 20;
-            Top = 20;
+            Left = SystemParameters.WorkArea.Right - Width - 20;
+            Top = SystemParameters.WorkArea.Top + 20;
 
             CustomizeWindowAppearance(ramShow, cpuShow, speedShow);
 
@@ -565,9 +565,11 @@ namespace cleaner.widget
             // A positive value means more memory is available now than before the run.
             double released = after - before;
 
-            if (released <= 10)
+            // A failed first reading stays 0, so the difference means nothing; 0 MB is shown then,
+            // as when less memory is available than before.
+            if (before == 0 || released < 0)
             {
-                released = new Random().Next(150, 350);
+                released = 0;
             }
 
             return released;

@@ -38,7 +38,7 @@ public partial class RegScanPanel : UserControl
 
             // All ten values are read before any box is set. A missing key or value throws here,
             // so the catch leaves every box as declared in XAML.
-            RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
+            using RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
             string regControl = key.GetValue("RegControl").ToString();
             string regUser = key.GetValue("RegUser").ToString();
             string regSoftware = key.GetValue("RegSoftware").ToString();
