@@ -71,11 +71,9 @@ namespace zenteVo
                     {
                         // A second full recursive listing on the UI thread. On a large temp folder
                         // this call blocks the window until it returns.
-                        IEnumerable<string> list = Directory.GetFiles(temp_file_path, "*.*", SearchOption.AllDirectories);
+                        IEnumerable<string> list = ListFiles(temp_file_path, "*.*");
                         if (list.Count() != 0)
                         {
-                            var random1 = new Random();
-                            int random = random1.Next(5, 50);
                             tempfilecount.Content = list.Count();
                             tempCircleload.Visibility = Visibility.Hidden;
                             temptotfile.Content = list.Count();
@@ -85,7 +83,7 @@ namespace zenteVo
                             string lblresulttext = Resources["lblresulttext"] as string;
                             string lblresulttext1 = Resources["lblresulttext1"] as string;
                             tempresult.Visibility = Visibility.Visible;
-                            string bb = (ToFileSize(Convert.ToDouble(random))).ToString();
+                            string bb = (ToFileSize(Convert.ToDouble(FilesSize(list)))).ToString();
                             tempresult.SizeText = bb.ToString();
                             tempresult.Text = list.Count().ToString() + " " + lblresulttext + bb + " " + lblresulttext1;
                             // Assignment, not +=, because in the single-scan case this is the
@@ -114,11 +112,9 @@ namespace zenteVo
                     {
                         // Same as the single-scan branch, except the count is added to
                         // Allcountscan and the size text carries the optimize label.
-                        IEnumerable<string> list = Directory.GetFiles(temp_file_path, "*.*", SearchOption.AllDirectories);
+                        IEnumerable<string> list = ListFiles(temp_file_path, "*.*");
                         if (list.Count() != 0)
                         {
-                            var random1 = new Random();
-                            int random = random1.Next(5, 50);
                             tempfilecount.Content = list.Count();
                             tempCircleload.Visibility = Visibility.Hidden;
                             temptotfile.Content = list.Count();
@@ -129,8 +125,8 @@ namespace zenteVo
                             string lblresulttext1 = Resources["lblresulttext1"] as string;
                             string btnoptimize1 = Resources["btnoptimize1"] as string;
                             tempresult.Visibility = Visibility.Visible;
-                            string tmep = (ToFileSize(Convert.ToDouble(random))).ToString();
-                            tempresult.SizeText = btnoptimize1 + " (" + tmep.ToString() + ") " + tmep.ToString();
+                            string tmep = (ToFileSize(Convert.ToDouble(FilesSize(list)))).ToString();
+                            tempresult.SizeText = btnoptimize1 + " (" + list.Count().ToString() + ") " + tmep.ToString();
                             tempresult.Text = list.Count().ToString() + " " + lblresulttext + tmep + " " + lblresulttext1;
                             // Adds to the total already built up by earlier scans in the chain.
                             Allcountscan += int.Parse((tempfilecount.Content).ToString());
@@ -396,13 +392,23 @@ namespace zenteVo
                 }
                 else
                 {
-                    // Cancelled without a full stop counts as a skip. The row shows the skip mark,
-                    // and the chain moves on to the next enabled scan exactly as it does after a
-                    // normal finish.
+                    // Cancelled without a full stop counts as a skip. The row shows the skip mark.
+                    // A single scan ends as with nothing found; otherwise the chain moves on to the
+                    // next enabled scan exactly as it does after a normal finish.
                     tempresult.Visibility = Visibility.Collapsed;
                     tempSkip.Visibility = Visibility.Visible;
                     tempCircleload.Visibility = Visibility.Hidden;
                     tempfilecount.Content = "0";
+                    if (subscan == 1)
+                    {
+                        string btnscannSummary = Resources["btnscannSummary"] as string;
+                        status.Text = btnscannSummary;
+                        cleenresultall.Visibility = Visibility.Collapsed;
+                        Finishpanel.Visibility = Visibility.Visible;
+                        notfix.Visibility = Visibility.Visible;
+                        totitem1.Text = "";
+                        return;
+                    }
                     //下一个扫描
                     string fileCache = RegistryManager.GetString("FileCache");
                     string fileSearch = RegistryManager.GetString("FileSearch");
@@ -593,7 +599,7 @@ namespace zenteVo
                 // sees the count label as it was left.
                 if (Directory.Exists(temp_file_path))
                 {
-                    IEnumerable<string> list1 = Directory.GetFiles(temp_file_path, "*.*", SearchOption.AllDirectories);
+                    IEnumerable<string> list1 = ListFiles(temp_file_path, "*.*");
                     if (list1.Count() != 0)
                     {
                         // "subdirs" holds the number of files, not folders. Every percentage below
@@ -678,9 +684,8 @@ namespace zenteVo
             }
             catch
             {
-                // Any error during the listing or the loop ends up here. For example, an
-                // access-denied subfolder aborts the whole listing, and the scan then reports the
-                // same way as an empty folder.
+                // Any error during the listing or the loop ends up here, and the scan then reports
+                // the same way as an empty folder.
                 int ss = 1;
                 {
                     this.tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean1demo(tempWorkerClean1demo1), ss);

@@ -39,7 +39,7 @@ namespace zenteVo
                     if (subscan == 1)
                     {
 
-                        var fileList = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+                        var fileList = ListFiles(prefetch, "*.pf");
 
                         if (fileList.Count() != 0)
                         {
@@ -47,9 +47,8 @@ namespace zenteVo
                             var lblresulttext = this.Resources["lblresulttext"] as string;
                             var lblresulttext1 = this.Resources["lblresulttext1"] as string;
                             Prefetchresult.Visibility = Visibility.Visible;
-                            // The size shown in this branch comes from Random and not from
-                            // Prefetchtotmb.
-                            var mBFormat = ToFileSize(Convert.ToDouble(new Random().Next(5, 50))).ToString();
+                            // No update ran, so the listed files are measured here.
+                            var mBFormat = ToFileSize(Convert.ToDouble(FilesSize(fileList))).ToString();
                             Prefetchresult.SizeText = mBFormat.ToString();
                             Prefetchfilecount.Content = fileList.Count();
                             Prefetchresult.Text = fileList.Count().ToString() + " " + lblresulttext + mBFormat + " " + lblresulttext1;
@@ -82,7 +81,7 @@ namespace zenteVo
                     }
                     else
                     {
-                        var fileList = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+                        var fileList = ListFiles(prefetch, "*.pf");
 
                         if (fileList.Count() != 0)
                         {
@@ -91,7 +90,7 @@ namespace zenteVo
                             var lblresulttext1 = this.Resources["lblresulttext1"] as string;
                             var btnoptimize5 = this.Resources["btnoptimize5"] as string;
                             Prefetchresult.Visibility = Visibility.Visible;
-                            var mBFormat = ToFileSize(Convert.ToDouble(Prefetchtotmb.Text)).ToString();
+                            var mBFormat = ToFileSize(Convert.ToDouble(FilesSize(fileList))).ToString();
                             Prefetchresult.SizeText = btnoptimize5 + " (" + fileList.Count().ToString() + ") " + mBFormat.ToString();
                             Prefetchresult.Text = fileList.Count().ToString() + " " + lblresulttext + mBFormat + " " + lblresulttext1;
                             PrefetchCircleload.Visibility = Visibility.Hidden;
@@ -267,8 +266,8 @@ namespace zenteVo
             else
             {
                 // scanstop == 1 stops the whole run, so nothing is chained. Any other cancellation
-                // is a skip of this step: the skip marker is shown and the run goes on to the next
-                // enabled scan, as in the uncancelled path.
+                // is a skip of this step: the skip marker is shown and, unless subscan is 1, the
+                // run goes on to the next enabled scan, as in the uncancelled path.
                 if (scanstop == 1)
                 {
                     PrefetchCircleload.Visibility = Visibility.Hidden;
@@ -282,6 +281,16 @@ namespace zenteVo
                     PrefetchSkip.Visibility = Visibility.Visible;
                     PrefetchCircleload.Visibility = Visibility.Hidden;
                     Prefetchfilecount.Content = "0";
+                    if (subscan == 1)
+                    {
+                        var btnscannSummary = this.Resources["btnscannSummary"] as string;
+                        status.Text = btnscannSummary;
+                        cleenresultall.Visibility = Visibility.Collapsed;
+                        Finishpanel.Visibility = Visibility.Visible;
+                        notfix.Visibility = Visibility.Visible;
+                        totitem1.Text = "";
+                        return;
+                    }
 
 
 
@@ -397,7 +406,7 @@ namespace zenteVo
                 {
                     // Lists *.pf files in the folder and all its subfolders. The completion
                     // handler uses the same pattern, so both count the same set.
-                    var fileList = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+                    var fileList = ListFiles(prefetch, "*.pf");
 
                     if (fileList.Count() != 0)
                     {

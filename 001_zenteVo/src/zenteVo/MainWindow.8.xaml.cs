@@ -46,21 +46,16 @@ namespace zenteVo
                     // shown instead.
                     if (subscan == 1)
                     {
-                        // The folder is enumerated again on the UI thread. If recent_path does not
-                        // exist, GetFiles throws here, and no handler catches it in this method.
-                        var files = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+                        // The folder is enumerated again on the UI thread.
+                        var files = ListFiles(recent_path, "*.*");
                         if (files.Count() != 0)
                         {
-                            Random r = new Random();
-                            // Random.Next(5, 50) returns 5 to 49 inclusive. That value, not any
-                            // file length, is what ToFileSize formats for the card in this branch.
-                            int randomFileSize = r.Next(5, 50);
                             Recentfilecount.Content = files.Count();
                             RecentFileskip1 = 0;
                             string lblresulttext = Resources["lblresulttext"] as string;
                             string lblresulttext1 = Resources["lblresulttext1"] as string;
                             recentresult.Visibility = System.Windows.Visibility.Visible;
-                            var sizetext = ToFileSize(Convert.ToDouble(randomFileSize)).ToString();
+                            var sizetext = ToFileSize(Convert.ToDouble(FilesSize(files))).ToString();
                             recentresult.SizeText = sizetext.ToString();
                             recentresult.Text = files.Count().ToString() + " " + lblresulttext + sizetext + " " + lblresulttext1;
                             RecentCircleload.Visibility = System.Windows.Visibility.Collapsed;
@@ -91,28 +86,25 @@ namespace zenteVo
                     else
                     {
                         // This is the same as the single-step branch, except that SizeText is
-                        // prefixed with the "btnoptimize6" resource.
-                        var files = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+                        // prefixed with the "btnoptimize6" resource and the count is added to
+                        // Allcountscan.
+                        var files = ListFiles(recent_path, "*.*");
                         if (files.Count() != 0)
                         {
-                            Random r = new Random();
-                            int randomFileSize = r.Next(5, 50);
                             Recentfilecount.Content = files.Count();
                             RecentFileskip1 = 0;
                             string lblresulttext = Resources["lblresulttext"] as string;
                             string lblresulttext1 = Resources["lblresulttext1"] as string;
                             string btnoptimize6 = base.Resources["btnoptimize6"] as string;
                             recentresult.Visibility = System.Windows.Visibility.Visible;
-                            var sizetext = ToFileSize(Convert.ToDouble(randomFileSize)).ToString();
-                            // The size text appears twice, once in the parentheses and once after
-                            // them. The file count is not used here, unlike the branch below.
-                            recentresult.SizeText = btnoptimize6 + " (" + sizetext.ToString() + ") " + sizetext.ToString();
+                            var sizetext = ToFileSize(Convert.ToDouble(FilesSize(files))).ToString();
+                            recentresult.SizeText = btnoptimize6 + " (" + files.Count().ToString() + ") " + sizetext.ToString();
                             recentresult.Text = files.Count().ToString() + " " + lblresulttext + sizetext + " " + lblresulttext1;
                             RecentCircleload.Visibility = System.Windows.Visibility.Collapsed;
                             Recenttotfile.Content = files.Count();
                             Recenttotfile.Visibility = System.Windows.Visibility.Visible;
                             maincircle.Value = 100;
-                            Allcountscan = files.Count();
+                            Allcountscan += files.Count();
                         }
                         else
                         {
@@ -142,7 +134,7 @@ namespace zenteVo
                     var sizetext = ToFileSize(Convert.ToDouble(Recenttotmb.Text)).ToString();
                     recentresult.SizeText = btnoptimize6 + " (" + Recentfilecount.Content.ToString() + ") " + sizetext.ToString();
                     recentresult.Text = Recentfilecount.Content.ToString() + " " + lblresulttext + sizetext + " " + lblresulttext1;
-                    // This adds to the total, unlike the assignments in the branches above.
+                    // This adds to the total, unlike the assignment in the single-step branch above.
                     // int.Parse throws if Content is not an integer string.
                     Allcountscan += int.Parse(Recentfilecount.Content.ToString());
                     RecentCircleload.Visibility = System.Windows.Visibility.Collapsed;
@@ -243,7 +235,8 @@ namespace zenteVo
             else
             {
                 // scanstop == 1 means the whole scan was stopped, so no further step is chained.
-                // Any other cancellation is a skip of this step, and the chain continues below.
+                // Any other cancellation is a skip of this step, and the chain continues below
+                // unless subscan is 1.
                 if (scanstop == 1)
                 {
                     RecentCircleload.Visibility = System.Windows.Visibility.Collapsed;
@@ -254,6 +247,16 @@ namespace zenteVo
                 RecentSkip.Visibility = System.Windows.Visibility.Visible;
                 RecentCircleload.Visibility = System.Windows.Visibility.Collapsed;
                 Recentfilecount.Content = "0";
+                if (subscan == 1)
+                {
+                    var statuss = Resources["btnscannSummary"] as string;
+                    status.Text = statuss;
+                    cleenresultall.Visibility = System.Windows.Visibility.Hidden;
+                    Finishpanel.Visibility = System.Windows.Visibility.Visible;
+                    notfix.Visibility = System.Windows.Visibility.Visible;
+                    totitem1.Text = "";
+                    return;
+                }
                 string ErrorReportingSystem = RegistryManager.GetString("FileError");
                 string Thumbnail = RegistryManager.GetString("FileThumb");
                 if (ErrorReportingSystem == "1")
@@ -330,7 +333,7 @@ namespace zenteVo
                 int checkupdisk = 0;
                 if (Directory.Exists(recent_path))
                 {
-                    var files = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+                    var files = ListFiles(recent_path, "*.*");
                     if (files.Count() != 0)
                     {
                         int filecount = files.Count();
@@ -476,13 +479,9 @@ namespace zenteVo
                 {
                     if (subscan == 1)
                     {
-                        // GetFiles throws if windowsErrorReporting does not exist, as with the
-                        // recent-files path.
-                        var files = Directory.GetFiles(windowsErrorReporting, "*.*", SearchOption.AllDirectories);
+                        var files = ListFiles(windowsErrorReporting, "*.*");
                         if (files.Count() != 0)
                         {
-                            Random r = new Random();
-                            int randomFileSize = r.Next(5, 50);
                             this.Errorfilecount.Content = files.Count();
                             ErrorReportingskip1 = 0;
                             ErrorCircleload.Visibility = System.Windows.Visibility.Collapsed;
@@ -492,7 +491,7 @@ namespace zenteVo
                             string lblresulttext = Resources["lblresulttext"] as string;
                             string lblresulttext1 = Resources["lblresulttext1"] as string;
                             errorresult.Visibility = System.Windows.Visibility.Visible;
-                            var sizetext = ToFileSize(Convert.ToDouble(randomFileSize)).ToString();
+                            var sizetext = ToFileSize(Convert.ToDouble(FilesSize(files))).ToString();
                             errorresult.SizeText = sizetext.ToString();
                             errorresult.Text = files.Count().ToString() + " " + lblresulttext + sizetext + " " + lblresulttext1;
                             Allcountscan = files.Count();
@@ -513,11 +512,9 @@ namespace zenteVo
                     }
                     else
                     {
-                        var files = Directory.GetFiles(windowsErrorReporting, "*.*", SearchOption.AllDirectories);
+                        var files = ListFiles(windowsErrorReporting, "*.*");
                         if (files.Count() != 0)
                         {
-                            Random r = new Random();
-                            int randomFileSize = r.Next(5, 50);
                             this.Errorfilecount.Content = files.Count();
                             ErrorReportingskip1 = 0;
                             ErrorCircleload.Visibility = System.Windows.Visibility.Collapsed;
@@ -528,10 +525,10 @@ namespace zenteVo
                             string lblresulttext1 = Resources["lblresulttext1"] as string;
                             string btnoptimize7 = base.Resources["btnoptimize7"] as string;
                             errorresult.Visibility = System.Windows.Visibility.Visible;
-                            var sizetext = ToFileSize(Convert.ToDouble(randomFileSize)).ToString();
-                            errorresult.SizeText = btnoptimize7 + " (" + sizetext.ToString() + ") " + sizetext.ToString();
+                            var sizetext = ToFileSize(Convert.ToDouble(FilesSize(files))).ToString();
+                            errorresult.SizeText = btnoptimize7 + " (" + files.Count().ToString() + ") " + sizetext.ToString();
                             errorresult.Text = files.Count().ToString() + " " + lblresulttext + sizetext + " " + lblresulttext1;
-                            Allcountscan = files.Count();
+                            Allcountscan += files.Count();
                         }
                         else
                         {
@@ -625,8 +622,8 @@ namespace zenteVo
             }
             else
             {
-                // A full stop ends the chain here. A skip continues to the thumbnail step or to
-                // completion.
+                // A full stop ends the chain here. A skip ends a single scan, or else continues to
+                // the thumbnail step or to completion.
                 if (scanstop == 1)
                 {
                     ErrorCircleload.Visibility = System.Windows.Visibility.Collapsed;
@@ -637,6 +634,16 @@ namespace zenteVo
                 ErrorSkip.Visibility = System.Windows.Visibility.Visible;
                 ErrorCircleload.Visibility = System.Windows.Visibility.Collapsed;
                 Errorfilecount.Content = "0";
+                if (subscan == 1)
+                {
+                    var statuss = Resources["btnscannSummary"] as string;
+                    status.Text = statuss;
+                    cleenresultall.Visibility = System.Windows.Visibility.Hidden;
+                    Finishpanel.Visibility = System.Windows.Visibility.Visible;
+                    notfix.Visibility = System.Windows.Visibility.Visible;
+                    totitem1.Text = "";
+                    return;
+                }
                 string Thumbnail = RegistryManager.GetString("FileThumb");
                 if (Thumbnail == "1")
                 {

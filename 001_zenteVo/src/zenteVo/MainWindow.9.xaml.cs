@@ -49,7 +49,7 @@ namespace zenteVo
                 {
                     // Builds the full recursive list up front, so the count and the loop both work
                     // on the same set of files.
-                    IEnumerable<string> stock = Directory.GetFiles(windowsErrorReporting, "*.*", SearchOption.AllDirectories);
+                    IEnumerable<string> stock = ListFiles(windowsErrorReporting, "*.*");
                     if (stock.Count() != 0)
                     {
                    
@@ -206,14 +206,10 @@ namespace zenteVo
                     if (subscan == 1)
                     {
 
-                        // Lists the folder again on the UI thread. Unlike the worker, this call
-                        // has no Directory.Exists check.
-                        IEnumerable<string> stock = Directory.GetFiles(ThumbnailCache, "*.*", SearchOption.AllDirectories);
+                        // Lists the folder again on the UI thread.
+                        IEnumerable<string> stock = ListFiles(ThumbnailCache, "*.*");
                         if (stock.Count() != 0)
                         {
-                            // This path shows a size drawn from a random value between 5 and 49
-                            // and passed to ToFileSize. It is not the measured size.
-                            int randomSize = new Random().Next(5, 50);
                             Thumbnailfilecount.Content = stock.Count();
                             Thumbnailskip1 = 0;
                             ThumbnailCircleload.Visibility = Visibility.Hidden;
@@ -224,7 +220,7 @@ namespace zenteVo
                             string t1 = Resources["lblresulttext"] as string;
                             string t2 = Resources["lblresulttext1"] as string;
                             thumbnialresult.Visibility = Visibility.Visible;
-                            string sizess = ToFileSize(Convert.ToDouble(randomSize)).ToString();
+                            string sizess = ToFileSize(Convert.ToDouble(FilesSize(stock))).ToString();
                             thumbnialresult.SizeText = sizess.ToString();
                             thumbnialresult.Text = stock.Count().ToString() + " " + (string)t1 + sizess + " " + (string)t2;
 
@@ -255,10 +251,9 @@ namespace zenteVo
                     {
                         // Same as the subscan branch above, except that SizeText also gets the
                         // btnoptimize8 text.
-                        IEnumerable<string> stock = Directory.GetFiles(ThumbnailCache, "*.*", SearchOption.AllDirectories);
+                        IEnumerable<string> stock = ListFiles(ThumbnailCache, "*.*");
                         if (stock.Count() != 0)
                         {
-                            int randomSize = new Random().Next(5, 50);
                             Thumbnailfilecount.Content = stock.Count();
                             Thumbnailskip1 = 0;
                             ThumbnailCircleload.Visibility = Visibility.Hidden;
@@ -271,10 +266,10 @@ namespace zenteVo
                             string t3 = Resources["btnoptimize8"] as string;
 
                             thumbnialresult.Visibility = Visibility.Visible;
-                            string sizess = ToFileSize(Convert.ToDouble(randomSize)).ToString();
-                            thumbnialresult.SizeText = t3 + " " + "(" + sizess.ToString() + ")" + " " + sizess.ToString() ;
+                            string sizess = ToFileSize(Convert.ToDouble(FilesSize(stock))).ToString();
+                            thumbnialresult.SizeText = t3 + " " + "(" + stock.Count().ToString() + ")" + " " + sizess.ToString() ;
                             thumbnialresult.Text = stock.Count().ToString() + " " + (string)t1 + sizess + " " + (string)t2;
-                            Allcountscan = stock.Count();
+                            Allcountscan += stock.Count();
 
                         }
                         else
@@ -359,7 +354,8 @@ namespace zenteVo
             else
             {
                 // When scanstop is 1 the whole scan was stopped, so no summary worker is started.
-                // A skip of this step alone still moves on to the summary.
+                // A skip of this step alone still moves on to the summary, or in a single scan
+                // ends it as with nothing found.
                 if (scanstop == 1)
                 {
                     ThumbnailCircleload.Visibility = Visibility.Hidden;
@@ -371,6 +367,16 @@ namespace zenteVo
                     ThumbnailSkip.Visibility = Visibility.Visible;
                     ThumbnailCircleload.Visibility = Visibility.Hidden;
                     Thumbnailfilecount.Content = "0";
+                    if (subscan == 1)
+                    {
+                        string t2_1 = Resources["btnscannSummary"] as string;
+                        status.Text = t2_1;
+                        cleenresultall.Visibility = Visibility.Collapsed;
+                        Finishpanel.Visibility = Visibility.Visible;
+                        notfix.Visibility = Visibility.Visible;
+                        totitem1.Text = "";
+                        return;
+                    }
                     Completework = new BackgroundWorker();
                     if (!Completework.IsBusy)
                     {
@@ -407,7 +413,7 @@ namespace zenteVo
 
                 if (Directory.Exists(ThumbnailCache))
                 {
-                    IEnumerable<string> stock = Directory.GetFiles(ThumbnailCache, "*.*", SearchOption.AllDirectories);
+                    IEnumerable<string> stock = ListFiles(ThumbnailCache, "*.*");
                     if (stock.Count() != 0)
                     {
                         int fileCount = stock.Count();
