@@ -12,7 +12,8 @@ namespace zenteVo
         /// <summary>
         /// Runs on the UI thread when the Log worker finishes. A normal finish shows results and
         /// then starts the next selected category, or the summary when subscan is 1. A cancelled
-        /// finish either stops outright or skips to the next category.
+        /// finish either stops outright or skips to the next category, or to the finish panel
+        /// when subscan is 1.
         /// </summary>
         private void Log_RunWorkerCompleted(object? sender, RunWorkerCompletedEventArgs e)
         {
@@ -27,7 +28,7 @@ namespace zenteVo
                     if (subscan == 1)
                     {
                         // 跳過模式：先統計日誌文件數量
-                        IEnumerable<string> directoriesToClean = Directory.GetFiles(Log2, "*.log", SearchOption.AllDirectories);
+                        IEnumerable<string> directoriesToClean = ListFiles(Log2, "*.log");
 
                         if (directoriesToClean.Count() != 0)
                         {
@@ -39,10 +40,8 @@ namespace zenteVo
                             maincircle.Value = 100;
                             string lblresulttext = Resources["lblresulttext"] as string ?? string.Empty;
                             string lblresulttext1 = Resources["lblresulttext1"] as string ?? string.Empty;
-                            // 模擬釋放大小
-                            int size = new Random().Next(5, 50);
                             logresult.Visibility = Visibility.Visible;
-                            string abc = ToFileSize(Convert.ToDouble(size)).ToString();
+                            string abc = ToFileSize(Convert.ToDouble(FilesSize(directoriesToClean))).ToString();
                             logresult.SizeText = abc;
                             logresult.Text = directoriesToClean.Count() + " " + lblresulttext + abc + " " + lblresulttext1;
                             // Overwrites the overall count with the log count, because this is the
@@ -73,7 +72,7 @@ namespace zenteVo
                     else
                     {
                         // 一般模式：統計日誌文件數量
-                        IEnumerable<string> directoriesToClean = Directory.GetFiles(Log2, "*.log", SearchOption.AllDirectories);
+                        IEnumerable<string> directoriesToClean = ListFiles(Log2, "*.log");
 
                         if (directoriesToClean.Count() != 0)
                         {
@@ -86,14 +85,11 @@ namespace zenteVo
                             string lblresulttext = Resources["lblresulttext"] as string ?? string.Empty;
                             string lblresulttext1 = Resources["lblresulttext1"] as string ?? string.Empty;
                             string cleanlogfiles = Resources["btnoptimize4"] as string ?? string.Empty;
-                            int size = new Random().Next(5, 50);
                             logresult.Visibility = Visibility.Visible;
-                            string abc = ToFileSize(Convert.ToDouble(size)).ToString();
-                            // This form shows the size twice: once inside the parentheses and once
-                            // after them.
-                            logresult.SizeText = cleanlogfiles.ToString() + " (" + abc.ToString() + ") " + abc.ToString();
+                            string abc = ToFileSize(Convert.ToDouble(FilesSize(directoriesToClean))).ToString();
+                            logresult.SizeText = cleanlogfiles.ToString() + " (" + directoriesToClean.Count() + ") " + abc.ToString();
                             logresult.Text = directoriesToClean.Count() + " " + lblresulttext + abc + " " + lblresulttext1;
-                            Allcountscan = directoriesToClean.Count();
+                            Allcountscan += directoriesToClean.Count();
                         }
                         else
                         {
@@ -127,8 +123,8 @@ namespace zenteVo
                     string abc = ToFileSize(Convert.ToDouble(Logtotmb.Text)).ToString();
                     logresult.SizeText = cleanlogfiles.ToString() + " (" + Logfilecount.Content.ToString() + ") " + abc.ToString();
                     logresult.Text = Logfilecount.Content.ToString() + " " + lblresulttext + abc + " " + lblresulttext1;
-                    // Adds to the running total across categories, whereas the rescan branches
-                    // overwrite Allcountscan. int.Parse throws if the label holds anything other
+                    // Adds to the running total across categories, whereas the single-scan rescan
+                    // branch overwrites it. int.Parse throws if the label holds anything other
                     // than a whole number.
                     Allcountscan = Allcountscan + int.Parse(Logfilecount.Content.ToString());
                 }
@@ -287,6 +283,17 @@ namespace zenteVo
                 LogCircleload.Visibility = Visibility.Hidden;
                 // The count is cleared so a skipped category contributes nothing to later totals.
                 Logfilecount.Content = "0";
+
+                // Log-only scan: show the finish panel and start no other category.
+                if (subscan == 1)
+                {
+                    status.Text = Resources["btnscannSummary"] as string ?? string.Empty;
+                    cleenresultall.Visibility = Visibility.Collapsed;
+                    Finishpanel.Visibility = Visibility.Visible;
+                    notfix.Visibility = Visibility.Visible;
+                    totitem1.Text = "";
+                    return;
+                }
 
                 // 即使跳過，也要啟動標記的擴展項目
                 string FilePrefetch = cleaner.Helpers.RegistryManager.GetString("FilePrefetch", null) ?? string.Empty;

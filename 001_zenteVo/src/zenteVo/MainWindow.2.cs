@@ -41,7 +41,7 @@ namespace zenteVo
 
                     // The file array is built once. Count() on it gives its length and does not
                     // list the folder again.
-                    IEnumerable<string> files = Directory.GetFiles(Searchhistory, "*.*", SearchOption.AllDirectories);
+                    IEnumerable<string> files = ListFiles(Searchhistory, "*.*");
                     if (files.Count() != 0)
                     {
                         int totcount = files.Count();

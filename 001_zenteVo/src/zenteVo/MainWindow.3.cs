@@ -40,7 +40,7 @@ namespace zenteVo
 
                     // Only files ending in .log are listed. Other files in the folder never reach
                     // the UI or the totals.
-                    IEnumerable<string> files = Directory.GetFiles(Log2, "*.log", SearchOption.AllDirectories);
+                    IEnumerable<string> files = ListFiles(Log2, "*.log");
                     if (files.Count() != 0)
                     {
                         int totcount = files.Count();

@@ -40,20 +40,18 @@ namespace zenteVo
                     // instead of starting another step.
                     if (subscan == 1)
                     {
-                        // Lists the folder again on the UI thread to get a count. This throws if
-                        // temp_file_path1 no longer exists, because there is no try block here.
-                        var files = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+                        // Lists the folder again on the UI thread to get a count. A missing folder
+                        // gives no files.
+                        var files = ListFiles(temp_file_path1, "*.*");
                         if (files.Count() != 0)
                         {
-                            Random random = new Random();
-                            int rnd = random.Next(5, 50);
                             Cachefilecount.Content = files.Count();
                             // cacheskip1 = 0 marks the cache as having items to clean.
                             cacheskip1 = 0;
                             cacheresult.Visibility = Visibility.Visible;
                             string rescacheresult = Resources["lblresulttext"] as string;
                             string rescacheresult1 = Resources["lblresulttext1"] as string;
-                            var cachsz = ToFileSize(Convert.ToDouble(rnd)).ToString();
+                            var cachsz = ToFileSize(Convert.ToDouble(FilesSize(files))).ToString();
                             cacheresult.SizeText = cachsz.ToString() + "";
                             cacheresult.Text = files.Count().ToString() + " " + rescacheresult + cachsz + " " + rescacheresult1;
                             CacheCircleload.Visibility = Visibility.Hidden;
@@ -86,25 +84,23 @@ namespace zenteVo
                     }
                     else
                     {
-                        var files = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+                        var files = ListFiles(temp_file_path1, "*.*");
                         if (files.Count() != 0)
                         {
-                            Random random = new Random();
-                            int rnd = random.Next(5, 50);
                             Cachefilecount.Content = files.Count();
                             cacheskip1 = 0;
                             string rescacheresult = Resources["lblresulttext"] as string;
                             string rescacheresult1 = Resources["lblresulttext1"] as string;
                             string fn = Resources["btnoptimize2"] as string;
                             cacheresult.Visibility = Visibility.Visible;
-                            var cachsz = ToFileSize(Convert.ToDouble(rnd)).ToString();
-                            cacheresult.SizeText = fn + " (" + cachsz.ToString() + ") " + cachsz.ToString();
+                            var cachsz = ToFileSize(Convert.ToDouble(FilesSize(files))).ToString();
+                            cacheresult.SizeText = fn + " (" + files.Count().ToString() + ") " + cachsz.ToString();
                             cacheresult.Text = files.Count().ToString() + " " + rescacheresult + cachsz + " " + rescacheresult1;
                             CacheCircleload.Visibility = Visibility.Hidden;
                             Cachetotfile.Content = files.Count();
                             Cachetotfile.Visibility = Visibility.Visible;
                             maincircle.Value = 100;
-                            Allcountscan = files.Count();
+                            Allcountscan += files.Count();
                         }
                         else
                         {
@@ -138,7 +134,7 @@ namespace zenteVo
                     Cachetotfile.Content = "" + Cachefilecount.Content.ToString() + "";
                     Cachetotfile.Visibility = Visibility.Visible;
                     maincircle.Value = 100;
-                    // This adds to the total of the other steps, unlike the branches above.
+                    // This adds to the total of the other steps, unlike the single-step branch.
                     // int.Parse needs Cachefilecount to hold digits only.
                     Allcountscan = Allcountscan + int.Parse(Cachefilecount.Content.ToString());
                 }
@@ -334,6 +330,16 @@ namespace zenteVo
                     CacheCircleload.Visibility = Visibility.Hidden;
                     // A skipped step adds no items to the count.
                     Cachefilecount.Content = "0";
+                    // Cache-only scan: show the "nothing to fix" panel and start no other step.
+                    if (subscan == 1)
+                    {
+                        status.Text = Resources["btnscannSummary"] as string;
+                        cleenresultall.Visibility = Visibility.Collapsed;
+                        Finishpanel.Visibility = Visibility.Visible;
+                        notfix.Visibility = Visibility.Visible;
+                        totitem1.Text = "";
+                        return;
+                    }
                     string filesearch = cleaner.Helpers.RegistryManager.GetString("FileSearch", null);
                     string filelog = cleaner.Helpers.RegistryManager.GetString("FileLog", null);
                     string fileprefetch = cleaner.Helpers.RegistryManager.GetString("FilePrefetch", null);
@@ -502,7 +508,7 @@ namespace zenteVo
                 // cancelled.
                 if (Directory.Exists(temp_file_path1))
                 {
-                    var files = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+                    var files = ListFiles(temp_file_path1, "*.*");
                     if (files.Count() != 0)
                     {
                         int fc = files.Count();

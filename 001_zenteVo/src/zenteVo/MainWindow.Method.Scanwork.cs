@@ -37,12 +37,10 @@ namespace zenteVo
                     // neither files nor the "nothing found" message. The next area then starts.
                     if (System.IO.Directory.Exists(temp_file_path))
                     {
-                        // GetFiles builds the whole recursive list before the first report, so a
-                        // large tree shows no progress until it returns. If it throws, for example
-                        // on a subfolder that cannot be read, the exception leaves DoWork. The
-                        // later areas are then not scanned, and BackgroundWorker hands the error
-                        // to its completion handler.
-                        var folders = System.IO.Directory.GetFiles(temp_file_path, "*.*", System.IO.SearchOption.AllDirectories);
+                        // ListFiles builds the whole recursive list before the first report, so a
+                        // large tree shows no progress until it returns. Subfolders that cannot be
+                        // read are passed over.
+                        var folders = ListFiles(temp_file_path, "*.*");
                         // This check keeps the 100 / fileCount division below from ever seeing
                         // zero. An empty folder goes to the "nothing found" branch instead.
                         if (folders.Count() != 0)
@@ -165,9 +163,7 @@ namespace zenteVo
                     int Scandemo1 = 2;
                     if (System.IO.Directory.Exists(temp_file_path1))
                     {
-                        // If this recursive listing throws, the exception leaves the method as for
-                        // the temp folder, and the later areas are not scanned.
-                        var folders1 = System.IO.Directory.GetFiles(temp_file_path1, "*.*", System.IO.SearchOption.AllDirectories);
+                        var folders1 = ListFiles(temp_file_path1, "*.*");
                         if (folders1.Count() != 0)
                         {
                             var fileCount1 = (folders1.Count());
@@ -247,7 +243,7 @@ namespace zenteVo
                     int Scandemo2 = 3;
                     if (System.IO.Directory.Exists(Searchhistory))
                     {
-                        var files2 = System.IO.Directory.GetFiles(Searchhistory, "*.*", System.IO.SearchOption.AllDirectories);
+                        var files2 = ListFiles(Searchhistory, "*.*");
                         if (files2.Count() != 0)
                         {
                             var fileCount2 = (files2.Count());
@@ -327,7 +323,7 @@ namespace zenteVo
                     {
                         // Only files matching *.log are listed here, so the counts and progress
                         // cover log files only.
-                        var files3 = System.IO.Directory.GetFiles(Log2, "*.log", System.IO.SearchOption.AllDirectories);
+                        var files3 = ListFiles(Log2, "*.log");
                         if (files3.Count() != 0)
                         {
                             var fileCount3 = (files3.Count());
@@ -407,7 +403,7 @@ namespace zenteVo
                     {
                         // Only *.pf files are listed, so other files in the prefetch folder are
                         // never reported.
-                        var folders2 = System.IO.Directory.GetFiles(prefetch, "*.pf", System.IO.SearchOption.AllDirectories);
+                        var folders2 = ListFiles(prefetch, "*.pf");
                         if (folders2.Count() != 0)
                         {
                             var filesc = (folders2.Count());
@@ -487,7 +483,7 @@ namespace zenteVo
                     int Scandemo5 = 6;
                     if (System.IO.Directory.Exists(recent_path))
                     {
-                        var files5 = System.IO.Directory.GetFiles(recent_path, "*.*", System.IO.SearchOption.AllDirectories);
+                        var files5 = ListFiles(recent_path, "*.*");
                         if (files5.Count() != 0)
                         {
                             var fileCount5 = (files5.Count());
@@ -565,7 +561,7 @@ namespace zenteVo
                     int Scandemo6 = 7;
                     if (System.IO.Directory.Exists(windowsErrorReporting))
                     {
-                        var files6 = System.IO.Directory.GetFiles(windowsErrorReporting, "*.*", System.IO.SearchOption.AllDirectories);
+                        var files6 = ListFiles(windowsErrorReporting, "*.*");
                         if (files6.Count() != 0)
                         {
                             var fileCount6 = (files6.Count());
@@ -644,7 +640,7 @@ namespace zenteVo
                     int Scandemo7 = 8;
                     if (System.IO.Directory.Exists(ThumbnailCache))
                     {
-                        var files7 = System.IO.Directory.GetFiles(ThumbnailCache, "*.*", System.IO.SearchOption.AllDirectories);
+                        var files7 = ListFiles(ThumbnailCache, "*.*");
                         if (files7.Count() != 0)
                         {
                             var fileCount7 = (files7.Count());
@@ -729,7 +725,7 @@ namespace zenteVo
                     if (System.IO.Directory.Exists(temp_file_path))
                     {
 
-                        var folders = System.IO.Directory.GetFiles(temp_file_path, "*.*", System.IO.SearchOption.AllDirectories);
+                        var folders = ListFiles(temp_file_path, "*.*");
                         if (folders.Count() != 0)
                         {
                             var fileCount16 = (folders.Count());
@@ -813,7 +809,7 @@ namespace zenteVo
                     int Scandemo17 = 2;
                     if (System.IO.Directory.Exists(temp_file_path1))
                     {
-                        var files17 = System.IO.Directory.GetFiles(temp_file_path1, "*.*", System.IO.SearchOption.AllDirectories);
+                        var files17 = ListFiles(temp_file_path1, "*.*");
                         if (files17.Count() != 0)
                         {
                             var fileCount17 = (files17.Count());
@@ -889,7 +885,7 @@ namespace zenteVo
                     int Scandemo18 = 3;
                     if (System.IO.Directory.Exists(Searchhistory))
                     {
-                        var files18 = System.IO.Directory.GetFiles(Searchhistory, "*.*", System.IO.SearchOption.AllDirectories);
+                        var files18 = ListFiles(Searchhistory, "*.*");
                         if (files18.Count() != 0)
                         {
                             var fileCount18 = (files18.Count());
@@ -963,7 +959,7 @@ namespace zenteVo
                     if (System.IO.Directory.Exists(Log2))
                     {
                         // Only *.log files are listed, as in the all-areas log pass.
-                        var folders1 = System.IO.Directory.GetFiles(Log2, "*.log", System.IO.SearchOption.AllDirectories);
+                        var folders1 = ListFiles(Log2, "*.log");
                         if (folders1.Count() != 0)
                         {
                             var fileCount19 = (folders1.Count());
@@ -1039,7 +1035,7 @@ namespace zenteVo
                     if (System.IO.Directory.Exists(prefetch))
                     {
                         // Only *.pf files are listed, as in the all-areas prefetch pass.
-                        var files20 = System.IO.Directory.GetFiles(prefetch, "*.pf", System.IO.SearchOption.AllDirectories);
+                        var files20 = ListFiles(prefetch, "*.pf");
                         if (files20.Count() != 0)
                         {
                             var fileCount20 = (files20.Count());
@@ -1112,7 +1108,7 @@ namespace zenteVo
                     int Scandemo21 = 6;
                     if (System.IO.Directory.Exists(recent_path))
                     {
-                        var files21 = System.IO.Directory.GetFiles(recent_path, "*.*", System.IO.SearchOption.AllDirectories);
+                        var files21 = ListFiles(recent_path, "*.*");
                         if (files21.Count() != 0)
                         {
                             var fileCount21 = (files21.Count());
@@ -1185,7 +1181,7 @@ namespace zenteVo
                     int Scandemo22 = 7;
                     if (System.IO.Directory.Exists(windowsErrorReporting))
                     {
-                        var folders2 = System.IO.Directory.GetFiles(windowsErrorReporting, "*.*", System.IO.SearchOption.AllDirectories);
+                        var folders2 = ListFiles(windowsErrorReporting, "*.*");
                         if (folders2.Count() != 0)
                         {
                             var fileCount22 = (folders2.Count());
@@ -1258,7 +1254,7 @@ namespace zenteVo
                     int Scandemo23 = 8;
                     if (System.IO.Directory.Exists(ThumbnailCache))
                     {
-                        var files23 = System.IO.Directory.GetFiles(ThumbnailCache, "*.*", System.IO.SearchOption.AllDirectories);
+                        var files23 = ListFiles(ThumbnailCache, "*.*");
                         if (files23.Count() != 0)
                         {
                             var fileCount23 = (files23.Count());

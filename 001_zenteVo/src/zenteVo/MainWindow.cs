@@ -40,11 +40,9 @@ namespace zenteVo
                     // adds.
                     if (subscan == 1)
                     {
-                        IEnumerable<string> files1 = Directory.GetFiles(Searchhistory, "*.*", SearchOption.AllDirectories);
+                        IEnumerable<string> files1 = ListFiles(Searchhistory, "*.*");
                         if (files1.Count() != 0)
                         {
-                            Random randomnumber = new Random();
-                            int kb1 = randomnumber.Next(5, 50);
                             Searchfilecount.Content = files1.Count();
                             SearchCircleload.Visibility = Visibility.Hidden;
                             Searchtotfile.Content = files1.Count();
@@ -54,7 +52,7 @@ namespace zenteVo
                             string param2 = (string)Resources["lblresulttext"];
                             string param3 = (string)Resources["lblresulttext1"];
                             searchresult.Visibility = Visibility.Visible;
-                            string totsrcresult1 = ToFileSize(Convert.ToDouble(kb1)).ToString();
+                            string totsrcresult1 = ToFileSize(Convert.ToDouble(FilesSize(files1))).ToString();
                             searchresult.SizeText = totsrcresult1.ToString();
                             searchresult.Text = files1.Count().ToString() + " " + param2 + totsrcresult1 + " " + param3;
                             // Assigned here, not added as in the non-empty path, so this sets the
@@ -82,11 +80,9 @@ namespace zenteVo
                     }
                     else
                     {
-                        IEnumerable<string> files = Directory.GetFiles(Searchhistory, "*.*", SearchOption.AllDirectories);
+                        IEnumerable<string> files = ListFiles(Searchhistory, "*.*");
                         if (files.Count() != 0)
                         {
-                            Random randomnumber = new Random();
-                            int kb = randomnumber.Next(5, 50);
                             Searchfilecount.Content = files.Count();
                             SearchCircleload.Visibility = Visibility.Hidden;
                             Searchtotfile.Content = files.Count();
@@ -98,10 +94,10 @@ namespace zenteVo
                             string kj1 = (string)Resources["lblresulttext1"];
                             string param4 = (string)Resources["btnoptimize3"];
                             searchresult.Visibility = Visibility.Visible;
-                            string totsrcresult = ToFileSize(Convert.ToDouble(kb)).ToString();
-                            searchresult.SizeText = param4 + " (" + totsrcresult.ToString() + ") " + totsrcresult.ToString();
+                            string totsrcresult = ToFileSize(Convert.ToDouble(FilesSize(files))).ToString();
+                            searchresult.SizeText = param4 + " (" + files.Count().ToString() + ") " + totsrcresult.ToString();
                             searchresult.Text = files.Count().ToString() + " " + kj + totsrcresult + " " + kj1;
-                            Allcountscan = files.Count();
+                            Allcountscan += files.Count();
                         }
                         else
                         {
@@ -317,11 +313,21 @@ namespace zenteVo
                 else
                 {
                     // Any other cancellation comes from this category's Skip button. The row is
-                    // marked skipped and the chain goes on as after a normal finish.
+                    // marked skipped and a full scan goes on as after a normal finish.
                     searchresult.Visibility = Visibility.Collapsed;
                     SearchSkip.Visibility = Visibility.Visible;
                     SearchCircleload.Visibility = Visibility.Hidden;
                     Searchfilecount.Content = "0";
+                    // Search-only scan: show the "nothing found" panel and start no other category.
+                    if (subscan == 1)
+                    {
+                        status.Text = (string)Resources["btnscannSummary"];
+                        cleenresultall.Visibility = Visibility.Collapsed;
+                        Finishpanel.Visibility = Visibility.Visible;
+                        notfix.Visibility = Visibility.Visible;
+                        totitem1.Text = "";
+                        return;
+                    }
                     // Same lookup and order as the completed path, so skipping a category has the
                     // same effect on what runs next.
                     string filelog = RegistryManager.GetString("FileLog", null);
