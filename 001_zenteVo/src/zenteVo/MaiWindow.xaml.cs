@@ -258,12 +258,12 @@ namespace zenteVo
 
 
 
-                    // Each scan creates a new worker, so the handlers below are attached exactly
-                    // once to this instance. Reusing one worker with += on every scan would run
-                    // each handler several times.
-                    FirstWorker = new System.ComponentModel.BackgroundWorker();
+                    // Each scan that finds no pass running creates a new worker, so the handlers
+                    // below are attached exactly once to this instance. Reusing one worker with +=
+                    // on every scan would run each handler several times.
                     if (!FirstWorker.IsBusy)
                     {
+                        FirstWorker = new System.ComponentModel.BackgroundWorker();
 
                         FirstWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(FirstWorker_DoWork);
                         FirstWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(FirstWorker_RunWorkerCompleted);
@@ -282,9 +282,9 @@ namespace zenteVo
                     {
                         if (temp == "1")
                         {
-                            tempWorkerClean = new System.ComponentModel.BackgroundWorker();
                             if (!tempWorkerClean.IsBusy)
                             {
+                                tempWorkerClean = new System.ComponentModel.BackgroundWorker();
                                 // scantype records which worker is active so stop_Click_1 cancels
                                 // the right one. The values run from 1 for temp up to 8 for
                                 // thumbnails.
@@ -321,9 +321,9 @@ namespace zenteVo
                         {
 
 
-                            Cachework = new System.ComponentModel.BackgroundWorker();
                             if (!Cachework.IsBusy)
                             {
+                                Cachework = new System.ComponentModel.BackgroundWorker();
                                 scantype = 2;
                                 Cachefilecount.Content = "0";
                                 Cachetotmb.Text = "0";
@@ -345,9 +345,9 @@ namespace zenteVo
                         }
                         else if (search == "1")
                         {
-                            SearchHistorywork = new System.ComponentModel.BackgroundWorker();
                             if (!SearchHistorywork.IsBusy)
                             {
+                                SearchHistorywork = new System.ComponentModel.BackgroundWorker();
                                 scantype = 3;
                                 Searchfilecount.Content = "0";
                                 Searchtotmb.Text = "0";
@@ -371,9 +371,9 @@ namespace zenteVo
 
                         else if (log == "1")
                         {
-                            Log = new System.ComponentModel.BackgroundWorker();
                             if (!Log.IsBusy)
                             {
+                                Log = new System.ComponentModel.BackgroundWorker();
                                 scantype = 4;
                                 Logfilecount.Content = "0";
                                 Logtotmb.Text = "0";
@@ -396,9 +396,9 @@ namespace zenteVo
                         }
                         else if (prefetch == "1")
                         {
-                            prefetchwork = new System.ComponentModel.BackgroundWorker();
                             if (!prefetchwork.IsBusy)
                             {
+                                prefetchwork = new System.ComponentModel.BackgroundWorker();
                                 scantype = 5;
                                 Prefetchfilecount.Content = "0";
                                 Prefetchtotmb.Text = "0";
@@ -423,9 +423,9 @@ namespace zenteVo
                         }
                         else if (recent == "1")
                         {
-                            RecentFilework = new System.ComponentModel.BackgroundWorker();
                             if (!RecentFilework.IsBusy)
                             {
+                                RecentFilework = new System.ComponentModel.BackgroundWorker();
                                 scantype = 6;
                                 Recentfilecount.Content = "0";
                                 Recenttotmb.Text = "0";
@@ -449,9 +449,9 @@ namespace zenteVo
                         }
                         else if (error == "1")
                         {
-                            windowsErrorReportingwork = new System.ComponentModel.BackgroundWorker();
                             if (!windowsErrorReportingwork.IsBusy)
                             {
+                                windowsErrorReportingwork = new System.ComponentModel.BackgroundWorker();
                                 scantype = 7;
                                 Errorfilecount.Content = "0";
                                 Errortotmb.Text = "0";
@@ -475,9 +475,9 @@ namespace zenteVo
                         }
                         else if (thumb == "1")
                         {
-                            Thumbnailwork = new System.ComponentModel.BackgroundWorker();
                             if (!Thumbnailwork.IsBusy)
                             {
+                                Thumbnailwork = new System.ComponentModel.BackgroundWorker();
                                 scantype = 8;
                                 Thumbnailfilecount.Content = "0";
                                 Thumbnailtotmb.Text = "0";

@@ -61,10 +61,8 @@ public partial class MainWindow
 				// same values.
 				if (temptotUsed.Text != "0")
 				{
-					// Directory.GetFiles throws if the folder is missing or access is denied.
-					// Nothing here catches that exception, so it would escape this completed
-					// handler.
-					var af2 = Directory.GetFiles(temp_file_path, "*.*", SearchOption.AllDirectories);
+					// A missing folder lists no files and unreadable subfolders are passed over.
+					var af2 = ListFiles(temp_file_path, "*.*");
 					// The count stored below is the number of files left after cleaning. For
 					// example, 12 leftover files store 12 under "tottemp" and set the description
 					// to "12 " followed by the txtusedfile12 text.
@@ -109,7 +107,7 @@ public partial class MainWindow
 				}
 				else if (subscan != 1)
 				{
-					var af2 = Directory.GetFiles(temp_file_path, "*.*", SearchOption.AllDirectories);
+					var af2 = ListFiles(temp_file_path, "*.*");
 					if (af2.Count() != 0)
 					{
 						f = 1;
@@ -133,7 +131,7 @@ public partial class MainWindow
 				}
 				else
 				{
-					var af2 = Directory.GetFiles(temp_file_path, "*.*", SearchOption.AllDirectories);
+					var af2 = ListFiles(temp_file_path, "*.*");
 					if (af2.Count() != 0)
 					{
 						var a = af2.ToList().Count;
@@ -158,11 +156,10 @@ public partial class MainWindow
 				var txtitemsfix1 = Resources["txtitemsfix"] as string;
 				var txtused2 = Resources["txtusedfile"] as string;
 				tempresult1.FixText = temptotclen.Text + " " + txtitemsfix1;
+				tempresult1.UsedText = "";
 				if (temptotUsed.Text != "0")
 				{
-					// In this branch an empty folder leaves UsedText holding whatever it had
-					// before. Only the description and the stored count are reset.
-					var af = Directory.GetFiles(temp_file_path, "*.*", SearchOption.AllDirectories);
+					var af = ListFiles(temp_file_path, "*.*");
 					if (af.Count() != 0)
 					{
 						tempresult1.UsedText = af.Count() + " " + txtused2;
@@ -211,7 +208,7 @@ public partial class MainWindow
 				{
 					// The description repeats ToList().Count, which equals a. Each call walks the
 					// same array again.
-					var af1 = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+					var af1 = ListFiles(temp_file_path1, "*.*");
 					if (af1.Count() != 0)
 						if (subscan == 1)
 						{
@@ -249,7 +246,7 @@ public partial class MainWindow
 				}
 				else if (subscan != 1)
 				{
-					var af1 = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+					var af1 = ListFiles(temp_file_path1, "*.*");
 					if (af1.Count() != 0)
 					{
 						f = 1;
@@ -273,7 +270,7 @@ public partial class MainWindow
 				}
 				else
 				{
-					var af1 = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+					var af1 = ListFiles(temp_file_path1, "*.*");
 					if (af1.Count() != 0)
 					{
 						var a = af1.ToList().Count;
@@ -297,10 +294,11 @@ public partial class MainWindow
 				cacheresult1.Visibility = Visibility.Visible;
 				var txtitemsfix1 = Resources["txtitemsfix"] as string;
 				cacheresult1.FixText = Cachetotclen.Text + " " + txtitemsfix1;
+				cacheresult1.UsedText = "";
 				var txtused1 = Resources["txtusedfile"] as string;
 				if (CachetotUsed.Text != "0")
 				{
-					var af1 = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+					var af1 = ListFiles(temp_file_path1, "*.*");
 					if (af1.Count() != 0)
 					{
 						cacheresult1.UsedText = af1.Count() + " " + txtused1;
@@ -345,7 +343,7 @@ public partial class MainWindow
 				searchresult1.Visibility = Visibility.Collapsed;
 				if (SearchtotUsed.Text != "0")
 				{
-					var af5 = Directory.GetFiles(Searchhistory, "*.*", SearchOption.AllDirectories);
+					var af5 = ListFiles(Searchhistory, "*.*");
 					if (af5.Count() != 0)
 						if (subscan == 1)
 						{
@@ -383,7 +381,7 @@ public partial class MainWindow
 				}
 				else if (subscan != 1)
 				{
-					var af5 = Directory.GetFiles(Searchhistory, "*.*", SearchOption.AllDirectories);
+					var af5 = ListFiles(Searchhistory, "*.*");
 					if (af5.Count() != 0)
 					{
 						f = 1;
@@ -407,7 +405,7 @@ public partial class MainWindow
 				}
 				else
 				{
-					var af5 = Directory.GetFiles(Searchhistory, "*.*", SearchOption.AllDirectories);
+					var af5 = ListFiles(Searchhistory, "*.*");
 					if (af5.Count() != 0)
 					{
 						var a = af5.ToList().Count;
@@ -431,10 +429,11 @@ public partial class MainWindow
 				searchresult1.Visibility = Visibility.Visible;
 				var txtitemsfix1 = Resources["txtitemsfix"] as string;
 				searchresult1.FixText = Searchtotclen.Text + " " + txtitemsfix1;
+				searchresult1.UsedText = "";
 				var txtused5 = Resources["txtusedfile"] as string;
 				if (SearchtotUsed.Text != "0")
 				{
-					var af5 = Directory.GetFiles(Searchhistory, "*.*", SearchOption.AllDirectories);
+					var af5 = ListFiles(Searchhistory, "*.*");
 					if (af5.Count() != 0)
 					{
 						searchresult1.UsedText = af5.Count() + " " + txtused5;
@@ -481,7 +480,7 @@ public partial class MainWindow
 				{
 					// The same "*.log" filter is used in every branch, so the shown and stored
 					// counts always agree.
-					var af4 = Directory.GetFiles(Log2, "*.log", SearchOption.AllDirectories);
+					var af4 = ListFiles(Log2, "*.log");
 					if (af4.Count() != 0)
 						if (subscan == 1)
 						{
@@ -519,7 +518,7 @@ public partial class MainWindow
 				}
 				else if (subscan != 1)
 				{
-					var af4 = Directory.GetFiles(Log2, "*.log", SearchOption.AllDirectories);
+					var af4 = ListFiles(Log2, "*.log");
 					if (af4.Count() != 0)
 					{
 						f = 1;
@@ -543,7 +542,7 @@ public partial class MainWindow
 				}
 				else
 				{
-					var af4 = Directory.GetFiles(Log2, "*.log", SearchOption.AllDirectories);
+					var af4 = ListFiles(Log2, "*.log");
 					if (af4.Count() != 0)
 					{
 						var a = af4.ToList().Count;
@@ -567,10 +566,11 @@ public partial class MainWindow
 				logresult1.Visibility = Visibility.Visible;
 				var txtitemsfix1 = Resources["txtitemsfix"] as string;
 				logresult1.FixText = Logtotclen.Text + " " + txtitemsfix1;
+				logresult1.UsedText = "";
 				var txtused4 = Resources["txtusedfile"] as string;
 				if (LogtotUsed.Text != "0")
 				{
-					var af4 = Directory.GetFiles(Log2, "*.log", SearchOption.AllDirectories);
+					var af4 = ListFiles(Log2, "*.log");
 					if (af4.Count() != 0)
 					{
 						logresult1.UsedText = af4.Count() + " " + txtused4;
@@ -614,9 +614,7 @@ public partial class MainWindow
 				Prefetchresult1.Visibility = Visibility.Collapsed;
 				if (PrefetchtotUsed.Text != "0")
 				{
-					// In this branch, when no .pf files are found, there is no else step. The
-					// description and "totprefetch" keep their previous values.
-					var af3 = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+					var af3 = ListFiles(prefetch, "*.pf");
 					if (af3.Count() != 0)
 						if (subscan == 1)
 						{
@@ -644,10 +642,17 @@ public partial class MainWindow
 							RegistryManager.Delete("totprefetch");
 							RegistryManager.Set("totprefetch", a);
 						}
+					else
+					{
+						ui5.DescriptionText = "";
+						var a = 0;
+						RegistryManager.Delete("totprefetch");
+						RegistryManager.Set("totprefetch", a);
+					}
 				}
 				else if (subscan != 1)
 				{
-					var af3 = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+					var af3 = ListFiles(prefetch, "*.pf");
 					if (af3.Count() != 0)
 					{
 						f = 1;
@@ -671,7 +676,7 @@ public partial class MainWindow
 				}
 				else
 				{
-					var af3 = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+					var af3 = ListFiles(prefetch, "*.pf");
 					if (af3.Count() != 0)
 					{
 						var a = af3.ToList().Count;
@@ -695,10 +700,11 @@ public partial class MainWindow
 				Prefetchresult1.Visibility = Visibility.Visible;
 				var txtitemsfix1 = Resources["txtitemsfix"] as string;
 				Prefetchresult1.FixText = Prefetchtotclen.Text + " " + txtitemsfix1;
+				Prefetchresult1.UsedText = "";
 				var txtused3 = Resources["txtusedfile"] as string;
 				if (PrefetchtotUsed.Text != "0")
 				{
-					var af3 = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+					var af3 = ListFiles(prefetch, "*.pf");
 					if (af3.Count() != 0)
 					{
 						Prefetchresult1.UsedText = af3.Count() + " " + txtused3;
@@ -718,7 +724,7 @@ public partial class MainWindow
 				}
 				else
 				{
-					var af3 = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+					var af3 = ListFiles(prefetch, "*.pf");
 					if (af3.Count() != 0)
 					{
 						Prefetchresult1.UsedText = af3.Count() + " " + txtused3;
@@ -756,7 +762,7 @@ public partial class MainWindow
 				recentresult1.Visibility = Visibility.Collapsed;
 				if (RecenttotUsed.Text != "0")
 				{
-					var af6 = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+					var af6 = ListFiles(recent_path, "*.*");
 					if (af6.Count() != 0)
 						if (subscan == 1)
 						{
@@ -794,7 +800,7 @@ public partial class MainWindow
 				}
 				else if (subscan != 1)
 				{
-					var af6 = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+					var af6 = ListFiles(recent_path, "*.*");
 					if (af6.Count() != 0)
 					{
 						f = 1;
@@ -818,7 +824,7 @@ public partial class MainWindow
 				}
 				else
 				{
-					var af6 = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+					var af6 = ListFiles(recent_path, "*.*");
 					if (af6.Count() != 0)
 					{
 						var a = af6.ToList().Count;
@@ -842,10 +848,11 @@ public partial class MainWindow
 				recentresult1.Visibility = Visibility.Visible;
 				var txtitemsfix1 = Resources["txtitemsfix"] as string;
 				recentresult1.FixText = Recenttotclen.Text + " " + txtitemsfix1;
+				recentresult1.UsedText = "";
 				var txtused6 = Resources["txtusedfile"] as string;
 				if (RecenttotUsed.Text != "0")
 				{
-					var af6 = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+					var af6 = ListFiles(recent_path, "*.*");
 					if (af6.Count() != 0)
 					{
 						recentresult1.UsedText = af6.Count() + " " + txtused6;
@@ -865,7 +872,7 @@ public partial class MainWindow
 				}
 				else
 				{
-					var af6 = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+					var af6 = ListFiles(recent_path, "*.*");
 					if (af6.Count() != 0)
 					{
 						f = 1;
@@ -908,7 +915,7 @@ public partial class MainWindow
 				errorresult1.Visibility = Visibility.Collapsed;
 				if (ErrortotUsed.Text != "0")
 				{
-					var af8 = Directory.GetFiles(windowsErrorReporting, "*.*", SearchOption.AllDirectories);
+					var af8 = ListFiles(windowsErrorReporting, "*.*");
 					if (af8.Count() != 0)
 						if (subscan == 1)
 						{
@@ -946,7 +953,7 @@ public partial class MainWindow
 				}
 				else if (subscan != 1)
 				{
-					var af8 = Directory.GetFiles(windowsErrorReporting, "*.*", SearchOption.AllDirectories);
+					var af8 = ListFiles(windowsErrorReporting, "*.*");
 					if (af8.Count() != 0)
 					{
 						f = 1;
@@ -970,7 +977,7 @@ public partial class MainWindow
 				}
 				else
 				{
-					var af8 = Directory.GetFiles(windowsErrorReporting, "*.*", SearchOption.AllDirectories);
+					var af8 = ListFiles(windowsErrorReporting, "*.*");
 					if (af8.Count() != 0)
 					{
 						var a = af8.ToList().Count;
@@ -994,10 +1001,11 @@ public partial class MainWindow
 				errorresult1.Visibility = Visibility.Visible;
 				var txtitemsfix1 = Resources["txtitemsfix"] as string;
 				errorresult1.FixText = Errortotclen.Text + " " + txtitemsfix1;
+				errorresult1.UsedText = "";
 				var txtused8 = Resources["txtusedfile"] as string;
 				if (ErrortotUsed.Text != "0")
 				{
-					var af8 = Directory.GetFiles(windowsErrorReporting, "*.*", SearchOption.AllDirectories);
+					var af8 = ListFiles(windowsErrorReporting, "*.*");
 					if (af8.Count() != 0)
 					{
 						errorresult1.UsedText = af8.Count() + " " + txtused8;
@@ -1042,7 +1050,7 @@ public partial class MainWindow
 				thumbnialresult1.Visibility = Visibility.Collapsed;
 				if (ThumbnailtotUsed.Text != "0")
 				{
-					var af9 = Directory.GetFiles(ThumbnailCache, "*.*", SearchOption.AllDirectories);
+					var af9 = ListFiles(ThumbnailCache, "*.*");
 					if (af9.Count() != 0)
 						if (subscan == 1)
 						{
@@ -1080,7 +1088,7 @@ public partial class MainWindow
 				}
 				else if (subscan != 1)
 				{
-					var af9 = Directory.GetFiles(ThumbnailCache, "*.*", SearchOption.AllDirectories);
+					var af9 = ListFiles(ThumbnailCache, "*.*");
 					if (af9.Count() != 0)
 					{
 						f = 1;
@@ -1104,7 +1112,7 @@ public partial class MainWindow
 				}
 				else
 				{
-					var af9 = Directory.GetFiles(ThumbnailCache, "*.*", SearchOption.AllDirectories);
+					var af9 = ListFiles(ThumbnailCache, "*.*");
 					if (af9.Count() != 0)
 					{
 						var a = af9.ToList().Count;
@@ -1128,10 +1136,11 @@ public partial class MainWindow
 				thumbnialresult1.Visibility = Visibility.Visible;
 				var txtitemsfix1 = Resources["txtitemsfix"] as string;
 				thumbnialresult1.FixText = Thumbnailtotclen.Text + " " + txtitemsfix1;
+				thumbnialresult1.UsedText = "";
 				var txtused9 = Resources["txtusedfile"] as string;
 				if (ThumbnailtotUsed.Text != "0")
 				{
-					var af9 = Directory.GetFiles(ThumbnailCache, "*.*", SearchOption.AllDirectories);
+					var af9 = ListFiles(ThumbnailCache, "*.*");
 					if (af9.Count() != 0)
 					{
 						thumbnialresult1.UsedText = af9.Count() + " " + txtused9;

@@ -544,7 +544,7 @@ namespace zenteVo
 
                             Errortotclen.Text = total.ToString();
                         }
-                        catch (System.IO.IOException)
+                        catch
                         {
                             this.listBoxerrorresult1.Items.Add(filepath);
 

@@ -640,6 +640,7 @@ namespace zenteVo
             cheLogFile161.IsChecked = true;
             cheLogFile171.IsChecked = true;
             cheLogFile1813.IsChecked = true;
+            cheLogFile1811.IsChecked = true;
 
         }
         #endregion

@@ -137,12 +137,12 @@ namespace zenteVo
                     tempback.Visibility = Visibility.Visible;
                     tempresult.Visibility = Visibility.Visible;
 
-                    // A new worker is created on every call, and the handlers are attached to that
-                    // new instance only. Because of this, each worker gets exactly one DoWork and
-                    // one RunWorkerCompleted subscription.
-                    tempWorkerClean = new BackgroundWorker();
+                    // A scan of this category still running is left alone. Otherwise a new worker
+                    // is created and the handlers are attached to that new instance only, so each
+                    // worker gets exactly one DoWork and one RunWorkerCompleted subscription.
                     if (!tempWorkerClean.IsBusy)
                     {
+                        tempWorkerClean = new BackgroundWorker();
                         scantype = 1;
                         // Only the temp branch clears scanstop here. The other branches leave it
                         // as they find it.
@@ -176,10 +176,10 @@ namespace zenteVo
                 {
                     cache.Visibility = Visibility.Visible;
                     cacheresult.Visibility = Visibility.Visible;
-                    Cachework = new BackgroundWorker();
 
                     if (!Cachework.IsBusy)
                     {
+                        Cachework = new BackgroundWorker();
                         scantype = 2;
                         Cachefilecount.Content = "0";
                         Cachetotmb.Text = "0";
@@ -202,10 +202,10 @@ namespace zenteVo
                 {
                     SearchFile.Visibility = Visibility.Visible;
                     searchresult.Visibility = Visibility.Visible;
-                    SearchHistorywork = new BackgroundWorker();
 
                     if (!SearchHistorywork.IsBusy)
                     {
+                        SearchHistorywork = new BackgroundWorker();
                         scantype = 3;
                         Searchfilecount.Content = "0";
                         Searchtotmb.Text = "0";
@@ -225,10 +225,10 @@ namespace zenteVo
                 {
                     LogFile.Visibility = Visibility.Visible;
                     logresult.Visibility = Visibility.Visible;
-                    Log = new BackgroundWorker();
 
                     if (!Log.IsBusy)
                     {
+                        Log = new BackgroundWorker();
                         scantype = 4;
                         Logfilecount.Content = "0";
                         Logtotmb.Text = "0";
@@ -248,10 +248,10 @@ namespace zenteVo
                 {
                     PrefetchFile.Visibility = Visibility.Visible;
                     Prefetchresult.Visibility = Visibility.Visible;
-                    prefetchwork = new BackgroundWorker();
 
                     if (!prefetchwork.IsBusy)
                     {
+                        prefetchwork = new BackgroundWorker();
                         scantype = 5;
                         Prefetchfilecount.Content = "0";
                         Prefetchtotmb.Text = "0";
@@ -272,10 +272,10 @@ namespace zenteVo
                 {
                     RecentFile.Visibility = Visibility.Visible;
                     recentresult.Visibility = Visibility.Visible;
-                    RecentFilework = new BackgroundWorker();
 
                     if (!RecentFilework.IsBusy)
                     {
+                        RecentFilework = new BackgroundWorker();
                         scantype = 6;
                         Recentfilecount.Content = "0";
                         Recenttotmb.Text = "0";
@@ -296,10 +296,10 @@ namespace zenteVo
                 {
                     ErrorFile.Visibility = Visibility.Visible;
                     errorresult.Visibility = Visibility.Visible;
-                    windowsErrorReportingwork = new BackgroundWorker();
 
                     if (!windowsErrorReportingwork.IsBusy)
                     {
+                        windowsErrorReportingwork = new BackgroundWorker();
                         scantype = 7;
                         Errorfilecount.Content = "0";
                         Errortotmb.Text = "0";
@@ -319,10 +319,10 @@ namespace zenteVo
                 {
                     ThumbnailFile.Visibility = Visibility.Visible;
                     thumbnialresult.Visibility = Visibility.Visible;
-                    Thumbnailwork = new BackgroundWorker();
 
                     if (!Thumbnailwork.IsBusy)
                     {
+                        Thumbnailwork = new BackgroundWorker();
                         scantype = 8;
                         Thumbnailfilecount.Content = "0";
                         Thumbnailtotmb.Text = "0";
@@ -552,12 +552,13 @@ namespace zenteVo
                 recentresult1.Visibility = Visibility.Collapsed;
                 errorresult1.Visibility = Visibility.Collapsed;
                 thumbnialresult1.Visibility = Visibility.Collapsed;
-                // A fresh worker is made on every call, so the handlers are attached once to this
-                // new instance. Cancellation is enabled so the clean can be stopped.
-                Clenallwork = new BackgroundWorker();
+                // A clean still running is left alone. Otherwise a fresh worker is made, so the
+                // handlers are attached once to this new instance. Cancellation is enabled so the
+                // clean can be stopped.
 
                 if (!Clenallwork.IsBusy)
                 {
+                    Clenallwork = new BackgroundWorker();
                     Clenallwork.DoWork += Clenallwork_DoWork;
                     Clenallwork.RunWorkerCompleted += Clenallwork_RunWorkerCompleted;
                     Clenallwork.WorkerSupportsCancellation = true;

@@ -51,11 +51,11 @@ namespace zenteVo
                 // in this order starts here.
                 if (temp == "1")
                 {
-                    // A fresh worker is built on every pass, so the IsBusy check below is always
-                    // false on a new instance and the block always runs.
-                    tempWorkerClean = new BackgroundWorker();
+                    // A worker still running from an earlier scan is left alone; otherwise a
+                    // fresh worker is built for this pass.
                     if (!(tempWorkerClean.IsBusy))
                     {
+                        tempWorkerClean = new BackgroundWorker();
                         // Start the asynchronous operation.
 
                         scantype = 1;
@@ -91,9 +91,9 @@ namespace zenteVo
                 }
                 else if (cache == "1")
                 {
-                    Cachework = new BackgroundWorker();
                     if (!(Cachework.IsBusy))
                     {
+                        Cachework = new BackgroundWorker();
                         // Start the asynchronous operation.
 
                         scantype = 2;
@@ -116,9 +116,9 @@ namespace zenteVo
                 }
                 else if (searchcache == "1")
                 {
-                    SearchHistorywork = new BackgroundWorker();
                     if (!(SearchHistorywork.IsBusy))
                     {
+                        SearchHistorywork = new BackgroundWorker();
                         // Start the asynchronous operation.
 
                         scantype = 3;
@@ -138,9 +138,9 @@ namespace zenteVo
                 }
                 else if (log == "1")
                 {
-                    Log = new BackgroundWorker();
                     if (!(Log.IsBusy))
                     {
+                        Log = new BackgroundWorker();
                         // Start the asynchronous operation.
 
                         scantype = 4;
@@ -160,9 +160,9 @@ namespace zenteVo
                 }
                 else if (prefetch == "1")
                 {
-                    prefetchwork = new BackgroundWorker();
                     if (!(prefetchwork.IsBusy))
                     {
+                        prefetchwork = new BackgroundWorker();
                         // Start the asynchronous operation.
 
                         scantype = 5;
@@ -182,9 +182,9 @@ namespace zenteVo
                 }
                 else if (recentfile == "1")
                 {
-                    RecentFilework = new BackgroundWorker();
                     if (!(RecentFilework.IsBusy))
                     {
+                        RecentFilework = new BackgroundWorker();
                         // Start the asynchronous operation.
 
                         scantype = 6;
@@ -205,9 +205,9 @@ namespace zenteVo
                 }
                 else if (Error == "1")
                 {
-                    windowsErrorReportingwork = new BackgroundWorker();
                     if (!(windowsErrorReportingwork.IsBusy))
                     {
+                        windowsErrorReportingwork = new BackgroundWorker();
                         // Start the asynchronous operation. 
                         scantype = 7;
                         Errorfilecount.Content = "0";
@@ -227,9 +227,9 @@ namespace zenteVo
                 }
                 else if (thumbnail == "1")
                 {
-                    Thumbnailwork = new BackgroundWorker();
                     if (!(Thumbnailwork.IsBusy))
                     {
+                        Thumbnailwork = new BackgroundWorker();
                         // Start the asynchronous operation.
                         scantype = 8;
                         Thumbnailfilecount.Content = "0";

@@ -45,7 +45,7 @@ namespace zenteVo
 
                 if (Directory.Exists(temp_file_path))
                 {
-                    var tot1 = Directory.GetFiles(temp_file_path, "*.*", SearchOption.AllDirectories);
+                    var tot1 = ListFiles(temp_file_path, "*.*");
                     if (tot1.ToList().Count != 0)
                     {
                         idx = 0;
@@ -61,7 +61,7 @@ namespace zenteVo
                 }
                 if (Directory.Exists(temp_file_path1))
                 {
-                    var tot = Directory.GetFiles(temp_file_path1, "*.*", SearchOption.AllDirectories);
+                    var tot = ListFiles(temp_file_path1, "*.*");
                     if (tot.Count() != 0)
                     {
                         idx = 0;
@@ -77,7 +77,7 @@ namespace zenteVo
                 }
                 if (Directory.Exists(Searchhistory))
                 {
-                    var tot8 = Directory.GetFiles(Searchhistory, "*.*", SearchOption.AllDirectories);
+                    var tot8 = ListFiles(Searchhistory, "*.*");
                     if (tot8.Count() != 0)
                     {
                         idx = 0;
@@ -93,7 +93,7 @@ namespace zenteVo
                 }
                 if (Directory.Exists(Log2))
                 {
-                    var tot3 = Directory.GetFiles(Log2, "*.log", SearchOption.AllDirectories);
+                    var tot3 = ListFiles(Log2, "*.log");
                     if (tot3.Count() != 0)
                     {
                         idx = 0;
@@ -109,7 +109,7 @@ namespace zenteVo
                 }
                 if (Directory.Exists(prefetch))
                 {
-                    var tot4 = Directory.GetFiles(prefetch, "*.pf", SearchOption.AllDirectories);
+                    var tot4 = ListFiles(prefetch, "*.pf");
                     if (tot4.Count() != 0)
                     {
                         idx = 0;
@@ -125,7 +125,7 @@ namespace zenteVo
                 }
                 if (Directory.Exists(recent_path))
                 {
-                    var tot5 = Directory.GetFiles(recent_path, "*.*", SearchOption.AllDirectories);
+                    var tot5 = ListFiles(recent_path, "*.*");
                     if (tot5.Count() != 0)
                     {
                         idx = 0;
@@ -141,7 +141,7 @@ namespace zenteVo
                 }
                 if (Directory.Exists(windowsErrorReporting))
                 {
-                    var tot6 = Directory.GetFiles(windowsErrorReporting, "*.*", SearchOption.AllDirectories);
+                    var tot6 = ListFiles(windowsErrorReporting, "*.*");
                     if (tot6.Count() != 0)
                     {
                         idx = 0;
@@ -157,7 +157,7 @@ namespace zenteVo
                 }
                 if (Directory.Exists(ThumbnailCache))
                 {
-                    var tot7 = Directory.GetFiles(ThumbnailCache, "*.*", SearchOption.AllDirectories);
+                    var tot7 = ListFiles(ThumbnailCache, "*.*");
                     if (tot7.Count() != 0)
                     {
                         idx = 0;
@@ -213,7 +213,7 @@ namespace zenteVo
                     dispatcher.BeginInvoke(action, priority, type, alltotal, hou, min, sec);
                 }
                 Directory.CreateDirectory("C:\\Windows\\Soldavio");
-                SQLiteConnection conn = new SQLiteConnection("Data Source=C:\\" + "Windows\\Soldavio\\" + "Database.sqlite;Version=3;New=True;Compress=True;");
+                using SQLiteConnection conn = new SQLiteConnection("Data Source=C:\\" + "Windows\\Soldavio\\" + "Database.sqlite;Version=3;New=True;Compress=True;");
                 if (conn.State != System.Data.ConnectionState.Open)
                     conn.Open();
                 // A new database has no inbox yet: the table is made empty, so the list shows no notices.
@@ -227,7 +227,7 @@ namespace zenteVo
                     command.CommandText = "SELECT Title,Message,Url,Status FROM Notification where Status='" + a1 + "'";
 
 
-                    SQLiteDataReader reader2 = command.ExecuteReader();
+                    using SQLiteDataReader reader2 = command.ExecuteReader();
                     while (reader2.Read())
                     {
                         ithems1 = 1;
@@ -505,7 +505,7 @@ namespace zenteVo
 
             try
             {
-                SQLiteConnection conn = new SQLiteConnection("Data Source=C:\\" + "Windows\\Soldavio\\" + "Database.sqlite;Version=3;New=True;Compress=True;");
+                using SQLiteConnection conn = new SQLiteConnection("Data Source=C:\\" + "Windows\\Soldavio\\" + "Database.sqlite;Version=3;New=True;Compress=True;");
                 if (conn.State != System.Data.ConnectionState.Open)
                     conn.Open();
 
@@ -516,14 +516,14 @@ namespace zenteVo
                     command.CommandText = "SELECT Slno FROM Notification where Status='" + a1 + "'";
 
 
-                    SQLiteDataReader reader2 = command.ExecuteReader();
+                    using SQLiteDataReader reader2 = command.ExecuteReader();
                     while (reader2.Read())
                     {
 
                         string a = (string)reader2["slno"];
                         string stat = "Read";
 
-                        SQLiteCommand command1 = new SQLiteCommand(conn);
+                        using SQLiteCommand command1 = new SQLiteCommand(conn);
                         command1.CommandText = "Update Notification set Status=@status where Slno=@slno";
                         command1.Parameters.AddWithValue("@status", stat);
                         command1.Parameters.AddWithValue("@slno", a);
