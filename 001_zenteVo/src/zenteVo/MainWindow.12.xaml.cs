@@ -88,11 +88,10 @@ namespace zenteVo {
                     Chrome.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#454D73"));
                     ChromeCircleload.Visibility = Visibility.Visible;
                     Browsermaincircle.Value = 0;
-                    // A new worker is created for each run, so the handlers below are attached
-                    // exactly once. IsBusy on a brand-new worker is always false.
-                    MyWorker = new BackgroundWorker();
-
+                    // IsBusy is asked of the running worker; a fresh one is made for each run, so
+                    // the handlers below are attached exactly once.
                     if (!MyWorker.IsBusy) {
+                        MyWorker = new BackgroundWorker();
                         MyWorker.DoWork += new DoWorkEventHandler(MyWorker_DoWork);
                         MyWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MyWorker_RunWorkerCompleted);
                         MyWorker.WorkerSupportsCancellation = true;
@@ -127,10 +126,10 @@ namespace zenteVo {
                                      ColorConverter.ConvertFromString("#454D73"));
                     internetCircleload.Visibility = Visibility.Visible;
                     Browsermaincircle.Value = 0;
-                    InternetexplWorker = new BackgroundWorker();
                    
 
                     if (!InternetexplWorker.IsBusy) {
+                        InternetexplWorker = new BackgroundWorker();
                         InternetexplWorker.DoWork += new DoWorkEventHandler(InternetexplWorker_DoWork);
                         InternetexplWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(InternetexplWorker_RunWorkerCompleted);
                         InternetexplWorker.WorkerSupportsCancellation = true;
@@ -164,8 +163,8 @@ namespace zenteVo {
                                      ColorConverter.ConvertFromString("#454D73"));
                     FirefoxCircleload.Visibility = Visibility.Visible;
                     Browsermaincircle.Value = 0;
-                    MozillaWorker = new BackgroundWorker();
                     if (!MozillaWorker.IsBusy) {
+                        MozillaWorker = new BackgroundWorker();
                         MozillaWorker.DoWork += new DoWorkEventHandler(MozillaWorker_DoWork);
                         MozillaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MozillaWorker_RunWorkerCompleted);
                         MozillaWorker.WorkerSupportsCancellation = true;
@@ -198,8 +197,8 @@ namespace zenteVo {
                                      ColorConverter.ConvertFromString("#454D73"));
                     OperaCircleload.Visibility = Visibility.Visible;
                     Browsermaincircle.Value = 0;
-                    OperaWorker = new BackgroundWorker();
                     if (!OperaWorker.IsBusy) {
+                        OperaWorker = new BackgroundWorker();
                         OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
                         OperaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
                         OperaWorker.WorkerSupportsCancellation = true;
@@ -212,8 +211,8 @@ namespace zenteVo {
 
             }//Opera
             else {
-                lastscan = new BackgroundWorker();
                 if (!lastscan.IsBusy) {
+                    lastscan = new BackgroundWorker();
                     lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
                     lastscan.RunWorkerCompleted += new RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
                     lastscan.WorkerSupportsCancellation = true;
@@ -298,12 +297,12 @@ namespace zenteVo {
 
         /// <summary>
         /// Runs on the UI thread through the dispatcher. It is called once for each file the Chrome
-        /// worker posts. The worker passes i, and the count label shows i+1. Progress is in
-        /// percent, from 0 to 100.
+        /// worker posts. The worker passes i, the count of files found so far, and the count label
+        /// shows it. Progress is in percent, from 0 to 100.
         /// </summary>
         private void UpdateMyDelegateLabel(int i, string file, int pro) {
             string Fname2 = Path.GetFileName(file);
-            Chromefilecount.Content = i+1;
+            Chromefilecount.Content = i;
             Browsermaincircle.Value = pro;
             listBoxChorm.Items.Add(file);
             BrowsersearchFileName.Text = Fname2;
@@ -368,7 +367,6 @@ namespace zenteVo {
                     if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) {
 
                         Explorerresult.Visibility = Visibility.Visible;
-                        InternetexplWorker = new BackgroundWorker();
                         Explorerskip.Visibility = Visibility.Visible;
                         var txtScanning = this.Resources["txtScanning"] as string;
                         BrowsersearchFiletype.Text = txtScanning+" - Internet Explorer";
@@ -382,6 +380,7 @@ namespace zenteVo {
                         Browsermaincircle.Value = 0;
                     
                         if (!InternetexplWorker.IsBusy) {
+                            InternetexplWorker = new BackgroundWorker();
                             InternetexplWorker.DoWork += new DoWorkEventHandler(InternetexplWorker_DoWork);
                             InternetexplWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(InternetexplWorker_RunWorkerCompleted);
                             InternetexplWorker.WorkerSupportsCancellation = true;
@@ -392,7 +391,6 @@ namespace zenteVo {
                 }
                 else if (Firefox) {
                     if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5) {
-                        MozillaWorker = new BackgroundWorker();
                         Firefoxresult.Visibility = Visibility.Visible;
                         var txtScanning = this.Resources["txtScanning"] as string;
                         BrowsersearchFiletype.Text = txtScanning+" - Mozilla Firefox";
@@ -407,6 +405,7 @@ namespace zenteVo {
                         Browsermaincircle.Value = 0;
 
                         if (!MozillaWorker.IsBusy) {
+                            MozillaWorker = new BackgroundWorker();
                             MozillaWorker.DoWork += new DoWorkEventHandler(MozillaWorker_DoWork);
                             MozillaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MozillaWorker_RunWorkerCompleted);
                             MozillaWorker.WorkerSupportsCancellation = true;
@@ -418,7 +417,6 @@ namespace zenteVo {
                 else if (Opera) {
                     if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5) {
                         Operaresult.Visibility = Visibility.Visible;
-                        OperaWorker = new BackgroundWorker();
                         var txtScanning = this.Resources["txtScanning"] as string;
                         BrowsersearchFiletype.Text = txtScanning+" - Opera Stable";
                         Operaskip.Visibility = Visibility.Visible;
@@ -430,6 +428,7 @@ namespace zenteVo {
                         OperaCircleload.Visibility = Visibility.Visible;
                         Browsermaincircle.Value = 0;
                         if (!OperaWorker.IsBusy) {
+                            OperaWorker = new BackgroundWorker();
                             OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
                             OperaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
                             OperaWorker.WorkerSupportsCancellation = true;
@@ -438,8 +437,8 @@ namespace zenteVo {
                     }
                 }
                 else {
-                    lastscan = new BackgroundWorker();
                     if (!lastscan.IsBusy) {
+                        lastscan = new BackgroundWorker();
                         lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
                         lastscan.RunWorkerCompleted += new RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
                         lastscan.WorkerSupportsCancellation = true;
@@ -467,7 +466,6 @@ namespace zenteVo {
                 if (Internet) {
                     if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) {
 
-                        InternetexplWorker = new BackgroundWorker();
                         Explorerresult.Visibility = Visibility.Visible;
                         Explorerskip.Visibility = Visibility.Visible;
                         var txtScanning = this.Resources["txtScanning"] as string;
@@ -481,6 +479,7 @@ namespace zenteVo {
                         internetCircleload.Visibility = Visibility.Visible;
                         Browsermaincircle.Value = 0;
                         if (!InternetexplWorker.IsBusy) {
+                            InternetexplWorker = new BackgroundWorker();
                             InternetexplWorker.DoWork += new DoWorkEventHandler(InternetexplWorker_DoWork);
                             InternetexplWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(InternetexplWorker_RunWorkerCompleted);
                             InternetexplWorker.WorkerSupportsCancellation = true;
@@ -492,7 +491,6 @@ namespace zenteVo {
                 else if (Firefox) {
                     if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5) {
                         Firefoxresult.Visibility = Visibility.Visible;
-                        MozillaWorker = new BackgroundWorker();
                         var txtScanning = this.Resources["txtScanning"] as string;
                         BrowsersearchFiletype.Text = txtScanning+" -Mozilla Firefox";
                         Firefoxskip.Visibility = Visibility.Visible;
@@ -504,6 +502,7 @@ namespace zenteVo {
                         FirefoxCircleload.Visibility = Visibility.Visible;
                         Browsermaincircle.Value = 0;
                         if (!MozillaWorker.IsBusy) {
+                            MozillaWorker = new BackgroundWorker();
                             MozillaWorker.DoWork += new DoWorkEventHandler(MozillaWorker_DoWork);
                             MozillaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(MozillaWorker_RunWorkerCompleted);
                             MozillaWorker.WorkerSupportsCancellation = true;
@@ -514,7 +513,6 @@ namespace zenteVo {
                 else if (Opera) {
                     if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5) {
                         Operaresult.Visibility = Visibility.Visible;
-                        OperaWorker = new BackgroundWorker();
                         var txtScanning = this.Resources["txtScanning"] as string;
                         BrowsersearchFiletype.Text = txtScanning+" -Opera Stable";
                         Operaskip.Visibility = Visibility.Visible;
@@ -526,6 +524,7 @@ namespace zenteVo {
                         OperaCircleload.Visibility = Visibility.Visible;
                         Browsermaincircle.Value = 0;
                         if (!OperaWorker.IsBusy) {
+                            OperaWorker = new BackgroundWorker();
                             OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
                             OperaWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
                             OperaWorker.WorkerSupportsCancellation = true;
@@ -535,8 +534,8 @@ namespace zenteVo {
                     }
                 }
                 else {
-                    lastscan = new BackgroundWorker();
                     if (!lastscan.IsBusy) {
+                        lastscan = new BackgroundWorker();
                         lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
                         lastscan.RunWorkerCompleted += new RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
                         lastscan.WorkerSupportsCancellation = true;
@@ -562,7 +561,7 @@ namespace zenteVo {
             int flag = 0;
             // The cache walk runs only when goog is set and the Google path exists.
             if (Directory.Exists(GooglePath) && goog) {
-                    filesListforBrowserCache = Directory.GetFiles(GooglePath, "*.*", SearchOption.AllDirectories);
+                    filesListforBrowserCache = ListFiles(GooglePath, "*.*");
                     int totalfilecount = filesListforBrowserCache.Count();
                     // onecount is the number of files per percent step. It is 0 when there are
                     // fewer than 100 files; that case is handled by the per-file step further
@@ -626,9 +625,10 @@ namespace zenteVo {
             int progvalue1 = 0;
             if (Directory.Exists(GooglePathExtall)) {
                 // This block runs only when all three options are set. It posts history, bookmark
-                // and login files with a count that goes up from 1, and progress is shown as full.
+                // and login files with a count that goes on from the cache walk, and progress is
+                // shown as full.
                 if (goog1 && goog2 && goog4) {
-                    filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                    filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                     foreach (string f in filesListforBrowserCache) {
                         string fname = Path.GetFileNameWithoutExtension(f);
                         if (fname == "History" || fname == "History-journal" || fname == "History Provider Cache" || fname=="Bookmarks" || fname=="Login Data" || fname== "Login Data-journal") {
@@ -644,22 +644,21 @@ namespace zenteVo {
                             else {
                                 Dispatcher LPdispatcher = allsta.Dispatcher;
                                 UpdateMyDelegatedelegate pDelegate3 = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
-                                LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, extcount, new Object[] { f, progvalue1 });
+                                LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, filecountfile + extcount, new Object[] { f, progvalue1 });
                             }
                         }
                     }
                 }
                 // This pass and the ones below walk the same folder again for each single option.
-                // A file can therefore be posted more than once when several options are set.
-                if (goog1) {
-                    filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                // Each is passed over when the block above has already posted its files.
+                if (goog1 && !(goog2 && goog4)) {
+                    filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                     foreach (string f in filesListforBrowserCache) {
 
                         string fname = Path.GetFileNameWithoutExtension(f);
                         if (fname == "History" || fname == "History-journal" || fname == "History Provider Cache") {
-                            // The count passed is always 1 in these passes, so it does not add up
-                            // across files.
-                            int filecountfile2 = 1;
+                            // The count goes on from the passes above.
+                            int filecountfile2 = filecountfile + ++extcount;
                             progvalue1 = 100;
                             if (MyWorker.CancellationPending) {
                                 e.Cancel = true;
@@ -673,12 +672,12 @@ namespace zenteVo {
                         }
                     }
                 }
-                if (goog2) {
-                    filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                if (goog2 && !(goog1 && goog4)) {
+                    filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                     foreach (string f in filesListforBrowserCache) {
                         string fname = Path.GetFileNameWithoutExtension(f);
                         if (fname == "Bookmarks") {
-                            int filecountfile2 = 1;
+                            int filecountfile2 = filecountfile + ++extcount;
                             progvalue1 = 100;
                             if (MyWorker.CancellationPending) {
                                 e.Cancel = true;
@@ -692,12 +691,12 @@ namespace zenteVo {
                         }
                     }
                 }
-                if (goog4) {
-                    filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                if (goog4 && !(goog1 && goog2)) {
+                    filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                     foreach (string f in filesListforBrowserCache) {
                         string fname = Path.GetFileNameWithoutExtension(f);
                         if (fname == "Login Data" || fname == "Login Data-journal") {
-                            int filecountfile2 = 1;
+                            int filecountfile2 = filecountfile + ++extcount;
                             progvalue1 = 100;
                             if (MyWorker.CancellationPending) {
                                 e.Cancel = true;
@@ -715,9 +714,9 @@ namespace zenteVo {
             // With goog3 set, every file under GooglePathExt is posted, with no filter on the
             // name.
             if (Directory.Exists(GooglePathExt) && goog3) {
-                    filesListforBrowserCache = Directory.GetFiles(GooglePathExt, "*.*", SearchOption.AllDirectories);
+                    filesListforBrowserCache = ListFiles(GooglePathExt, "*.*");
                     foreach (string f in filesListforBrowserCache) {
-                        int filecountfile2 = 1;
+                        int filecountfile2 = filecountfile + ++extcount;
                         int progvalue2 = 100;
                         if (MyWorker.CancellationPending) {
                             e.Cancel = true;
@@ -748,7 +747,7 @@ namespace zenteVo {
             int fileCount = 0;
             if (Directory.Exists(InternetEx)) {
                 if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) {
-                    filesListforBrowserCache = Directory.GetFiles(InternetEx, "*.*", SearchOption.AllDirectories);
+                    filesListforBrowserCache = ListFiles(InternetEx, "*.*");
                     foreach (string f in filesListforBrowserCache) {
                         // Adds a 50 ms pause per file, so 1,000 files take at least 50 seconds.
                         System.Threading.Thread.Sleep(50);

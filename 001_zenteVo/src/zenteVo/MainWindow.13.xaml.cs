@@ -284,9 +284,9 @@ namespace zenteVo
                 // the chain continues with the next branch.
                 if (goog || goog1 || goog2 || goog3 || goog4)
                 {
-                    googleClean = new BackgroundWorker();
                     if (!googleClean.IsBusy)
                     {
+                        googleClean = new BackgroundWorker();
                         Chromeresult1.Visibility = Visibility.Visible;
                         // Recorded before the worker starts, so the stop button can find the right
                         // worker.
@@ -305,9 +305,9 @@ namespace zenteVo
             {
                 if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5)
                 {
-                    InternetexplWorkerClean = new BackgroundWorker();
                     if (!InternetexplWorkerClean.IsBusy)
                     {
+                        InternetexplWorkerClean = new BackgroundWorker();
                         BrowseCleenstop = 2;
                         Explorerresult1.Visibility = Visibility.Visible;
                         internettotfile.Visibility = Visibility.Hidden;
@@ -323,9 +323,9 @@ namespace zenteVo
             {
                 if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
                 {
-                    MozillaWorkerClean = new BackgroundWorker();
                     if (!MozillaWorkerClean.IsBusy)
                     {
+                        MozillaWorkerClean = new BackgroundWorker();
                         BrowseCleenstop = 3;
                         Firefoxresult1.Visibility = Visibility.Visible;
                         Firefoxtotfile.Visibility = Visibility.Hidden;
@@ -341,9 +341,9 @@ namespace zenteVo
             {
                 if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
                 {
-                    OperaWorkerClean = new BackgroundWorker();
                     if (!OperaWorkerClean.IsBusy)
                     {
+                        OperaWorkerClean = new BackgroundWorker();
                         BrowseCleenstop = 4;
                         Operaresult1.Visibility = Visibility.Visible;
                         Operatotfile.Visibility = Visibility.Hidden;
@@ -357,9 +357,9 @@ namespace zenteVo
             }
             else
             {
-                browser1 = new BackgroundWorker();
                 if (!browser1.IsBusy)
                 {
+                    browser1 = new BackgroundWorker();
                     browser1.DoWork += browser1_DoWork;
                     browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
                     browser1.WorkerSupportsCancellation = true;
@@ -439,9 +439,9 @@ namespace zenteVo
                 {
                     if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5)
                     {
-                        InternetexplWorkerClean = new BackgroundWorker();
                         if (!InternetexplWorkerClean.IsBusy)
                         {
+                            InternetexplWorkerClean = new BackgroundWorker();
                             BrowseCleenstop = 2;
                             Explorerresult1.Visibility = Visibility.Visible;
                             internettotfile.Visibility = Visibility.Hidden;
@@ -457,9 +457,9 @@ namespace zenteVo
                 {
                     if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
                     {
-                        MozillaWorkerClean = new BackgroundWorker();
                         if (!MozillaWorkerClean.IsBusy)
                         {
+                            MozillaWorkerClean = new BackgroundWorker();
                             BrowseCleenstop = 3;
                             Firefoxresult1.Visibility = Visibility.Visible;
                             Firefoxtotfile.Visibility = Visibility.Hidden;
@@ -475,9 +475,9 @@ namespace zenteVo
                 {
                     if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
                     {
-                        OperaWorkerClean = new BackgroundWorker();
                         if (!OperaWorkerClean.IsBusy)
                         {
+                            OperaWorkerClean = new BackgroundWorker();
                             BrowseCleenstop = 4;
                             Operaresult1.Visibility = Visibility.Visible;
                             Operatotfile.Visibility = Visibility.Hidden;
@@ -492,9 +492,9 @@ namespace zenteVo
                 }
                 else
                 {
-                    browser1 = new BackgroundWorker();
                     if (!browser1.IsBusy)
                     {
+                        browser1 = new BackgroundWorker();
                         browser1.DoWork += browser1_DoWork;
                         browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
                         browser1.WorkerSupportsCancellation = true;
@@ -526,9 +526,8 @@ namespace zenteVo
                 {
                     if (goog)
                     {
-                        // Directory.GetFiles with AllDirectories throws if any subfolder cannot be
-                        // read, and this is not caught here.
-                        filesListforBrowserCache = Directory.GetFiles(GooglePath, "*.*", SearchOption.AllDirectories);
+                        // ListFiles passes over subfolders that cannot be read.
+                        filesListforBrowserCache = ListFiles(GooglePath, "*.*");
 
                         int total = filesListforBrowserCache.Count();
                         // normal is the file count per one percent of progress. With total = 250
@@ -607,7 +606,7 @@ namespace zenteVo
                     // file already gone, so it is not counted twice.
                     if (goog1 && goog2 && goog4)
                     {
-                        filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                        filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
                             string filename = Path.GetFileNameWithoutExtension(file);
@@ -633,7 +632,7 @@ namespace zenteVo
                     if (goog1)
                     {
 
-                        filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                        filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
 
@@ -654,7 +653,7 @@ namespace zenteVo
                     }
                     if (goog2)
                     {
-                        filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                        filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
 
@@ -676,7 +675,7 @@ namespace zenteVo
                     {
 
 
-                        filesListforBrowserCache = Directory.GetFiles(GooglePathExtall, "*.*", SearchOption.AllDirectories);
+                        filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
                             string filename = Path.GetFileNameWithoutExtension(file);
@@ -703,7 +702,7 @@ namespace zenteVo
                     if (goog3)
                     {
                         // Every file under the extension folder is deleted, with no name filter.
-                        filesListforBrowserCache = Directory.GetFiles(GooglePathExt, "*.*", SearchOption.AllDirectories);
+                        filesListforBrowserCache = ListFiles(GooglePathExt, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
 
@@ -802,9 +801,9 @@ namespace zenteVo
                 {
                     if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
                     {
-                        MozillaWorkerClean = new BackgroundWorker();
                         if (!MozillaWorkerClean.IsBusy)
                         {
+                            MozillaWorkerClean = new BackgroundWorker();
                             BrowseCleenstop = 3;
                             Firefoxresult1.Visibility = Visibility.Visible;
                             Firefoxtotfile.Visibility = Visibility.Hidden;
@@ -820,9 +819,9 @@ namespace zenteVo
                 {
                     if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
                     {
-                        OperaWorkerClean = new BackgroundWorker();
                         if (!OperaWorkerClean.IsBusy)
                         {
+                            OperaWorkerClean = new BackgroundWorker();
                             BrowseCleenstop = 4;
                             Operaresult1.Visibility = Visibility.Visible;
                             Operatotfile.Visibility = Visibility.Hidden;
@@ -836,9 +835,9 @@ namespace zenteVo
                 }
                 else
                 {
-                    browser1 = new BackgroundWorker();
                     if (!browser1.IsBusy)
                     {
+                        browser1 = new BackgroundWorker();
                         browser1.DoWork += browser1_DoWork;
                         browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
                         browser1.WorkerSupportsCancellation = true;
@@ -862,7 +861,7 @@ namespace zenteVo
                 {
                     if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5)
                     {
-                        filesListforBrowserCache = Directory.GetFiles(InternetEx, "*.*", SearchOption.AllDirectories);
+                        filesListforBrowserCache = ListFiles(InternetEx, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
                             // The 50 ms delay per file is slower pacing than Chrome's 10 ms.

@@ -69,11 +69,11 @@ namespace zenteVo
                   {
                     if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
                     {
-                        // A new worker is created each run, so IsBusy is false here and the
-                        // handlers are attached exactly once to this instance.
-                        OperaWorkerClean = new BackgroundWorker();
+                        // IsBusy is asked of the running worker; a fresh one is made for each run,
+                        // so the handlers are attached exactly once to it.
                         if (!OperaWorkerClean.IsBusy)
                         {
+                        OperaWorkerClean = new BackgroundWorker();
                         Operaresult1.Visibility = Visibility.Visible;
                         // BrowseCleenstop is set to 4 before the Opera pass starts.
                         BrowseCleenstop = 4;
@@ -89,9 +89,9 @@ namespace zenteVo
                  else
                  {
                     // With Opera disabled, the chain goes straight to the final summary step.
-                    browser1 = new BackgroundWorker();
                     if (!browser1.IsBusy)
                     {
+                    browser1 = new BackgroundWorker();
                     browser1.DoWork += browser1_DoWork;
                     browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
                     browser1.WorkerSupportsCancellation = true;
@@ -117,7 +117,7 @@ namespace zenteVo
                 // folder below is scanned when any of Firefox2 to Firefox5 is selected.
                 if (Directory.Exists(Mozillacache) && Firefox1)
                 {
-                    filesListforBrowserCache = Directory.GetFiles(Mozillacache, "*.*", SearchOption.AllDirectories);
+                    filesListforBrowserCache = ListFiles(Mozillacache, "*.*");
                     foreach (string file in filesListforBrowserCache)
                     {
                         // The pause lets each file name and progress step show on screen before
@@ -162,7 +162,7 @@ namespace zenteVo
                 {
                     if (Firefox2 || Firefox3 || Firefox4 || Firefox5)
                     {
-                        filesListforBrowserCache = Directory.GetFiles(Mozillaall, "*.*", SearchOption.AllDirectories);
+                        filesListforBrowserCache = ListFiles(Mozillaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
                             Thread.Sleep(10);
@@ -255,9 +255,9 @@ namespace zenteVo
                     string itemsfix = Resources["txtitemsfix"] as string;
                     Operaresult1.FixText = Operatotclen.Text + " " + itemsfix;
                 }
-                browser1 = new BackgroundWorker();
                 if (!browser1.IsBusy)
                 {
+                    browser1 = new BackgroundWorker();
                     browser1.DoWork += browser1_DoWork;
                     browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
                     browser1.WorkerSupportsCancellation = true;
@@ -284,7 +284,7 @@ namespace zenteVo
             {
                 if (Directory.Exists(Operacache) && Opera1)
                 {
-                    filesListforBrowserCache = Directory.GetFiles(Operacache, "*.*", SearchOption.AllDirectories);
+                    filesListforBrowserCache = ListFiles(Operacache, "*.*");
                     foreach (string file in filesListforBrowserCache)
                     {
                         Thread.Sleep(50);//slow step
@@ -318,7 +318,7 @@ namespace zenteVo
                 {
                     if (Opera2)
                     {
-                        filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", SearchOption.AllDirectories);
+                        filesListforBrowserCache = ListFiles(Operaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
                             string textfile = Path.GetFileNameWithoutExtension(file);
@@ -359,7 +359,7 @@ namespace zenteVo
                     }
                     if (Opera3)
                     {
-                        filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", SearchOption.AllDirectories);
+                        filesListforBrowserCache = ListFiles(Operaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
                             string textfile = Path.GetFileNameWithoutExtension(file);
@@ -392,7 +392,7 @@ namespace zenteVo
                     
                     if (Opera4)
                     {
-                        filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", SearchOption.AllDirectories);
+                        filesListforBrowserCache = ListFiles(Operaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
                             string textfile = Path.GetFileNameWithoutExtension(file);
@@ -425,7 +425,7 @@ namespace zenteVo
                     
                     if (Opera5)
                     {
-                        filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", SearchOption.AllDirectories);
+                        filesListforBrowserCache = ListFiles(Operaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
                             string textfile = Path.GetFileNameWithoutExtension(file);

@@ -70,9 +70,8 @@ namespace zenteVo
 					if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
 					{
 						this.Firefoxresult.Visibility = Visibility.Visible;
-						// A new worker is made for each run, so the handlers below are attached
-						// exactly once. IsBusy on it is always false.
-						this.MozillaWorker = new BackgroundWorker();
+						// A fresh worker is made for each run once the running one is idle, so the
+						// handlers below are attached exactly once.
 						var converterScanning = this.Resources["txtScanning"] as string;
 						BrowsersearchFiletype.Text = converterScanning+" - Mozilla Firefox";
 						this.Firefoxskip.Visibility = Visibility.Visible;
@@ -89,6 +88,7 @@ namespace zenteVo
 						// Start the asynchronous operation.
 						if (!this.MozillaWorker.IsBusy)
 						{
+							this.MozillaWorker = new BackgroundWorker();
 							this.MozillaWorker.DoWork += new DoWorkEventHandler(MozillaWorker_DoWork);
 							this.MozillaWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(MozillaWorker_RunWorkerCompleted);
 							this.MozillaWorker.WorkerSupportsCancellation = true;
@@ -104,7 +104,6 @@ namespace zenteVo
 					if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
 					{
 						this.Operaresult.Visibility = Visibility.Visible;
-						this.OperaWorker = new BackgroundWorker();
 
 						var converterScanning = this.Resources["txtScanning"] as string;
 						BrowsersearchFiletype.Text = converterScanning+" - Opera Stable";
@@ -118,6 +117,7 @@ namespace zenteVo
 						// Start the asynchronous operation.
 						if (!this.OperaWorker.IsBusy)
 						{
+							this.OperaWorker = new BackgroundWorker();
 							this.OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
 							this.OperaWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
 							this.OperaWorker.WorkerSupportsCancellation = true;
@@ -130,9 +130,9 @@ namespace zenteVo
 				}
 				else 
 				{
-					lastscan = new BackgroundWorker();
 					if (!this.lastscan.IsBusy)
 					{
+						lastscan = new BackgroundWorker();
 						this.lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
 						this.lastscan.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
 						this.lastscan.WorkerSupportsCancellation = true;
@@ -164,7 +164,6 @@ namespace zenteVo
 						{
 
 							this.Firefoxresult.Visibility = Visibility.Visible;
-							this.MozillaWorker = new BackgroundWorker();
 							var converterScanning = this.Resources["txtScanning"] as string;
 							BrowsersearchFiletype.Text = converterScanning+" - Mozilla Firefox";
 							this.Firefoxskip.Visibility = Visibility.Visible;
@@ -177,6 +176,7 @@ namespace zenteVo
 							// Start the asynchronous operation.
 							if (!this.MozillaWorker.IsBusy)
 							{
+								this.MozillaWorker = new BackgroundWorker();
 								this.MozillaWorker.DoWork += new DoWorkEventHandler(MozillaWorker_DoWork);
 								this.MozillaWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(MozillaWorker_RunWorkerCompleted);
 								this.MozillaWorker.WorkerSupportsCancellation = true;
@@ -192,7 +192,6 @@ namespace zenteVo
 						if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
 						{
 							this.Operaresult.Visibility = Visibility.Visible;
-							this.OperaWorker = new BackgroundWorker();
 							var converterScanning = this.Resources["txtScanning"] as string;
 							BrowsersearchFiletype.Text = converterScanning+" - Opera Stable";
 							this.Operaskip.Visibility = Visibility.Visible;
@@ -205,6 +204,7 @@ namespace zenteVo
 							// Start the asynchronous operation.
 							if (!this.OperaWorker.IsBusy)
 							{
+								this.OperaWorker = new BackgroundWorker();
 								this.OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
 								this.OperaWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
 								this.OperaWorker.WorkerSupportsCancellation = true;
@@ -217,9 +217,9 @@ namespace zenteVo
 					}
 					else
 					{
-						lastscan = new BackgroundWorker();
 						if (!this.lastscan.IsBusy)
 						{
+							lastscan = new BackgroundWorker();
 							this.lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
 							this.lastscan.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
 							this.lastscan.WorkerSupportsCancellation = true;
@@ -231,15 +231,15 @@ namespace zenteVo
 
 		}
 		/// <summary>
-		/// Called through the Dispatcher with the worker's file index, so the UI counter shows
-		/// index + 1.
+		/// Called through the Dispatcher with the count of files the worker has found so far, which
+		/// the UI counter shows.
 		/// </summary>
 		delegate void UpdateMyDelegatedelegate1(int i, string file, int pro1, int tot);
 		private void UpdateMyDelegateLabel1(int i, string file, int pro1, int tot)
 		{
 			string filename = Path.GetFileName(file);
 			string fullname = file.ToString();
-			internetfilecount.Content = i + 1;
+			internetfilecount.Content = i;
 			this.Browsermaincircle.Value = pro1;
 			BrowsersearchFileName.Text = filename;
 			double fileSize = 0;
@@ -296,7 +296,6 @@ namespace zenteVo
 					if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
 					{
 						this.Operaresult.Visibility = Visibility.Visible;
-						this.OperaWorker = new BackgroundWorker();
 
 						var converterScanning = this.Resources["txtScanning"] as string;
 						BrowsersearchFiletype.Text = converterScanning + " - Opera Stable"; ;
@@ -310,6 +309,7 @@ namespace zenteVo
 						// Start the asynchronous operation.
 						if (!this.OperaWorker.IsBusy)
 						{
+							this.OperaWorker = new BackgroundWorker();
 							this.OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
 							this.OperaWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
 							this.OperaWorker.WorkerSupportsCancellation = true;
@@ -322,9 +322,9 @@ namespace zenteVo
 				}
 				else 
 				{
-					lastscan = new BackgroundWorker();
 					if (!this.lastscan.IsBusy)
 					{
+						lastscan = new BackgroundWorker();
 						this.lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
 						this.lastscan.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
 						this.lastscan.WorkerSupportsCancellation = true;
@@ -355,7 +355,6 @@ namespace zenteVo
 						if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
 						{
 							this.Operaresult.Visibility = Visibility.Visible;
-							this.OperaWorker = new BackgroundWorker();
 
 							var converterScanning = this.Resources["txtScanning"] as string;
 							BrowsersearchFiletype.Text = converterScanning+" - Opera Stable"; ;
@@ -369,6 +368,7 @@ namespace zenteVo
 							// Start the asynchronous operation.
 							if (!this.OperaWorker.IsBusy)
 							{
+								this.OperaWorker = new BackgroundWorker();
 								this.OperaWorker.DoWork += new DoWorkEventHandler(OperaWorker_DoWork);
 								this.OperaWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(OperaWorker_RunWorkerCompleted);
 								this.OperaWorker.WorkerSupportsCancellation = true;
@@ -381,9 +381,9 @@ namespace zenteVo
 					}
 					else
 					{
-						lastscan = new BackgroundWorker();
 						if (!this.lastscan.IsBusy)
 						{
+							lastscan = new BackgroundWorker();
 							this.lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
 							this.lastscan.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
 							this.lastscan.WorkerSupportsCancellation = true;
@@ -407,7 +407,7 @@ namespace zenteVo
 			if (Directory.Exists(Mozillacache) && Firefox1)
 			{
 				//** Browsercache
-				filesListforBrowserCache = Directory.GetFiles(Mozillacache, "*.*", System.IO.SearchOption.AllDirectories);
+				filesListforBrowserCache = ListFiles(Mozillacache, "*.*");
 				foreach (string file in filesListforBrowserCache)
 				{
 					// The pause slows the loop so each file can be seen on screen. It also sets
@@ -452,7 +452,7 @@ namespace zenteVo
 				if (Firefox2 || Firefox3 || Firefox4 || Firefox5)
 				{
 					// filesListforBrowserCache is reused, so the cache list is replaced here.
-					filesListforBrowserCache = Directory.GetFiles(Mozillaall, "*.*", System.IO.SearchOption.AllDirectories);
+					filesListforBrowserCache = ListFiles(Mozillaall, "*.*");
 					foreach (string file in filesListforBrowserCache)
 					{
 						System.Threading.Thread.Sleep(10);
@@ -479,7 +479,7 @@ namespace zenteVo
 						}
 						UpdateMyDelegatedelegate3 updateLabel = new UpdateMyDelegatedelegate3(UpdateMyDelegateLabel3);
 						// call Dispatcher to invoke delegate in worker thread
-						allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, i, file, pro);
+						allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++n, file, pro);
 					}
 				}
 			}
@@ -489,8 +489,8 @@ namespace zenteVo
 		{
 			string filename = Path.GetFileName(file);
 			string fullname = file.ToString();
-			// The worker sends a zero-based index, so the count shown is index + 1.
-			Firefoxfilecount.Content = i + 1;
+			// The worker sends the count of files found so far.
+			Firefoxfilecount.Content = i;
 			this.Browsermaincircle.Value = pro3;
 			this.listBoxfirefox.Items.Add(fullname);
 			BrowsersearchFileName.Text = filename;
@@ -517,7 +517,7 @@ namespace zenteVo
 			if (Directory.Exists(Operacache) && Opera1)
 			{
 				//** Browsercache
-				filesListforBrowserCache = Directory.GetFiles(Operacache, "*.*", System.IO.SearchOption.AllDirectories);
+				filesListforBrowserCache = ListFiles(Operacache, "*.*");
 				foreach (string file in filesListforBrowserCache)
 				{
 					// The Opera cache loop waits 50 ms per file, longer than the other loops.
@@ -557,7 +557,7 @@ namespace zenteVo
 				if (Opera2)
 				{
 					//** History
-					filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", System.IO.SearchOption.AllDirectories);
+					filesListforBrowserCache = ListFiles(Operaall, "*.*");
 					foreach (string file in filesListforBrowserCache)
 					{
 						var fileName = Path.GetFileNameWithoutExtension(file);
@@ -596,14 +596,14 @@ namespace zenteVo
 							}
 							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
 							// call Dispatcher to invoke delegate in worker thread
-							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, i, file, pro);
+							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++n, file, pro);
 						}
 					}
 				}
 				if (Opera3)
 				{
 					//** Bookmarks
-					filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", System.IO.SearchOption.AllDirectories);
+					filesListforBrowserCache = ListFiles(Operaall, "*.*");
 					foreach (string file in filesListforBrowserCache)
 					{
 						var fileName = Path.GetFileNameWithoutExtension(file);
@@ -633,14 +633,14 @@ namespace zenteVo
 							}
 							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
 							// call Dispatcher to invoke delegate in worker thread
-							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, i, file, pro);
+							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++n, file, pro);
 						}
 					}
 				}
 				if (Opera4)
 				{
 					//** Cookies
-					filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", System.IO.SearchOption.AllDirectories);
+					filesListforBrowserCache = ListFiles(Operaall, "*.*");
 					foreach (string file in filesListforBrowserCache)
 					{
 						var fileName = Path.GetFileNameWithoutExtension(file);
@@ -670,14 +670,14 @@ namespace zenteVo
 							}
 							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
 							// call Dispatcher to invoke delegate in worker thread
-							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, i, file, pro);
+							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++n, file, pro);
 						}
 					}
 				}
 				if (Opera5)
 				{
 					//** Passwords
-					filesListforBrowserCache = Directory.GetFiles(Operaall, "*.*", System.IO.SearchOption.AllDirectories);
+					filesListforBrowserCache = ListFiles(Operaall, "*.*");
 					foreach (string file in filesListforBrowserCache)
 					{
 						var fileName = Path.GetFileNameWithoutExtension(file);
@@ -707,7 +707,7 @@ namespace zenteVo
 							}
 							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
 							// call Dispatcher to invoke delegate in worker thread
-							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, i, file, pro);
+							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++n, file, pro);
 						}
 					}
 				}
@@ -750,9 +750,9 @@ namespace zenteVo
 				}
 				// Every path here that is not a full stop ends by starting the final scan on a new
 				// worker.
-				lastscan = new BackgroundWorker();
 				if (!this.lastscan.IsBusy)
 				{
+					lastscan = new BackgroundWorker();
 					this.lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
 					this.lastscan.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
 					this.lastscan.WorkerSupportsCancellation = true;
@@ -774,9 +774,9 @@ namespace zenteVo
 					this.OperaSkip.Visibility = Visibility.Visible;
 					this.OperaCircleload.Visibility = Visibility.Collapsed;
 					Operafilecount.Content = "0";
-					lastscan = new BackgroundWorker();
 					if (!this.lastscan.IsBusy)
 					{
+						lastscan = new BackgroundWorker();
 						this.lastscan.DoWork += new DoWorkEventHandler(lastscan_DoWork);
 						this.lastscan.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(lastscan_RunWorkerCompleted);
 						this.lastscan.WorkerSupportsCancellation = true;
@@ -791,9 +791,8 @@ namespace zenteVo
 		{
 			string filename = Path.GetFileName(file);
 			string fullname = file.ToString();
-			// The count shown is the index sent by the worker + 1. Later Opera loops send i, which
-			// can restart at 0.
-			Operafilecount.Content = i + 1;
+			// The count shown is the count of files found so far, sent by the worker.
+			Operafilecount.Content = i;
 			this.listBoxopera.Items.Add(fullname);
 			this.Browsermaincircle.Value = pro2;
 			BrowsersearchFileName.Text = filename;
