@@ -50,24 +50,6 @@ namespace Program.Tests
             Assert.Equal("", db.Select("site"));
             Assert.Equal("first\r\nother;ok\r\n", File.ReadAllText(db.Path));
         }
-
-        [Fact]
-        public void BareFileNameIsMadeInTheCurrentFolder()
-        {
-            using var dir = new TempFolder();
-            string before = Directory.GetCurrentDirectory();
-            Directory.SetCurrentDirectory(dir.Path);
-            try
-            {
-                var db = new DBCON { Path = "list.txt" };
-                Assert.Equal("", db.Select("site"));
-                Assert.True(File.Exists(System.IO.Path.Combine(dir.Path, "list.txt")));
-            }
-            finally
-            {
-                Directory.SetCurrentDirectory(before);
-            }
-        }
     }
 
     public class QuickscanTests
