@@ -248,11 +248,7 @@ namespace zenteVo
                     {
                         // No log files were found, so the finish panel is shown instead of the
                         // result list.
-                        status.Text = scannDone;
-                        cleenresultall.Visibility = Visibility.Collapsed;
-                        Finishpanel.Visibility = Visibility.Visible;
-                        notfix.Visibility = Visibility.Visible;
-                        totitem1.Text = "";
+                        nothingfound(Visibility.Collapsed);
                     }
                     else
                     {
@@ -287,11 +283,7 @@ namespace zenteVo
                 // Log-only scan: show the finish panel and start no other category.
                 if (subscan == 1)
                 {
-                    status.Text = Resources["btnscannSummary"] as string ?? string.Empty;
-                    cleenresultall.Visibility = Visibility.Collapsed;
-                    Finishpanel.Visibility = Visibility.Visible;
-                    notfix.Visibility = Visibility.Visible;
-                    totitem1.Text = "";
+                    nothingfound(Visibility.Collapsed);
                     return;
                 }
 

@@ -775,6 +775,19 @@ namespace zenteVo
         }
 
         /// <summary>
+        /// Ends a single-category scan that leaves nothing to fix: the finish panel in place of
+        /// the results, which each handler hides or collapses as it always has.
+        /// </summary>
+        private void nothingfound(Visibility results)
+        {
+            status.Text = Resources["btnscannSummary"] as string;
+            cleenresultall.Visibility = results;
+            Finishpanel.Visibility = Visibility.Visible;
+            notfix.Visibility = Visibility.Visible;
+            totitem1.Text = "";
+        }
+
+        /// <summary>
         /// The summed size in bytes of the files; a file removed since it was listed counts 0.
         /// </summary>
         private static long FilesSize(IEnumerable<string> files)

@@ -362,12 +362,7 @@ namespace zenteVo
                     if (tempfilecount.Content == "0")
                     {
                         //无缓存
-                        string btnscannSummary = Resources["btnscannSummary"] as string;
-                        status.Text = btnscannSummary;
-                        cleenresultall.Visibility = Visibility.Collapsed;
-                        Finishpanel.Visibility = Visibility.Visible;
-                        notfix.Visibility = Visibility.Visible;
-                        totitem1.Text = "";
+                        nothingfound(Visibility.Collapsed);
                     }
                     else
                     {
@@ -401,12 +396,7 @@ namespace zenteVo
                     tempfilecount.Content = "0";
                     if (subscan == 1)
                     {
-                        string btnscannSummary = Resources["btnscannSummary"] as string;
-                        status.Text = btnscannSummary;
-                        cleenresultall.Visibility = Visibility.Collapsed;
-                        Finishpanel.Visibility = Visibility.Visible;
-                        notfix.Visibility = Visibility.Visible;
-                        totitem1.Text = "";
+                        nothingfound(Visibility.Collapsed);
                         return;
                     }
                     //下一个扫描

@@ -244,12 +244,7 @@ namespace zenteVo
                     // finish panel for "0", or the summary panel with the item count otherwise.
                     if (Prefetchfilecount.Content == "0")
                     {
-                        var btnscannSummary = this.Resources["btnscannSummary"] as string;
-                        status.Text = btnscannSummary;
-                        cleenresultall.Visibility = Visibility.Collapsed;
-                        Finishpanel.Visibility = Visibility.Visible;
-                        notfix.Visibility = Visibility.Visible;
-                        totitem1.Text = "";
+                        nothingfound(Visibility.Collapsed);
                     }
                     else
                     {
@@ -283,12 +278,7 @@ namespace zenteVo
                     Prefetchfilecount.Content = "0";
                     if (subscan == 1)
                     {
-                        var btnscannSummary = this.Resources["btnscannSummary"] as string;
-                        status.Text = btnscannSummary;
-                        cleenresultall.Visibility = Visibility.Collapsed;
-                        Finishpanel.Visibility = Visibility.Visible;
-                        notfix.Visibility = Visibility.Visible;
-                        totitem1.Text = "";
+                        nothingfound(Visibility.Collapsed);
                         return;
                     }
 

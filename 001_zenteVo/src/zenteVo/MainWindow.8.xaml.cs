@@ -215,12 +215,7 @@ namespace zenteVo
                     // count.
                     if (Recentfilecount.Content == "0")
                     {
-                        var statuss = Resources["btnscannSummary"] as string;
-                        status.Text = statuss;
-                        cleenresultall.Visibility = System.Windows.Visibility.Hidden;
-                        Finishpanel.Visibility = System.Windows.Visibility.Visible;
-                        notfix.Visibility = System.Windows.Visibility.Visible;
-                        totitem1.Text = "";
+                        nothingfound(Visibility.Hidden);
                     }
                     else
                     {
@@ -249,12 +244,7 @@ namespace zenteVo
                 Recentfilecount.Content = "0";
                 if (subscan == 1)
                 {
-                    var statuss = Resources["btnscannSummary"] as string;
-                    status.Text = statuss;
-                    cleenresultall.Visibility = System.Windows.Visibility.Hidden;
-                    Finishpanel.Visibility = System.Windows.Visibility.Visible;
-                    notfix.Visibility = System.Windows.Visibility.Visible;
-                    totitem1.Text = "";
+                    nothingfound(Visibility.Hidden);
                     return;
                 }
                 string ErrorReportingSystem = RegistryManager.GetString("FileError");
@@ -603,12 +593,7 @@ namespace zenteVo
                     // this method.
                     if (this.Errorfilecount.Content == "0")
                     {
-                        var statuss = Resources["btnscannSummary"] as string;
-                        status.Text = statuss;
-                        cleenresultall.Visibility = System.Windows.Visibility.Hidden;
-                        Finishpanel.Visibility = System.Windows.Visibility.Visible;
-                        notfix.Visibility = System.Windows.Visibility.Visible;
-                        totitem1.Text = "";
+                        nothingfound(Visibility.Hidden);
                     }
                     else
                     {
@@ -636,12 +621,7 @@ namespace zenteVo
                 Errorfilecount.Content = "0";
                 if (subscan == 1)
                 {
-                    var statuss = Resources["btnscannSummary"] as string;
-                    status.Text = statuss;
-                    cleenresultall.Visibility = System.Windows.Visibility.Hidden;
-                    Finishpanel.Visibility = System.Windows.Visibility.Visible;
-                    notfix.Visibility = System.Windows.Visibility.Visible;
-                    totitem1.Text = "";
+                    nothingfound(Visibility.Hidden);
                     return;
                 }
                 string Thumbnail = RegistryManager.GetString("FileThumb");

@@ -333,12 +333,7 @@ namespace zenteVo
                 {
                     if (Thumbnailfilecount.Content == "0")
                     {
-                        string t2_1 = Resources["btnscannSummary"] as string;
-                        status.Text = t2_1;
-                        cleenresultall.Visibility = Visibility.Collapsed;
-                        Finishpanel.Visibility = Visibility.Visible;
-                        notfix.Visibility = Visibility.Visible;
-                        totitem1.Text = "";
+                        nothingfound(Visibility.Collapsed);
                     }
                     else
                     {
@@ -369,12 +364,7 @@ namespace zenteVo
                     Thumbnailfilecount.Content = "0";
                     if (subscan == 1)
                     {
-                        string t2_1 = Resources["btnscannSummary"] as string;
-                        status.Text = t2_1;
-                        cleenresultall.Visibility = Visibility.Collapsed;
-                        Finishpanel.Visibility = Visibility.Visible;
-                        notfix.Visibility = Visibility.Visible;
-                        totitem1.Text = "";
+                        nothingfound(Visibility.Collapsed);
                         return;
                     }
                     Completework = new BackgroundWorker();

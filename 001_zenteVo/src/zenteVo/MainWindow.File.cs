@@ -297,12 +297,7 @@ namespace zenteVo
                     // no files were counted.
                     if (Cachefilecount.Content == "0")
                     {
-                        string ngill = Resources["btnscannSummary"] as string;
-                        status.Text = ngill;
-                        cleenresultall.Visibility = Visibility.Collapsed;
-                        Finishpanel.Visibility = Visibility.Visible;
-                        notfix.Visibility = Visibility.Visible;
-                        totitem1.Text = "";
+                        nothingfound(Visibility.Collapsed);
                     }
                     else
                     {
@@ -333,11 +328,7 @@ namespace zenteVo
                     // Cache-only scan: show the "nothing to fix" panel and start no other step.
                     if (subscan == 1)
                     {
-                        status.Text = Resources["btnscannSummary"] as string;
-                        cleenresultall.Visibility = Visibility.Collapsed;
-                        Finishpanel.Visibility = Visibility.Visible;
-                        notfix.Visibility = Visibility.Visible;
-                        totitem1.Text = "";
+                        nothingfound(Visibility.Collapsed);
                         return;
                     }
                     string filesearch = cleaner.Helpers.RegistryManager.GetString("FileSearch", null);

@@ -281,12 +281,7 @@ namespace zenteVo
                     // the item summary.
                     if (Searchfilecount.Content == "0")
                     {
-                        string param10 = (string)Resources["btnscannSummary"];
-                        status.Text = param10;
-                        cleenresultall.Visibility = Visibility.Collapsed;
-                        Finishpanel.Visibility = Visibility.Visible;
-                        notfix.Visibility = Visibility.Visible;
-                        totitem1.Text = "";
+                        nothingfound(Visibility.Collapsed);
                     }
                     else
                     {
@@ -321,11 +316,7 @@ namespace zenteVo
                     // Search-only scan: show the "nothing found" panel and start no other category.
                     if (subscan == 1)
                     {
-                        status.Text = (string)Resources["btnscannSummary"];
-                        cleenresultall.Visibility = Visibility.Collapsed;
-                        Finishpanel.Visibility = Visibility.Visible;
-                        notfix.Visibility = Visibility.Visible;
-                        totitem1.Text = "";
+                        nothingfound(Visibility.Collapsed);
                         return;
                     }
                     // Same lookup and order as the completed path, so skipping a category has the
