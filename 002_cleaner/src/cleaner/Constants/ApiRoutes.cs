@@ -31,7 +31,7 @@ namespace cleaner.Constants
         public const int UpdateCheckInterval = 30;
 
         //Notification check interval (in minutes)
-        public const int notificationCheckInterval = 5;
+        public const int NotificationCheckInterval = 5;
 
         //Current software version for update checks
         public const string CurrentSoftwareVersion = "1.4.0";
@@ -45,12 +45,12 @@ namespace cleaner.Constants
         public const string GetSettingsPath = "/api/get-settings";
 
         public const string GetVersionUpdates = "/api/get-system-update";
-        public const string GetGetPush = "/api/get-push-notification";
-        public const string GetReadPush = "/api/read-push-notification";
+        public const string GetPush = "/api/get-push-notification";
+        public const string ReadPush = "/api/read-push-notification";
 
         public const string GetVersionUpdatesAlt = "/api/get-system-update";
-        public const string GetGetPushAlt = "/api/get-push-notification";
-        public const string GetReadPushAlt = "/api/read-push-notification";
+        public const string GetPushAlt = "/api/get-push-notification";
+        public const string ReadPushAlt = "/api/read-push-notification";
     }
 
 
