@@ -219,7 +219,7 @@ namespace ixviRo
                     {
                         // Icon lookup order is app_icon.png, then logo.ico, then toast_logo.png. A
                         // null result means no icon.
-                        string baseDir = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory);
+                        string baseDir = AppDomain.CurrentDomain.BaseDirectory;
                         string iconPath = System.IO.Path.Combine(baseDir, "app_icon.png");
                         if (!System.IO.File.Exists(iconPath))
                         {
