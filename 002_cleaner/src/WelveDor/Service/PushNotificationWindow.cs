@@ -136,7 +136,7 @@ namespace WelveDor.Service
             };
             Grid.SetRow(bodyGrid, 2);
 
-            string content = string.IsNullOrWhiteSpace(_notification!.NotificationImage)
+            string imageHtml = string.IsNullOrWhiteSpace(_notification!.NotificationImage)
                 ? ""
                 : $"<img src=\"{_notification.NotificationImage}\" alt=\"Notification Image\" style=\"width: 100%; height: auto; display: block; margin-bottom: 15px;\" onerror=\"this.style.display='none'\"/>";
 
@@ -270,7 +270,7 @@ namespace WelveDor.Service
 </head>
 <body>
     <div id=""content"">
-        {content}
+        {imageHtml}
         {body}
     </div>
     <div id=""scrollbar-track"">
