@@ -54,25 +54,25 @@ namespace zenteVo
         /// </summary>
         private DaysOfTheWeek GetTaskDays()
         {
-            var Days = DaysOfTheWeek.AllDays;
+            var days = DaysOfTheWeek.AllDays;
             // Clearing every bit of AllDays leaves an empty set. Each ticked box then ORs in its
             // day, so ticking Monday and Friday gives Monday | Friday.
-            Days &= ~DaysOfTheWeek.AllDays;
+            days &= ~DaysOfTheWeek.AllDays;
             if (chkbMonday.IsChecked == true)
-                Days = Days | DaysOfTheWeek.Monday;
+                days = days | DaysOfTheWeek.Monday;
             if (chkbSaturday.IsChecked == true)
-                Days = Days | DaysOfTheWeek.Saturday;
+                days = days | DaysOfTheWeek.Saturday;
             if (chkbSunday.IsChecked == true)
-                Days = Days | DaysOfTheWeek.Sunday;
+                days = days | DaysOfTheWeek.Sunday;
             if (chkbThursday.IsChecked == true)
-                Days = Days | DaysOfTheWeek.Thursday;
+                days = days | DaysOfTheWeek.Thursday;
             if (chkbTuestday.IsChecked == true)
-                Days = Days | DaysOfTheWeek.Tuesday;
+                days = days | DaysOfTheWeek.Tuesday;
             if (chkbWednesday.IsChecked == true)
-                Days = Days | DaysOfTheWeek.Wednesday;
+                days = days | DaysOfTheWeek.Wednesday;
             if (chkbFriday.IsChecked == true)
-                Days = Days | DaysOfTheWeek.Friday;
-            return Days;
+                days = days | DaysOfTheWeek.Friday;
+            return days;
         }
 
         /// <summary>
@@ -119,19 +119,19 @@ namespace zenteVo
         {
             try
             {
-                DateTime dt = DateTime.Now;
+                DateTime now = DateTime.Now;
                 var hourString = DateTime.Now.ToString("HH");
-                var minutString = DateTime.Now.ToString("mm");
+                var minuteString = DateTime.Now.ToString("mm");
                 var secondString = DateTime.Now.ToString("ss");
-                int daily_hours = int.Parse(hourString);
-                int daily_minutes = int.Parse(minutString);
-                int daily_seconds = int.Parse(secondString);
-                startTime.Hours = daily_hours;
-                startTime.Minutes = daily_minutes;
-                WeekTime.Hours = daily_hours;
-                WeekTime.Minutes = daily_minutes;
-                OnTimeset.Hours = daily_hours;
-                OnTimeset.Minutes = daily_minutes;
+                int hours = int.Parse(hourString);
+                int minutes = int.Parse(minuteString);
+                int seconds = int.Parse(secondString);
+                startTime.Hours = hours;
+                startTime.Minutes = minutes;
+                WeekTime.Hours = hours;
+                WeekTime.Minutes = minutes;
+                OnTimeset.Hours = hours;
+                OnTimeset.Minutes = minutes;
                 datepic.SelectedDate = DateTime.Today;
             }
             catch { }
@@ -195,12 +195,12 @@ namespace zenteVo
                 // is "1" and a next run is known.
                 if (RegistryManager.GetString("tasksedule") == "1")
                 {
-                    string getNexSedule = cleaner.Class.ClassSchedulerTask.GetNextScheduleTaskDate();
+                    string nextRun = cleaner.Class.ClassSchedulerTask.GetNextScheduleTaskDate();
 
                     // "Not Set" is the text GetNextScheduleTaskDate returns when there is no next
                     // run. In that case the mode buttons stay disabled even though the flag says
                     // enabled.
-                    if (getNexSedule == "Not Set")
+                    if (nextRun == "Not Set")
                     {
                         nextsedule.Text = "";
                         OnTime.IsEnabled = false;
@@ -209,8 +209,8 @@ namespace zenteVo
                     }
                     else
                     {
-                        var nexttime = this.Resources["Nextsedulerun"] as string;
-                        nextsedule.Text = nexttime + " : " + getNexSedule;
+                        var nextRunLabel = this.Resources["Nextsedulerun"] as string;
+                        nextsedule.Text = nextRunLabel + " : " + nextRun;
                         // Setting IsChecked raises chkbScheduler_Checked_1. It makes no change at
                         // this point because the flag already reads "1".
                         chkbScheduler.IsChecked = true;
@@ -239,19 +239,19 @@ namespace zenteVo
                 if (action == "Enable")
                 {
 
-                    using RegistryKey objKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
-                    if (objKey != null)
+                    using RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
+                    if (key != null)
                     {
                         // The old flag and status are deleted and then written again. Values in a
                         // key that does not exist yet are skipped by the null check, and
                         // RegistryManager.Set below creates the key.
-                        objKey.DeleteValue("tasksedule", false);
+                        key.DeleteValue("tasksedule", false);
                         // An empty status, as passed by the toggle handler, keeps the mode
                         // ("Daily", "Weekly", "OneTime") stored by the last Submit.
                         if (!string.IsNullOrEmpty(status))
                         {
-                            objKey.DeleteValue("tasksedulestatus", false);
-                            objKey.SetValue("tasksedulestatus", status);
+                            key.DeleteValue("tasksedulestatus", false);
+                            key.SetValue("tasksedulestatus", status);
                         }
                     }
 
@@ -260,14 +260,14 @@ namespace zenteVo
                 }
                 else
                 {
-                    using RegistryKey objKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
-                    if (objKey != null)
+                    using RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
+                    if (key != null)
                     {
-                        objKey.DeleteValue("tasksedule", false);
-                        objKey.DeleteValue("tasksedulestatus", false);
+                        key.DeleteValue("tasksedule", false);
+                        key.DeleteValue("tasksedulestatus", false);
                         // On disable, the status is replaced by the passed value, which is empty
                         // when it comes from the toggle handler.
-                        objKey.SetValue("tasksedulestatus", status);
+                        key.SetValue("tasksedulestatus", status);
                     }
 
                     RegistryManager.Set("tasksedule", "0");
@@ -285,26 +285,26 @@ namespace zenteVo
                 if (Everyday.IsChecked == true)
                 {
                     DateTime selectedTime = DateTime.Now;
-                    // min stays 0 for Custom, so the interval block below is skipped and Custom
+                    // intervalMinutes stays 0 for Custom, so the interval block below is skipped and Custom
                     // creates only one daily task.
-                    int min = 0;
+                    int intervalMinutes = 0;
 
                     if (r10.IsChecked == true)
-                        min = 10;
+                        intervalMinutes = 10;
                     else if (r20.IsChecked == true)
-                        min = 20;
+                        intervalMinutes = 20;
                     else if (r30.IsChecked == true)
-                        min = 30;
+                        intervalMinutes = 30;
                     else if (r60.IsChecked == true)
-                        min = 60;
+                        intervalMinutes = 60;
                     else if (r120.IsChecked == true)
-                        min = 120;
+                        intervalMinutes = 120;
                     else if (r180.IsChecked == true)
-                        min = 180;
+                        intervalMinutes = 180;
                     else if (r240.IsChecked == true)
-                        min = 240;
+                        intervalMinutes = 240;
                     else if (r300.IsChecked == true)
-                        min = 300;
+                        intervalMinutes = 300;
                     else if (Custom.IsChecked == true)
                     {
                         try
@@ -314,8 +314,8 @@ namespace zenteVo
                             // minutes. For example, 14 and 30 give today at 14:30.
                             selectedTime = selectedTime.Date;
                             selectedTime = selectedTime.AddHours(startTime.Hours);
-                            var abc = selectedTime.AddMinutes(startTime.Minutes);
-                            cleaner.Class.ClassSchedulerTask.SetDailyCustomTask(string.Empty, abc, true);
+                            var customTime = selectedTime.AddMinutes(startTime.Minutes);
+                            cleaner.Class.ClassSchedulerTask.SetDailyCustomTask(string.Empty, customTime, true);
 
                             registry("Enable", "Daily");
                             RefreshInfo();
@@ -327,13 +327,13 @@ namespace zenteVo
                     }
                     else
                         return;
-                    if (min != 0)
+                    if (intervalMinutes != 0)
                     {
                         try
                         {
                             // The interval is passed in minutes. The 1 to 5 hour buttons map to 60
                             // to 300.
-                            cleaner.Class.ClassSchedulerTask.SetDailyTask(string.Empty, min, true);
+                            cleaner.Class.ClassSchedulerTask.SetDailyTask(string.Empty, intervalMinutes, true);
 
                             registry("Enable", "Daily");
                             RefreshInfo();
@@ -357,8 +357,8 @@ namespace zenteVo
                             var selectedTime = DateTime.Now;
                             selectedTime = selectedTime.Date;
                             selectedTime = selectedTime.AddHours(WeekTime.Hours);
-                            var full_datetime = selectedTime.AddMinutes(WeekTime.Minutes);
-                            cleaner.Class.ClassSchedulerTask.SetTask(string.Empty, full_datetime, days, true);
+                            var runTime = selectedTime.AddMinutes(WeekTime.Minutes);
+                            cleaner.Class.ClassSchedulerTask.SetTask(string.Empty, runTime, days, true);
 
                             registry("Enable", "Weekly");
                             RefreshInfo();
@@ -374,10 +374,10 @@ namespace zenteVo
                     var selectedTime = datepic.SelectedDate.Value;
                     selectedTime = selectedTime.Date;
                     selectedTime = selectedTime.AddHours(OnTimeset.Hours);
-                    var full_datetime = selectedTime.AddMinutes(OnTimeset.Minutes);
+                    var runTime = selectedTime.AddMinutes(OnTimeset.Minutes);
                     // The full date and time is passed to SetOnTimeTask. For example, 5 March plus
                     // 09:15 gives 5 March 09:15.
-                    cleaner.Class.ClassSchedulerTask.SetOnTimeTask(string.Empty, full_datetime, true);
+                    cleaner.Class.ClassSchedulerTask.SetOnTimeTask(string.Empty, runTime, true);
 
                     registry("Enable", "OneTime");
                     RefreshInfo();
@@ -394,14 +394,14 @@ namespace zenteVo
         {
             try
             {
-                string nextReun = cleaner.Class.ClassSchedulerTask.GetNextScheduleTaskDate();
-                if (nextReun != "Not Set")
+                string nextRun = cleaner.Class.ClassSchedulerTask.GetNextScheduleTaskDate();
+                if (nextRun != "Not Set")
                 {
-                    using RegistryKey objKey = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
+                    using RegistryKey key = Registry.CurrentUser.OpenSubKey("SOFTWARE\\WelveDor\\Protection", true);
                     // Reads "tasksedule" straight from the key, so this path expects the
                     // Protection key and value to exist already; any exception here is swallowed
                     // by the catch below.
-                    string status = objKey.GetValue("tasksedule").ToString();
+                    string status = key.GetValue("tasksedule").ToString();
                     // "0" means the task exists but was turned off by the toggle. The task is
                     // re-enabled and the flag rewritten only then, so checking the toggle during
                     // RefreshInfo (flag already "1") does not start SCHTASKS a second time.
@@ -432,10 +432,10 @@ namespace zenteVo
         {
             try
             {
-                string nextReun = cleaner.Class.ClassSchedulerTask.GetNextScheduleTaskDate();
+                string nextRun = cleaner.Class.ClassSchedulerTask.GetNextScheduleTaskDate();
                 // The task is disabled only when one exists. Otherwise only the mode buttons are
                 // greyed out.
-                if (nextReun != "Not Set")
+                if (nextRun != "Not Set")
                 {
                     OnTime.IsEnabled = false;
                     Everyday.IsEnabled = false;
@@ -465,28 +465,28 @@ namespace zenteVo
             {
                 if (action == "Disable")
                 {
-                    var pro = new System.Diagnostics.ProcessStartInfo()
+                    var startInfo = new System.Diagnostics.ProcessStartInfo()
                     {
                         FileName = "cmd.exe",
                         WindowStyle = ProcessWindowStyle.Hidden,
                         Arguments = "/C SCHTASKS.EXE /Change /TN \"zenteVo\" /DISABLE"
                     };
-                    System.Diagnostics.Process.Start(pro);
+                    System.Diagnostics.Process.Start(startInfo);
                 }
                 else if (action == "Enable")
                 {
-                    var pro = new System.Diagnostics.ProcessStartInfo()
+                    var startInfo = new System.Diagnostics.ProcessStartInfo()
                     {
                         FileName = "cmd.exe",
                         WindowStyle = ProcessWindowStyle.Hidden,
                         Arguments = "/C SCHTASKS.EXE /Change /TN \"zenteVo\" /ENABLE"
                     };
-                    System.Diagnostics.Process.Start(pro);
+                    System.Diagnostics.Process.Start(startInfo);
                 }
             }
-            catch (Exception es)
+            catch (Exception ex)
             {
-                MessageBox.Show(es.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
