@@ -56,21 +56,21 @@ namespace zenteVo
                         break;
                     case 1:
 
-                        System.Windows.Media.Imaging.BitmapImage bitmap = new System.Windows.Media.Imaging.BitmapImage();
-                        bitmap.BeginInit();
-                        bitmap.UriSource = new System.Uri("menuicon/KKSoldaVio_31032021_04.png", UriKind.Relative);
-                        bitmap.EndInit();
-                        statusimg.Source = bitmap;
+                        System.Windows.Media.Imaging.BitmapImage optimizedIcon = new System.Windows.Media.Imaging.BitmapImage();
+                        optimizedIcon.BeginInit();
+                        optimizedIcon.UriSource = new System.Uri("menuicon/KKSoldaVio_31032021_04.png", UriKind.Relative);
+                        optimizedIcon.EndInit();
+                        statusimg.Source = optimizedIcon;
                         lbloptimize.Visibility = Visibility.Visible;
                         lblNotoptimize.Visibility = Visibility.Hidden;
                         break;
                         
                     default:
-                        System.Windows.Media.Imaging.BitmapImage bitmap2 = new System.Windows.Media.Imaging.BitmapImage();
-                        bitmap2.BeginInit();
-                        bitmap2.UriSource = new System.Uri("menuicon/KKSoldaVio_31032021_05.png", UriKind.Relative);
-                        bitmap2.EndInit();
-                        statusimg.Source = bitmap2;
+                        System.Windows.Media.Imaging.BitmapImage notOptimizedIcon = new System.Windows.Media.Imaging.BitmapImage();
+                        notOptimizedIcon.BeginInit();
+                        notOptimizedIcon.UriSource = new System.Uri("menuicon/KKSoldaVio_31032021_05.png", UriKind.Relative);
+                        notOptimizedIcon.EndInit();
+                        statusimg.Source = notOptimizedIcon;
                         lbloptimize.Visibility = Visibility.Hidden;
                         lblNotoptimize.Visibility = Visibility.Visible;
                         break;
@@ -78,14 +78,14 @@ namespace zenteVo
 
                 if (lastscanpassvaluse != null)
                     {
-                       string data = lastscanpassvaluse.ToString();
+                       string lastScanText = lastscanpassvaluse.ToString();
 
-                        if (data == "0")
+                        if (lastScanText == "0")
                         {
                             lblbrowserstatus.Text = "";
                         }
                         else {
-                            lblbrowserstatus.Text =data;
+                            lblbrowserstatus.Text =lastScanText;
                         }
                         
                             
@@ -109,8 +109,8 @@ namespace zenteVo
         public void show()
         {
             // Install
-            int a = getbrowser("Google Chrome");
-            if (a == 1)
+            int chromeStatus = getbrowser("Google Chrome");
+            if (chromeStatus == 1)
             {
                 ui2.IsEnabled = true;
             }
@@ -121,8 +121,8 @@ namespace zenteVo
             }
 
 
-            int b = getbrowser("Internet Explorer");
-            if (b == 1)
+            int explorerStatus = getbrowser("Internet Explorer");
+            if (explorerStatus == 1)
             {
                 ui1.IsEnabled = true;
             }
@@ -133,8 +133,8 @@ namespace zenteVo
             }
 
 
-            int c = getbrowser("Mozilla Firefox");
-            if (c == 1)
+            int firefoxStatus = getbrowser("Mozilla Firefox");
+            if (firefoxStatus == 1)
             {
                  ui3.IsEnabled = true;
             }
@@ -146,8 +146,8 @@ namespace zenteVo
             }
 
 
-            int d = getbrowser1("Opera Stable");
-            if (d == 1)
+            int operaStatus = getbrowser1("Opera Stable");
+            if (operaStatus == 1)
             {
                     ui4.IsEnabled = true;
             }
@@ -165,7 +165,7 @@ namespace zenteVo
 
         }
 
-        public static int getbrowser(string ProcessName)
+        public static int getbrowser(string displayName)
         {
             int status = 0;
             using (var key = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry32))
@@ -184,12 +184,12 @@ namespace zenteVo
 
                                     if (browsers.OpenSubKey(browserName).OpenSubKey("shell").OpenSubKey("open").OpenSubKey("command") != null)
                                     {
-                                        var name = browsers.OpenSubKey(browserName).OpenSubKey("shell").OpenSubKey("open").OpenSubKey("command").GetValue(null) as string;
-                                        if (!string.IsNullOrEmpty(name))
+                                        var commandLine = browsers.OpenSubKey(browserName).OpenSubKey("shell").OpenSubKey("open").OpenSubKey("command").GetValue(null) as string;
+                                        if (!string.IsNullOrEmpty(commandLine))
                                         {
-                                            name = name.Trim("\"".ToCharArray());
+                                            commandLine = commandLine.Trim("\"".ToCharArray());
                                             var value = browsers.OpenSubKey(browserName).GetValue(null);
-                                            if ((string)value == ProcessName)
+                                            if ((string)value == displayName)
                                             {
                                                 status = 1;
                                                 
@@ -211,7 +211,7 @@ namespace zenteVo
 
 
         //current user
-        public static int getbrowser1(string ProcessName)
+        public static int getbrowser1(string displayName)
         {
 
             int status = 0;
@@ -231,12 +231,12 @@ namespace zenteVo
 
                                     if (browsers.OpenSubKey(browserName).OpenSubKey("shell").OpenSubKey("open").OpenSubKey("command") != null)
                                     {
-                                        var name = browsers.OpenSubKey(browserName).OpenSubKey("shell").OpenSubKey("open").OpenSubKey("command").GetValue(null) as string;
-                                        if (!string.IsNullOrEmpty(name))
+                                        var commandLine = browsers.OpenSubKey(browserName).OpenSubKey("shell").OpenSubKey("open").OpenSubKey("command").GetValue(null) as string;
+                                        if (!string.IsNullOrEmpty(commandLine))
                                         {
-                                            name = name.Trim("\"".ToCharArray());
+                                            commandLine = commandLine.Trim("\"".ToCharArray());
                                             var value = browsers.OpenSubKey(browserName).GetValue(null);
-                                            if ((string)value == ProcessName)
+                                            if ((string)value == displayName)
                                             {
                                                 status = 1;
                                             }
