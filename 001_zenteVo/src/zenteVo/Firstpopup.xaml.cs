@@ -75,9 +75,9 @@ namespace zenteVo
 			try
 			{
 
-				string identifier = RegistryManager.GetString("Language", "US");
+				string language = RegistryManager.GetString("Language", "US");
 
-				switch (identifier)
+				switch (language)
 				{
 					case "US":
 						combo1.SelectedIndex = 0;
@@ -245,7 +245,7 @@ namespace zenteVo
 		private void Languagebtn_Click_1(object sender, RoutedEventArgs e)
 		{
 			Hide();
-			var trailform = new Language();
+			var languageWindow = new Language();
 
 
 			var fadeIn = new DoubleAnimation()
@@ -255,12 +255,12 @@ namespace zenteVo
 				Duration = new Duration(TimeSpan.FromSeconds(0.3))
 			};
 
-			trailform.BeginAnimation(UIElement.OpacityProperty, fadeIn);
+			languageWindow.BeginAnimation(UIElement.OpacityProperty, fadeIn);
 
-			trailform.ShowDialog();
+			languageWindow.ShowDialog();
 
-			var optimize = new Firstpopup();
-			optimize.Show();
+			var firstPopup = new Firstpopup();
+			firstPopup.Show();
 			Close();
 		}
 
@@ -316,16 +316,16 @@ namespace zenteVo
 		}
 		private void combo1_SelectionChanged_1(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
 		{
-			var selecteditem = combo1.SelectedItem as System.Windows.Controls.ComboBoxItem;
-			var selecteditemname = selecteditem.Name;
-			registry1(selecteditemname);
+			var selectedItem = combo1.SelectedItem as System.Windows.Controls.ComboBoxItem;
+			var languageCode = selectedItem.Name;
+			registry1(languageCode);
 
 			try
 			{
 
 				ResourceDictionary dict = new ResourceDictionary();
 
-				switch (selecteditemname)
+				switch (languageCode)
 				{
 
 

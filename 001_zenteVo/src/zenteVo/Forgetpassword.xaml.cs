@@ -61,7 +61,7 @@ namespace zenteVo
                 showpass.Text = forgetpassworng.ToString();
             }
         }
-        public void sendmail(string tomail, string mess)
+        public void sendmail(string toAddress, string message)
         {
         }
 

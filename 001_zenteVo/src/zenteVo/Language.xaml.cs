@@ -36,8 +36,8 @@ namespace zenteVo
 
         private void Submit_Click(object sender, RoutedEventArgs e)
         {
-            string variable = ((System.Windows.Controls.ComboBoxItem)combo1.SelectedItem).Name;
-            registry1(variable);
+            string languageCode = ((System.Windows.Controls.ComboBoxItem)combo1.SelectedItem).Name;
+            registry1(languageCode);
             SetLanguageDictionary();
             Close();
         }
@@ -45,12 +45,12 @@ namespace zenteVo
         {
             try
             {
-                using RegistryKey my = Registry.CurrentUser.CreateSubKey("SOFTWARE\\WelveDor\\Protection");
-                if (my.GetValue("LanguagePopup") != null)
+                using RegistryKey key = Registry.CurrentUser.CreateSubKey("SOFTWARE\\WelveDor\\Protection");
+                if (key.GetValue("LanguagePopup") != null)
                 {
-                    my.DeleteValue("LanguagePopup", false);
+                    key.DeleteValue("LanguagePopup", false);
                 }
-                my.SetValue("LanguagePopup", "off");
+                key.SetValue("LanguagePopup", "off");
             }
             catch
             {

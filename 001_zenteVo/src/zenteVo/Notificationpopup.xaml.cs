@@ -7,7 +7,7 @@ namespace zenteVo
 {
     public partial class Notificationpopup : Window
     {
-        private System.Windows.Forms.Timer tmr;
+        private System.Windows.Forms.Timer closeTimer;
 
         public Notificationpopup(string message)
         {
@@ -27,12 +27,12 @@ namespace zenteVo
 
             // A WinForms timer ticks on the thread that created it, so Close runs on the UI
             // thread.
-            tmr = new System.Windows.Forms.Timer();
-            tmr.Tick += (s, ev) => this.Close();
-            Closed += (s, ev) => tmr.Dispose();
+            closeTimer = new System.Windows.Forms.Timer();
+            closeTimer.Tick += (s, ev) => this.Close();
+            Closed += (s, ev) => closeTimer.Dispose();
             // The interval is 4 seconds, which is 4000 ms.
-            tmr.Interval = (int)TimeSpan.FromSeconds(4).TotalMilliseconds;
-            tmr.Start();
+            closeTimer.Interval = (int)TimeSpan.FromSeconds(4).TotalMilliseconds;
+            closeTimer.Start();
         }
 
         private void Window_Loaded_1(object sender, RoutedEventArgs e)

@@ -258,19 +258,19 @@ namespace zenteVo
         }
 
         /// <summary>Deletes the one entry found; true when it is gone.</summary>
-        private static bool Fix(Finding f)
+        private static bool Fix(Finding finding)
         {
             try
             {
-                using RegistryKey? key = f.Root.Hive.OpenSubKey(f.Root.Path, true);
+                using RegistryKey? key = finding.Root.Hive.OpenSubKey(finding.Root.Path, true);
                 if (key == null)
                     return true;
-                if (f.Root.Look == Look.Key)
-                    key.DeleteSubKeyTree(f.Name, false);
-                else if (f.Item != null && key.GetValue(f.Name) is string[] items)
-                    key.SetValue(f.Name, Array.FindAll(items, item => item != f.Item), RegistryValueKind.MultiString);
+                if (finding.Root.Look == Look.Key)
+                    key.DeleteSubKeyTree(finding.Name, false);
+                else if (finding.Item != null && key.GetValue(finding.Name) is string[] items)
+                    key.SetValue(finding.Name, Array.FindAll(items, item => item != finding.Item), RegistryValueKind.MultiString);
                 else
-                    key.DeleteValue(f.Name, false);
+                    key.DeleteValue(finding.Name, false);
                 return true;
             }
             catch (Exception)

@@ -17,8 +17,8 @@ namespace zenteVo
 
 		private void Button_Click_1(object sender, RoutedEventArgs e)
 		{
-			string strB = RegistryManager.GetString("Password");
-			if (textBox1.Password.Equals(strB))
+			string savedPassword = RegistryManager.GetString("Password");
+			if (textBox1.Password.Equals(savedPassword))
 			{
 				status = true;
 				Close();
