@@ -18,14 +18,14 @@ namespace cleaner.Class
         /// Column 0 is left for the table's own key. Returns the whole table, or null if the row is
         /// rejected.
         /// </summary>
-        public static DataTable insertwebsite(string name, string st)
+        public static DataTable insertwebsite(string name, string status)
         {
             try
             {
-                DataRow dr = wb.NewRow();
-                dr[1] = name;
-                dr[2] = st;
-                wb.Rows.Add(dr);
+                DataRow row = wb.NewRow();
+                row[1] = name;
+                row[2] = status;
+                wb.Rows.Add(row);
                 return wb;
             }
             catch
@@ -40,54 +40,54 @@ namespace cleaner.Class
         /// </summary>
         public static int deletewebsite(string name)
         {
-            int ris = 0;
+            int result = 0;
             try
             {
-                DataRow[] dr;
+                DataRow[] rows;
                 // Delete only marks rows; for rows added and never accepted it removes them at
                 // once, which is safe here because Select already copied them into an array.
-                dr = wb.Select("Websitename='" + name + "'");
-                if ((dr != null) && (dr.Length != 0))
+                rows = wb.Select("Websitename='" + name + "'");
+                if ((rows != null) && (rows.Length != 0))
                 {
-                    foreach (DataRow r in dr)
+                    foreach (DataRow row in rows)
                     {
-                        r.Delete();
-                        ris = 1;
+                        row.Delete();
+                        result = 1;
                     }
                 }
-                return ris;
+                return result;
             }
             catch
             {
-                ris = 0;
-                return ris;
+                result = 0;
+                return result;
             }
         }
 
         /// <summary>
         /// Returns an empty table with no columns when nothing matches, and null on a filter error.
         /// </summary>
-        public static DataTable getwebsite(string type)
+        public static DataTable getwebsite(string status)
         {
-            DataTable w = new DataTable();
+            DataTable websites = new DataTable();
             try
             {
 
-                DataRow[] dr;
-                dr = wb.Select("Status='" + type + "'");
-                if ((dr != null) && (dr.Length != 0))
+                DataRow[] rows;
+                rows = wb.Select("Status='" + status + "'");
+                if ((rows != null) && (rows.Length != 0))
                 {
-                    w.Columns.Add("Websitename", typeof(string));
-                    foreach (DataRow r in dr)
+                    websites.Columns.Add("Websitename", typeof(string));
+                    foreach (DataRow row in rows)
                     {
-                        w.Rows.Add(new Object[] { r[1] });
+                        websites.Rows.Add(new Object[] { row[1] });
                     }
                 }
-                return w;
+                return websites;
             }
             catch
             {
-                w = null;
+                websites = null;
                 return null;
             }
         }
@@ -99,11 +99,11 @@ namespace cleaner.Class
         {
             try
             {
-                DataRow dr = taskmg.NewRow();
-                dr[1] = name;
-                dr[2] = number;
-                dr[3] = status;
-                taskmg.Rows.Add(dr);
+                DataRow row = taskmg.NewRow();
+                row[1] = name;
+                row[2] = number;
+                row[3] = status;
+                taskmg.Rows.Add(row);
                 return taskmg;
             }
             catch
@@ -114,24 +114,24 @@ namespace cleaner.Class
 
         public static int deletetaskmg(string name)
         {
-            int ris = 0;
+            int result = 0;
             try
             {
-                DataRow[] dr;
-                dr = taskmg.Select("Name='" + name + "'");
-                if ((dr != null) && (dr.Length != 0))
+                DataRow[] rows;
+                rows = taskmg.Select("Name='" + name + "'");
+                if ((rows != null) && (rows.Length != 0))
                 {
-                    foreach (DataRow r in dr)
+                    foreach (DataRow row in rows)
                     {
-                        r.Delete();
-                        ris = 1;
+                        row.Delete();
+                        result = 1;
                     }
                 }
-                return ris;
+                return result;
             }
             catch
             {
-                return ris;
+                return result;
 
             }
         }
@@ -139,28 +139,28 @@ namespace cleaner.Class
         /// <summary>
         /// Result columns are Name and Number only; Status is dropped.
         /// </summary>
-        public static DataTable gettaskmg(string type)
+        public static DataTable gettaskmg(string status)
         {
-            DataTable t = new DataTable();
+            DataTable tasks = new DataTable();
             try
             {
 
-                DataRow[] dr;
-                dr = taskmg.Select("Status='" + type + "'");
-                if ((dr != null) && (dr.Length != 0))
+                DataRow[] rows;
+                rows = taskmg.Select("Status='" + status + "'");
+                if ((rows != null) && (rows.Length != 0))
                 {
-                    t.Columns.Add("Name", typeof(string));
-                    t.Columns.Add("Number", typeof(string));
-                    foreach (DataRow r in dr)
+                    tasks.Columns.Add("Name", typeof(string));
+                    tasks.Columns.Add("Number", typeof(string));
+                    foreach (DataRow row in rows)
                     {
-                        t.Rows.Add(new Object[] { r[1], r[2] });
+                        tasks.Rows.Add(new Object[] { row[1], row[2] });
                     }
                 }
-                return t;
+                return tasks;
             }
             catch
             {
-                t = null;
+                tasks = null;
                 return null;
             }
         }
@@ -172,10 +172,10 @@ namespace cleaner.Class
         {
             try
             {
-                DataRow dr = back.NewRow();
-                dr[1] = name;
-                dr[2] = status;
-                back.Rows.Add(dr);
+                DataRow row = back.NewRow();
+                row[1] = name;
+                row[2] = status;
+                back.Rows.Add(row);
                 return back;
             }
             catch
@@ -186,50 +186,50 @@ namespace cleaner.Class
 
         public static int deleteback(string name)
         {
-            int ris = 0;
+            int result = 0;
             try
             {
-                DataRow[] dr;
-                dr = back.Select("Filepath='" + name.Replace("'", "''") + "'");
-                if ((dr != null) && (dr.Length != 0))
+                DataRow[] rows;
+                rows = back.Select("Filepath='" + name.Replace("'", "''") + "'");
+                if ((rows != null) && (rows.Length != 0))
                 {
-                    foreach (DataRow r in dr)
+                    foreach (DataRow row in rows)
                     {
-                        r.Delete();
-                        ris = 1;
+                        row.Delete();
+                        result = 1;
                     }
                 }
-                return ris;
+                return result;
             }
             catch
             {
-                return ris;
+                return result;
 
             }
         }
 
-        public static DataTable getback(string type)
+        public static DataTable getback(string status)
         {
-            DataTable b = new DataTable();
+            DataTable backups = new DataTable();
             try
             {
 
-                DataRow[] dr;
-                dr = back.Select("Status='" + type + "'");
-                if ((dr != null) && (dr.Length != 0))
+                DataRow[] rows;
+                rows = back.Select("Status='" + status + "'");
+                if ((rows != null) && (rows.Length != 0))
                 {
-                    b.Columns.Add("Filepath", typeof(string));
-                    foreach (DataRow r in dr)
+                    backups.Columns.Add("Filepath", typeof(string));
+                    foreach (DataRow row in rows)
                     {
 
-                        b.Rows.Add(new Object[] { r[1] });
+                        backups.Rows.Add(new Object[] { row[1] });
                     }
                 }
-                return b;
+                return backups;
             }
             catch
             {
-                b = null;
+                backups = null;
                 return null;
             }
         }
@@ -239,72 +239,72 @@ namespace cleaner.Class
         /// </summary>
         public static DataTable insertfolderlock(string name,string path,string status,string iconpath)
         {
-            DataRow dr = folderlock.NewRow();
-            dr[1] = name;
-            dr[2] = path;
-            dr[3] = status;
-            dr[4] = iconpath;
-            folderlock.Rows.Add(dr);
+            DataRow row = folderlock.NewRow();
+            row[1] = name;
+            row[2] = path;
+            row[3] = status;
+            row[4] = iconpath;
+            folderlock.Rows.Add(row);
             return folderlock;
         }
         public static int deletefolderlock(string name)
         {
-            int ris = 0;
-            DataRow[] dr;
-            dr = folderlock.Select("Name='" + name.Replace("'", "''") + "'");
-            if ((dr != null) && (dr.Length != 0))
+            int result = 0;
+            DataRow[] rows;
+            rows = folderlock.Select("Name='" + name.Replace("'", "''") + "'");
+            if ((rows != null) && (rows.Length != 0))
             {
-                foreach (DataRow r in dr)
+                foreach (DataRow row in rows)
                 {
-                    r.Delete();
-                    ris = 1;
+                    row.Delete();
+                    result = 1;
                 }
             }
-            return ris;
+            return result;
         }
-        public static DataTable getfolderlock(string type)
+        public static DataTable getfolderlock(string status)
         {
-            DataTable f = new DataTable();
-            DataRow[] dr;
-            dr = folderlock.Select("Status='" + type + "'");
-            if ((dr != null) && (dr.Length != 0))
+            DataTable folders = new DataTable();
+            DataRow[] rows;
+            rows = folderlock.Select("Status='" + status + "'");
+            if ((rows != null) && (rows.Length != 0))
             {
-                f.Columns.Add("Name", typeof(string));
-                f.Columns.Add("Path", typeof(string));
-                f.Columns.Add("Iconpath", typeof(string));
-                foreach (DataRow r in dr)
+                folders.Columns.Add("Name", typeof(string));
+                folders.Columns.Add("Path", typeof(string));
+                folders.Columns.Add("Iconpath", typeof(string));
+                foreach (DataRow row in rows)
                 {
-                    f.Rows.Add(new Object[] { r[1], r[2], r[4] });
+                    folders.Rows.Add(new Object[] { row[1], row[2], row[4] });
                 }
             }
-            return f;
+            return folders;
         }
         /// <summary>
         /// Marks every row with the given status; returns 1 if any existed.
         /// </summary>
-        public static int deleteallfolderlock(string type)
+        public static int deleteallfolderlock(string status)
         {
-            int ris = 0;
-            DataRow[] dr;
-            dr = folderlock.Select("Status='" + type + "'");
-            if ((dr != null) && (dr.Length != 0))
+            int result = 0;
+            DataRow[] rows;
+            rows = folderlock.Select("Status='" + status + "'");
+            if ((rows != null) && (rows.Length != 0))
             {
-                foreach (DataRow r in dr)
+                foreach (DataRow row in rows)
                 {
-                    r.Delete();
-                    ris = 1;
+                    row.Delete();
+                    result = 1;
                 }
             }
-            return ris;
+            return result;
         }
         public static DataTable insertlocklist(string name, string path,string status, string slno)
         {
-            DataRow dr = folderlocklist.NewRow();
-            dr[1] = name;
-            dr[2] = path;
-            dr[3] = status;
-            dr[4] = slno;
-            folderlocklist.Rows.Add(dr);
+            DataRow row = folderlocklist.NewRow();
+            row[1] = name;
+            row[2] = path;
+            row[3] = status;
+            row[4] = slno;
+            folderlocklist.Rows.Add(row);
             return folderlocklist;
         }
         /// <summary>
@@ -312,38 +312,38 @@ namespace cleaner.Class
         /// </summary>
         public static int deletelocklist(string slno)
         {
-            int ris = 0;
-            DataRow[] dr;
-            dr = folderlocklist.Select("Slno='" + slno + "'");
-            if ((dr != null) && (dr.Length != 0))
+            int result = 0;
+            DataRow[] rows;
+            rows = folderlocklist.Select("Slno='" + slno + "'");
+            if ((rows != null) && (rows.Length != 0))
             {
-                foreach (DataRow r in dr)
+                foreach (DataRow row in rows)
                 {
-                    r.Delete();
-                    ris = 1;
+                    row.Delete();
+                    result = 1;
                 }
             }
-            return ris;
+            return result;
         }
-        public static DataTable getlocklist(string type)
+        public static DataTable getlocklist(string status)
         {
-            DataTable l = new DataTable();
-            DataRow[] dr;
-            dr = folderlocklist.Select("Status='" + type + "'");
-            if ((dr != null) && (dr.Length != 0))
+            DataTable lockList = new DataTable();
+            DataRow[] rows;
+            rows = folderlocklist.Select("Status='" + status + "'");
+            if ((rows != null) && (rows.Length != 0))
             {
-                l.Columns.Add("Slno", typeof(string));
-                l.Columns.Add("Name", typeof(string));
-                l.Columns.Add("Path", typeof(string));
-                foreach (DataRow r in dr)
+                lockList.Columns.Add("Slno", typeof(string));
+                lockList.Columns.Add("Name", typeof(string));
+                lockList.Columns.Add("Path", typeof(string));
+                foreach (DataRow row in rows)
                 {
                     // Output order is slno, name, path, which differs from the stored column
                     // order.
-                    l.Rows.Add(new Object[] { r[4], r[1], r[2] });
+                    lockList.Rows.Add(new Object[] { row[4], row[1], row[2] });
                 }
 
             }
-            return l;
+            return lockList;
         }
 
     }
