@@ -75,10 +75,10 @@ namespace cleaner.Class
                 data_path = data_path.Replace('\t', '/');
                 if (File.Exists(data_path) == false)
                 {
-                    string Folder = System.IO.Path.GetDirectoryName(data_path);
+                    string folder = System.IO.Path.GetDirectoryName(data_path);
                     // A bare file name has no folder part, and the file goes in the current folder.
-                    if (Folder != "" && Directory.Exists(Folder) == false)
-                        Directory.CreateDirectory(Folder);
+                    if (folder != "" && Directory.Exists(folder) == false)
+                        Directory.CreateDirectory(folder);
                     fs = new FileStream(data_path, FileMode.CreateNew);
                     fs.Close();
                 }
@@ -97,36 +97,36 @@ namespace cleaner.Class
         {
             int count = 0;
             CreateConfigFile();
-            string li = "";
+            string match = "";
             try
             {
 
                 fs = new FileStream(data_path, FileMode.Open);
                 sr = new StreamReader(fs);
-                string cline = "";
-                bool flagtest = true;
-                while (flagtest==true) // Loop through all lines in the file and find matches
+                string line = "";
+                bool reading = true;
+                while (reading==true) // Loop through all lines in the file and find matches
                 {
-                    cline = sr.ReadLine();
-                    if (cline == null)
+                    line = sr.ReadLine();
+                    if (line == null)
                     {
                         sr.Close();
                         fs.Close();
-                        flagtest = false;
+                        reading = false;
                     }
                     else
                     {
-                        string l = name + ";ok";
-                        if (cline == l)
+                        string entry = name + ";ok";
+                        if (line == entry)
                         {
-                            li = l.ToString();
+                            match = entry.ToString();
                         }
                         count++;
                     }
                 }
                 sr.Close();
                 fs.Close();
-                return li;
+                return match;
             }
             catch
             {
@@ -148,16 +148,16 @@ namespace cleaner.Class
 
                 fs = new FileStream(data_path, FileMode.Open);
                 sr = new StreamReader(fs);
-                string cline = "";
-                string restores = "";
+                string line = "";
+                string keptLines = "";
 
 
-                while ((cline = sr.ReadLine()) != null) // Loop through all lines in the file and find matches
+                while ((line = sr.ReadLine()) != null) // Loop through all lines in the file and find matches
                 {
-                    string l = name + ";ok";
-                    if (cline != l)
+                    string entry = name + ";ok";
+                    if (line != entry)
                     {
-                        restores += cline + "\r\n";
+                        keptLines += line + "\r\n";
                     }
                     count++;
                 }
@@ -167,7 +167,7 @@ namespace cleaner.Class
                 // point.
                 fs = new FileStream(data_path, FileMode.Create);
                 sw = new StreamWriter(fs);
-                sw.Write(restores);
+                sw.Write(keptLines);
                 sw.Close();
                 fs.Close();
                 return true;

@@ -13,42 +13,42 @@ namespace cleaner.Class
 {
     internal class Quickscan
     {               
-        public static int Filedelete(string filename, string file_path)
+        public static int Filedelete(string filename, string folderPath)
         {
-            int num = 0;
+            int deleted = 0;
             try
             {
-                DirectoryInfo directoryInfo = new DirectoryInfo(file_path);
+                DirectoryInfo directoryInfo = new DirectoryInfo(folderPath);
                 FileInfo[] fileInfos = directoryInfo.GetFiles();
-                int num2 = 0;
-                while (num2 < fileInfos.Length)
+                int index = 0;
+                while (index < fileInfos.Length)
                 {
-                    FileInfo item = fileInfos[num2];
-                    string name = item.Name.ToString();
+                    FileInfo file = fileInfos[index];
+                    string name = file.Name.ToString();
                     // Names shorter than three characters are compared whole, because Substring(0,
                     // 3) would throw on them.
-                    string text = name.Length >= 3 ? name.Substring(0, 3) : name;
+                    string prefix = name.Length >= 3 ? name.Substring(0, 3) : name;
                     // The match is exact and case-sensitive, and a name starting with "Def" is
                     // never deleted even when it matches.
-                    if (filename == name && text != "Def")
+                    if (filename == name && prefix != "Def")
                     {
-                        item.Delete();
-                        num = 1;
+                        file.Delete();
+                        deleted = 1;
                     }
-                    num2++;
+                    index++;
                 }               
-                return num;
+                return deleted;
             }
             catch
             {              
                 // A missing folder or a failed delete returns 0; only a completed delete returns
                 // 1.
-                return num;
+                return deleted;
             }
         }
         public static int folderdelete(string folder)
         {
-            int num = 0;
+            int deleted = 0;
             try
             {
                 DirectoryInfo directoryInfo = new DirectoryInfo(folder);
@@ -56,49 +56,49 @@ namespace cleaner.Class
                 // is deleted and 0 is returned.
                 File.SetAttributes(folder, FileAttributes.Normal);
                 DirectoryInfo[] directories = directoryInfo.GetDirectories();
-                int num2 = 0;
-                while (num2 < directories.Length)
+                int index = 0;
+                while (index < directories.Length)
                 {
-                    directories[num2].Delete(recursive: true);
-                    num = 1;
-                    num2++;
+                    directories[index].Delete(recursive: true);
+                    deleted = 1;
+                    index++;
                 }
-                return num;
+                return deleted;
             }
             catch
             {
                 // If a later subfolder fails, this still returns 1 when an earlier one was
                 // removed.
-                return num;
+                return deleted;
             }
         }
         public void Access(string fileName)
         {
-            FileInfo dInfo = new FileInfo(fileName);
-            FileSecurity accessControl = dInfo.GetAccessControl();
+            FileInfo fileInfo = new FileInfo(fileName);
+            FileSecurity accessControl = fileInfo.GetAccessControl();
             accessControl.AddAccessRule(new FileSystemAccessRule("DomainName\\AccountName", FileSystemRights.ListDirectory, AccessControlType.Allow));
-            dInfo.SetAccessControl(accessControl);
+            fileInfo.SetAccessControl(accessControl);
             // The rule is removed right after being added. Neither call catches, so a failure
             // between them leaves the rule in place.
             accessControl.RemoveAccessRule(new FileSystemAccessRule("DomainName\\AccountName", FileSystemRights.ListDirectory, AccessControlType.Allow));
-            dInfo.SetAccessControl(accessControl);
+            fileInfo.SetAccessControl(accessControl);
         }
-        public static int CheckProcess(string ProcessName)
+        public static int CheckProcess(string processName)
         {
             int result = 0;
             try
             {
-                ProcessName = ProcessName.ToLower();
+                processName = processName.ToLower();
                 Process[] processes = Process.GetProcesses();
-                int num = 0;
-                while (num < processes.Length)
+                int index = 0;
+                while (index < processes.Length)
                 {
                     // Prefix match ignoring case, so "note" matches "notepad".
-                    if (processes[num].ProcessName.ToLower().StartsWith(ProcessName))
+                    if (processes[index].ProcessName.ToLower().StartsWith(processName))
                     {
                         result = 1;
                     }
-                    num++;
+                    index++;
                 }
                 return result;
             }
