@@ -18,8 +18,8 @@ namespace cleaner.Class
         /// </summary>
         public static void SetTask(string filePath, DateTime startDate, DaysOfTheWeek daysOfWeek, bool enabled)
         {
-            using var task = new TaskService();
-            var definition = task.NewTask();
+            using var taskService = new TaskService();
+            var definition = taskService.NewTask();
             definition.RegistrationInfo.Author = "Soldavio Pty Ltd";
             definition.RegistrationInfo.Description = "Runs soldavio Computer Optimizer";
 
@@ -40,17 +40,17 @@ namespace cleaner.Class
             }
             definition.Actions.Add(action);
 
-            task.RootFolder.RegisterTaskDefinition(TaskName, definition);
+            taskService.RootFolder.RegisterTaskDefinition(TaskName, definition);
         }
 
         /// <summary>
-        /// Repeats every "time" minutes for one day from now, daily. time of 0 gives a zero
+        /// Repeats every "intervalMinutes" minutes for one day from now, daily. intervalMinutes of 0 gives a zero
         /// interval. The enabled flag is not applied here.
         /// </summary>
-        public static void SetDailyTask(string filePath, int time, bool enabled)
+        public static void SetDailyTask(string filePath, int intervalMinutes, bool enabled)
         {
-            using var task = new TaskService();
-            var definition = task.NewTask();
+            using var taskService = new TaskService();
+            var definition = taskService.NewTask();
             definition.RegistrationInfo.Author = "Soldavio Pty Ltd";
             definition.RegistrationInfo.Description = "Runs soldavio Computer Optimizer";
 
@@ -63,10 +63,9 @@ namespace cleaner.Class
 
             //Trigger
             var trigger = new DailyTrigger();
-            var date = DateTime.Now;
-            trigger.StartBoundary = date;
-            // Example: time 30 runs the action every 30 minutes throughout each 24-hour window.
-            trigger.Repetition.Interval = TimeSpan.FromMinutes(time);
+            trigger.StartBoundary = DateTime.Now;
+            // Example: intervalMinutes 30 runs the action every 30 minutes throughout each 24-hour window.
+            trigger.Repetition.Interval = TimeSpan.FromMinutes(intervalMinutes);
             trigger.Repetition.Duration = TimeSpan.FromDays(1);
 
             definition.Triggers.Add(trigger);
@@ -74,16 +73,16 @@ namespace cleaner.Class
             //Action
             definition.Actions.Add(action);
 
-            task.RootFolder.RegisterTaskDefinition(TaskName, definition);
+            taskService.RootFolder.RegisterTaskDefinition(TaskName, definition);
         }
         /// <summary>
-        /// One run per day at the time-of-day of "time", starting on that date. The enabled flag is
+        /// One run per day at the time-of-day of "startTime", starting on that date. The enabled flag is
         /// not applied.
         /// </summary>
-        public static void SetDailyCustomTask(string filePath, DateTime time, bool enabled)
+        public static void SetDailyCustomTask(string filePath, DateTime startTime, bool enabled)
         {
-            using var task = new TaskService();
-            var definition = task.NewTask();
+            using var taskService = new TaskService();
+            var definition = taskService.NewTask();
             definition.RegistrationInfo.Author = "Soldavio Pty Ltd";
             definition.RegistrationInfo.Description = "Runs soldavio Computer Optimizer";
 
@@ -96,22 +95,22 @@ namespace cleaner.Class
 
             //Trigger
             var trigger = new DailyTrigger();
-            trigger.StartBoundary = time;
+            trigger.StartBoundary = startTime;
 
             definition.Triggers.Add(trigger);
 
             //Action
             definition.Actions.Add(action);
 
-            task.RootFolder.RegisterTaskDefinition(TaskName, definition);
+            taskService.RootFolder.RegisterTaskDefinition(TaskName, definition);
         }
         /// <summary>
         /// Runs once at the given moment; the enabled flag is not applied.
         /// </summary>
-        public static void SetOnTimeTask(string filePath, DateTime time, bool enabled)
+        public static void SetOnTimeTask(string filePath, DateTime startTime, bool enabled)
         {
-            using var task = new TaskService();
-            var definition = task.NewTask();
+            using var taskService = new TaskService();
+            var definition = taskService.NewTask();
             definition.RegistrationInfo.Author = "Soldavio Pty Ltd";
             definition.RegistrationInfo.Description = "Runs soldavio Computer Optimizer";
 
@@ -124,14 +123,14 @@ namespace cleaner.Class
 
             //Trigger
             var trigger = new TimeTrigger();
-            trigger.StartBoundary = time;
+            trigger.StartBoundary = startTime;
 
             definition.Triggers.Add(trigger);
 
             //Action
             definition.Actions.Add(action);
 
-            task.RootFolder.RegisterTaskDefinition(TaskName, definition);
+            taskService.RootFolder.RegisterTaskDefinition(TaskName, definition);
         }
 
         /// <summary>
@@ -140,11 +139,11 @@ namespace cleaner.Class
         /// </summary>
         public static void DeleteTask()
         {
-            using var task = new TaskService();
-            var singleTask = task.RootFolder.GetTasks().Where(a => a.Name.ToLower() == TaskName.ToLower()).FirstOrDefault();
+            using var taskService = new TaskService();
+            var singleTask = taskService.RootFolder.GetTasks().Where(registeredTask => registeredTask.Name.ToLower() == TaskName.ToLower()).FirstOrDefault();
             if (singleTask != null)
             {
-                task.RootFolder.DeleteTask(TaskName);
+                taskService.RootFolder.DeleteTask(TaskName);
             }
         }
 
@@ -153,8 +152,8 @@ namespace cleaner.Class
         /// </summary>
         public static Microsoft.Win32.TaskScheduler.Task GetTask()
         {
-            var task = new TaskService();
-            var singleTask = task.RootFolder.GetTasks().Where(a => a.Name.ToLower() == TaskName.ToLower()).FirstOrDefault();
+            var taskService = new TaskService();
+            var singleTask = taskService.RootFolder.GetTasks().Where(registeredTask => registeredTask.Name.ToLower() == TaskName.ToLower()).FirstOrDefault();
             return singleTask;
         }
 
