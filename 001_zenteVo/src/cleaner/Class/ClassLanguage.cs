@@ -13,43 +13,43 @@ namespace cleaner.Class
         /// </summary>
         public static int numberconvert(int num)
         {
-            int num1 = 15;
+            int result = 15;
             try
             {
-                var stringlanguage = RegistryManager.GetString("Language", null);
-                switch (stringlanguage)
+                var language = RegistryManager.GetString("Language", null);
+                switch (language)
                 {
                     case "US":
-                        var culture = new CultureInfo("en-GB");
-                        num1 = int.Parse(num.ToString(culture));
+                        var britishCulture = new CultureInfo("en-GB");
+                        result = int.Parse(num.ToString(britishCulture));
                         break;
                     case "FR":
-                        var culture1 = new CultureInfo("fr-FR");
-                        num1 = int.Parse(num.ToString(culture1));
+                        var frenchCulture = new CultureInfo("fr-FR");
+                        result = int.Parse(num.ToString(frenchCulture));
                         break;
                     case "ZH":
-                        var culture2 = new CultureInfo("zh-CN");
-                        num1 = int.Parse(num.ToString(culture2));
+                        var chineseCulture = new CultureInfo("zh-CN");
+                        result = int.Parse(num.ToString(chineseCulture));
                         break;
                     case "RU":
-                        var culture3 = new CultureInfo("ru-RU");
-                        num1 = int.Parse(num.ToString(culture3));
+                        var russianCulture = new CultureInfo("ru-RU");
+                        result = int.Parse(num.ToString(russianCulture));
                         break;
                     case "ES":
-                        var culture4 = new CultureInfo("es-ES");
-                        num1 = int.Parse(num.ToString(culture4));
+                        var spanishCulture = new CultureInfo("es-ES");
+                        result = int.Parse(num.ToString(spanishCulture));
                         break;
                     case "JP":
-                        var culture5 = new CultureInfo("ja-JP");
-                        num1 = int.Parse(num.ToString(culture5));
+                        var japaneseCulture = new CultureInfo("ja-JP");
+                        result = int.Parse(num.ToString(japaneseCulture));
                         break;
                 }
                 // Unknown or missing language codes skip every case and fall through here with 15.
-                return num1;
+                return result;
             }
             catch
             {
-                return num1;
+                return result;
             }
         }
     }

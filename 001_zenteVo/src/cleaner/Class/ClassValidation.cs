@@ -13,7 +13,7 @@ namespace cleaner.Class
         {
             try
             {
-                MailAddress m = new MailAddress(mail);
+                MailAddress parsed = new MailAddress(mail);
 
                 return true;
             }
