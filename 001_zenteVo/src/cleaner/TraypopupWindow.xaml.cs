@@ -249,11 +249,11 @@ namespace cleaner
         {
             try
             {
-                var ablt = "about";
+                var aboutPath = "about";
                 // TrimEnd keeps the joined URL free of a double slash if the base ever ends in
                 // one.
                 var baseUrl = "https://portal.example".TrimEnd('/');
-                var aboutUrl = baseUrl + "/" + ablt;
+                var aboutUrl = baseUrl + "/" + aboutPath;
                 System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(aboutUrl) { UseShellExecute = true });
             }
             catch { }
@@ -275,9 +275,9 @@ namespace cleaner
         {
             try
             {
-                var sup = "contact";
+                var contactPath = "contact";
                 var baseUrl = "https://portal.example".TrimEnd('/');
-                var helpUrl = baseUrl + "/" + sup;
+                var helpUrl = baseUrl + "/" + contactPath;
                 System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(helpUrl) { UseShellExecute = true });
             }
             catch { }

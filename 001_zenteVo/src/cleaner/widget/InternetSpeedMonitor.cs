@@ -26,18 +26,18 @@ namespace cleaner.widget
             // if none qualifies.
             _networkInterface =
                 NetworkInterface.GetAllNetworkInterfaces()
-                    .Where(n =>
-                        n.OperationalStatus == OperationalStatus.Up &&
-                        n.NetworkInterfaceType != NetworkInterfaceType.Loopback &&
-                        n.NetworkInterfaceType != NetworkInterfaceType.Tunnel
+                    .Where(adapter =>
+                        adapter.OperationalStatus == OperationalStatus.Up &&
+                        adapter.NetworkInterfaceType != NetworkInterfaceType.Loopback &&
+                        adapter.NetworkInterfaceType != NetworkInterfaceType.Tunnel
                     )
-                    .OrderByDescending(n =>
+                    .OrderByDescending(adapter =>
                     {
                         // An adapter whose statistics throw sorts as zero traffic instead of
                         // aborting the whole selection.
                         try
                         {
-                            var stats = n.GetIPv4Statistics();
+                            var stats = adapter.GetIPv4Statistics();
 
                             return
                                 stats.BytesReceived +
