@@ -46,7 +46,7 @@ public partial class MainWindow
 		RegistryManager.Set("ScanCheckFix", "off");
 		// Set to 1 as soon as any category shows a result row. At the end it selects the summary
 		// instead of the nothing-fixed panel, and it is never reset to 0 within this method.
-		var f = 0;
+		var anyRowShown = 0;
 		// A nonzero skip flag means the category took no part in this run. The else branch hides
 		// its row and stores a count of 0.
 		if (tempskip1 == 0)
@@ -62,127 +62,127 @@ public partial class MainWindow
 				if (temptotUsed.Text != "0")
 				{
 					// A missing folder lists no files and unreadable subfolders are passed over.
-					var af2 = ListFiles(temp_file_path, "*.*");
+					var remainingFiles = ListFiles(temp_file_path, "*.*");
 					// The count stored below is the number of files left after cleaning. For
 					// example, 12 leftover files store 12 under "tottemp" and set the description
 					// to "12 " followed by the txtusedfile12 text.
-					if (af2.Count() != 0)
+					if (remainingFiles.Count() != 0)
 						if (subscan == 1)
 						{
-							f = 1;
+							anyRowShown = 1;
 							tempresult1.Visibility = Visibility.Visible;
-							var txtuse2 = Resources["txtusedfile"] as string;
-							tempresult1.UsedText = af2.Count() + " " + txtuse2;
+							var inUseText = Resources["txtusedfile"] as string;
+							tempresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							tempresult1.FixText = "";
-							var a = af2.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui1.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui1.DescriptionText = leftCount + " " + stillInUseText;
 							// Each count key is deleted and then written again, so the stored type
 							// always becomes the number passed in.
 							RegistryManager.Delete("tottemp");
-							RegistryManager.Set("tottemp", a);
+							RegistryManager.Set("tottemp", leftCount);
 						}
 						else
 						{
-							f = 1;
+							anyRowShown = 1;
 							tempresult1.Visibility = Visibility.Visible;
-							var txtused2 = Resources["txtusedfile"] as string;
-							tempresult1.UsedText = af2.Count() + " " + txtused2;
+							var inUseText = Resources["txtusedfile"] as string;
+							tempresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							tempresult1.FixText = "";
-							var a = af2.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui1.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui1.DescriptionText = leftCount + " " + stillInUseText;
 							RegistryManager.Delete("tottemp");
-							RegistryManager.Set("tottemp", a);
+							RegistryManager.Set("tottemp", leftCount);
 						}
 					else
 					{
 						// With no files left, the description is cleared and 0 is stored, so a
 						// count from an earlier run never survives.
 						ui1.DescriptionText = "";
-						var b = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("tottemp");
-						RegistryManager.Set("tottemp", b);
+						RegistryManager.Set("tottemp", leftCount);
 					}
 				}
 				else if (subscan != 1)
 				{
-					var af2 = ListFiles(temp_file_path, "*.*");
-					if (af2.Count() != 0)
+					var remainingFiles = ListFiles(temp_file_path, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						f = 1;
+						anyRowShown = 1;
 						tempresult1.Visibility = Visibility.Visible;
-						var txtused2 = Resources["txtusedfile"] as string;
-						tempresult1.UsedText = af2.Count() + " " + txtused2;
+						var inUseText = Resources["txtusedfile"] as string;
+						tempresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 						tempresult1.FixText = "";
-						var a = af2.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui1.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui1.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("tottemp");
-						RegistryManager.Set("tottemp", a);
+						RegistryManager.Set("tottemp", leftCount);
 					}
 					else
 					{
 						ui1.DescriptionText = "";
-						var b = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("tottemp");
-						RegistryManager.Set("tottemp", b);
+						RegistryManager.Set("tottemp", leftCount);
 					}
 				}
 				else
 				{
-					var af2 = ListFiles(temp_file_path, "*.*");
-					if (af2.Count() != 0)
+					var remainingFiles = ListFiles(temp_file_path, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						var a = af2.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui1.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui1.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("tottemp");
-						RegistryManager.Set("tottemp", a);
+						RegistryManager.Set("tottemp", leftCount);
 					}
 					else
 					{
 						ui1.DescriptionText = "";
-						var b = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("tottemp");
-						RegistryManager.Set("tottemp", b);
+						RegistryManager.Set("tottemp", leftCount);
 					}
 				}
 			}
 			else
 			{
-				f = 1;
+				anyRowShown = 1;
 				tempresult1.Visibility = Visibility.Visible;
-				var txtitemsfix1 = Resources["txtitemsfix"] as string;
-				var txtused2 = Resources["txtusedfile"] as string;
-				tempresult1.FixText = temptotclen.Text + " " + txtitemsfix1;
+				var cleanedText = Resources["txtitemsfix"] as string;
+				var inUseText = Resources["txtusedfile"] as string;
+				tempresult1.FixText = temptotclen.Text + " " + cleanedText;
 				tempresult1.UsedText = "";
 				if (temptotUsed.Text != "0")
 				{
-					var af = ListFiles(temp_file_path, "*.*");
-					if (af.Count() != 0)
+					var remainingFiles = ListFiles(temp_file_path, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						tempresult1.UsedText = af.Count() + " " + txtused2;
-						var a = af.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui1.DescriptionText = a + " " + txtused12;
+						tempresult1.UsedText = remainingFiles.Count() + " " + inUseText;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui1.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("tottemp");
-						RegistryManager.Set("tottemp", a);
+						RegistryManager.Set("tottemp", leftCount);
 					}
 					else
 					{
 						ui1.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("tottemp");
-						RegistryManager.Set("tottemp", a);
+						RegistryManager.Set("tottemp", leftCount);
 					}
 				}
 				else
 				{
 					ui1.DescriptionText = "";
-					var a = 0;
+					var leftCount = 0;
 					RegistryManager.Delete("tottemp");
-					RegistryManager.Set("tottemp", a);
+					RegistryManager.Set("tottemp", leftCount);
 				}
 			}
 		}
@@ -191,9 +191,9 @@ public partial class MainWindow
 			// Skipped categories always end with an empty description, a stored 0 and a collapsed
 			// row.
 			ui1.DescriptionText = "";
-			var a = 0;
+			var leftCount = 0;
 			RegistryManager.Delete("tottemp");
-			RegistryManager.Set("tottemp", a);
+			RegistryManager.Set("tottemp", leftCount);
 			tempresult1.Visibility = Visibility.Collapsed;
 		}
 
@@ -206,122 +206,122 @@ public partial class MainWindow
 				cacheresult1.Visibility = Visibility.Collapsed;
 				if (CachetotUsed.Text != "0")
 				{
-					// The description repeats ToList().Count, which equals a. Each call walks the
+					// The description repeats ToList().Count, which equals leftCount. Each call walks the
 					// same array again.
-					var af1 = ListFiles(temp_file_path1, "*.*");
-					if (af1.Count() != 0)
+					var remainingFiles = ListFiles(temp_file_path1, "*.*");
+					if (remainingFiles.Count() != 0)
 						if (subscan == 1)
 						{
-							f = 1;
+							anyRowShown = 1;
 							cacheresult1.Visibility = Visibility.Visible;
-							var txtused1 = Resources["txtusedfile"] as string;
-							cacheresult1.UsedText = af1.Count() + " " + txtused1;
+							var inUseText = Resources["txtusedfile"] as string;
+							cacheresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							cacheresult1.FixText = "";
-							var a = af1.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui2.DescriptionText = af1.ToList().Count + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui2.DescriptionText = remainingFiles.ToList().Count + " " + stillInUseText;
 							RegistryManager.Delete("totcache");
-							RegistryManager.Set("totcache", a);
+							RegistryManager.Set("totcache", leftCount);
 						}
 						else
 						{
-							f = 1;
+							anyRowShown = 1;
 							cacheresult1.Visibility = Visibility.Visible;
-							var txtused1 = Resources["txtusedfile"] as string;
-							cacheresult1.UsedText = af1.Count() + " " + txtused1;
+							var inUseText = Resources["txtusedfile"] as string;
+							cacheresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							cacheresult1.FixText = "";
-							var a = af1.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui2.DescriptionText = af1.ToList().Count + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui2.DescriptionText = remainingFiles.ToList().Count + " " + stillInUseText;
 							RegistryManager.Delete("totcache");
-							RegistryManager.Set("totcache", a);
+							RegistryManager.Set("totcache", leftCount);
 						}
 					else
 					{
 						ui2.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totcache");
-						RegistryManager.Set("totcache", a);
+						RegistryManager.Set("totcache", leftCount);
 					}
 				}
 				else if (subscan != 1)
 				{
-					var af1 = ListFiles(temp_file_path1, "*.*");
-					if (af1.Count() != 0)
+					var remainingFiles = ListFiles(temp_file_path1, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						f = 1;
+						anyRowShown = 1;
 						cacheresult1.Visibility = Visibility.Visible;
-						var txtused1 = Resources["txtusedfile"] as string;
-						cacheresult1.UsedText = af1.Count() + " " + txtused1;
+						var inUseText = Resources["txtusedfile"] as string;
+						cacheresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 						cacheresult1.FixText = "";
-						var a = af1.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui2.DescriptionText = af1.ToList().Count + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui2.DescriptionText = remainingFiles.ToList().Count + " " + stillInUseText;
 						RegistryManager.Delete("totcache");
-						RegistryManager.Set("totcache", a);
+						RegistryManager.Set("totcache", leftCount);
 					}
 					else
 					{
 						ui2.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totcache");
-						RegistryManager.Set("totcache", a);
+						RegistryManager.Set("totcache", leftCount);
 					}
 				}
 				else
 				{
-					var af1 = ListFiles(temp_file_path1, "*.*");
-					if (af1.Count() != 0)
+					var remainingFiles = ListFiles(temp_file_path1, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						var a = af1.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui2.DescriptionText = af1.ToList().Count + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui2.DescriptionText = remainingFiles.ToList().Count + " " + stillInUseText;
 						RegistryManager.Delete("totcache");
-						RegistryManager.Set("totcache", a);
+						RegistryManager.Set("totcache", leftCount);
 					}
 					else
 					{
 						ui2.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totcache");
-						RegistryManager.Set("totcache", a);
+						RegistryManager.Set("totcache", leftCount);
 					}
 				}
 			}
 			else
 			{
-				f = 1;
+				anyRowShown = 1;
 				cacheresult1.Visibility = Visibility.Visible;
-				var txtitemsfix1 = Resources["txtitemsfix"] as string;
-				cacheresult1.FixText = Cachetotclen.Text + " " + txtitemsfix1;
+				var cleanedText = Resources["txtitemsfix"] as string;
+				cacheresult1.FixText = Cachetotclen.Text + " " + cleanedText;
 				cacheresult1.UsedText = "";
-				var txtused1 = Resources["txtusedfile"] as string;
+				var inUseText = Resources["txtusedfile"] as string;
 				if (CachetotUsed.Text != "0")
 				{
-					var af1 = ListFiles(temp_file_path1, "*.*");
-					if (af1.Count() != 0)
+					var remainingFiles = ListFiles(temp_file_path1, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						cacheresult1.UsedText = af1.Count() + " " + txtused1;
-						var a = af1.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui2.DescriptionText = af1.ToList().Count + " " + txtused12;
+						cacheresult1.UsedText = remainingFiles.Count() + " " + inUseText;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui2.DescriptionText = remainingFiles.ToList().Count + " " + stillInUseText;
 						RegistryManager.Delete("totcache");
-						RegistryManager.Set("totcache", a);
+						RegistryManager.Set("totcache", leftCount);
 					}
 					else
 					{
 						ui2.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totcache");
-						RegistryManager.Set("totcache", a);
+						RegistryManager.Set("totcache", leftCount);
 					}
 				}
 				else
 				{
 					ui2.DescriptionText = "";
-					var a = 0;
+					var leftCount = 0;
 					RegistryManager.Delete("totcache");
-					RegistryManager.Set("totcache", a);
+					RegistryManager.Set("totcache", leftCount);
 				}
 			}
 		}
@@ -329,9 +329,9 @@ public partial class MainWindow
 		{
 			cacheresult1.Visibility = Visibility.Collapsed;
 			ui2.DescriptionText = "";
-			var a = 0;
+			var leftCount = 0;
 			RegistryManager.Delete("totcache");
-			RegistryManager.Set("totcache", a);
+			RegistryManager.Set("totcache", leftCount);
 		}
 
 		// The search-history block follows the same decision table, using the Searchhistory folder
@@ -343,120 +343,120 @@ public partial class MainWindow
 				searchresult1.Visibility = Visibility.Collapsed;
 				if (SearchtotUsed.Text != "0")
 				{
-					var af5 = ListFiles(Searchhistory, "*.*");
-					if (af5.Count() != 0)
+					var remainingFiles = ListFiles(Searchhistory, "*.*");
+					if (remainingFiles.Count() != 0)
 						if (subscan == 1)
 						{
-							f = 1;
+							anyRowShown = 1;
 							searchresult1.Visibility = Visibility.Visible;
-							var txtused5 = Resources["txtusedfile"] as string;
-							searchresult1.UsedText = af5.Count() + " " + txtused5;
+							var inUseText = Resources["txtusedfile"] as string;
+							searchresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							searchresult1.FixText = "";
-							var a = af5.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui3.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui3.DescriptionText = leftCount + " " + stillInUseText;
 							RegistryManager.Delete("totSearch");
-							RegistryManager.Set("totSearch", a);
+							RegistryManager.Set("totSearch", leftCount);
 						}
 						else
 						{
-							f = 1;
+							anyRowShown = 1;
 							searchresult1.Visibility = Visibility.Visible;
-							var txtused5 = Resources["txtusedfile"] as string;
-							searchresult1.UsedText = af5.Count() + " " + txtused5;
+							var inUseText = Resources["txtusedfile"] as string;
+							searchresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							searchresult1.FixText = "";
-							var a = af5.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui3.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui3.DescriptionText = leftCount + " " + stillInUseText;
 							RegistryManager.Delete("totSearch");
-							RegistryManager.Set("totSearch", a);
+							RegistryManager.Set("totSearch", leftCount);
 						}
 					else
 					{
 						ui3.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totSearch");
-						RegistryManager.Set("totSearch", a);
+						RegistryManager.Set("totSearch", leftCount);
 					}
 				}
 				else if (subscan != 1)
 				{
-					var af5 = ListFiles(Searchhistory, "*.*");
-					if (af5.Count() != 0)
+					var remainingFiles = ListFiles(Searchhistory, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						f = 1;
+						anyRowShown = 1;
 						searchresult1.Visibility = Visibility.Visible;
-						var txtused5 = Resources["txtusedfile"] as string;
-						searchresult1.UsedText = af5.Count() + " " + txtused5;
+						var inUseText = Resources["txtusedfile"] as string;
+						searchresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 						searchresult1.FixText = "";
-						var a = af5.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui3.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui3.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totSearch");
-						RegistryManager.Set("totSearch", a);
+						RegistryManager.Set("totSearch", leftCount);
 					}
 					else
 					{
 						ui3.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totSearch");
-						RegistryManager.Set("totSearch", a);
+						RegistryManager.Set("totSearch", leftCount);
 					}
 				}
 				else
 				{
-					var af5 = ListFiles(Searchhistory, "*.*");
-					if (af5.Count() != 0)
+					var remainingFiles = ListFiles(Searchhistory, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						var a = af5.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui3.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui3.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totSearch");
-						RegistryManager.Set("totSearch", a);
+						RegistryManager.Set("totSearch", leftCount);
 					}
 					else
 					{
 						ui3.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totSearch");
-						RegistryManager.Set("totSearch", a);
+						RegistryManager.Set("totSearch", leftCount);
 					}
 				}
 			}
 			else
 			{
-				f = 1;
+				anyRowShown = 1;
 				searchresult1.Visibility = Visibility.Visible;
-				var txtitemsfix1 = Resources["txtitemsfix"] as string;
-				searchresult1.FixText = Searchtotclen.Text + " " + txtitemsfix1;
+				var cleanedText = Resources["txtitemsfix"] as string;
+				searchresult1.FixText = Searchtotclen.Text + " " + cleanedText;
 				searchresult1.UsedText = "";
-				var txtused5 = Resources["txtusedfile"] as string;
+				var inUseText = Resources["txtusedfile"] as string;
 				if (SearchtotUsed.Text != "0")
 				{
-					var af5 = ListFiles(Searchhistory, "*.*");
-					if (af5.Count() != 0)
+					var remainingFiles = ListFiles(Searchhistory, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						searchresult1.UsedText = af5.Count() + " " + txtused5;
-						var a = af5.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui3.DescriptionText = a + " " + txtused12;
+						searchresult1.UsedText = remainingFiles.Count() + " " + inUseText;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui3.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totSearch");
-						RegistryManager.Set("totSearch", a);
+						RegistryManager.Set("totSearch", leftCount);
 					}
 					else
 					{
 						ui3.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totSearch");
-						RegistryManager.Set("totSearch", a);
+						RegistryManager.Set("totSearch", leftCount);
 					}
 				}
 				else
 				{
 					ui3.DescriptionText = "";
-					var a = 0;
+					var leftCount = 0;
 					RegistryManager.Delete("totSearch");
-					RegistryManager.Set("totSearch", a);
+					RegistryManager.Set("totSearch", leftCount);
 				}
 			}
 		}
@@ -464,9 +464,9 @@ public partial class MainWindow
 		{
 			searchresult1.Visibility = Visibility.Collapsed;
 			ui3.DescriptionText = "";
-			var a = 0;
+			var leftCount = 0;
 			RegistryManager.Delete("totSearch");
-			RegistryManager.Set("totSearch", a);
+			RegistryManager.Set("totSearch", leftCount);
 		}
 
 		// The log block counts only files matching "*.log" under Log2, in every subfolder, so
@@ -480,120 +480,120 @@ public partial class MainWindow
 				{
 					// The same "*.log" filter is used in every branch, so the shown and stored
 					// counts always agree.
-					var af4 = ListFiles(Log2, "*.log");
-					if (af4.Count() != 0)
+					var remainingFiles = ListFiles(Log2, "*.log");
+					if (remainingFiles.Count() != 0)
 						if (subscan == 1)
 						{
-							f = 1;
+							anyRowShown = 1;
 							logresult1.Visibility = Visibility.Visible;
-							var txtused4 = Resources["txtusedfile"] as string;
-							logresult1.UsedText = af4.Count() + " " + txtused4;
+							var inUseText = Resources["txtusedfile"] as string;
+							logresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							logresult1.FixText = "";
-							var a = af4.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui4.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui4.DescriptionText = leftCount + " " + stillInUseText;
 							RegistryManager.Delete("totLog");
-							RegistryManager.Set("totLog", a);
+							RegistryManager.Set("totLog", leftCount);
 						}
 						else
 						{
-							f = 1;
+							anyRowShown = 1;
 							logresult1.Visibility = Visibility.Visible;
-							var txtused4 = Resources["txtusedfile"] as string;
-							logresult1.UsedText = af4.Count() + " " + txtused4;
+							var inUseText = Resources["txtusedfile"] as string;
+							logresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							logresult1.FixText = "";
-							var a = af4.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui4.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui4.DescriptionText = leftCount + " " + stillInUseText;
 							RegistryManager.Delete("totLog");
-							RegistryManager.Set("totLog", a);
+							RegistryManager.Set("totLog", leftCount);
 						}
 					else
 					{
 						ui4.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totLog");
-						RegistryManager.Set("totLog", a);
+						RegistryManager.Set("totLog", leftCount);
 					}
 				}
 				else if (subscan != 1)
 				{
-					var af4 = ListFiles(Log2, "*.log");
-					if (af4.Count() != 0)
+					var remainingFiles = ListFiles(Log2, "*.log");
+					if (remainingFiles.Count() != 0)
 					{
-						f = 1;
+						anyRowShown = 1;
 						logresult1.Visibility = Visibility.Visible;
-						var txtused4 = Resources["txtusedfile"] as string;
-						logresult1.UsedText = af4.Count() + " " + txtused4;
+						var inUseText = Resources["txtusedfile"] as string;
+						logresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 						logresult1.FixText = "";
-						var a = af4.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui4.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui4.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totLog");
-						RegistryManager.Set("totLog", a);
+						RegistryManager.Set("totLog", leftCount);
 					}
 					else
 					{
 						ui4.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totLog");
-						RegistryManager.Set("totLog", a);
+						RegistryManager.Set("totLog", leftCount);
 					}
 				}
 				else
 				{
-					var af4 = ListFiles(Log2, "*.log");
-					if (af4.Count() != 0)
+					var remainingFiles = ListFiles(Log2, "*.log");
+					if (remainingFiles.Count() != 0)
 					{
-						var a = af4.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui4.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui4.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totLog");
-						RegistryManager.Set("totLog", a);
+						RegistryManager.Set("totLog", leftCount);
 					}
 					else
 					{
 						ui4.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totLog");
-						RegistryManager.Set("totLog", a);
+						RegistryManager.Set("totLog", leftCount);
 					}
 				}
 			}
 			else
 			{
-				f = 1;
+				anyRowShown = 1;
 				logresult1.Visibility = Visibility.Visible;
-				var txtitemsfix1 = Resources["txtitemsfix"] as string;
-				logresult1.FixText = Logtotclen.Text + " " + txtitemsfix1;
+				var cleanedText = Resources["txtitemsfix"] as string;
+				logresult1.FixText = Logtotclen.Text + " " + cleanedText;
 				logresult1.UsedText = "";
-				var txtused4 = Resources["txtusedfile"] as string;
+				var inUseText = Resources["txtusedfile"] as string;
 				if (LogtotUsed.Text != "0")
 				{
-					var af4 = ListFiles(Log2, "*.log");
-					if (af4.Count() != 0)
+					var remainingFiles = ListFiles(Log2, "*.log");
+					if (remainingFiles.Count() != 0)
 					{
-						logresult1.UsedText = af4.Count() + " " + txtused4;
-						var a = af4.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui4.DescriptionText = a + " " + txtused12;
+						logresult1.UsedText = remainingFiles.Count() + " " + inUseText;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui4.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totLog");
-						RegistryManager.Set("totLog", a);
+						RegistryManager.Set("totLog", leftCount);
 					}
 					else
 					{
 						ui4.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totLog");
-						RegistryManager.Set("totLog", a);
+						RegistryManager.Set("totLog", leftCount);
 					}
 				}
 				else
 				{
 					ui4.DescriptionText = "";
-					var a = 0;
+					var leftCount = 0;
 					RegistryManager.Delete("totLog");
-					RegistryManager.Set("totLog", a);
+					RegistryManager.Set("totLog", leftCount);
 				}
 			}
 		}
@@ -601,9 +601,9 @@ public partial class MainWindow
 		{
 			logresult1.Visibility = Visibility.Collapsed;
 			ui4.DescriptionText = "";
-			var a = 0;
+			var leftCount = 0;
 			RegistryManager.Delete("totLog");
-			RegistryManager.Set("totLog", a);
+			RegistryManager.Set("totLog", leftCount);
 		}
 
 		// The prefetch block counts only "*.pf" files and stores them under "totprefetch".
@@ -614,132 +614,132 @@ public partial class MainWindow
 				Prefetchresult1.Visibility = Visibility.Collapsed;
 				if (PrefetchtotUsed.Text != "0")
 				{
-					var af3 = ListFiles(prefetch, "*.pf");
-					if (af3.Count() != 0)
+					var remainingFiles = ListFiles(prefetch, "*.pf");
+					if (remainingFiles.Count() != 0)
 						if (subscan == 1)
 						{
-							f = 1;
+							anyRowShown = 1;
 							Prefetchresult1.Visibility = Visibility.Visible;
-							var txtused3 = Resources["txtusedfile"] as string;
-							Prefetchresult1.UsedText = af3.Count() + " " + txtused3;
+							var inUseText = Resources["txtusedfile"] as string;
+							Prefetchresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							Prefetchresult1.FixText = "";
-							var a = af3.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui5.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui5.DescriptionText = leftCount + " " + stillInUseText;
 							RegistryManager.Delete("totprefetch");
-							RegistryManager.Set("totprefetch", a);
+							RegistryManager.Set("totprefetch", leftCount);
 						}
 						else
 						{
-							f = 1;
+							anyRowShown = 1;
 							Prefetchresult1.Visibility = Visibility.Visible;
-							var txtused3 = Resources["txtusedfile"] as string;
-							Prefetchresult1.UsedText = af3.Count() + " " + txtused3;
+							var inUseText = Resources["txtusedfile"] as string;
+							Prefetchresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							Prefetchresult1.FixText = "";
-							var a = af3.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui5.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui5.DescriptionText = leftCount + " " + stillInUseText;
 							RegistryManager.Delete("totprefetch");
-							RegistryManager.Set("totprefetch", a);
+							RegistryManager.Set("totprefetch", leftCount);
 						}
 					else
 					{
 						ui5.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totprefetch");
-						RegistryManager.Set("totprefetch", a);
+						RegistryManager.Set("totprefetch", leftCount);
 					}
 				}
 				else if (subscan != 1)
 				{
-					var af3 = ListFiles(prefetch, "*.pf");
-					if (af3.Count() != 0)
+					var remainingFiles = ListFiles(prefetch, "*.pf");
+					if (remainingFiles.Count() != 0)
 					{
-						f = 1;
+						anyRowShown = 1;
 						Prefetchresult1.Visibility = Visibility.Visible;
-						var txtused3 = Resources["txtusedfile"] as string;
-						Prefetchresult1.UsedText = af3.Count() + " " + txtused3;
+						var inUseText = Resources["txtusedfile"] as string;
+						Prefetchresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 						Prefetchresult1.FixText = "";
-						var a = af3.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui5.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui5.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totprefetch");
-						RegistryManager.Set("totprefetch", a);
+						RegistryManager.Set("totprefetch", leftCount);
 					}
 					else
 					{
 						ui5.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totprefetch");
-						RegistryManager.Set("totprefetch", a);
+						RegistryManager.Set("totprefetch", leftCount);
 					}
 				}
 				else
 				{
-					var af3 = ListFiles(prefetch, "*.pf");
-					if (af3.Count() != 0)
+					var remainingFiles = ListFiles(prefetch, "*.pf");
+					if (remainingFiles.Count() != 0)
 					{
-						var a = af3.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui5.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui5.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totprefetch");
-						RegistryManager.Set("totprefetch", a);
+						RegistryManager.Set("totprefetch", leftCount);
 					}
 					else
 					{
 						ui5.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totprefetch");
-						RegistryManager.Set("totprefetch", a);
+						RegistryManager.Set("totprefetch", leftCount);
 					}
 				}
 			}
 			else
 			{
-				f = 1;
+				anyRowShown = 1;
 				Prefetchresult1.Visibility = Visibility.Visible;
-				var txtitemsfix1 = Resources["txtitemsfix"] as string;
-				Prefetchresult1.FixText = Prefetchtotclen.Text + " " + txtitemsfix1;
+				var cleanedText = Resources["txtitemsfix"] as string;
+				Prefetchresult1.FixText = Prefetchtotclen.Text + " " + cleanedText;
 				Prefetchresult1.UsedText = "";
-				var txtused3 = Resources["txtusedfile"] as string;
+				var inUseText = Resources["txtusedfile"] as string;
 				if (PrefetchtotUsed.Text != "0")
 				{
-					var af3 = ListFiles(prefetch, "*.pf");
-					if (af3.Count() != 0)
+					var remainingFiles = ListFiles(prefetch, "*.pf");
+					if (remainingFiles.Count() != 0)
 					{
-						Prefetchresult1.UsedText = af3.Count() + " " + txtused3;
-						var a = af3.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui5.DescriptionText = a + " " + txtused12;
+						Prefetchresult1.UsedText = remainingFiles.Count() + " " + inUseText;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui5.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totprefetch");
-						RegistryManager.Set("totprefetch", a);
+						RegistryManager.Set("totprefetch", leftCount);
 					}
 					else
 					{
 						ui5.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totprefetch");
-						RegistryManager.Set("totprefetch", a);
+						RegistryManager.Set("totprefetch", leftCount);
 					}
 				}
 				else
 				{
-					var af3 = ListFiles(prefetch, "*.pf");
-					if (af3.Count() != 0)
+					var remainingFiles = ListFiles(prefetch, "*.pf");
+					if (remainingFiles.Count() != 0)
 					{
-						Prefetchresult1.UsedText = af3.Count() + " " + txtused3;
-						var a = af3.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui5.DescriptionText = a + " " + txtused12;
+						Prefetchresult1.UsedText = remainingFiles.Count() + " " + inUseText;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui5.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totprefetch");
-						RegistryManager.Set("totprefetch", a);
+						RegistryManager.Set("totprefetch", leftCount);
 					}
 					else
 					{
 						ui5.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totprefetch");
-						RegistryManager.Set("totprefetch", a);
+						RegistryManager.Set("totprefetch", leftCount);
 					}
 				}
 			}
@@ -748,9 +748,9 @@ public partial class MainWindow
 		{
 			Prefetchresult1.Visibility = Visibility.Collapsed;
 			ui5.DescriptionText = "";
-			var a = 0;
+			var leftCount = 0;
 			RegistryManager.Delete("totprefetch");
-			RegistryManager.Set("totprefetch", a);
+			RegistryManager.Set("totprefetch", leftCount);
 		}
 
 		// The recent-files block stores its count under "totrecent". It rescans in every branch
@@ -762,136 +762,135 @@ public partial class MainWindow
 				recentresult1.Visibility = Visibility.Collapsed;
 				if (RecenttotUsed.Text != "0")
 				{
-					var af6 = ListFiles(recent_path, "*.*");
-					if (af6.Count() != 0)
+					var remainingFiles = ListFiles(recent_path, "*.*");
+					if (remainingFiles.Count() != 0)
 						if (subscan == 1)
 						{
-							f = 1;
+							anyRowShown = 1;
 							recentresult1.Visibility = Visibility.Visible;
-							var txtused6 = Resources["txtusedfile"] as string;
-							recentresult1.UsedText = af6.Count() + " " + txtused6;
+							var inUseText = Resources["txtusedfile"] as string;
+							recentresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							recentresult1.FixText = "";
-							var a = af6.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui6.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui6.DescriptionText = leftCount + " " + stillInUseText;
 							RegistryManager.Delete("totrecent");
-							RegistryManager.Set("totrecent", a);
+							RegistryManager.Set("totrecent", leftCount);
 						}
 						else
 						{
-							f = 1;
+							anyRowShown = 1;
 							recentresult1.Visibility = Visibility.Visible;
-							var txtused6 = Resources["txtusedfile"] as string;
-							recentresult1.UsedText = af6.Count() + " " + txtused6;
+							var inUseText = Resources["txtusedfile"] as string;
+							recentresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							recentresult1.FixText = "";
-							var a = af6.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui6.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui6.DescriptionText = leftCount + " " + stillInUseText;
 							RegistryManager.Delete("totrecent");
-							RegistryManager.Set("totrecent", a);
+							RegistryManager.Set("totrecent", leftCount);
 						}
 					else
 					{
 						ui6.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totrecent");
-						RegistryManager.Set("totrecent", a);
+						RegistryManager.Set("totrecent", leftCount);
 					}
 				}
 				else if (subscan != 1)
 				{
-					var af6 = ListFiles(recent_path, "*.*");
-					if (af6.Count() != 0)
+					var remainingFiles = ListFiles(recent_path, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						f = 1;
+						anyRowShown = 1;
 						recentresult1.Visibility = Visibility.Visible;
-						var txtused6 = Resources["txtusedfile"] as string;
-						recentresult1.UsedText = af6.Count() + " " + txtused6;
+						var inUseText = Resources["txtusedfile"] as string;
+						recentresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 						recentresult1.FixText = "";
-						var a = af6.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui6.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui6.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totrecent");
-						RegistryManager.Set("totrecent", a);
+						RegistryManager.Set("totrecent", leftCount);
 					}
 					else
 					{
 						ui6.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totrecent");
-						RegistryManager.Set("totrecent", a);
+						RegistryManager.Set("totrecent", leftCount);
 					}
 				}
 				else
 				{
-					var af6 = ListFiles(recent_path, "*.*");
-					if (af6.Count() != 0)
+					var remainingFiles = ListFiles(recent_path, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						var a = af6.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui6.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui6.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totrecent");
-						RegistryManager.Set("totrecent", a);
+						RegistryManager.Set("totrecent", leftCount);
 					}
 					else
 					{
 						ui6.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totrecent");
-						RegistryManager.Set("totrecent", a);
+						RegistryManager.Set("totrecent", leftCount);
 					}
 				}
 			}
 			else
 			{
-				f = 1;
+				anyRowShown = 1;
 				recentresult1.Visibility = Visibility.Visible;
-				var txtitemsfix1 = Resources["txtitemsfix"] as string;
-				recentresult1.FixText = Recenttotclen.Text + " " + txtitemsfix1;
+				var cleanedText = Resources["txtitemsfix"] as string;
+				recentresult1.FixText = Recenttotclen.Text + " " + cleanedText;
 				recentresult1.UsedText = "";
-				var txtused6 = Resources["txtusedfile"] as string;
+				var inUseText = Resources["txtusedfile"] as string;
 				if (RecenttotUsed.Text != "0")
 				{
-					var af6 = ListFiles(recent_path, "*.*");
-					if (af6.Count() != 0)
+					var remainingFiles = ListFiles(recent_path, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						recentresult1.UsedText = af6.Count() + " " + txtused6;
-						var a = af6.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui6.DescriptionText = a + " " + txtused12;
+						recentresult1.UsedText = remainingFiles.Count() + " " + inUseText;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui6.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totrecent");
-						RegistryManager.Set("totrecent", a);
+						RegistryManager.Set("totrecent", leftCount);
 					}
 					else
 					{
 						ui6.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totrecent");
-						RegistryManager.Set("totrecent", a);
+						RegistryManager.Set("totrecent", leftCount);
 					}
 				}
 				else
 				{
-					var af6 = ListFiles(recent_path, "*.*");
-					if (af6.Count() != 0)
+					var remainingFiles = ListFiles(recent_path, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						f = 1;
+						anyRowShown = 1;
 						recentresult1.Visibility = Visibility.Visible;
-						var txtused7 = Resources["txtusedfile"] as string;
-						recentresult1.UsedText = af6.Count() + " " + txtused7;
+						recentresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 						recentresult1.FixText = "";
-						var a = af6.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui6.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui6.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totrecent");
-						RegistryManager.Set("totrecent", a);
+						RegistryManager.Set("totrecent", leftCount);
 					}
 					else
 					{
 						ui6.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totrecent");
-						RegistryManager.Set("totrecent", a);
+						RegistryManager.Set("totrecent", leftCount);
 					}
 				}
 			}
@@ -900,9 +899,9 @@ public partial class MainWindow
 		{
 			recentresult1.Visibility = Visibility.Collapsed;
 			ui6.DescriptionText = "";
-			var a = 0;
+			var leftCount = 0;
 			RegistryManager.Delete("totrecent");
-			RegistryManager.Set("totrecent", a);
+			RegistryManager.Set("totrecent", leftCount);
 		}
 
 
@@ -915,120 +914,120 @@ public partial class MainWindow
 				errorresult1.Visibility = Visibility.Collapsed;
 				if (ErrortotUsed.Text != "0")
 				{
-					var af8 = ListFiles(windowsErrorReporting, "*.*");
-					if (af8.Count() != 0)
+					var remainingFiles = ListFiles(windowsErrorReporting, "*.*");
+					if (remainingFiles.Count() != 0)
 						if (subscan == 1)
 						{
-							f = 1;
+							anyRowShown = 1;
 							errorresult1.Visibility = Visibility.Visible;
-							var txtused8 = Resources["txtusedfile"] as string;
-							errorresult1.UsedText = af8.Count() + " " + txtused8;
+							var inUseText = Resources["txtusedfile"] as string;
+							errorresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							errorresult1.FixText = "";
-							var a = af8.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui7.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui7.DescriptionText = leftCount + " " + stillInUseText;
 							RegistryManager.Delete("totwindowsError");
-							RegistryManager.Set("totwindowsError", a);
+							RegistryManager.Set("totwindowsError", leftCount);
 						}
 						else
 						{
-							f = 1;
+							anyRowShown = 1;
 							errorresult1.Visibility = Visibility.Visible;
-							var txtused8 = Resources["txtusedfile"] as string;
-							errorresult1.UsedText = af8.Count() + " " + txtused8;
+							var inUseText = Resources["txtusedfile"] as string;
+							errorresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							errorresult1.FixText = "";
-							var a = af8.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui7.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui7.DescriptionText = leftCount + " " + stillInUseText;
 							RegistryManager.Delete("totwindowsError");
-							RegistryManager.Set("totwindowsError", a);
+							RegistryManager.Set("totwindowsError", leftCount);
 						}
 					else
 					{
 						ui7.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totwindowsError");
-						RegistryManager.Set("totwindowsError", a);
+						RegistryManager.Set("totwindowsError", leftCount);
 					}
 				}
 				else if (subscan != 1)
 				{
-					var af8 = ListFiles(windowsErrorReporting, "*.*");
-					if (af8.Count() != 0)
+					var remainingFiles = ListFiles(windowsErrorReporting, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						f = 1;
+						anyRowShown = 1;
 						errorresult1.Visibility = Visibility.Visible;
-						var txtused8 = Resources["txtusedfile"] as string;
-						errorresult1.UsedText = af8.Count() + " " + txtused8;
+						var inUseText = Resources["txtusedfile"] as string;
+						errorresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 						errorresult1.FixText = "";
-						var a = af8.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui7.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui7.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totwindowsError");
-						RegistryManager.Set("totwindowsError", a);
+						RegistryManager.Set("totwindowsError", leftCount);
 					}
 					else
 					{
 						ui7.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totwindowsError");
-						RegistryManager.Set("totwindowsError", a);
+						RegistryManager.Set("totwindowsError", leftCount);
 					}
 				}
 				else
 				{
-					var af8 = ListFiles(windowsErrorReporting, "*.*");
-					if (af8.Count() != 0)
+					var remainingFiles = ListFiles(windowsErrorReporting, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						var a = af8.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui7.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui7.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totwindowsError");
-						RegistryManager.Set("totwindowsError", a);
+						RegistryManager.Set("totwindowsError", leftCount);
 					}
 					else
 					{
 						ui7.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totwindowsError");
-						RegistryManager.Set("totwindowsError", a);
+						RegistryManager.Set("totwindowsError", leftCount);
 					}
 				}
 			}
 			else
 			{
-				f = 1;
+				anyRowShown = 1;
 				errorresult1.Visibility = Visibility.Visible;
-				var txtitemsfix1 = Resources["txtitemsfix"] as string;
-				errorresult1.FixText = Errortotclen.Text + " " + txtitemsfix1;
+				var cleanedText = Resources["txtitemsfix"] as string;
+				errorresult1.FixText = Errortotclen.Text + " " + cleanedText;
 				errorresult1.UsedText = "";
-				var txtused8 = Resources["txtusedfile"] as string;
+				var inUseText = Resources["txtusedfile"] as string;
 				if (ErrortotUsed.Text != "0")
 				{
-					var af8 = ListFiles(windowsErrorReporting, "*.*");
-					if (af8.Count() != 0)
+					var remainingFiles = ListFiles(windowsErrorReporting, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						errorresult1.UsedText = af8.Count() + " " + txtused8;
-						var a = af8.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui7.DescriptionText = a + " " + txtused12;
+						errorresult1.UsedText = remainingFiles.Count() + " " + inUseText;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui7.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totwindowsError");
-						RegistryManager.Set("totwindowsError", a);
+						RegistryManager.Set("totwindowsError", leftCount);
 					}
 					else
 					{
 						ui7.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totwindowsError");
-						RegistryManager.Set("totwindowsError", a);
+						RegistryManager.Set("totwindowsError", leftCount);
 					}
 				}
 				else
 				{
 					ui7.DescriptionText = "";
-					var a = 0;
+					var leftCount = 0;
 					RegistryManager.Delete("totwindowsError");
-					RegistryManager.Set("totwindowsError", a);
+					RegistryManager.Set("totwindowsError", leftCount);
 				}
 			}
 		}
@@ -1036,9 +1035,9 @@ public partial class MainWindow
 		{
 			errorresult1.Visibility = Visibility.Collapsed;
 			ui7.DescriptionText = "";
-			var a = 0;
+			var leftCount = 0;
 			RegistryManager.Delete("totwindowsError");
-			RegistryManager.Set("totwindowsError", a);
+			RegistryManager.Set("totwindowsError", leftCount);
 		}
 
 		// The thumbnail block scans ThumbnailCache and stores the count under "totThumbnail". The
@@ -1050,120 +1049,120 @@ public partial class MainWindow
 				thumbnialresult1.Visibility = Visibility.Collapsed;
 				if (ThumbnailtotUsed.Text != "0")
 				{
-					var af9 = ListFiles(ThumbnailCache, "*.*");
-					if (af9.Count() != 0)
+					var remainingFiles = ListFiles(ThumbnailCache, "*.*");
+					if (remainingFiles.Count() != 0)
 						if (subscan == 1)
 						{
-							f = 1;
+							anyRowShown = 1;
 							thumbnialresult1.Visibility = Visibility.Visible;
-							var txtused9 = Resources["txtusedfile"] as string;
-							thumbnialresult1.UsedText = af9.Count() + " " + txtused9;
+							var inUseText = Resources["txtusedfile"] as string;
+							thumbnialresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							thumbnialresult1.FixText = "";
-							var a = af9.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui8.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui8.DescriptionText = leftCount + " " + stillInUseText;
 							RegistryManager.Delete("totThumbnail");
-							RegistryManager.Set("totThumbnail", a);
+							RegistryManager.Set("totThumbnail", leftCount);
 						}
 						else
 						{
-							f = 1;
+							anyRowShown = 1;
 							thumbnialresult1.Visibility = Visibility.Visible;
-							var txtused9 = Resources["txtusedfile"] as string;
-							thumbnialresult1.UsedText = af9.Count() + " " + txtused9;
+							var inUseText = Resources["txtusedfile"] as string;
+							thumbnialresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 							thumbnialresult1.FixText = "";
-							var a = af9.ToList().Count;
-							var txtused12 = Resources["txtusedfile12"] as string;
-							ui8.DescriptionText = a + " " + txtused12;
+							var leftCount = remainingFiles.ToList().Count;
+							var stillInUseText = Resources["txtusedfile12"] as string;
+							ui8.DescriptionText = leftCount + " " + stillInUseText;
 							RegistryManager.Delete("totThumbnail");
-							RegistryManager.Set("totThumbnail", a);
+							RegistryManager.Set("totThumbnail", leftCount);
 						}
 					else
 					{
 						ui8.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totThumbnail");
-						RegistryManager.Set("totThumbnail", a);
+						RegistryManager.Set("totThumbnail", leftCount);
 					}
 				}
 				else if (subscan != 1)
 				{
-					var af9 = ListFiles(ThumbnailCache, "*.*");
-					if (af9.Count() != 0)
+					var remainingFiles = ListFiles(ThumbnailCache, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						f = 1;
+						anyRowShown = 1;
 						thumbnialresult1.Visibility = Visibility.Visible;
-						var txtused9 = Resources["txtusedfile"] as string;
-						thumbnialresult1.UsedText = af9.Count() + " " + txtused9;
+						var inUseText = Resources["txtusedfile"] as string;
+						thumbnialresult1.UsedText = remainingFiles.Count() + " " + inUseText;
 						thumbnialresult1.FixText = "";
-						var a = af9.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui8.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui8.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totThumbnail");
-						RegistryManager.Set("totThumbnail", a);
+						RegistryManager.Set("totThumbnail", leftCount);
 					}
 					else
 					{
 						ui8.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totThumbnail");
-						RegistryManager.Set("totThumbnail", a);
+						RegistryManager.Set("totThumbnail", leftCount);
 					}
 				}
 				else
 				{
-					var af9 = ListFiles(ThumbnailCache, "*.*");
-					if (af9.Count() != 0)
+					var remainingFiles = ListFiles(ThumbnailCache, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						var a = af9.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui8.DescriptionText = a + " " + txtused12;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui8.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totThumbnail");
-						RegistryManager.Set("totThumbnail", a);
+						RegistryManager.Set("totThumbnail", leftCount);
 					}
 					else
 					{
 						ui8.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totThumbnail");
-						RegistryManager.Set("totThumbnail", a);
+						RegistryManager.Set("totThumbnail", leftCount);
 					}
 				}
 			}
 			else
 			{
-				f = 1;
+				anyRowShown = 1;
 				thumbnialresult1.Visibility = Visibility.Visible;
-				var txtitemsfix1 = Resources["txtitemsfix"] as string;
-				thumbnialresult1.FixText = Thumbnailtotclen.Text + " " + txtitemsfix1;
+				var cleanedText = Resources["txtitemsfix"] as string;
+				thumbnialresult1.FixText = Thumbnailtotclen.Text + " " + cleanedText;
 				thumbnialresult1.UsedText = "";
-				var txtused9 = Resources["txtusedfile"] as string;
+				var inUseText = Resources["txtusedfile"] as string;
 				if (ThumbnailtotUsed.Text != "0")
 				{
-					var af9 = ListFiles(ThumbnailCache, "*.*");
-					if (af9.Count() != 0)
+					var remainingFiles = ListFiles(ThumbnailCache, "*.*");
+					if (remainingFiles.Count() != 0)
 					{
-						thumbnialresult1.UsedText = af9.Count() + " " + txtused9;
-						var a = af9.ToList().Count;
-						var txtused12 = Resources["txtusedfile12"] as string;
-						ui8.DescriptionText = a + " " + txtused12;
+						thumbnialresult1.UsedText = remainingFiles.Count() + " " + inUseText;
+						var leftCount = remainingFiles.ToList().Count;
+						var stillInUseText = Resources["txtusedfile12"] as string;
+						ui8.DescriptionText = leftCount + " " + stillInUseText;
 						RegistryManager.Delete("totThumbnail");
-						RegistryManager.Set("totThumbnail", a);
+						RegistryManager.Set("totThumbnail", leftCount);
 					}
 					else
 					{
 						ui8.DescriptionText = "";
-						var a = 0;
+						var leftCount = 0;
 						RegistryManager.Delete("totThumbnail");
-						RegistryManager.Set("totThumbnail", a);
+						RegistryManager.Set("totThumbnail", leftCount);
 					}
 				}
 				else
 				{
 					ui8.DescriptionText = "";
-					var a = 0;
+					var leftCount = 0;
 					RegistryManager.Delete("totThumbnail");
-					RegistryManager.Set("totThumbnail", a);
+					RegistryManager.Set("totThumbnail", leftCount);
 				}
 			}
 		}
@@ -1171,14 +1170,14 @@ public partial class MainWindow
 		{
 			thumbnialresult1.Visibility = Visibility.Collapsed;
 			ui8.DescriptionText = "";
-			var a = 0;
+			var leftCount = 0;
 			RegistryManager.Delete("totThumbnail");
-			RegistryManager.Set("totThumbnail", a);
+			RegistryManager.Set("totThumbnail", leftCount);
 		}
 
-		// f is still 0 only when no category row became visible. In that case the nothing-fixed
+		// anyRowShown is still 0 only when no category row became visible. In that case the nothing-fixed
 		// notice replaces the freed-size line.
-		if (f == 0)
+		if (anyRowShown == 0)
 		{
 			notfix.Visibility = Visibility.Visible;
 			totitem2.Visibility = Visibility.Collapsed;
@@ -1187,23 +1186,23 @@ public partial class MainWindow
 		else
 		{
 			totitem2.Visibility = Visibility.Visible;
-			var txtfreeSize = Resources["txtfreeSize"] as string;
-			var sizetotalsizec = ToFileSize(Convert.ToDouble(totalfileSize.Text));
-			totitem2.Text = txtfreeSize + " " + sizetotalsizec;
-			var txtitemsfix = Resources["txtitemsfixcom"] as string;
-			totitem1.Text = txtitemsfix;
+			var freedLabel = Resources["txtfreeSize"] as string;
+			var freedSize = ToFileSize(Convert.ToDouble(totalfileSize.Text));
+			totitem2.Text = freedLabel + " " + freedSize;
+			var completeText = Resources["txtitemsfixcom"] as string;
+			totitem1.Text = completeText;
 
 			// The notification count comes from the items in logfilelist, not from the
 			// per-category counts stored above.
-			var Counttotal = logfilelist.Items.Count;
-			var optimizefix2 = RegistryManager.GetString("optimizefix");
+			var cleanedCount = logfilelist.Items.Count;
+			var optimizeFixFlag = RegistryManager.GetString("optimizefix");
 			// The popup appears only when the registry value is exactly the string "1" and at
 			// least one item is listed. A missing value returns something other than "1", so no
 			// popup is shown.
-			if (optimizefix2 == "1" && Counttotal > 0)
+			if (optimizeFixFlag == "1" && cleanedCount > 0)
 			{
-				var txtitemsfixnotify = Resources["txtitemsfix"] as string;
-				new Notificationpopup(Counttotal + " " + txtitemsfixnotify).Show();
+				var cleanedText = Resources["txtitemsfix"] as string;
+				new Notificationpopup(cleanedCount + " " + cleanedText).Show();
 			}
 
 			statusscan();
@@ -1224,7 +1223,7 @@ public partial class MainWindow
 			}
 		}
 
-		// These steps run for both outcomes. When f is 1 they run a second time, after the ones
+		// These steps run for both outcomes. When anyRowShown is 1 they run a second time, after the ones
 		// above.
 		statusscan();
 		lastscaning();
@@ -1237,7 +1236,7 @@ public partial class MainWindow
 	/// </summary>
 	private void Clentextallwork_DoWork(object sender, DoWorkEventArgs e)
 	{
-		e.Result = new[] { "tottemp", "totcache", "totSearch", "totLog", "totprefetch", "totrecent", "totwindowsError", "totThumbnail" }.Sum(k => Convert.ToInt32(RegistryManager.Get(k) ?? 0));
+		e.Result = new[] { "tottemp", "totcache", "totSearch", "totLog", "totprefetch", "totrecent", "totwindowsError", "totThumbnail" }.Sum(key => Convert.ToInt32(RegistryManager.Get(key) ?? 0));
 	}
 
 	/// <summary>
