@@ -23,19 +23,19 @@ namespace zenteVo
     {
         //============================ : << 청소 메서드 모음 >>  : ============================//
 
-        private void Clenallworkdemo1(int i, int clentype, string filename, string filepath, int pro)
+        private void Clenallworkdemo1(int fileNumber, int areaCode, string filename, string filepath, int progress)
         {
             // The method serves two kinds of call: codes 1 to 8 delete one file in one category,
             // and codes 11 to 18 close that category's progress display; each code matches exactly
             // one block below.
-            string nm = filename.ToString();                                       //파일명
+            string name = filename.ToString();                                       //파일명
             // The directory is joined with filename again before the file is checked and deleted,
             // so the file acted on is filename inside filepath's folder; this is filepath itself
             // only when filename is its file name part.
-            string lc = System.IO.Path.GetDirectoryName(filepath);                 //경로명
+            string folder = System.IO.Path.GetDirectoryName(filepath);                 //경로명
 
             //TEMP
-            if (clentype == 1)
+            if (areaCode == 1)
             {
 
                 // The category's total label is hidden and its spinner shown while that category's
@@ -45,16 +45,16 @@ namespace zenteVo
 
                 // The "as" cast gives null if the resource is missing or not a string, leaving the
                 // type label empty instead of throwing.
-                string TYPENAME = this.Resources["lblclentype"] as string;        //파일종류
-                CleenFiletype.Text = TYPENAME;
+                string typeName = this.Resources["lblclentype"] as string;        //파일종류
+                CleenFiletype.Text = typeName;
 
-                CleenFileName.Text = nm.ToString();                               //정리 파일명
+                CleenFileName.Text = name.ToString();                               //정리 파일명
 
-                // pro is shown unchanged, so the caller decides the progress scale for each file.
-                maincircle1.Value = pro;
+                // progress is shown unchanged, so the caller decides the progress scale for each file.
+                maincircle1.Value = progress;
 
                 double size = 0;
-                double downSize = 0;
+                double freedTotal = 0;
 
                 try
                 {
@@ -72,7 +72,7 @@ namespace zenteVo
 
                     // A file that no longer exists is skipped silently: no counter and no list
                     // changes.
-                    if (System.IO.File.Exists(System.IO.Path.Combine(lc, nm)))
+                    if (System.IO.File.Exists(System.IO.Path.Combine(folder, name)))
                     {
                         //결권이 없는 파일은 삭제 할수 없다
                         try
@@ -80,14 +80,14 @@ namespace zenteVo
                             // Delete failures such as locked or access-denied files fall to the
                             // catch below, which lists the path and counts it as in use; the freed
                             // total only grows after a successful delete.
-                            System.IO.File.Delete(System.IO.Path.Combine(lc, nm));
+                            System.IO.File.Delete(System.IO.Path.Combine(folder, name));
 
                             // The freed-space total lives only as text in totalfileSize and is
                             // parsed back on every success, so that text must always hold a
                             // number. Example: size 4096 with "1024" shown gives 5120.
-                            downSize = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
+                            freedTotal = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
 
-                            this.totalfileSize.Text = downSize.ToString();
+                            this.totalfileSize.Text = freedTotal.ToString();
 
                             // Every deleted path from every category is kept in one shared log
                             // list.
@@ -126,14 +126,14 @@ namespace zenteVo
 
             // Code 11 finishes the temporary category: the spinner is replaced by the done mark
             // and the main progress resets to 0 for the next category.
-            if (clentype == 11)
+            if (areaCode == 11)
             {
                 this.tempCircleload.Visibility = Visibility.Collapsed;
                 this.tempok.Visibility = Visibility.Visible;
 
                 maincircle1.Value = 0;
             }
-            else if (clentype == 2)
+            else if (areaCode == 2)
             {
                 // Codes 2 to 8 repeat the steps of code 1 with their own labels, counters, lists
                 // and type resource; a change to one category's steps has to be made in each copy.
@@ -142,15 +142,15 @@ namespace zenteVo
 
                 // Each category reads its own type label resource, lblclentype1 to lblclentype7
                 // for codes 2 to 8.
-                string TYPENAME = this.Resources["lblclentype1"] as string;        //파일종류
-                CleenFiletype.Text = TYPENAME;
+                string typeName = this.Resources["lblclentype1"] as string;        //파일종류
+                CleenFiletype.Text = typeName;
 
-                CleenFileName.Text = nm.ToString();                               //정리 파일명
+                CleenFileName.Text = name.ToString();                               //정리 파일명
 
-                maincircle1.Value = pro;
+                maincircle1.Value = progress;
 
                 double size = 0;
-                double downSize = 0;
+                double freedTotal = 0;
 
                 try
                 {
@@ -164,15 +164,15 @@ namespace zenteVo
                 try
                 {
 
-                    if (System.IO.File.Exists(System.IO.Path.Combine(lc, nm)))
+                    if (System.IO.File.Exists(System.IO.Path.Combine(folder, name)))
                     {
                         try
                         {
-                            System.IO.File.Delete(System.IO.Path.Combine(lc, nm));
+                            System.IO.File.Delete(System.IO.Path.Combine(folder, name));
 
-                            downSize = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
+                            freedTotal = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
 
-                            this.totalfileSize.Text = downSize.ToString();
+                            this.totalfileSize.Text = freedTotal.ToString();
 
                             this.logfilelist.Items.Add(filepath);
 
@@ -202,27 +202,27 @@ namespace zenteVo
 
 
             // Code 12 closes the cache category in the same way as code 11.
-            if (clentype == 12)
+            if (areaCode == 12)
             {
                 this.CacheCircleload.Visibility = Visibility.Collapsed;
                 this.Cacheok.Visibility = Visibility.Visible;
 
                 maincircle1.Value = 0;
             }
-            else if (clentype == 3)
+            else if (areaCode == 3)
             {
                 this.Searchtotfile.Visibility = Visibility.Collapsed;
                 this.SearchCircleload.Visibility = Visibility.Visible;
 
-                string TYPENAME = this.Resources["lblclentype2"] as string;        //파일종류
-                CleenFiletype.Text = TYPENAME;
+                string typeName = this.Resources["lblclentype2"] as string;        //파일종류
+                CleenFiletype.Text = typeName;
 
-                CleenFileName.Text = nm.ToString();                               //정리 파일명
+                CleenFileName.Text = name.ToString();                               //정리 파일명
 
-                maincircle1.Value = pro;
+                maincircle1.Value = progress;
 
                 double size = 0;
-                double downSize = 0;
+                double freedTotal = 0;
 
                 try
                 {
@@ -236,15 +236,15 @@ namespace zenteVo
                 try
                 {
 
-                    if (System.IO.File.Exists(System.IO.Path.Combine(lc, nm)))
+                    if (System.IO.File.Exists(System.IO.Path.Combine(folder, name)))
                     {
                         try
                         {
-                            System.IO.File.Delete(System.IO.Path.Combine(lc, nm));
+                            System.IO.File.Delete(System.IO.Path.Combine(folder, name));
 
-                            downSize = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
+                            freedTotal = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
 
-                            this.totalfileSize.Text = downSize.ToString();
+                            this.totalfileSize.Text = freedTotal.ToString();
 
                             this.logfilelist.Items.Add(filepath);
 
@@ -274,28 +274,28 @@ namespace zenteVo
 
 
             // Code 13 closes the search category.
-            if (clentype == 13)
+            if (areaCode == 13)
             {
                 this.SearchCircleload.Visibility = Visibility.Collapsed;
                 this.Searchok.Visibility = Visibility.Visible;
 
                 maincircle1.Value = 0;
             }
-            else if (clentype == 4)
+            else if (areaCode == 4)
             {
                 this.Logtotfile.Visibility = Visibility.Collapsed;
                 this.LogCircleload.Visibility = Visibility.Visible;
 
-                string TYPENAME = this.Resources["lblclentype3"] as string;        //파일종류
+                string typeName = this.Resources["lblclentype3"] as string;        //파일종류
 
-                CleenFiletype.Text = TYPENAME;
+                CleenFiletype.Text = typeName;
 
-                CleenFileName.Text = nm.ToString();                               //정리 파일명
+                CleenFileName.Text = name.ToString();                               //정리 파일명
 
-                maincircle1.Value = pro;
+                maincircle1.Value = progress;
 
                 double size = 0;
-                double downSize = 0;
+                double freedTotal = 0;
 
                 try
                 {
@@ -309,15 +309,15 @@ namespace zenteVo
                 try
                 {
 
-                    if (System.IO.File.Exists(System.IO.Path.Combine(lc, nm)))
+                    if (System.IO.File.Exists(System.IO.Path.Combine(folder, name)))
                     {
                         try
                         {
-                            System.IO.File.Delete(System.IO.Path.Combine(lc, nm));
+                            System.IO.File.Delete(System.IO.Path.Combine(folder, name));
 
-                            downSize = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
+                            freedTotal = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
 
-                            this.totalfileSize.Text = downSize.ToString();
+                            this.totalfileSize.Text = freedTotal.ToString();
 
                             this.logfilelist.Items.Add(filepath);
 
@@ -347,28 +347,28 @@ namespace zenteVo
 
 
             // Code 14 closes the log category.
-            if (clentype == 14)
+            if (areaCode == 14)
             {
                 this.LogCircleload.Visibility = Visibility.Collapsed;
                 this.Logok.Visibility = Visibility.Visible;
 
                 maincircle1.Value = 0;
             }
-            else if (clentype == 5)
+            else if (areaCode == 5)
             {
                 this.Prefetchtotfile.Visibility = Visibility.Collapsed;
                 this.PrefetchCircleload.Visibility = Visibility.Visible;
 
-                string TYPENAME = this.Resources["lblclentype4"] as string;        //파일종류
+                string typeName = this.Resources["lblclentype4"] as string;        //파일종류
 
-                CleenFiletype.Text = TYPENAME;
+                CleenFiletype.Text = typeName;
 
-                CleenFileName.Text = nm.ToString();                               //정리 파일명
+                CleenFileName.Text = name.ToString();                               //정리 파일명
 
-                maincircle1.Value = pro;
+                maincircle1.Value = progress;
 
                 double size = 0;
-                double downSize = 0;
+                double freedTotal = 0;
 
                 try
                 {
@@ -382,15 +382,15 @@ namespace zenteVo
                 try
                 {
 
-                    if (System.IO.File.Exists(System.IO.Path.Combine(lc, nm)))
+                    if (System.IO.File.Exists(System.IO.Path.Combine(folder, name)))
                     {
                         try
                         {
-                            System.IO.File.Delete(System.IO.Path.Combine(lc, nm));
+                            System.IO.File.Delete(System.IO.Path.Combine(folder, name));
 
-                            downSize = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
+                            freedTotal = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
 
-                            this.totalfileSize.Text = downSize.ToString();
+                            this.totalfileSize.Text = freedTotal.ToString();
 
                             this.logfilelist.Items.Add(filepath);
 
@@ -420,28 +420,28 @@ namespace zenteVo
 
 
             // Code 15 closes the prefetch category.
-            if (clentype == 15)
+            if (areaCode == 15)
             {
                 this.PrefetchCircleload.Visibility = Visibility.Collapsed;
                 this.Prefetchok.Visibility = Visibility.Visible;
 
                 maincircle1.Value = 0;
             }
-            else if (clentype == 6)
+            else if (areaCode == 6)
             {
                 this.Recenttotfile.Visibility = Visibility.Collapsed;
                 this.RecentCircleload.Visibility = Visibility.Visible;
 
-                string TYPENAME = this.Resources["lblclentype5"] as string;        //파일종류
+                string typeName = this.Resources["lblclentype5"] as string;        //파일종류
 
-                CleenFiletype.Text = TYPENAME;
+                CleenFiletype.Text = typeName;
 
-                CleenFileName.Text = nm.ToString();                               //정리 파일명
+                CleenFileName.Text = name.ToString();                               //정리 파일명
 
-                maincircle1.Value = pro;
+                maincircle1.Value = progress;
 
                 double size = 0;
-                double downSize = 0;
+                double freedTotal = 0;
 
                 try
                 {
@@ -455,15 +455,15 @@ namespace zenteVo
                 try
                 {
 
-                    if (System.IO.File.Exists(System.IO.Path.Combine(lc, nm)))
+                    if (System.IO.File.Exists(System.IO.Path.Combine(folder, name)))
                     {
                         try
                         {
-                            System.IO.File.Delete(System.IO.Path.Combine(lc, nm));
+                            System.IO.File.Delete(System.IO.Path.Combine(folder, name));
 
-                            downSize = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
+                            freedTotal = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
 
-                            this.totalfileSize.Text = downSize.ToString();
+                            this.totalfileSize.Text = freedTotal.ToString();
 
                             this.logfilelist.Items.Add(filepath);
 
@@ -493,28 +493,28 @@ namespace zenteVo
 
 
             // Code 16 closes the recent-files category.
-            if (clentype == 16)
+            if (areaCode == 16)
             {
                 this.RecentCircleload.Visibility = Visibility.Collapsed;
                 this.Recentok.Visibility = Visibility.Visible;
 
                 maincircle1.Value = 0;
             }
-            else if (clentype == 7)
+            else if (areaCode == 7)
             {
                 this.Errortotfile.Visibility = Visibility.Collapsed;
                 this.ErrorCircleload.Visibility = Visibility.Visible;
 
-                string TYPENAME = this.Resources["lblclentype6"] as string;        //파일종류
+                string typeName = this.Resources["lblclentype6"] as string;        //파일종류
 
-                CleenFiletype.Text = TYPENAME;
+                CleenFiletype.Text = typeName;
 
-                CleenFileName.Text = nm.ToString();                               //정리 파일명
+                CleenFileName.Text = name.ToString();                               //정리 파일명
 
-                maincircle1.Value = pro;
+                maincircle1.Value = progress;
 
                 double size = 0;
-                double downSize = 0;
+                double freedTotal = 0;
 
                 try
                 {
@@ -528,15 +528,15 @@ namespace zenteVo
                 try
                 {
 
-                    if (System.IO.File.Exists(System.IO.Path.Combine(lc, nm)))
+                    if (System.IO.File.Exists(System.IO.Path.Combine(folder, name)))
                     {
                         try
                         {
-                            System.IO.File.Delete(System.IO.Path.Combine(lc, nm));
+                            System.IO.File.Delete(System.IO.Path.Combine(folder, name));
 
-                            downSize = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
+                            freedTotal = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
 
-                            this.totalfileSize.Text = downSize.ToString();
+                            this.totalfileSize.Text = freedTotal.ToString();
 
                             this.logfilelist.Items.Add(filepath);
 
@@ -566,28 +566,28 @@ namespace zenteVo
 
 
             // Code 17 closes the error-report category.
-            if (clentype == 17)
+            if (areaCode == 17)
             {
                 this.ErrorCircleload.Visibility = Visibility.Collapsed;
                 this.Errorok.Visibility = Visibility.Visible;
 
                 maincircle1.Value = 0;
             }
-            else if (clentype == 8)
+            else if (areaCode == 8)
             {
                 this.Thumbnailtotfile.Visibility = Visibility.Collapsed;
                 this.ThumbnailCircleload.Visibility = Visibility.Visible;
 
-                string TYPENAME = this.Resources["lblclentype7"] as string;        //파일종류
+                string typeName = this.Resources["lblclentype7"] as string;        //파일종류
 
-                CleenFiletype.Text = TYPENAME;
+                CleenFiletype.Text = typeName;
 
-                CleenFileName.Text = nm.ToString();                               //정리 파일명
+                CleenFileName.Text = name.ToString();                               //정리 파일명
 
-                maincircle1.Value = pro;
+                maincircle1.Value = progress;
 
                 double size = 0;
-                double downSize = 0;
+                double freedTotal = 0;
 
                 try
                 {
@@ -601,15 +601,15 @@ namespace zenteVo
                 try
                 {
 
-                    if (System.IO.File.Exists(System.IO.Path.Combine(lc, nm)))
+                    if (System.IO.File.Exists(System.IO.Path.Combine(folder, name)))
                     {
                         try
                         {
-                            System.IO.File.Delete(System.IO.Path.Combine(lc, nm));
+                            System.IO.File.Delete(System.IO.Path.Combine(folder, name));
 
-                            downSize = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
+                            freedTotal = System.Convert.ToDouble(size) + System.Convert.ToDouble(totalfileSize.Text);
 
-                            this.totalfileSize.Text = downSize.ToString();
+                            this.totalfileSize.Text = freedTotal.ToString();
 
                             this.logfilelist.Items.Add(filepath);
 
@@ -638,7 +638,7 @@ namespace zenteVo
             }
 
             // Code 18 closes the thumbnail category, the last one in the numbering.
-            if (clentype == 18)
+            if (areaCode == 18)
             {
                 this.ThumbnailCircleload.Visibility = Visibility.Collapsed;
                 this.Thumbnailok.Visibility = Visibility.Visible;
@@ -654,7 +654,7 @@ namespace zenteVo
         /// Called when a category folder is empty; like the other scans' nothing-found callbacks
         /// it has nothing to show.
         /// </summary>
-        private void Clenallworkdemo2122(int i)
+        private void Clenallworkdemo2122(int nothingFound)
         {
         }
     }
