@@ -18,26 +18,26 @@ public partial class MainWindow : Window
     /// </summary>
     private void home_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
     {
-        string value = cleaner.Helpers.RegistryManager.GetString("ScanCheck");
-        string value2 = cleaner.Helpers.RegistryManager.GetString("browserCheck");
-        string text = cleaner.Helpers.RegistryManager.GetString("ScanCheckFix");
-        string text2 = cleaner.Helpers.RegistryManager.GetString("browserCheckFix");
+        string systemScanFlag = cleaner.Helpers.RegistryManager.GetString("ScanCheck");
+        string browserScanFlag = cleaner.Helpers.RegistryManager.GetString("browserCheck");
+        string systemFixFlag = cleaner.Helpers.RegistryManager.GetString("ScanCheckFix");
+        string browserFixFlag = cleaner.Helpers.RegistryManager.GetString("browserCheckFix");
         // While a system scan runs, navigation is held. The stop panel is shown and typestop is
         // set to "home", so the stop handler knows which page to open once the scan is stopped.
-        if (value == "on")
+        if (systemScanFlag == "on")
         {
             rectanglenoti1.Visibility = Visibility.Collapsed;
             rectanglenoti.Visibility = Visibility.Visible;
             scanonAllpanel.Visibility = Visibility.Visible;
             typestop.Text = "home";
         }
-        else if (value2 == "on")
+        else if (browserScanFlag == "on")
         {
             typeBrowserstop.Text = "home1";
             rectanglenoti1.Visibility = Visibility.Visible;
             BrowseronAllpanel.Visibility = Visibility.Visible;
         }
-        else if (text2 == "on")
+        else if (browserFixFlag == "on")
         {
             if (BrowseCleenstop == 1)
             {
@@ -63,11 +63,11 @@ public partial class MainWindow : Window
             BrowserCleenPanel.Visibility = Visibility.Hidden;
             BrowserCleenStop.Visibility = Visibility.Hidden;
             ((Storyboard)Resources["BrowserScanhide"]).Begin();
-            string key = "browserCheckFix";
+            string browserFixKey = "browserCheckFix";
             // The key is deleted and then written as "off" rather than left absent. A missing key
             // compares unequal to "on" just the same, but here the stored value is explicit.
-            cleaner.Helpers.RegistryManager.Delete(key);
-            cleaner.Helpers.RegistryManager.Set(key, "off");
+            cleaner.Helpers.RegistryManager.Delete(browserFixKey);
+            cleaner.Helpers.RegistryManager.Set(browserFixKey, "off");
             // Unselected menu items get #2A374B here, while the other navigation paths use
             // #202D40, so going home leaves the side menu slightly different.
             Protect.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#2A374B"));
@@ -107,7 +107,7 @@ public partial class MainWindow : Window
             mainload.Children.Clear();
             ((Storyboard)Resources["teopen"]).Begin();
         }
-        else if (text == "on")
+        else if (systemFixFlag == "on")
         {
             Clenallwork.CancelAsync();
             hide();
@@ -116,9 +116,9 @@ public partial class MainWindow : Window
             // onclick() sets Optimize to 1 and dashbord to 0. The lines below then overwrite those
             // flags with the dashboard selection, so this call must stay before them.
             onclick();
-            string key2 = "ScanCheckFix";
-            cleaner.Helpers.RegistryManager.Delete(key2);
-            cleaner.Helpers.RegistryManager.Set(key2, "off");
+            string systemFixKey = "ScanCheckFix";
+            cleaner.Helpers.RegistryManager.Delete(systemFixKey);
+            cleaner.Helpers.RegistryManager.Set(systemFixKey, "off");
             Protect.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#2A374B"));
             RegistryCleaner.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#2A374B"));
             BrowserCleaner.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#2A374B"));
