@@ -100,13 +100,13 @@ namespace zenteVo
                 Firefox1 = Firefox2 = Firefox3 = Firefox4 = Firefox5 = Opera1 = Opera2 = Opera3 = Opera4 = Opera5 = false;
                 Google = Internet = Firefox = Opera = false;
             }
-            Browser2 browser1 = new Browser2();
-            browser1.progresspassvaluse = browsertotpass;
-            browser1.lastscanpassvaluse=browserlastscan;
+            Browser2 browserPage = new Browser2();
+            browserPage.progresspassvaluse = browsertotpass;
+            browserPage.lastscanpassvaluse=browserlastscan;
             // The content area holds one page at a time; clearing first drops the previous page
             // before the new one is added.
             mainload.Children.Clear();
-            mainload.Children.Add(browser1);
+            mainload.Children.Add(browserPage);
    
          
 
@@ -133,8 +133,8 @@ namespace zenteVo
         /// </summary>
         private void browserstatus()
         {
-            string? fix = RegistryManager.GetString("browserCheckFix");
-            browsertotpass = fix == null ? 0 : fix == "off" ? 1 : 2;
+            string? browserFixFlag = RegistryManager.GetString("browserCheckFix");
+            browsertotpass = browserFixFlag == null ? 0 : browserFixFlag == "off" ? 1 : 2;
             browserlastscan = RegistryManager.GetString("browserCheck") == "on" ? Resources["txtScanning"] as string : "0";
         }
 
@@ -220,9 +220,9 @@ namespace zenteVo
             // failed.
             try
             {
-                Regclean regc = new Regclean();
+                Regclean registryPage = new Regclean();
                 mainload.Children.Clear();
-                mainload.Children.Add(regc);
+                mainload.Children.Add(registryPage);
             }
             catch (Exception)
             {
@@ -302,9 +302,9 @@ namespace zenteVo
             (this.Resources["BrowserScanhide"] as Storyboard).Begin();
             // Unlike the registry page, a failure building this page is not caught and propagates
             // out of the click handler.
-            zenteVo.Protect regc = new zenteVo.Protect();
+            zenteVo.Protect protectPage = new zenteVo.Protect();
             mainload.Children.Clear();
-            mainload.Children.Add(regc);
+            mainload.Children.Add(protectPage);
         }
 
         #region Activation/Renewal
@@ -441,9 +441,9 @@ namespace zenteVo
 
             // The page is created without the total or last scan values that clickbrowser passes
             // in.
-            Browser2 apppage = new Browser2();
+            Browser2 browserPage = new Browser2();
             mainload.Children.Clear();
-            mainload.Children.Add(apppage);
+            mainload.Children.Add(browserPage);
             show();
             BrowserOptimize();
 
@@ -513,10 +513,10 @@ namespace zenteVo
 
             try
             {
-                Regclean regc = new Regclean();
-                regc.Regpassvaluse = reg;
+                Regclean registryPage = new Regclean();
+                registryPage.Regpassvaluse = reg;
                 mainload.Children.Clear();
-                mainload.Children.Add(regc);
+                mainload.Children.Add(registryPage);
             }
             catch (Exception)
             {
