@@ -28,12 +28,12 @@ namespace zenteVo
     {
          
         /// <summary>
-        /// Starts a scan of one junk category, chosen by the label in t ("Temp File", "Cache File",
+        /// Starts a scan of one junk category, chosen by the label in category ("Temp File", "Cache File",
         /// "Search File", "Log File", "Prefetch File", "Recent File", "Error File" or "Thumb
         /// File"). Any other label still resets the panels and plays the opening animation, but no
         /// worker is started.
         /// </summary>
-        public void subclick(string t)
+        public void subclick(string category)
         {
             // Any exception while the panels are being reset or a worker is being started is
             // swallowed, so a failed start leaves the window partly reset and shows no message.
@@ -132,7 +132,7 @@ namespace zenteVo
                 // collapsed above. It then resets that row's counters to "0", shows its loading
                 // indicator and sets scantype to a fixed number from 1 (temp) to 8 (thumbnail)
                 // that identifies the running category.
-                if (t == "Temp File")
+                if (category == "Temp File")
                 {
                     tempback.Visibility = Visibility.Visible;
                     tempresult.Visibility = Visibility.Visible;
@@ -157,8 +157,8 @@ namespace zenteVo
                         // The status text comes from a window resource, lblserchtype for temp and
                         // lblserchtype1 to lblserchtype7 for the other categories. A missing key
                         // gives null, and the text block is then left empty.
-                        string scanFixmsg = Resources["lblserchtype"] as string;
-                        searchFiletype.Text = scanFixmsg;
+                        string searchTypeText = Resources["lblserchtype"] as string;
+                        searchFiletype.Text = searchTypeText;
                         tempWorkerClean.DoWork += tempWorkerClean_DoWork;
                         tempWorkerClean.RunWorkerCompleted += tempWorkerClean_RunWorkerCompleted;
                         // Cancellation is turned on so that the worker can be stopped while it
@@ -172,7 +172,7 @@ namespace zenteVo
                     }
 
                 }
-                else if (t == "Cache File")
+                else if (category == "Cache File")
                 {
                     cache.Visibility = Visibility.Visible;
                     cacheresult.Visibility = Visibility.Visible;
@@ -189,8 +189,8 @@ namespace zenteVo
                         cache.Background = new System.Windows.Media.SolidColorBrush((Color)ColorConverter.ConvertFromString("#454D73"));
                         CacheCircleload.Visibility = Visibility.Visible; Cacheskip.Visibility = Visibility.Visible;
                         maincircle.Value = 0;
-                        string scanFixmsg = Resources["lblserchtype1"] as string;
-                        searchFiletype.Text = scanFixmsg;
+                        string searchTypeText = Resources["lblserchtype1"] as string;
+                        searchFiletype.Text = searchTypeText;
                         Cachework.DoWork += Cachework_DoWork;
                         Cachework.RunWorkerCompleted += Cachework_RunWorkerCompleted;
                         Cachework.WorkerSupportsCancellation = true;
@@ -198,7 +198,7 @@ namespace zenteVo
 
                     }
                 }
-                else if (t == "Search File")
+                else if (category == "Search File")
                 {
                     SearchFile.Visibility = Visibility.Visible;
                     searchresult.Visibility = Visibility.Visible;
@@ -212,8 +212,8 @@ namespace zenteVo
                         SearchFile.Background = new System.Windows.Media.SolidColorBrush((Color)ColorConverter.ConvertFromString("#454D73"));
                         SearchCircleload.Visibility = Visibility.Visible; Searchskip.Visibility = Visibility.Visible;
                         maincircle.Value = 0;
-                        string scanFixmsg = Resources["lblserchtype2"] as string;
-                        searchFiletype.Text = scanFixmsg;
+                        string searchTypeText = Resources["lblserchtype2"] as string;
+                        searchFiletype.Text = searchTypeText;
                         SearchHistorywork.DoWork += SearchHistorywork_DoWork;
                         SearchHistorywork.RunWorkerCompleted += SearchHistorywork_RunWorkerCompleted;
                         SearchHistorywork.WorkerSupportsCancellation = true;
@@ -221,7 +221,7 @@ namespace zenteVo
 
                     }
                 }
-                else if (t == "Log File")
+                else if (category == "Log File")
                 {
                     LogFile.Visibility = Visibility.Visible;
                     logresult.Visibility = Visibility.Visible;
@@ -235,8 +235,8 @@ namespace zenteVo
                         LogFile.Background = new System.Windows.Media.SolidColorBrush((Color)ColorConverter.ConvertFromString("#454D73"));
                         LogCircleload.Visibility = Visibility.Visible; Logskip.Visibility = Visibility.Visible;
                         maincircle.Value = 0;
-                        string scanFixmsg = Resources["lblserchtype3"] as string;
-                        searchFiletype.Text = scanFixmsg;
+                        string searchTypeText = Resources["lblserchtype3"] as string;
+                        searchFiletype.Text = searchTypeText;
 
                         Log.DoWork += Log_DoWork;
                         Log.RunWorkerCompleted += Log_RunWorkerCompleted;
@@ -244,7 +244,7 @@ namespace zenteVo
                         Log.RunWorkerAsync();
                     }
                 }
-                else if (t == "Prefetch File")
+                else if (category == "Prefetch File")
                 {
                     PrefetchFile.Visibility = Visibility.Visible;
                     Prefetchresult.Visibility = Visibility.Visible;
@@ -258,8 +258,8 @@ namespace zenteVo
                         PrefetchFile.Background = new System.Windows.Media.SolidColorBrush((Color)ColorConverter.ConvertFromString("#454D73"));
                         PrefetchCircleload.Visibility = Visibility.Visible; Prefetchskip.Visibility = Visibility.Visible;
                         maincircle.Value = 0;
-                        string scanFixmsg = Resources["lblserchtype4"] as string;
-                        searchFiletype.Text = scanFixmsg;
+                        string searchTypeText = Resources["lblserchtype4"] as string;
+                        searchFiletype.Text = searchTypeText;
 
                         prefetchwork.DoWork += PrefetchClean_DoWork;
                         prefetchwork.RunWorkerCompleted += PrefetchWorkerClean_RunWorkerCompleted;
@@ -268,7 +268,7 @@ namespace zenteVo
 
                     }
                 }
-                else if (t == "Recent File")
+                else if (category == "Recent File")
                 {
                     RecentFile.Visibility = Visibility.Visible;
                     recentresult.Visibility = Visibility.Visible;
@@ -282,8 +282,8 @@ namespace zenteVo
                         RecentFile.Background = new System.Windows.Media.SolidColorBrush((Color)ColorConverter.ConvertFromString("#454D73"));
                         RecentCircleload.Visibility = Visibility.Visible; Recentskip.Visibility = Visibility.Visible;
                         maincircle.Value = 0;
-                        string scanFixmsg = Resources["lblserchtype5"] as string;
-                        searchFiletype.Text = scanFixmsg;
+                        string searchTypeText = Resources["lblserchtype5"] as string;
+                        searchFiletype.Text = searchTypeText;
 
                         RecentFilework.DoWork += RecentFilework_DoWork;
                         RecentFilework.RunWorkerCompleted += RecentFilework_RunWorkerCompleted;
@@ -292,7 +292,7 @@ namespace zenteVo
 
                     }
                 }
-                else if (t == "Error File")
+                else if (category == "Error File")
                 {
                     ErrorFile.Visibility = Visibility.Visible;
                     errorresult.Visibility = Visibility.Visible;
@@ -306,8 +306,8 @@ namespace zenteVo
                         ErrorFile.Background = new System.Windows.Media.SolidColorBrush((Color)ColorConverter.ConvertFromString("#454D73"));
                         ErrorCircleload.Visibility = Visibility.Visible; Errorskip.Visibility = Visibility.Visible;
                         maincircle.Value = 0;
-                        string scanFixmsg = Resources["lblserchtype6"] as string;
-                        searchFiletype.Text = scanFixmsg;
+                        string searchTypeText = Resources["lblserchtype6"] as string;
+                        searchFiletype.Text = searchTypeText;
                         windowsErrorReportingwork.DoWork += ErrorReportingClean_DoWork;
                         windowsErrorReportingwork.RunWorkerCompleted += ErrorReportingWorkerClean_RunWorkerCompleted;
                         windowsErrorReportingwork.WorkerSupportsCancellation = true;
@@ -315,7 +315,7 @@ namespace zenteVo
 
                     }
                 }
-                else if (t == "Thumb File")
+                else if (category == "Thumb File")
                 {
                     ThumbnailFile.Visibility = Visibility.Visible;
                     thumbnialresult.Visibility = Visibility.Visible;
@@ -329,8 +329,8 @@ namespace zenteVo
                         ThumbnailFile.Background = new System.Windows.Media.SolidColorBrush((Color)ColorConverter.ConvertFromString("#454D73"));
                         ThumbnailCircleload.Visibility = Visibility.Visible; Thumbnailskip.Visibility = Visibility.Visible;
                         maincircle.Value = 0;
-                        string scanFixmsg = Resources["lblserchtype7"] as string;
-                        searchFiletype.Text = scanFixmsg;
+                        string searchTypeText = Resources["lblserchtype7"] as string;
+                        searchFiletype.Text = searchTypeText;
                         Thumbnailwork.DoWork += Thumbnailwork_DoWork;
                         Thumbnailwork.RunWorkerCompleted += Thumbnailwork_RunWorkerCompleted;
                         Thumbnailwork.WorkerSupportsCancellation = true;
@@ -469,27 +469,27 @@ namespace zenteVo
         {
             try
             {
-                DateTime ScanTime1 = DateTime.Now;
+                DateTime scanTime = DateTime.Now;
                 // The stored value is one hour after the clean starts. For example, a start at
                 // 14:00 stores 15:00.
-                ScanTime1 = ScanTime1.AddHours(1);
-                string sScanTime1 = "ScanTime1";
+                scanTime = scanTime.AddHours(1);
+                string scanTimeKey = "ScanTime1";
                 // Both branches end up storing the same new value. The delete only runs when a
                 // previous value exists.
-                if (RegistryManager.GetString(sScanTime1) != null)
+                if (RegistryManager.GetString(scanTimeKey) != null)
                 {
-                    RegistryManager.Delete(sScanTime1);
-                    RegistryManager.Set(sScanTime1, ScanTime1);
+                    RegistryManager.Delete(scanTimeKey);
+                    RegistryManager.Set(scanTimeKey, scanTime);
                 }
                 else
                 {
-                    RegistryManager.Set(sScanTime1, ScanTime1);
+                    RegistryManager.Set(scanTimeKey, scanTime);
                 }
-                string ScanCheckFix = "ScanCheckFix";
+                string scanCheckFixKey = "ScanCheckFix";
                 // The flag is deleted and then written again as "on", so after every clean it
                 // holds "on" no matter what it held before.
-                RegistryManager.Delete(ScanCheckFix);
-                RegistryManager.Set(ScanCheckFix, "on");
+                RegistryManager.Delete(scanCheckFixKey);
+                RegistryManager.Set(scanCheckFixKey, "on");
 
                 // The clean results ("1" lists) and the scan lists are both cleared. The view then
                 // shows only what this clean removes.
