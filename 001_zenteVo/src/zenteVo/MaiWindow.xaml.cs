@@ -243,8 +243,8 @@ namespace zenteVo
                     subscan = 0;
                     // An "as string" cast yields null if the resource is missing or not a string,
                     // and the status text is then left empty.
-                    string scaningbutton = this.Resources["btnscanning"] as string;
-                    status.Text = scaningbutton;
+                    string scanningText = this.Resources["btnscanning"] as string;
+                    status.Text = scanningText;
                     scanresult.Visibility = Visibility.Visible;
                     Summarypanel.Visibility = Visibility.Collapsed;
                     notfix.Visibility = Visibility.Collapsed;
@@ -305,8 +305,8 @@ namespace zenteVo
 
                                 stopskip.Visibility = Visibility.Visible;
 
-                                string scantype1 = this.Resources["lblserchtype"] as string;
-                                searchFiletype.Text = scantype1;
+                                string searchTypeText = this.Resources["lblserchtype"] as string;
+                                searchFiletype.Text = searchTypeText;
 
                                 tempWorkerClean.DoWork += new System.ComponentModel.DoWorkEventHandler(tempWorkerClean_DoWork);
                                 tempWorkerClean.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(tempWorkerClean_RunWorkerCompleted);
@@ -331,8 +331,8 @@ namespace zenteVo
                                 CacheCircleload.Visibility = Visibility.Visible;
                                 Cacheskip.Visibility = Visibility.Visible;
                                 maincircle.Value = 0;
-                                string scantype1 = this.Resources["lblserchtype1"] as string;
-                                searchFiletype.Text = scantype1;
+                                string searchTypeText = this.Resources["lblserchtype1"] as string;
+                                searchFiletype.Text = searchTypeText;
 
                                 Cachework.DoWork += new System.ComponentModel.DoWorkEventHandler(Cachework_DoWork);
                                 Cachework.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(Cachework_RunWorkerCompleted);
@@ -356,8 +356,8 @@ namespace zenteVo
                                 SearchCircleload.Visibility = Visibility.Visible;
                                 Searchskip.Visibility = Visibility.Visible;
                                 maincircle.Value = 0;
-                                string scantype1 = this.Resources["lblserchtype2"] as string;
-                                searchFiletype.Text = scantype1;
+                                string searchTypeText = this.Resources["lblserchtype2"] as string;
+                                searchFiletype.Text = searchTypeText;
 
                                 SearchHistorywork.DoWork += new System.ComponentModel.DoWorkEventHandler(SearchHistorywork_DoWork);
                                 SearchHistorywork.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(SearchHistorywork_RunWorkerCompleted);
@@ -382,8 +382,8 @@ namespace zenteVo
                                 LogCircleload.Visibility = Visibility.Visible;
                                 Logskip.Visibility = Visibility.Visible;
                                 maincircle.Value = 0;
-                                string scantype1 = this.Resources["lblserchtype3"] as string;
-                                searchFiletype.Text = scantype1;
+                                string searchTypeText = this.Resources["lblserchtype3"] as string;
+                                searchFiletype.Text = searchTypeText;
 
                                 Log.DoWork += new System.ComponentModel.DoWorkEventHandler(Log_DoWork);
                                 Log.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(Log_RunWorkerCompleted);
@@ -409,8 +409,8 @@ namespace zenteVo
                                 Prefetchskip.Visibility = Visibility.Visible;
                                 maincircle.Value = 0;
 
-                                string scantype1 = this.Resources["lblserchtype4"] as string;
-                                searchFiletype.Text = scantype1;
+                                string searchTypeText = this.Resources["lblserchtype4"] as string;
+                                searchFiletype.Text = searchTypeText;
 
                                 prefetchwork.DoWork += new System.ComponentModel.DoWorkEventHandler(PrefetchClean_DoWork);
                                 prefetchwork.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(PrefetchWorkerClean_RunWorkerCompleted);
@@ -435,8 +435,8 @@ namespace zenteVo
                                 RecentCircleload.Visibility = Visibility.Visible;
                                 Recentskip.Visibility = Visibility.Visible;
                                 maincircle.Value = 0;
-                                string scantype1 = this.Resources["lblserchtype5"] as string;
-                                searchFiletype.Text = scantype1;
+                                string searchTypeText = this.Resources["lblserchtype5"] as string;
+                                searchFiletype.Text = searchTypeText;
 
                                 RecentFilework.DoWork += new System.ComponentModel.DoWorkEventHandler(RecentFilework_DoWork);
                                 RecentFilework.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(RecentFilework_RunWorkerCompleted);
@@ -461,8 +461,8 @@ namespace zenteVo
                                 ErrorCircleload.Visibility = Visibility.Visible;
                                 Errorskip.Visibility = Visibility.Visible;
                                 maincircle.Value = 0;
-                                string scantype1 = this.Resources["lblserchtype6"] as string;
-                                searchFiletype.Text = scantype1;
+                                string searchTypeText = this.Resources["lblserchtype6"] as string;
+                                searchFiletype.Text = searchTypeText;
 
                                 windowsErrorReportingwork.DoWork += new System.ComponentModel.DoWorkEventHandler(ErrorReportingClean_DoWork);
                                 windowsErrorReportingwork.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(ErrorReportingWorkerClean_RunWorkerCompleted);
@@ -486,8 +486,8 @@ namespace zenteVo
                                 Thumbnailskip.Visibility = Visibility.Visible;
                                 maincircle.Value = 0;
 
-                                string scantype1 = this.Resources["lblserchtype7"] as string;
-                                searchFiletype.Text = scantype1;
+                                string searchTypeText = this.Resources["lblserchtype7"] as string;
+                                searchFiletype.Text = searchTypeText;
                                 Thumbnailwork.DoWork += new System.ComponentModel.DoWorkEventHandler(Thumbnailwork_DoWork);
                                 Thumbnailwork.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(Thumbnailwork_RunWorkerCompleted);
                                 Thumbnailwork.WorkerSupportsCancellation = true;
