@@ -137,16 +137,16 @@ namespace zenteVo
             {
                 // If the CloseSidemenu resource is missing, the cast yields null and Begin throws.
                 // The catch then swallows it, and the edit dialog never opens.
-                var storyboard2 = Resources["CloseSidemenu"] as Storyboard;
-                storyboard2.Begin();
+                var closeSidemenu = Resources["CloseSidemenu"] as Storyboard;
+                closeSidemenu.Begin();
 
                 UserEdit userEdit = new UserEdit();
                 userEdit.Owner = Window.GetWindow(this);
-                DoubleAnimation da = new DoubleAnimation();
-                da.From = 0;
-                da.To = 1;
-                da.Duration = new Duration(TimeSpan.FromSeconds(.2));
-                userEdit.BeginAnimation(OpacityProperty, da);
+                DoubleAnimation fadeIn = new DoubleAnimation();
+                fadeIn.From = 0;
+                fadeIn.To = 1;
+                fadeIn.Duration = new Duration(TimeSpan.FromSeconds(.2));
+                userEdit.BeginAnimation(OpacityProperty, fadeIn);
                 shadow.Visibility = Visibility.Visible;
                 // ShowDialog blocks here, so the shadow is hidden and the name is reloaded only
                 // after the edit window closes.
@@ -174,18 +174,18 @@ namespace zenteVo
                     // row matches, ExecuteNonQuery changes nothing and no error is raised.
                     string mac = RegistryManager.GetString("Mac", null);
 
-                    using var con = ClassCon.Connection();
+                    using var connection = ClassCon.Connection();
 
                     // The connection may come back already open, and opening an open SqlConnection
                     // throws, hence the state check.
-                    if (con.State != System.Data.ConnectionState.Open)
+                    if (connection.State != System.Data.ConnectionState.Open)
                     {
-                        con.Open();
+                        connection.Open();
                     }
-                    var UpdateUser = new System.Data.SqlClient.SqlCommand("Update UserDetails Set Name=@Name where MAC_Address=@mac", con);
-                    UpdateUser.Parameters.AddWithValue("@Name", txtxusername.Text);
-                    UpdateUser.Parameters.AddWithValue("@mac", mac);
-                    UpdateUser.ExecuteNonQuery();
+                    var updateCommand = new System.Data.SqlClient.SqlCommand("Update UserDetails Set Name=@Name where MAC_Address=@mac", connection);
+                    updateCommand.Parameters.AddWithValue("@Name", txtxusername.Text);
+                    updateCommand.Parameters.AddWithValue("@mac", mac);
+                    updateCommand.ExecuteNonQuery();
 
                     // The label and the registry take the new name only after the database write.
                     txtusername.Text = txtxusername.Text;
@@ -269,8 +269,8 @@ namespace zenteVo
         {
             // If the resource key is missing, the "as string" cast yields null and the heading
             // shows empty rather than throwing.
-            string filestype = Resources["btnoptimize1"] as string;
-            filetype.Text = filestype;
+            string fileTypeText = Resources["btnoptimize1"] as string;
+            filetype.Text = fileTypeText;
 
             // Only one result list is made visible per click. The back handler collapses all
             // eight, so it does not need to know which list was opened.
@@ -303,8 +303,8 @@ namespace zenteVo
 
         private void cacheresult_PreviewMouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            string Filestype = Resources["btnoptimize2"] as string;
-            filetype.Text = Filestype;
+            string fileTypeText = Resources["btnoptimize2"] as string;
+            filetype.Text = fileTypeText;
 
             panelres1244.Visibility = Visibility.Collapsed;
             panelres123.Visibility = Visibility.Collapsed;
@@ -315,8 +315,8 @@ namespace zenteVo
 
         private void searchresult_PreviewMouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            string Filestype = Resources["btnoptimize3"] as string;
-            filetype.Text = Filestype;
+            string fileTypeText = Resources["btnoptimize3"] as string;
+            filetype.Text = fileTypeText;
 
             panelres1244.Visibility = Visibility.Collapsed;
             panelres123.Visibility = Visibility.Collapsed;
@@ -327,8 +327,8 @@ namespace zenteVo
 
         private void logresult_PreviewMouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            string Filestype = Resources["btnoptimize4"] as string;
-            filetype.Text = Filestype;
+            string fileTypeText = Resources["btnoptimize4"] as string;
+            filetype.Text = fileTypeText;
 
             panelres1244.Visibility = Visibility.Collapsed;
             panelres123.Visibility = Visibility.Collapsed;
@@ -339,8 +339,8 @@ namespace zenteVo
 
         private void Prefetchresult_PreviewMouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            string Filestype = Resources["btnoptimize5"] as string;
-            filetype.Text = Filestype;
+            string fileTypeText = Resources["btnoptimize5"] as string;
+            filetype.Text = fileTypeText;
 
             panelres1244.Visibility = Visibility.Collapsed;
             panelres123.Visibility = Visibility.Collapsed;
@@ -351,8 +351,8 @@ namespace zenteVo
 
         private void recentresult_PreviewMouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            string Filestype = Resources["btnoptimize6"] as string;
-            filetype.Text = Filestype;
+            string fileTypeText = Resources["btnoptimize6"] as string;
+            filetype.Text = fileTypeText;
 
             panelres1244.Visibility = Visibility.Collapsed;
             panelres123.Visibility = Visibility.Collapsed;
@@ -363,8 +363,8 @@ namespace zenteVo
 
         private void errorresult_PreviewMouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            string Filestype = Resources["btnoptimize7"] as string;
-            filetype.Text = Filestype;
+            string fileTypeText = Resources["btnoptimize7"] as string;
+            filetype.Text = fileTypeText;
 
             panelres1244.Visibility = Visibility.Collapsed;
             panelres123.Visibility = Visibility.Collapsed;
@@ -375,8 +375,8 @@ namespace zenteVo
 
         private void thumbnialresult_PreviewMouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            string Filestype = Resources["btnoptimize8"] as string;
-            filetype.Text = Filestype;
+            string fileTypeText = Resources["btnoptimize8"] as string;
+            filetype.Text = fileTypeText;
 
             panelres1244.Visibility = Visibility.Collapsed;
             panelres123.Visibility = Visibility.Collapsed;
@@ -408,8 +408,8 @@ namespace zenteVo
         /// </summary>
         private void Chromeresult_PreviewMouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            string Filestype = Resources["txtChromeFile"] as string;
-            filebrowertype.Text = Filestype;
+            string fileTypeText = Resources["txtChromeFile"] as string;
+            filebrowertype.Text = fileTypeText;
             backbrowserpanel.Visibility = Visibility.Visible;
             browseritem.Visibility = Visibility.Visible;
             listBoxChorm.Visibility = Visibility.Visible;
@@ -417,8 +417,8 @@ namespace zenteVo
 
         private void Explorerresult_PreviewMouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            string Filestype = Resources["txtinterFile"] as string;
-            filebrowertype.Text = Filestype;
+            string fileTypeText = Resources["txtinterFile"] as string;
+            filebrowertype.Text = fileTypeText;
             backbrowserpanel.Visibility = Visibility.Visible;
             browseritem.Visibility = Visibility.Visible;
             listBoxEdge.Visibility = Visibility.Visible;
@@ -426,8 +426,8 @@ namespace zenteVo
 
         private void Firefoxresult_PreviewMouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            string Filestype = Resources["txtMozilaFile"] as string;
-            filebrowertype.Text = Filestype;
+            string fileTypeText = Resources["txtMozilaFile"] as string;
+            filebrowertype.Text = fileTypeText;
             backbrowserpanel.Visibility = Visibility.Visible;
             browseritem.Visibility = Visibility.Visible;
             listBoxfirefox.Visibility = Visibility.Visible;
@@ -435,8 +435,8 @@ namespace zenteVo
 
         private void Operaresult_PreviewMouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            string Filestype = Resources["txtoperaFile"] as string;
-            filebrowertype.Text = Filestype;
+            string fileTypeText = Resources["txtoperaFile"] as string;
+            filebrowertype.Text = fileTypeText;
             backbrowserpanel.Visibility = Visibility.Visible;
             browseritem.Visibility = Visibility.Visible;
             listBoxopera.Visibility = Visibility.Visible;
@@ -494,7 +494,7 @@ namespace zenteVo
                         if (!string.IsNullOrEmpty(proc.ProcessName))
                         {
 
-                            string processname = proc.ProcessName.ToString();
+                            string processname = proc.ProcessName;
 
                             if (processname == "soldavio BravoNo")
                             {
@@ -589,36 +589,36 @@ namespace zenteVo
                     // other branches play it unconditionally.
                     if (scan == 1)
                     {
-                        var storyboard1112 = Resources["Scanhide"] as Storyboard;
-                        storyboard1112.Begin();
+                        var scanHide = Resources["Scanhide"] as Storyboard;
+                        scanHide.Begin();
                     }
                     rectanglenoti1.Visibility = Visibility.Collapsed;
                     // All four menu buttons are reset to the idle colour #2A374B before the
                     // dashboard button is animated, so only one entry looks selected.
-                    Color startcolor1 = (Color)ColorConverter.ConvertFromString("#2A374B");
-                    Brush brush1 = new SolidColorBrush(startcolor1);
-                    Protect.Background = brush1;
-                    Color startcolor = (Color)ColorConverter.ConvertFromString("#2A374B");
-                    Brush brush = new SolidColorBrush(startcolor);
-                    RegistryCleaner.Background = brush;
-                    Color startcolor2 = (Color)ColorConverter.ConvertFromString("#2A374B");
-                    Brush brush11 = new SolidColorBrush(startcolor2);
-                    BrowserCleaner.Background = brush11;
-                    Color startcolor3 = (Color)ColorConverter.ConvertFromString("#2A374B");
-                    Brush brush21 = new SolidColorBrush(startcolor3);
-                    OneClickOptimize.Background = brush21;
-                    ColorAnimation animation1 = new ColorAnimation();
+                    Color protectColor = (Color)ColorConverter.ConvertFromString("#2A374B");
+                    Brush protectBrush = new SolidColorBrush(protectColor);
+                    Protect.Background = protectBrush;
+                    Color registryColor = (Color)ColorConverter.ConvertFromString("#2A374B");
+                    Brush registryBrush = new SolidColorBrush(registryColor);
+                    RegistryCleaner.Background = registryBrush;
+                    Color browserColor = (Color)ColorConverter.ConvertFromString("#2A374B");
+                    Brush browserBrush = new SolidColorBrush(browserColor);
+                    BrowserCleaner.Background = browserBrush;
+                    Color oneClickColor = (Color)ColorConverter.ConvertFromString("#2A374B");
+                    Brush oneClickBrush = new SolidColorBrush(oneClickColor);
+                    OneClickOptimize.Background = oneClickBrush;
+                    ColorAnimation highlightAnimation = new ColorAnimation();
                     // Animates optimize1's background from its current colour to #128ac5 over 1.5
                     // s. The property path needs the Background to be a SolidColorBrush, otherwise
                     // Begin throws and lands in the outer catch.
-                    animation1.To = (Color)ColorConverter.ConvertFromString("#128ac5");
-                    animation1.Duration = TimeSpan.FromSeconds(1.5);
-                    PropertyPath path1 = new PropertyPath("(Panel.Background).(SolidColorBrush.Color)");
-                    Storyboard myStoryboard11 = new Storyboard();
-                    Storyboard.SetTarget(animation1, optimize1);
-                    Storyboard.SetTargetProperty(animation1, path1);
-                    myStoryboard11.Children.Add(animation1);
-                    myStoryboard11.Begin();
+                    highlightAnimation.To = (Color)ColorConverter.ConvertFromString("#128ac5");
+                    highlightAnimation.Duration = TimeSpan.FromSeconds(1.5);
+                    PropertyPath backgroundColorPath = new PropertyPath("(Panel.Background).(SolidColorBrush.Color)");
+                    Storyboard highlightStoryboard = new Storyboard();
+                    Storyboard.SetTarget(highlightAnimation, optimize1);
+                    Storyboard.SetTargetProperty(highlightAnimation, backgroundColorPath);
+                    highlightStoryboard.Children.Add(highlightAnimation);
+                    highlightStoryboard.Begin();
                     // These flags mark which page is active; the dashboard is set to 1 and all the
                     // others to 0.
                     dashbord = 1;
@@ -629,32 +629,32 @@ namespace zenteVo
                     // Every icon is scaled around the point (25,25), which is the centre of a
                     // 50×50 icon. image11 alone gets 1.1, so the dashboard icon shows 10% larger
                     // than the rest.
-                    ScaleTransform s1 = new ScaleTransform(1, 1, 25, 25);
-                    image1.RenderTransform = s1;
+                    ScaleTransform scaleImage1 = new ScaleTransform(1, 1, 25, 25);
+                    image1.RenderTransform = scaleImage1;
 
-                    ScaleTransform s11 = new ScaleTransform(1, 1, 25, 25);
-                    image14.RenderTransform = s11;
+                    ScaleTransform scaleImage14 = new ScaleTransform(1, 1, 25, 25);
+                    image14.RenderTransform = scaleImage14;
 
-                    ScaleTransform s111 = new ScaleTransform(1, 1, 25, 25);
-                    image13.RenderTransform = s111;
+                    ScaleTransform scaleImage13 = new ScaleTransform(1, 1, 25, 25);
+                    image13.RenderTransform = scaleImage13;
 
-                    ScaleTransform s1111 = new ScaleTransform(1, 1, 25, 25);
-                    image12.RenderTransform = s1111;
+                    ScaleTransform scaleImage12 = new ScaleTransform(1, 1, 25, 25);
+                    image12.RenderTransform = scaleImage12;
 
-                    ScaleTransform s11111 = new ScaleTransform(1.1, 1.1, 25, 25);
-                    image11.RenderTransform = s11111;
+                    ScaleTransform scaleImage11 = new ScaleTransform(1.1, 1.1, 25, 25);
+                    image11.RenderTransform = scaleImage11;
 
-                    var storyboard = Resources["BrowserScanhide"] as Storyboard;
-                    storyboard.Begin();
+                    var browserScanHide = Resources["BrowserScanhide"] as Storyboard;
+                    browserScanHide.Begin();
 
-                    var storyboardd = Resources["Optimizehide"] as Storyboard;
-                    storyboardd.Begin();
+                    var optimizeHide = Resources["Optimizehide"] as Storyboard;
+                    optimizeHide.Begin();
 
                     // The dashboard page drops whatever page content was loaded into mainload.
                     mainload.Children.Clear();
 
-                    var storyboard9 = Resources["teopen"] as Storyboard;
-                    storyboard9.Begin();
+                    var dashboardOpen = Resources["teopen"] as Storyboard;
+                    dashboardOpen.Begin();
 
                     // scanstop = 1 together with scan = 0 tells the rest of the window that the
                     // scan ended by user stop. ScanCheck is persisted as "off" so the stopped
@@ -673,8 +673,8 @@ namespace zenteVo
                 }
                 else if (typestop.Text == "linkopti")
                 {
-                    var storyboardd = Resources["Scanhide"] as Storyboard;
-                    storyboardd.Begin();
+                    var scanHide = Resources["Scanhide"] as Storyboard;
+                    scanHide.Begin();
                     onclick();
                     rectanglenoti1.Visibility = Visibility.Collapsed;
                     scanstop = 1;
@@ -689,12 +689,12 @@ namespace zenteVo
                 }
                 else if (typestop.Text == "sidemenu")
                 {
-                    var storyboardd = Resources["Scanhide"] as Storyboard;
-                    storyboardd.Begin();
+                    var scanHide = Resources["Scanhide"] as Storyboard;
+                    scanHide.Begin();
                     onclick();
                     rectanglenoti1.Visibility = Visibility.Collapsed;
-                    var storyboard2 = Resources["opensidemenu"] as Storyboard;
-                    storyboard2.Begin();
+                    var openSidemenu = Resources["opensidemenu"] as Storyboard;
+                    openSidemenu.Begin();
                     scanstop = 1;
                     scan = 0;
                     if (RegistryManager.Exists("ScanCheck"))
@@ -706,12 +706,12 @@ namespace zenteVo
                 }
                 else if (typestop.Text == "noti")
                 {
-                    var storyboardd = Resources["Scanhide"] as Storyboard;
-                    storyboardd.Begin();
+                    var scanHide = Resources["Scanhide"] as Storyboard;
+                    scanHide.Begin();
                     onclick();
                     rectanglenoti1.Visibility = Visibility.Collapsed;
-                    var storyboard2 = Resources["opensideNoti"] as Storyboard;
-                    storyboard2.Begin();
+                    var openSideNoti = Resources["opensideNoti"] as Storyboard;
+                    openSideNoti.Begin();
                     scanstop = 1;
                     scan = 0;
                     if (RegistryManager.Exists("ScanCheck"))
@@ -738,11 +738,11 @@ namespace zenteVo
             // stays visible exactly as long as the dialog is open.
             ShowDetails showDetails = new ShowDetails();
             showDetails.Owner = Window.GetWindow(this);
-            DoubleAnimation da = new DoubleAnimation();
-            da.From = 0;
-            da.To = 1;
-            da.Duration = new Duration(TimeSpan.FromSeconds(.2));
-            showDetails.BeginAnimation(OpacityProperty, da);
+            DoubleAnimation fadeIn = new DoubleAnimation();
+            fadeIn.From = 0;
+            fadeIn.To = 1;
+            fadeIn.Duration = new Duration(TimeSpan.FromSeconds(.2));
+            showDetails.BeginAnimation(OpacityProperty, fadeIn);
             shadow.Visibility = Visibility.Visible;
             showDetails.ShowDialog();
             shadow.Visibility = Visibility.Hidden;
