@@ -59,7 +59,7 @@ namespace zenteVo
             // everything (scanstop 1) or marks the row as skipped and moves on.
             if (!e.Cancelled)
             {
-                string testn = tempfilecount.Content.ToString();
+                string countText = tempfilecount.Content.ToString();
                 // "0" in the count label means no per-file update set a count. The folder is
                 // listed again here so the row still shows whatever is there now.
                 if (tempfilecount.Content == "0")
@@ -83,9 +83,9 @@ namespace zenteVo
                             string lblresulttext = Resources["lblresulttext"] as string;
                             string lblresulttext1 = Resources["lblresulttext1"] as string;
                             tempresult.Visibility = Visibility.Visible;
-                            string bb = (ToFileSize(Convert.ToDouble(FilesSize(list)))).ToString();
-                            tempresult.SizeText = bb.ToString();
-                            tempresult.Text = list.Count().ToString() + " " + lblresulttext + bb + " " + lblresulttext1;
+                            string sizeText = (ToFileSize(Convert.ToDouble(FilesSize(list)))).ToString();
+                            tempresult.SizeText = sizeText.ToString();
+                            tempresult.Text = list.Count().ToString() + " " + lblresulttext + sizeText + " " + lblresulttext1;
                             // Assignment, not +=, because in the single-scan case this is the
                             // first and only contribution to the overall total.
                             Allcountscan = int.Parse((tempfilecount.Content).ToString());
@@ -101,11 +101,11 @@ namespace zenteVo
                             tempskip1 = 1;
                             tempfilecount.Content = "0";
                             ui1.DescriptionText = "";
-                            int num = 0;
+                            int resetTotal = 0;
                             // Deletes the old value before writing the new 0, so "tottemp" ends up
                             // holding an int even if it held some other type before.
                             RegistryManager.Delete("tottemp");
-                            RegistryManager.Set("tottemp", num);
+                            RegistryManager.Set("tottemp", resetTotal);
                         }
                     }
                     else
@@ -125,9 +125,9 @@ namespace zenteVo
                             string lblresulttext1 = Resources["lblresulttext1"] as string;
                             string btnoptimize1 = Resources["btnoptimize1"] as string;
                             tempresult.Visibility = Visibility.Visible;
-                            string tmep = (ToFileSize(Convert.ToDouble(FilesSize(list)))).ToString();
-                            tempresult.SizeText = btnoptimize1 + " (" + list.Count().ToString() + ") " + tmep.ToString();
-                            tempresult.Text = list.Count().ToString() + " " + lblresulttext + tmep + " " + lblresulttext1;
+                            string sizeText = (ToFileSize(Convert.ToDouble(FilesSize(list)))).ToString();
+                            tempresult.SizeText = btnoptimize1 + " (" + list.Count().ToString() + ") " + sizeText.ToString();
+                            tempresult.Text = list.Count().ToString() + " " + lblresulttext + sizeText + " " + lblresulttext1;
                             // Adds to the total already built up by earlier scans in the chain.
                             Allcountscan += int.Parse((tempfilecount.Content).ToString());
 
@@ -141,9 +141,9 @@ namespace zenteVo
                             tempskip1 = 1;
                             tempfilecount.Content = "0";
                             ui1.DescriptionText = "";
-                            int num = 0;
+                            int resetTotal = 0;
                             RegistryManager.Delete("tottemp");
-                            RegistryManager.Set("tottemp", num);
+                            RegistryManager.Set("tottemp", resetTotal);
                         }
                     }
 
@@ -161,12 +161,12 @@ namespace zenteVo
                     string lblresulttext1 = Resources["lblresulttext1"] as string;
                     string btnoptimize1 = Resources["btnoptimize1"] as string;
                     tempresult.Visibility = Visibility.Visible;
-                    string tt = (ToFileSize(Convert.ToDouble(temptotmb.Text))).ToString();
+                    string sizeText = (ToFileSize(Convert.ToDouble(temptotmb.Text))).ToString();
                     tempresult.SizeText = btnoptimize1 + " ("
                         + tempfilecount.Content.ToString() + ") "
-                        + tt.ToString();
+                        + sizeText.ToString();
                     tempresult.Text = tempfilecount.Content.ToString() + " "
-                        + lblresulttext + tt + " "
+                        + lblresulttext + sizeText + " "
                         + lblresulttext1;
                     // Adds this scan's file count to the total across every scan in the chain.
                     Allcountscan += int.Parse((tempfilecount.Content).ToString());
@@ -207,8 +207,8 @@ namespace zenteVo
                             // Resets the shared progress ring for the new scan. Each worker drives
                             // it up from 0.
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype1"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype1"];
+                            searchFiletype.Text = scanTypeText;
                             Cachework.DoWork += Cachework_DoWork;
                             Cachework.RunWorkerCompleted += Cachework_RunWorkerCompleted;
                             Cachework.WorkerSupportsCancellation = true;
@@ -228,8 +228,8 @@ namespace zenteVo
                             SearchCircleload.Visibility = Visibility.Visible;
                             Searchskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype2"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype2"];
+                            searchFiletype.Text = scanTypeText;
                             SearchHistorywork.DoWork += SearchHistorywork_DoWork;
                             SearchHistorywork.RunWorkerCompleted += SearchHistorywork_RunWorkerCompleted;
                             SearchHistorywork.WorkerSupportsCancellation = true;
@@ -249,8 +249,8 @@ namespace zenteVo
                             LogCircleload.Visibility = Visibility.Visible;
                             Logskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype3"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype3"];
+                            searchFiletype.Text = scanTypeText;
                             Log.DoWork += Log_DoWork;
                             Log.RunWorkerCompleted += Log_RunWorkerCompleted;
                             Log.WorkerSupportsCancellation = true;
@@ -270,8 +270,8 @@ namespace zenteVo
                             PrefetchCircleload.Visibility = Visibility.Visible;
                             Prefetchskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype4"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype4"];
+                            searchFiletype.Text = scanTypeText;
                             prefetchwork.DoWork += PrefetchClean_DoWork;
                             prefetchwork.RunWorkerCompleted += PrefetchWorkerClean_RunWorkerCompleted;
                             prefetchwork.WorkerSupportsCancellation = true;
@@ -291,8 +291,8 @@ namespace zenteVo
                             RecentCircleload.Visibility = Visibility.Visible;
                             Recentskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype5"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype5"];
+                            searchFiletype.Text = scanTypeText;
                             RecentFilework.DoWork += RecentFilework_DoWork;
                             RecentFilework.RunWorkerCompleted += RecentFilework_RunWorkerCompleted;
                             RecentFilework.WorkerSupportsCancellation = true;
@@ -312,8 +312,8 @@ namespace zenteVo
                             ErrorCircleload.Visibility = Visibility.Visible;
                             Errorskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype6"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype6"];
+                            searchFiletype.Text = scanTypeText;
                             windowsErrorReportingwork.DoWork += ErrorReportingClean_DoWork;
                             windowsErrorReportingwork.RunWorkerCompleted += ErrorReportingWorkerClean_RunWorkerCompleted;
                             windowsErrorReportingwork.WorkerSupportsCancellation = true;
@@ -333,8 +333,8 @@ namespace zenteVo
                             ThumbnailCircleload.Visibility = Visibility.Visible;
                             Thumbnailskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype7"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype7"];
+                            searchFiletype.Text = scanTypeText;
                             Thumbnailwork.DoWork += Thumbnailwork_DoWork;
                             Thumbnailwork.RunWorkerCompleted += Thumbnailwork_RunWorkerCompleted;
                             Thumbnailwork.WorkerSupportsCancellation = true;
@@ -422,8 +422,8 @@ namespace zenteVo
                             CacheCircleload.Visibility = Visibility.Visible;
                             Cacheskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype1"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype1"];
+                            searchFiletype.Text = scanTypeText;
                             Cachework.DoWork += Cachework_DoWork;
                             Cachework.RunWorkerCompleted += Cachework_RunWorkerCompleted;
                             Cachework.WorkerSupportsCancellation = true;
@@ -443,8 +443,8 @@ namespace zenteVo
                             SearchCircleload.Visibility = Visibility.Visible;
                             Searchskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype2"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype2"];
+                            searchFiletype.Text = scanTypeText;
                             SearchHistorywork.DoWork += SearchHistorywork_DoWork;
                             SearchHistorywork.RunWorkerCompleted += SearchHistorywork_RunWorkerCompleted;
                             SearchHistorywork.WorkerSupportsCancellation = true;
@@ -464,8 +464,8 @@ namespace zenteVo
                             LogCircleload.Visibility = Visibility.Visible;
                             Logskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype3"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype3"];
+                            searchFiletype.Text = scanTypeText;
                             Log.DoWork += Log_DoWork;
                             Log.RunWorkerCompleted += Log_RunWorkerCompleted;
                             Log.WorkerSupportsCancellation = true;
@@ -485,8 +485,8 @@ namespace zenteVo
                             PrefetchCircleload.Visibility = Visibility.Visible;
                             Prefetchskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype4"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype4"];
+                            searchFiletype.Text = scanTypeText;
                             prefetchwork.DoWork += PrefetchClean_DoWork;
                             prefetchwork.RunWorkerCompleted += PrefetchWorkerClean_RunWorkerCompleted;
                             prefetchwork.WorkerSupportsCancellation = true;
@@ -506,8 +506,8 @@ namespace zenteVo
                             RecentCircleload.Visibility = Visibility.Visible;
                             Recentskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype5"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype5"];
+                            searchFiletype.Text = scanTypeText;
                             RecentFilework.DoWork += RecentFilework_DoWork;
                             RecentFilework.RunWorkerCompleted += RecentFilework_RunWorkerCompleted;
                             RecentFilework.WorkerSupportsCancellation = true;
@@ -527,8 +527,8 @@ namespace zenteVo
                             ErrorCircleload.Visibility = Visibility.Visible;
                             Errorskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype6"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype6"];
+                            searchFiletype.Text = scanTypeText;
                             windowsErrorReportingwork.DoWork += ErrorReportingClean_DoWork;
                             windowsErrorReportingwork.RunWorkerCompleted += ErrorReportingWorkerClean_RunWorkerCompleted;
                             windowsErrorReportingwork.WorkerSupportsCancellation = true;
@@ -548,8 +548,8 @@ namespace zenteVo
                             ThumbnailCircleload.Visibility = Visibility.Visible;
                             Thumbnailskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string Search = (string)Resources["lblserchtype7"];
-                            searchFiletype.Text = Search;
+                            string scanTypeText = (string)Resources["lblserchtype7"];
+                            searchFiletype.Text = scanTypeText;
                             Thumbnailwork.DoWork += Thumbnailwork_DoWork;
                             Thumbnailwork.RunWorkerCompleted += Thumbnailwork_RunWorkerCompleted;
                             Thumbnailwork.WorkerSupportsCancellation = true;
@@ -581,67 +581,67 @@ namespace zenteVo
         {
             try
             {
-                int num = 0, num2 = 0, progress = 0;
-                int scepro = 0;
-                int forcepro = 0, forcepro1 = 0, num3 = 0;
-                int forcepro11 = 0;
+                int fileIndex = 0, percent = 0, runningIndex = 0;
+                int stepSize = 0;
+                int stepStarted = 0, unusedPercent = 0, num3 = 0;
+                int smallListPercent = 0;
                 // If the folder does not exist, nothing is posted. The completion handler then
                 // sees the count label as it was left.
                 if (Directory.Exists(temp_file_path))
                 {
-                    IEnumerable<string> list1 = ListFiles(temp_file_path, "*.*");
-                    if (list1.Count() != 0)
+                    IEnumerable<string> tempFiles = ListFiles(temp_file_path, "*.*");
+                    if (tempFiles.Count() != 0)
                     {
-                        // "subdirs" holds the number of files, not folders. Every percentage below
+                        // "fileTotal" holds the number of files, not folders. Every percentage below
                         // is calculated from it.
-                        int subdirs = list1.Count();
-                        // num5 is the file index at which progress next steps up. With 250 files,
-                        // num5 starts at 2. At file 3 the first step sets num2 to 1 and num5 to 4.
-                        // After that, each further 2 files adds 1 to num2, and num2 stops at 100.
-                        uint num5 = (uint)(subdirs / 100);
-                        foreach (string list in list1)
+                        int fileTotal = tempFiles.Count();
+                        // nextStepAt is the file index at which progress next steps up. With 250 files,
+                        // nextStepAt starts at 2. At file 3 the first step sets percent to 1 and nextStepAt to 4.
+                        // After that, each further 2 files adds 1 to percent, and percent stops at 100.
+                        uint nextStepAt = (uint)(fileTotal / 100);
+                        foreach (string file in tempFiles)
                         {
-                            string pares = System.IO.Path.GetFileName(list);
-                            num++;
-                            if (num > num5)
+                            string fileName = System.IO.Path.GetFileName(file);
+                            fileIndex++;
+                            if (fileIndex > nextStepAt)
                             {
-                                if (forcepro == 1)
+                                if (stepStarted == 1)
                                 {
-                                    num5 = (uint)scepro + num5;
-                                    // Stops num2 from going past 100, because the integer step can
+                                    nextStepAt = (uint)stepSize + nextStepAt;
+                                    // Stops percent from going past 100, because the integer step can
                                     // trail the file count.
-                                    if (num2 != 100)
+                                    if (percent != 100)
                                     {
-                                        num2++;
+                                        percent++;
                                     }
                                 }
                                 else
                                 {
-                                    forcepro = 1;
-                                    num2++;
-                                    num5 = num5 + num5;
-                                    scepro = subdirs / 100;
+                                    stepStarted = 1;
+                                    percent++;
+                                    nextStepAt = nextStepAt + nextStepAt;
+                                    stepSize = fileTotal / 100;
                                 }
                             }
-                            // Under 100 files, num5 is 0 and the step above would jump at once.
+                            // Under 100 files, nextStepAt is 0 and the step above would jump at once.
                             // This sets progress straight from a per-file share instead. For
                             // example, 30 files give 100/30 = 3, so the ring reaches 90 after the
                             // last file; the completion handler then sets it to 100.
-                            if (subdirs < 100)
+                            if (fileTotal < 100)
                             {
 
                                 // This cannot divide by zero, because an empty list takes the else
                                 // branch below.
-                                int chpro = 100 / subdirs;
-                                forcepro11 = forcepro11 + chpro;
-                                num2 = forcepro11;
+                                int perFileStep = 100 / fileTotal;
+                                smallListPercent = smallListPercent + perFileStep;
+                                percent = smallListPercent;
 
                             }
                             // Sleeps at least 1 ms per file. For example, 10,000 files add at
                             // least about 10 seconds, which keeps the updates readable and stops
                             // the UI queue from flooding.
                             Thread.Sleep(1);
-                            progress++;
+                            runningIndex++;
                             double size = 0;
                             // Checked once per file, after the sleep. Updates posted before the
                             // cancel still run on the UI thread after the worker exits.
@@ -653,9 +653,9 @@ namespace zenteVo
                             {
                                 // BeginInvoke queues the update and returns at once. The argument
                                 // order must match tempWorkerClean113: the file total, the path,
-                                // the name, the percent, forcepro1, the running index, and a size
+                                // the name, the percent, unusedPercent, the running index, and a size
                                 // of 0.
-                                this.tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean11(tempWorkerClean113), subdirs, list, pares, num2, forcepro1, progress, size);
+                                this.tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean11(tempWorkerClean113), fileTotal, file, fileName, percent, unusedPercent, runningIndex, size);
                             }
                         }
                     }
@@ -663,9 +663,9 @@ namespace zenteVo
                     {
                         // An empty folder is reported through the same callback that the catch
                         // uses.
-                        int ss = 1;
+                        int ignoredArg = 1;
                         {
-                            this.tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean1demo(tempWorkerClean1demo1), ss);
+                            this.tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean1demo(tempWorkerClean1demo1), ignoredArg);
                         }
                     }
 
@@ -676,44 +676,44 @@ namespace zenteVo
             {
                 // Any error during the listing or the loop ends up here, and the scan then reports
                 // the same way as an empty folder.
-                int ss = 1;
+                int ignoredArg = 1;
                 {
-                    this.tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean1demo(tempWorkerClean1demo1), ss);
+                    this.tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean1demo(tempWorkerClean1demo1), ignoredArg);
                 }
             }
         }
         /// <summary>
-        /// UI-thread side of each per-file update. Note that i is the total file count, so the
+        /// UI-thread side of each per-file update. Note that fileTotal is the total file count, so the
         /// count label shows the total, not the running index. The size argument is always 0 here;
         /// the real size is read below.
         /// </summary>
-        private void tempWorkerClean113(int i, string file, string f1, int pro, int pro1, int filecount, double size)
+        private void tempWorkerClean113(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size)
         {
             string filename = System.IO.Path.GetFileName(file);
-            string test = file.ToString();
+            string pathText = file.ToString();
 
-            tempfilecount.Content = i.ToString();
-            maincircle.Value = pro;
+            tempfilecount.Content = fileTotal.ToString();
+            maincircle.Value = percent;
             // The list box collects every full path, one entry per file, in the order the files
             // were listed.
             listBoxtemp.Items.Add(file);
             searchFileName.Text = filename;
 
             //清理文件cache大小
-            double lenght = 0;
+            double fileLength = 0;
             // The file may be gone or locked by the time this runs, because the listing happened
             // earlier on the worker thread. Such files count as 0 bytes and do not stop the scan.
             try
             {
-                FileInfo file1 = new FileInfo(file);
-                lenght = file1.Length;
+                FileInfo info = new FileInfo(file);
+                fileLength = info.Length;
             }
             catch
             {
-                lenght = 0;
+                fileLength = 0;
             }
-            double temptotal = Convert.ToDouble(lenght) + Convert.ToDouble(temptotmb.Text);
-            temptotmb.Text = temptotal.ToString();
+            double totalBytes = Convert.ToDouble(fileLength) + Convert.ToDouble(temptotmb.Text);
+            temptotmb.Text = totalBytes.ToString();
         }
 
         #endregion
