@@ -48,10 +48,10 @@ namespace zenteVo
                             var lblresulttext1 = this.Resources["lblresulttext1"] as string;
                             Prefetchresult.Visibility = Visibility.Visible;
                             // No update ran, so the listed files are measured here.
-                            var mBFormat = ToFileSize(Convert.ToDouble(FilesSize(fileList))).ToString();
-                            Prefetchresult.SizeText = mBFormat.ToString();
+                            var sizeText = ToFileSize(Convert.ToDouble(FilesSize(fileList))).ToString();
+                            Prefetchresult.SizeText = sizeText.ToString();
                             Prefetchfilecount.Content = fileList.Count();
-                            Prefetchresult.Text = fileList.Count().ToString() + " " + lblresulttext + mBFormat + " " + lblresulttext1;
+                            Prefetchresult.Text = fileList.Count().ToString() + " " + lblresulttext + sizeText + " " + lblresulttext1;
                             PrefetchCircleload.Visibility = Visibility.Hidden;
                             Prefetchtotfile.Content = fileList.Count();
                             Prefetchtotfile.Visibility = Visibility.Visible;
@@ -72,11 +72,11 @@ namespace zenteVo
 
                             ui5.DescriptionText = "";
 
-                            var valueqq = 0;
+                            var resetTotal = 0;
                             // The key is deleted and then written, so "totprefetch" ends up as 0
                             // even if it held another value or type before.
                             RegistryManager.Delete("totprefetch");
-                            RegistryManager.Set("totprefetch", valueqq);
+                            RegistryManager.Set("totprefetch", resetTotal);
                         }
                     }
                     else
@@ -90,9 +90,9 @@ namespace zenteVo
                             var lblresulttext1 = this.Resources["lblresulttext1"] as string;
                             var btnoptimize5 = this.Resources["btnoptimize5"] as string;
                             Prefetchresult.Visibility = Visibility.Visible;
-                            var mBFormat = ToFileSize(Convert.ToDouble(FilesSize(fileList))).ToString();
-                            Prefetchresult.SizeText = btnoptimize5 + " (" + fileList.Count().ToString() + ") " + mBFormat.ToString();
-                            Prefetchresult.Text = fileList.Count().ToString() + " " + lblresulttext + mBFormat + " " + lblresulttext1;
+                            var sizeText = ToFileSize(Convert.ToDouble(FilesSize(fileList))).ToString();
+                            Prefetchresult.SizeText = btnoptimize5 + " (" + fileList.Count().ToString() + ") " + sizeText.ToString();
+                            Prefetchresult.Text = fileList.Count().ToString() + " " + lblresulttext + sizeText + " " + lblresulttext1;
                             PrefetchCircleload.Visibility = Visibility.Hidden;
                             Prefetchtotfile.Content = fileList.Count().ToString();
                             Prefetchtotfile.Visibility = Visibility.Visible;
@@ -111,9 +111,9 @@ namespace zenteVo
                             prefetchskip1 = 1;
                             Prefetchfilecount.Content = "0";
                             ui5.DescriptionText = "";
-                            var valueqq = 0;
+                            var resetTotal = 0;
                             RegistryManager.Delete("totprefetch");
-                            RegistryManager.Set("totprefetch", valueqq);
+                            RegistryManager.Set("totprefetch", resetTotal);
                         }
                     }
                 }
@@ -126,9 +126,9 @@ namespace zenteVo
                     var lblresulttext1 = this.Resources["lblresulttext1"] as string;
                     var btnoptimize5 = this.Resources["btnoptimize5"] as string;
                     Prefetchresult.Visibility = Visibility.Visible;
-                    var mBFormat = ToFileSize(Convert.ToDouble(Prefetchtotmb.Text)).ToString();
-                    Prefetchresult.SizeText = btnoptimize5 + " (" + Prefetchfilecount.Content.ToString() + ") " + mBFormat.ToString();
-                    Prefetchresult.Text = Prefetchfilecount.Content.ToString() + " " + lblresulttext + mBFormat + " " + lblresulttext1;
+                    var sizeText = ToFileSize(Convert.ToDouble(Prefetchtotmb.Text)).ToString();
+                    Prefetchresult.SizeText = btnoptimize5 + " (" + Prefetchfilecount.Content.ToString() + ") " + sizeText.ToString();
+                    Prefetchresult.Text = Prefetchfilecount.Content.ToString() + " " + lblresulttext + sizeText + " " + lblresulttext1;
                     PrefetchCircleload.Visibility = Visibility.Hidden;
                     Prefetchtotfile.Content = Prefetchfilecount.Content.ToString();
                     Prefetchtotfile.Visibility = Visibility.Visible;
@@ -146,11 +146,11 @@ namespace zenteVo
                 // enabled, the completion worker runs.
                 if (subscan != 1)
                 {
-                    var wererecentfile = RegistryManager.GetString("FileRecent", null);
-                    var werererrorfile = RegistryManager.GetString("FileError", null);
-                    var werethumfile = RegistryManager.GetString("FileThumb", null);
+                    var recentEnabled = RegistryManager.GetString("FileRecent", null);
+                    var errorEnabled = RegistryManager.GetString("FileError", null);
+                    var thumbEnabled = RegistryManager.GetString("FileThumb", null);
 
-                    if (wererecentfile == "1")
+                    if (recentEnabled == "1")
                     {
                         // A new worker is created every time, so IsBusy is always false here and
                         // the handlers are attached to this instance only once. Each branch
@@ -170,8 +170,8 @@ namespace zenteVo
                             RecentCircleload.Visibility = Visibility.Visible;
                             Recentskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            var btnoptimize5 = this.Resources["lblserchtype5"] as string;
-                            searchFiletype.Text = btnoptimize5;
+                            var scanTypeText = this.Resources["lblserchtype5"] as string;
+                            searchFiletype.Text = scanTypeText;
                             this.RecentFilework.DoWork += new System.ComponentModel.DoWorkEventHandler(this.RecentFilework_DoWork);
                             this.RecentFilework.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.RecentFilework_RunWorkerCompleted);
                             this.RecentFilework.WorkerSupportsCancellation = true;
@@ -179,7 +179,7 @@ namespace zenteVo
                             return;
                         }
                     }
-                    else if (werererrorfile == "1")
+                    else if (errorEnabled == "1")
                     {
                         this.windowsErrorReportingwork = new System.ComponentModel.BackgroundWorker();
                         if (!this.windowsErrorReportingwork.IsBusy)
@@ -191,8 +191,8 @@ namespace zenteVo
                             ErrorCircleload.Visibility = Visibility.Visible;
                             Errorskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            var btnoptimize5 = this.Resources["lblserchtype6"] as string;
-                            searchFiletype.Text = btnoptimize5;
+                            var scanTypeText = this.Resources["lblserchtype6"] as string;
+                            searchFiletype.Text = scanTypeText;
                             this.windowsErrorReportingwork.DoWork += new System.ComponentModel.DoWorkEventHandler(this.ErrorReportingClean_DoWork);
                             this.windowsErrorReportingwork.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.ErrorReportingWorkerClean_RunWorkerCompleted);
                             this.windowsErrorReportingwork.WorkerSupportsCancellation = true;
@@ -200,7 +200,7 @@ namespace zenteVo
                             return;
                         }
                     }
-                    else if (werethumfile == "1")
+                    else if (thumbEnabled == "1")
                     {
                         this.Thumbnailwork = new System.ComponentModel.BackgroundWorker();
                         if (!this.Thumbnailwork.IsBusy)
@@ -212,8 +212,8 @@ namespace zenteVo
                             ThumbnailCircleload.Visibility = Visibility.Visible;
                             Thumbnailskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            var btnoptimize5 = this.Resources["lblserchtype7"] as string;
-                            searchFiletype.Text = btnoptimize5;
+                            var scanTypeText = this.Resources["lblserchtype7"] as string;
+                            searchFiletype.Text = scanTypeText;
                             this.Thumbnailwork.DoWork += new System.ComponentModel.DoWorkEventHandler(this.Thumbnailwork_DoWork);
                             this.Thumbnailwork.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.Thumbnailwork_RunWorkerCompleted);
                             this.Thumbnailwork.WorkerSupportsCancellation = true;
@@ -284,10 +284,10 @@ namespace zenteVo
 
 
 
-                    var wererecentfile = RegistryManager.GetString("FileRecent", null);
-                    var werererrorfile = RegistryManager.GetString("FileError", null);
-                    var werethumfile = RegistryManager.GetString("FileThumb", null);
-                    if (wererecentfile == "1")
+                    var recentEnabled = RegistryManager.GetString("FileRecent", null);
+                    var errorEnabled = RegistryManager.GetString("FileError", null);
+                    var thumbEnabled = RegistryManager.GetString("FileThumb", null);
+                    if (recentEnabled == "1")
                     {
                         this.RecentFilework = new System.ComponentModel.BackgroundWorker();
 
@@ -300,8 +300,8 @@ namespace zenteVo
                             RecentCircleload.Visibility = Visibility.Visible;
                             Recentskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            var btnoptimize5 = this.Resources["lblserchtype5"] as string;
-                            searchFiletype.Text = btnoptimize5;
+                            var scanTypeText = this.Resources["lblserchtype5"] as string;
+                            searchFiletype.Text = scanTypeText;
                             this.RecentFilework.DoWork += new System.ComponentModel.DoWorkEventHandler(this.RecentFilework_DoWork);
                             this.RecentFilework.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.RecentFilework_RunWorkerCompleted);
                             this.RecentFilework.WorkerSupportsCancellation = true;
@@ -309,7 +309,7 @@ namespace zenteVo
                             return;
                         }
                     }
-                    else if (werererrorfile == "1")
+                    else if (errorEnabled == "1")
                     {
                         this.windowsErrorReportingwork = new System.ComponentModel.BackgroundWorker();
                         if (!this.windowsErrorReportingwork.IsBusy)
@@ -321,8 +321,8 @@ namespace zenteVo
                             ErrorCircleload.Visibility = Visibility.Visible;
                             Errorskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            var btnoptimize5 = this.Resources["lblserchtype6"] as string;
-                            searchFiletype.Text = btnoptimize5;
+                            var scanTypeText = this.Resources["lblserchtype6"] as string;
+                            searchFiletype.Text = scanTypeText;
                             this.windowsErrorReportingwork.DoWork += new System.ComponentModel.DoWorkEventHandler(this.ErrorReportingClean_DoWork);
                             this.windowsErrorReportingwork.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.ErrorReportingWorkerClean_RunWorkerCompleted);
                             this.windowsErrorReportingwork.WorkerSupportsCancellation = true;
@@ -330,7 +330,7 @@ namespace zenteVo
                             return;
                         }
                     }
-                    else if (werethumfile == "1")
+                    else if (thumbEnabled == "1")
                     {
                         this.Thumbnailwork = new System.ComponentModel.BackgroundWorker();
                         if (!this.Thumbnailwork.IsBusy)
@@ -342,8 +342,8 @@ namespace zenteVo
                             ThumbnailCircleload.Visibility = Visibility.Visible;
                             Thumbnailskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            var btnoptimize5 = this.Resources["lblserchtype7"] as string;
-                            searchFiletype.Text = btnoptimize5;
+                            var scanTypeText = this.Resources["lblserchtype7"] as string;
+                            searchFiletype.Text = scanTypeText;
                             this.Thumbnailwork.DoWork += new System.ComponentModel.DoWorkEventHandler(this.Thumbnailwork_DoWork);
                             this.Thumbnailwork.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.Thumbnailwork_RunWorkerCompleted);
                             this.Thumbnailwork.WorkerSupportsCancellation = true;
@@ -377,18 +377,18 @@ namespace zenteVo
         {
             try
             {
-                int processitem = 0;
-                int i = 0;
-                int processpercentInt = 0;
+                int fileIndex = 0;
+                int runningIndex = 0;
+                int stepStarted = 0;
 
 
-                int processpercentfirst = 0;
-                int processpercentsub = 0;
-                int processpercent1 = 0;
-                int processpercentInt1 = 0;
+                int unusedPercent = 0;
+                int unusedSize = 0;
+                int percent = 0;
+                int smallListPercent = 0;
 
-                int processpercentfirst1 = 0;
-                int processpercentsub1 = 0;
+                int nextStepAt = 0;
+                int stepSize = 0;
 
                 // If the prefetch folder does not exist, nothing is posted and the completion
                 // handler sees the label as it was.
@@ -400,54 +400,54 @@ namespace zenteVo
 
                     if (fileList.Count() != 0)
                     {
-                        int fileall = fileList.Count();
+                        int fileTotal = fileList.Count();
                         // Sets the number of files per percent step. For example, 250 files gives
-                        // 2, and each time processitem passes the threshold the percentage rises
+                        // 2, and each time fileIndex passes the threshold the percentage rises
                         // by one and the threshold moves up by 2. Below 100 files this is 0 and
                         // the branch at 397 sets the value instead.
-                        processpercentfirst1 = fileall / 100;
+                        nextStepAt = fileTotal / 100;
 
                         foreach (var file in fileList)
                         {
-                            var f1 = Path.GetFileName(file);
+                            var fileName = Path.GetFileName(file);
 
-                            processitem = processitem + 1;
+                            fileIndex = fileIndex + 1;
                             // Pauses 10 ms per file so progress updates stay visible. A folder of
                             // 500 files therefore takes at least 5 seconds.
                             Thread.Sleep(10);
 
-                            if (processitem > processpercentfirst1)
+                            if (fileIndex > nextStepAt)
                             {
-                                if (processpercentInt == 1)
+                                if (stepStarted == 1)
                                 {
-                                    processpercentfirst1 = processpercentsub1 + processpercentfirst1;
-                                    if (processpercent1 != 100)
+                                    nextStepAt = stepSize + nextStepAt;
+                                    if (percent != 100)
                                     {
-                                        processpercent1 = processpercent1 + 1;
+                                        percent = percent + 1;
                                     }
                                 }
                                 else
                                 {
-                                    processpercentInt = 1;
-                                    processpercent1 = processpercent1 + 1;
-                                    processpercentfirst1 = processpercentfirst1 + processpercentfirst1;
-                                    processpercentsub1 = fileall / 100;
+                                    stepStarted = 1;
+                                    percent = percent + 1;
+                                    nextStepAt = nextStepAt + nextStepAt;
+                                    stepSize = fileTotal / 100;
                                 }
                             }
 
-                            // With fewer than 100 files, each file adds 100 / fileall in integer
+                            // With fewer than 100 files, each file adds 100 / fileTotal in integer
                             // steps. For example, 30 files add 3 each and end at 90, and 7 files
                             // add 14 each and end at 98. So the ring may not reach 100 until the
                             // completion handler sets it.
-                            if (fileall < 100)
+                            if (fileTotal < 100)
                             {
-                                // fileall is at least 1 here because the empty list was handled at
+                                // fileTotal is at least 1 here because the empty list was handled at
                                 // 366, so this division cannot divide by zero.
-                                int div1 = 100 / fileall;
-                                processpercentInt1 = processpercentInt1 + div1;
-                                processpercent1 = processpercentInt1;
+                                int perFileStep = 100 / fileTotal;
+                                smallListPercent = smallListPercent + perFileStep;
+                                percent = smallListPercent;
                             }
-                            i++;
+                            runningIndex++;
                             // Cancellation is checked after the counters move but before the
                             // update is posted. The file being handled when cancellation arrives
                             // is never shown or added to the total.
@@ -457,64 +457,64 @@ namespace zenteVo
                                 break;
                             }
 
-                            // The arguments do not line up with the parameter names: the total
-                            // file count lands in i, the running index lands in filecount, and
-                            // processpercentsub goes into size. So the counter label shows the
+                            // The arguments are matched by position: the total
+                            // file count lands in fileTotal, the running index lands in filecount, and
+                            // unusedSize goes into size. So the counter label shows the
                             // total from the first update onward.
-                            tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new PrefetchWorkerClean1(PrefetchWorkerClean113), fileall, file, f1, processpercent1, processpercentfirst, i, processpercentsub);
+                            tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new PrefetchWorkerClean1(PrefetchWorkerClean113), fileTotal, file, fileName, percent, unusedPercent, runningIndex, unusedSize);
                         }
                     }
                     else
                     {
-                        int index = 1;
+                        int ignoredArg = 1;
 
-                        tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new PrefetchWorkerClean1demo(PrefetchWorkerClean1demo1), index);
+                        tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new PrefetchWorkerClean1demo(PrefetchWorkerClean1demo1), ignoredArg);
                     }
                 }
             }
             catch
             {
 
-                int index = 1;
+                int ignoredArg = 1;
 
-                tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new PrefetchWorkerClean1demo(PrefetchWorkerClean1demo1), index);
+                tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new PrefetchWorkerClean1demo(PrefetchWorkerClean1demo1), ignoredArg);
             }
         }
 
-        private delegate void PrefetchWorkerClean1(int i, string file, string f1, int pro, int pro1, int filecount, double size);
+        private delegate void PrefetchWorkerClean1(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size);
         /// <summary>
         /// Runs on the UI thread for each file. It updates the counter, the progress ring, the file
         /// list and the current file name, then adds the file's length to the byte total.
         /// </summary>
-        void PrefetchWorkerClean113(int i, string file, string f1, int pro, int pro1, int filecount, double size)
+        void PrefetchWorkerClean113(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size)
         {
             var fileName = Path.GetFileName(file);
 
-            Prefetchfilecount.Content = i.ToString();
+            Prefetchfilecount.Content = fileTotal.ToString();
 
-            maincircle.Value = pro;
+            maincircle.Value = percent;
             listBoxPrefetchresult.Items.Add(file);
 
             searchFileName.Text = fileName;
 
-            double leng;
+            double fileLength;
             try
             {
                 // A file can disappear or be locked between listing and measuring. It then counts
                 // as 0 bytes instead of ending the update.
                 var info = new FileInfo(file);
-                leng = info.Length;
+                fileLength = info.Length;
             }
             catch
             {
-                leng = 0;
+                fileLength = 0;
             }
-            var cc = Convert.ToDouble(leng);
+            var fileBytes = Convert.ToDouble(fileLength);
             // Prefetchtotmb holds a running byte total as text. The completion handler later
             // passes it to ToFileSize, so it must hold a number. Nothing shown here resets it to
             // "0" before a new prefetch scan, unlike the other scans at 148, 169 and 190.
-            var xx = Convert.ToDouble(Prefetchtotmb.Text) + cc;
-            Prefetchtotmb.Text = xx.ToString();
+            var totalBytes = Convert.ToDouble(Prefetchtotmb.Text) + fileBytes;
+            Prefetchtotmb.Text = totalBytes.ToString();
         }
         private delegate void PrefetchWorkerClean1demo(int i);
         /// <summary>
