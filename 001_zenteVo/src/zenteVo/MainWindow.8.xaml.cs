@@ -32,7 +32,7 @@ namespace zenteVo
         /// </summary>
         private void RecentFilework_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            RecentFile.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#2A374B"));
+            RecentFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#2A374B"));
             if (!e.Cancelled)
             {
                 // This compares a boxed object with a string literal, so it tests reference
@@ -77,9 +77,9 @@ namespace zenteVo
                             RecentFileskip1 = 1;
                             Recentfilecount.Content = "0";
                             ui6.DescriptionText = "";
-                            int totrecentversionold = 0;
+                            int resetTotal = 0;
                             RegistryManager.Delete("totrecent");
-                            RegistryManager.Set("totrecent", totrecentversionold);
+                            RegistryManager.Set("totrecent", resetTotal);
                         }
 
                     }
@@ -115,9 +115,9 @@ namespace zenteVo
                             RecentFileskip1 = 1;
                             Recentfilecount.Content = "0";
                             ui6.DescriptionText = "";
-                            int totrecentversionold = 0;
+                            int resetTotal = 0;
                             RegistryManager.Delete("totrecent");
-                            RegistryManager.Set("totrecent", totrecentversionold);
+                            RegistryManager.Set("totrecent", resetTotal);
                         }
                     }
 
@@ -147,9 +147,9 @@ namespace zenteVo
                 // runs.
                 if (subscan != 1)
                 {
-                    string ErrorReportingSystem = RegistryManager.GetString("FileError");
-                    string Thumbnail = RegistryManager.GetString("FileThumb");
-                    if (ErrorReportingSystem == "1")
+                    string errorEnabled = RegistryManager.GetString("FileError");
+                    string thumbEnabled = RegistryManager.GetString("FileThumb");
+                    if (errorEnabled == "1")
                     {
                         // A new worker is created just before the check, so IsBusy is always false
                         // and the block always runs. Handlers are attached to this fresh instance
@@ -163,7 +163,7 @@ namespace zenteVo
                             scantype = 7;
                             Errorfilecount.Content = "0";
                             Errortotmb.Text = "0";
-                            ErrorFile.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            ErrorFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
                             ErrorCircleload.Visibility = System.Windows.Visibility.Visible;
                             Errorskip.Visibility = System.Windows.Visibility.Visible;
                             maincircle.Value = 0;
@@ -175,7 +175,7 @@ namespace zenteVo
                             windowsErrorReportingwork.RunWorkerAsync();
                         }
                     }
-                    else if (Thumbnail == "1")
+                    else if (thumbEnabled == "1")
                     {
                         Thumbnailwork = new BackgroundWorker();
                         if (!Thumbnailwork.IsBusy)
@@ -183,7 +183,7 @@ namespace zenteVo
                             scantype = 8;
                             Thumbnailfilecount.Content = "0";
                             Thumbnailtotmb.Text = "0";
-                            ThumbnailFile.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            ThumbnailFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
                             ThumbnailCircleload.Visibility = System.Windows.Visibility.Visible;
                             Thumbnailskip.Visibility = System.Windows.Visibility.Visible;
                             maincircle.Value = 0;
@@ -220,8 +220,8 @@ namespace zenteVo
                     else
                     {
                         var txtitems = Resources["txtitems"] as string;
-                        var statuss = Resources["btnscannSummary"] as string;
-                        status.Text = statuss;
+                        var summaryText = Resources["btnscannSummary"] as string;
+                        status.Text = summaryText;
                         totitem.Text = Recentfilecount.Content.ToString() + " " + txtitems;
                         Summarypanel.Visibility = System.Windows.Visibility.Visible;
                     }
@@ -247,9 +247,9 @@ namespace zenteVo
                     nothingfound(Visibility.Hidden);
                     return;
                 }
-                string ErrorReportingSystem = RegistryManager.GetString("FileError");
-                string Thumbnail = RegistryManager.GetString("FileThumb");
-                if (ErrorReportingSystem == "1")
+                string errorEnabled = RegistryManager.GetString("FileError");
+                string thumbEnabled = RegistryManager.GetString("FileThumb");
+                if (errorEnabled == "1")
                 {
                     windowsErrorReportingwork = new BackgroundWorker();
                     if (!windowsErrorReportingwork.IsBusy)
@@ -257,7 +257,7 @@ namespace zenteVo
                         scantype = 7;
                         Errorfilecount.Content = "0";
                         Errortotmb.Text = "0";
-                        ErrorFile.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                        ErrorFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
                         ErrorCircleload.Visibility = System.Windows.Visibility.Visible;
                         Errorskip.Visibility = System.Windows.Visibility.Visible;
                         maincircle.Value = 0;
@@ -269,7 +269,7 @@ namespace zenteVo
                         windowsErrorReportingwork.RunWorkerAsync();
                     }
                 }
-                else if (Thumbnail == "1")
+                else if (thumbEnabled == "1")
                 {
                     Thumbnailwork = new BackgroundWorker();
                     if (!Thumbnailwork.IsBusy)
@@ -277,7 +277,7 @@ namespace zenteVo
                         scantype = 8;
                         Thumbnailfilecount.Content = "0";
                         Thumbnailtotmb.Text = "0";
-                        ThumbnailFile.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                        ThumbnailFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
                         ThumbnailCircleload.Visibility = System.Windows.Visibility.Visible;
                         Thumbnailskip.Visibility = System.Windows.Visibility.Visible;
                         maincircle.Value = 0;
@@ -312,15 +312,15 @@ namespace zenteVo
         {
             try
             {
-                int i = 0;
-                int b = 0;
-                int j = 0;
-                int k = 0;
-                int oengb = 0;
-                int oengblast = 0;
-                int PositionDefence = 0;
-                int totaltonext = 0;
-                int checkupdisk = 0;
+                int fileIndex = 0;
+                int percent = 0;
+                int runningIndex = 0;
+                int stepStarted = 0;
+                int unusedPercent = 0;
+                int stepSize = 0;
+                int smallListPercent = 0;
+                int unusedSize = 0;
+                int nextStepAt = 0;
                 if (Directory.Exists(recent_path))
                 {
                     var files = ListFiles(recent_path, "*.*");
@@ -328,50 +328,50 @@ namespace zenteVo
                     {
                         int filecount = files.Count();
 
-                        // checkupdisk is the number of files per percent step. For 250 files it is
+                        // nextStepAt is the number of files per percent step. For 250 files it is
                         // 2. For fewer than 100 files it is 0, so the first file already passes
                         // the threshold.
-                        checkupdisk = filecount / 100;
+                        nextStepAt = filecount / 100;
                         foreach (var file in files)
                         {
                             Path.GetFileName(file);
-                            i++;
+                            fileIndex++;
                             // The 10 ms sleep per file paces the UI updates. A scan of 1000 files
                             // takes at least 10 seconds.
                             Thread.Sleep(10);
                             // After the first crossing, the threshold doubles once. After that it
-                            // grows by oengblast = filecount / 100 per crossing, and b is capped
+                            // grows by stepSize = filecount / 100 per crossing, and percent is capped
                             // at 100.
-                            if (i > checkupdisk)
+                            if (fileIndex > nextStepAt)
                             {
-                                if (k == 1)
+                                if (stepStarted == 1)
                                 {
-                                    checkupdisk = oengblast + checkupdisk;
-                                    if (b != 100)
+                                    nextStepAt = stepSize + nextStepAt;
+                                    if (percent != 100)
                                     {
-                                        b++;
+                                        percent++;
                                     }
 
                                 }
                                 else
                                 {
-                                    k = 1;
-                                    b++;
-                                    checkupdisk += checkupdisk;
-                                    oengblast = filecount / 100;
+                                    stepStarted = 1;
+                                    percent++;
+                                    nextStepAt += nextStepAt;
+                                    stepSize = filecount / 100;
                                 }
                             }
                             // With fewer than 100 files, progress is instead 100 / filecount per
-                            // file, using integer division. For 30 files that is 3 per file, so b
+                            // file, using integer division. For 30 files that is 3 per file, so percent
                             // ends at 90, not 100. filecount is at least 1 here, so the division
                             // cannot be by zero.
                             if (filecount < 100)
                             {
-                                int tech = 100 / filecount;
-                                PositionDefence += tech;
-                                b = PositionDefence;
+                                int perFileStep = 100 / filecount;
+                                smallListPercent += perFileStep;
+                                percent = smallListPercent;
                             }
-                            j++;
+                            runningIndex++;
                             // Cancellation is checked once per file. Setting e.Cancel makes
                             // RunWorkerCompleted see Cancelled == true.
                             if (RecentFilework.CancellationPending)
@@ -381,61 +381,61 @@ namespace zenteVo
                             }
                             else
                             {
-                                RecentFileworkDelegatedelegate RecentFileworkdlg = RecentFileworkDelegateLabel21;
-                                // The arguments map positionally onto (i, file, pro, pro1,
-                                // filecount, size). The total file count lands in i, b lands in
-                                // pro, and the running index j lands in filecount. So the label
+                                RecentFileworkDelegatedelegate fileCallback = RecentFileworkDelegateLabel21;
+                                // The arguments map positionally onto (fileTotal, file, percent, pro1,
+                                // filecount, size). The total file count lands in fileTotal, percent lands in
+                                // percent, and the running index runningIndex lands in filecount. So the label
                                 // shows the total, not the position.
-                                tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, RecentFileworkdlg, filecount, file, b, oengb, j, totaltonext);
+                                tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, fileCallback, filecount, file, percent, unusedPercent, runningIndex, unusedSize);
                             }
                         }
                     }
                     else
                     {
-                        int v = 1;
-                        RecentFileworkdemo RecentFileworkdemo1d = RecentFileworkdemo1;
-                        tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, RecentFileworkdemo1d, v);
+                        int ignoredArg = 1;
+                        RecentFileworkdemo emptyCallback = RecentFileworkdemo1;
+                        tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
                     }
 
                 }
                 else
                 {
-                    int v = 1;
-                    RecentFileworkdemo RecentFileworkdemo1d = RecentFileworkdemo1;
-                    tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, RecentFileworkdemo1d, v);
+                    int ignoredArg = 1;
+                    RecentFileworkdemo emptyCallback = RecentFileworkdemo1;
+                    tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
                 }
             }
             catch
             {
-                int value = 3;
-                RecentFileworkdemo RecentFileworkdemo1d = RecentFileworkdemo1;
-                tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, RecentFileworkdemo1d, value);
+                int ignoredArg = 3;
+                RecentFileworkdemo emptyCallback = RecentFileworkdemo1;
+                tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
             }
         }
         /// <summary>
         /// Runs on the UI thread for each file. It adds the file's byte length to Recenttotmb. If
         /// the file has vanished or is unreadable, the catch counts it as 0 bytes.
         /// </summary>
-        private void RecentFileworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void RecentFileworkDelegateLabel21(int fileTotal, string file, int percent, int pro1, int filecount, double size)
         {
             string filename = Path.GetFileName(file);
             string filepath = file.ToString();
-            Recentfilecount.Content = i.ToString();
-            maincircle.Value = pro;
+            Recentfilecount.Content = fileTotal.ToString();
+            maincircle.Value = percent;
             listBoxrecentresult.Items.Add(file);
             searchFileName.Text = filename;
-            var b = 0.0;
+            var fileLength = 0.0;
             try
             {
-                b = new FileInfo(file).Length;
+                fileLength = new FileInfo(file).Length;
             }
             catch
             {
-                b = 0.0;
+                fileLength = 0.0;
             }
-            var been = Convert.ToDouble(b);
-            var full = been + Convert.ToDouble(Recenttotmb.Text);
-            Recenttotmb.Text = full.ToString();
+            var fileBytes = Convert.ToDouble(fileLength);
+            var totalBytes = fileBytes + Convert.ToDouble(Recenttotmb.Text);
+            Recenttotmb.Text = totalBytes.ToString();
         }
         private void RecentFileworkdemo1(int v)
         {
@@ -460,7 +460,7 @@ namespace zenteVo
         /// </summary>
         private void ErrorReportingWorkerClean_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            ErrorFile.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#2A374B"));
+            ErrorFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#2A374B"));
             if (!e.Cancelled)
             {
                 // ToString() makes this a text comparison here. The later check on
@@ -495,9 +495,9 @@ namespace zenteVo
                             ErrorReportingskip1 = 1;
                             this.Errorfilecount.Content = "0";
                             ui7.DescriptionText = "";
-                            int totwindowsErrorversionold = 0;
+                            int resetTotal = 0;
                             RegistryManager.Delete("totwindowsError");
-                            RegistryManager.Set("totwindowsError", totwindowsErrorversionold);
+                            RegistryManager.Set("totwindowsError", resetTotal);
                         }
                     }
                     else
@@ -529,9 +529,9 @@ namespace zenteVo
                             ErrorReportingskip1 = 1;
                             this.Errorfilecount.Content = "0";
                             ui7.DescriptionText = "";
-                            int totwindowsErrorversionold = 0;
+                            int resetTotal = 0;
                             RegistryManager.Delete("totwindowsError");
-                            RegistryManager.Set("totwindowsError", totwindowsErrorversionold);
+                            RegistryManager.Set("totwindowsError", resetTotal);
                         }
                     }
                 }
@@ -554,8 +554,8 @@ namespace zenteVo
                 }
                 if (subscan != 1)
                 {
-                    string Thumbnail = RegistryManager.GetString("FileThumb");
-                    if (Thumbnail == "1")
+                    string thumbEnabled = RegistryManager.GetString("FileThumb");
+                    if (thumbEnabled == "1")
                     {
                         Thumbnailwork = new BackgroundWorker();
                         if (!Thumbnailwork.IsBusy)
@@ -563,7 +563,7 @@ namespace zenteVo
                             scantype = 8;
                             Thumbnailfilecount.Content = "0";
                             Thumbnailtotmb.Text = "0";
-                            ThumbnailFile.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                            ThumbnailFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
                             ThumbnailCircleload.Visibility = System.Windows.Visibility.Visible;
                             Thumbnailskip.Visibility = System.Windows.Visibility.Visible;
                             maincircle.Value = 0;
@@ -598,8 +598,8 @@ namespace zenteVo
                     else
                     {
                         var txtitems = Resources["txtitems"] as string;
-                        var statuss = Resources["btnscannSummary"] as string;
-                        status.Text = statuss;
+                        var summaryText = Resources["btnscannSummary"] as string;
+                        status.Text = summaryText;
                         totitem.Text = this.Errorfilecount.Content.ToString() + " " + txtitems;
                         Summarypanel.Visibility = System.Windows.Visibility.Visible;
                     }
@@ -624,8 +624,8 @@ namespace zenteVo
                     nothingfound(Visibility.Hidden);
                     return;
                 }
-                string Thumbnail = RegistryManager.GetString("FileThumb");
-                if (Thumbnail == "1")
+                string thumbEnabled = RegistryManager.GetString("FileThumb");
+                if (thumbEnabled == "1")
                 {
                     Thumbnailwork = new BackgroundWorker();
                     if (!Thumbnailwork.IsBusy)
@@ -633,7 +633,7 @@ namespace zenteVo
                         scantype = 8;
                         Thumbnailfilecount.Content = "0";
                         Thumbnailtotmb.Text = "0";
-                        ThumbnailFile.Background = (System.Windows.Media.Brush)new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
+                        ThumbnailFile.Background = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#454D73"));
                         ThumbnailCircleload.Visibility = System.Windows.Visibility.Visible;
                         Thumbnailskip.Visibility = System.Windows.Visibility.Visible;
                         maincircle.Value = 0;
