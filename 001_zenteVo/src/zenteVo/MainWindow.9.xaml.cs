@@ -35,56 +35,56 @@ namespace zenteVo
             try
             {
              
-                int ctk = 0;
-                int ctk_2 = 0;
-                int count = 0;
-                int fxfix = 0;
-                int fxfix_2 = 0;
-                int increment = 0;
+                int fileIndex = 0;
+                int percent = 0;
+                int runningIndex = 0;
+                int stepStarted = 0;
+                int stepSize = 0;
+                int smallListPercent = 0;
                 int pro1 = 0;
-                int imr1 = 0;
+                int nextStepAt = 0;
                 int size = 0;
 
                 if (Directory.Exists(windowsErrorReporting))
                 {
                     // Builds the full recursive list up front, so the count and the loop both work
                     // on the same set of files.
-                    IEnumerable<string> stock = ListFiles(windowsErrorReporting, "*.*");
-                    if (stock.Count() != 0)
+                    IEnumerable<string> reportFiles = ListFiles(windowsErrorReporting, "*.*");
+                    if (reportFiles.Count() != 0)
                     {
                    
-                        int fileCount = stock.Count();
+                        int fileCount = reportFiles.Count();
 
-                        // imr1 is the file index at which the progress value next goes up. With
+                        // nextStepAt is the file index at which the progress value next goes up. With
                         // 250 files it starts at 2.
-                        imr1 = fileCount / 100;
+                        nextStepAt = fileCount / 100;
 
                         // The Thread.Sleep(10) per file sets the pace, so a scan of N files takes
                         // at least N times 10 ms.
-                        foreach (string file in stock)
+                        foreach (string file in reportFiles)
                         {
-                            string filename1 = Path.GetFileName(file);
-                            ctk++;
+                            string fileName = Path.GetFileName(file);
+                            fileIndex++;
                             Thread.Sleep(10);
-                            // With 250 files, the first crossing at file 3 sets the step fxfix_2
+                            // With 250 files, the first crossing at file 3 sets the step stepSize
                             // to 2 and the next threshold to 4. After that, every 2 files add 1 to
-                            // ctk_2, and ctk_2 never goes past 100.
-                            if (ctk > imr1)
+                            // percent, and percent never goes past 100.
+                            if (fileIndex > nextStepAt)
                             {
-                                if (fxfix == 1)
+                                if (stepStarted == 1)
                                 {
-                                    imr1 = fxfix_2 + imr1;
-                                    if (ctk_2 != 100)
+                                    nextStepAt = stepSize + nextStepAt;
+                                    if (percent != 100)
                                     {
-                                        ctk_2 = ctk_2 + 1;
+                                        percent = percent + 1;
                                     }
                                 }
                                 else
                                 {
-                                    fxfix = 1;
-                                    ctk_2 = ctk_2 + 1;
-                                    imr1 = imr1 + imr1;
-                                    fxfix_2 = fileCount / 100;
+                                    stepStarted = 1;
+                                    percent = percent + 1;
+                                    nextStepAt = nextStepAt + nextStepAt;
+                                    stepSize = fileCount / 100;
                                 }
                             }
                             // Below 100 files the per-file step replaces the threshold value. With
@@ -93,12 +93,12 @@ namespace zenteVo
                             // zero.
                             if (fileCount < 100)
                             {
-                               int zv= 100/fileCount;
-                                increment = increment + zv;
-                                ctk_2 = increment;
+                               int perFileStep= 100/fileCount;
+                                smallListPercent = smallListPercent + perFileStep;
+                                percent = smallListPercent;
                             }
 
-                            count++;
+                            runningIndex++;
                          
 
                             // Cancellation is checked once per file, after the counters move. A
@@ -110,13 +110,13 @@ namespace zenteVo
                             }
                             else
                             {
-                                ErrorReportingWorkerClean1 workercall = new ErrorReportingWorkerClean1(ErrorReportingWorkerClean113);
+                                ErrorReportingWorkerClean1 fileCallback = new ErrorReportingWorkerClean1(ErrorReportingWorkerClean113);
                               
 
-                                // The arguments are positional. The handler's first parameter i
-                                // receives fileCount and its filecount parameter receives count,
+                                // The arguments are positional. The handler's first parameter fileTotal
+                                // receives fileCount and its filecount parameter receives runningIndex,
                                 // so the label shows the total found, not the running index.
-                                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, workercall, fileCount, file, filename1, ctk_2, pro1, count, size);
+                                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, fileCallback, fileCount, file, fileName, percent, pro1, runningIndex, size);
                             }
                         }
 
@@ -127,9 +127,9 @@ namespace zenteVo
 
                         // An empty folder posts to a handler with an empty body, so the UI is not
                         // changed here.
-                        int i1 = 1;
-                        ErrorReportingWorkerClean1demo workercall1 = new ErrorReportingWorkerClean1demo(ErrorReportingWorkerClean1demo1);
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, workercall1, i1);
+                        int ignoredArg = 1;
+                        ErrorReportingWorkerClean1demo emptyCallback = new ErrorReportingWorkerClean1demo(ErrorReportingWorkerClean1demo1);
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
                     }
                 }
              
@@ -137,39 +137,39 @@ namespace zenteVo
             }
             catch(Exception ex)
             {
-                int i1 = 1;
-                ErrorReportingWorkerClean1demo workercall = new ErrorReportingWorkerClean1demo(ErrorReportingWorkerClean1demo1);
-                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, workercall, i1);
+                int ignoredArg = 1;
+                ErrorReportingWorkerClean1demo emptyCallback = new ErrorReportingWorkerClean1demo(ErrorReportingWorkerClean1demo1);
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
             }
         }
 
         /// <summary>
         /// Runs on the UI thread once for each file posted by ErrorReportingClean_DoWork.
         /// </summary>
-        private void ErrorReportingWorkerClean113(int i, string file, string f1, int pro, int pro1, int filecount, double size)
+        private void ErrorReportingWorkerClean113(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size)
         {
 
-            string filename1 = Path.GetFileName(file);
+            string fileName = Path.GetFileName(file);
             file.ToString();
-            Errorfilecount.Content = (i).ToString();
-            maincircle.Value = pro;
+            Errorfilecount.Content = (fileTotal).ToString();
+            maincircle.Value = percent;
             listBoxerrorresult.Items.Add(file);
-            searchFileName.Text = filename1;
+            searchFileName.Text = fileName;
 
-            double total_size = 0;
+            double fileLength = 0;
             try
             {
                 // The size is read now, at display time. A file that has gone away or cannot be
                 // read counts as 0 bytes.
-                total_size = new FileInfo(@file).Length;
+                fileLength = new FileInfo(@file).Length;
             }
             catch(Exception ex)
             {
-                total_size = 0d;
+                fileLength = 0d;
             }
 
-            double allsizee = Convert.ToDouble(total_size) + Convert.ToDouble(Errortotmb.Text);
-            Errortotmb.Text = allsizee.ToString();
+            double totalBytes = Convert.ToDouble(fileLength) + Convert.ToDouble(Errortotmb.Text);
+            Errortotmb.Text = totalBytes.ToString();
 
         }
 
@@ -207,24 +207,24 @@ namespace zenteVo
                     {
 
                         // Lists the folder again on the UI thread.
-                        IEnumerable<string> stock = ListFiles(ThumbnailCache, "*.*");
-                        if (stock.Count() != 0)
+                        IEnumerable<string> thumbnailFiles = ListFiles(ThumbnailCache, "*.*");
+                        if (thumbnailFiles.Count() != 0)
                         {
-                            Thumbnailfilecount.Content = stock.Count();
+                            Thumbnailfilecount.Content = thumbnailFiles.Count();
                             Thumbnailskip1 = 0;
                             ThumbnailCircleload.Visibility = Visibility.Hidden;
-                            Thumbnailtotfile.Content = stock.Count();
+                            Thumbnailtotfile.Content = thumbnailFiles.Count();
                             Thumbnailtotfile.Visibility = Visibility.Visible;
                             maincircle.Value = 100;
 
-                            string t1 = Resources["lblresulttext"] as string;
-                            string t2 = Resources["lblresulttext1"] as string;
+                            string foundText = Resources["lblresulttext"] as string;
+                            string diskSpaceText = Resources["lblresulttext1"] as string;
                             thumbnialresult.Visibility = Visibility.Visible;
-                            string sizess = ToFileSize(Convert.ToDouble(FilesSize(stock))).ToString();
-                            thumbnialresult.SizeText = sizess.ToString();
-                            thumbnialresult.Text = stock.Count().ToString() + " " + (string)t1 + sizess + " " + (string)t2;
+                            string sizeText = ToFileSize(Convert.ToDouble(FilesSize(thumbnailFiles))).ToString();
+                            thumbnialresult.SizeText = sizeText.ToString();
+                            thumbnialresult.Text = thumbnailFiles.Count().ToString() + " " + foundText + sizeText + " " + diskSpaceText;
 
-                            Allcountscan = stock.Count();
+                            Allcountscan = thumbnailFiles.Count();
 
 
 
@@ -241,9 +241,9 @@ namespace zenteVo
                             Thumbnailskip1 = 1;
                             Thumbnailfilecount.Content = "0";
                             ui8.DescriptionText = "";
-                            int gg = 0;
+                            int resetTotal = 0;
                             RegistryManager.Delete("totThumbnail");
-                            RegistryManager.Set("totThumbnail",gg);
+                            RegistryManager.Set("totThumbnail",resetTotal);
 
                         }
                     }
@@ -251,25 +251,25 @@ namespace zenteVo
                     {
                         // Same as the subscan branch above, except that SizeText also gets the
                         // btnoptimize8 text.
-                        IEnumerable<string> stock = ListFiles(ThumbnailCache, "*.*");
-                        if (stock.Count() != 0)
+                        IEnumerable<string> thumbnailFiles = ListFiles(ThumbnailCache, "*.*");
+                        if (thumbnailFiles.Count() != 0)
                         {
-                            Thumbnailfilecount.Content = stock.Count();
+                            Thumbnailfilecount.Content = thumbnailFiles.Count();
                             Thumbnailskip1 = 0;
                             ThumbnailCircleload.Visibility = Visibility.Hidden;
-                            Thumbnailtotfile.Content = stock.Count();
+                            Thumbnailtotfile.Content = thumbnailFiles.Count();
                             Thumbnailtotfile.Visibility = Visibility.Visible;
                             maincircle.Value = 100;
 
-                            string t1 = Resources["lblresulttext"] as string;
-                            string t2 = Resources["lblresulttext1"] as string;
-                            string t3 = Resources["btnoptimize8"] as string;
+                            string foundText = Resources["lblresulttext"] as string;
+                            string diskSpaceText = Resources["lblresulttext1"] as string;
+                            string categoryName = Resources["btnoptimize8"] as string;
 
                             thumbnialresult.Visibility = Visibility.Visible;
-                            string sizess = ToFileSize(Convert.ToDouble(FilesSize(stock))).ToString();
-                            thumbnialresult.SizeText = t3 + " " + "(" + stock.Count().ToString() + ")" + " " + sizess.ToString() ;
-                            thumbnialresult.Text = stock.Count().ToString() + " " + (string)t1 + sizess + " " + (string)t2;
-                            Allcountscan += stock.Count();
+                            string sizeText = ToFileSize(Convert.ToDouble(FilesSize(thumbnailFiles))).ToString();
+                            thumbnialresult.SizeText = categoryName + " " + "(" + thumbnailFiles.Count().ToString() + ")" + " " + sizeText.ToString() ;
+                            thumbnialresult.Text = thumbnailFiles.Count().ToString() + " " + foundText + sizeText + " " + diskSpaceText;
+                            Allcountscan += thumbnailFiles.Count();
 
                         }
                         else
@@ -282,9 +282,9 @@ namespace zenteVo
                             Thumbnailskip1 = 1;
                             Thumbnailfilecount.Content = "0";
                             ui8.DescriptionText = "";
-                            int gg = 0;
+                            int resetTotal = 0;
                             RegistryManager.Delete("totThumbnail");
-                            RegistryManager.Set("totThumbnail", gg);
+                            RegistryManager.Set("totThumbnail", resetTotal);
 
                         }
 
@@ -301,13 +301,13 @@ namespace zenteVo
                     Thumbnailtotfile.Content = Thumbnailfilecount.Content.ToString();
                     Thumbnailtotfile.Visibility = Visibility.Visible;
                     maincircle.Value = 100;
-                    string t1 = Resources["lblresulttext"] as string;
-                    string t2 = Resources["lblresulttext1"] as string;
-                    string t3 = Resources["btnoptimize8"] as string;
+                    string foundText = Resources["lblresulttext"] as string;
+                    string diskSpaceText = Resources["lblresulttext1"] as string;
+                    string categoryName = Resources["btnoptimize8"] as string;
                     thumbnialresult.Visibility = Visibility.Visible;
-                    string sizess = ToFileSize(Convert.ToDouble(Thumbnailtotmb.Text)).ToString();
-                    thumbnialresult.SizeText = t3 + " " + "(" + (Thumbnailfilecount.Content).ToString() + ")" + " " + sizess.ToString() ;
-                    thumbnialresult.Text = Thumbnailfilecount.Content.ToString() + " " + (string)t1 + sizess + " " + (string)t2;
+                    string sizeText = ToFileSize(Convert.ToDouble(Thumbnailtotmb.Text)).ToString();
+                    thumbnialresult.SizeText = categoryName + " " + "(" + (Thumbnailfilecount.Content).ToString() + ")" + " " + sizeText.ToString() ;
+                    thumbnialresult.Text = Thumbnailfilecount.Content.ToString() + " " + foundText + sizeText + " " + diskSpaceText;
 
                     Allcountscan = Allcountscan + int.Parse(Thumbnailfilecount.Content.ToString());
                 }
@@ -337,10 +337,10 @@ namespace zenteVo
                     }
                     else
                     {
-                        string t2_1s = Resources["txtitems"] as string;
-                        string t2_1 = Resources["btnscannSummary"] as string;
-                        status.Text = t2_1;
-                        totitem.Text = Thumbnailfilecount.Content.ToString() + " " + t2_1s;
+                        string itemsText = Resources["txtitems"] as string;
+                        string summaryText = Resources["btnscannSummary"] as string;
+                        status.Text = summaryText;
+                        totitem.Text = Thumbnailfilecount.Content.ToString() + " " + itemsText;
                         Summarypanel.Visibility = Visibility.Visible;
 
                     }
@@ -391,57 +391,57 @@ namespace zenteVo
 
             try
             {
-                int ctk = 0;
-                int ctk_2 = 0;
-                int imr1 = 0;
+                int fileIndex = 0;
+                int percent = 0;
+                int nextStepAt = 0;
                 int pro1 = 0;
                 int size = 0;
-                int increment = 0;
-                int count = 0;
-                int fxfix = 0;
-                int fxfix_2 = 0;
+                int smallListPercent = 0;
+                int runningIndex = 0;
+                int stepStarted = 0;
+                int stepSize = 0;
 
                 if (Directory.Exists(ThumbnailCache))
                 {
-                    IEnumerable<string> stock = ListFiles(ThumbnailCache, "*.*");
-                    if (stock.Count() != 0)
+                    IEnumerable<string> thumbnailFiles = ListFiles(ThumbnailCache, "*.*");
+                    if (thumbnailFiles.Count() != 0)
                     {
-                        int fileCount = stock.Count();
-                        imr1 = fileCount / 100;
+                        int fileCount = thumbnailFiles.Count();
+                        nextStepAt = fileCount / 100;
 
-                        foreach (string file in stock)
+                        foreach (string file in thumbnailFiles)
                         {
-                            string filename1 = Path.GetFileName(file);
-                            ctk++;
+                            string fileName = Path.GetFileName(file);
+                            fileIndex++;
                             // Throttles the scan to at least 10 ms per file so the progress
                             // updates stay visible.
                             Thread.Sleep(10);
-                            if (ctk > imr1)
+                            if (fileIndex > nextStepAt)
                             {
-                                if (fxfix == 1)
+                                if (stepStarted == 1)
                                 {
-                                    imr1 = fxfix_2 + imr1;
-                                    if (ctk_2 != 100)
+                                    nextStepAt = stepSize + nextStepAt;
+                                    if (percent != 100)
                                     {
-                                        ctk_2 = ctk_2 + 1;
+                                        percent = percent + 1;
                                     }
                                 }
                                 else
                                 {
-                                    fxfix = 1;
-                                    ctk_2 = ctk_2 + 1;
-                                    imr1 = imr1 + imr1;
-                                    fxfix_2 = fileCount / 100;
+                                    stepStarted = 1;
+                                    percent = percent + 1;
+                                    nextStepAt = nextStepAt + nextStepAt;
+                                    stepSize = fileCount / 100;
                                 }
                             }
                             if (fileCount < 100)
                             {
-                                int zv = 100/fileCount;
-                                increment = increment + zv;
-                                ctk_2 = increment;
+                                int perFileStep = 100/fileCount;
+                                smallListPercent = smallListPercent + perFileStep;
+                                percent = smallListPercent;
                             }
 
-                            count++;
+                            runningIndex++;
                            
 
                             if (Thumbnailwork.CancellationPending)
@@ -452,27 +452,27 @@ namespace zenteVo
                             else
                             {
 
-                                ThumbnailworkDelegatedelegate workercall = new ThumbnailworkDelegatedelegate(ThumbnailworkDelegateLabel21);
+                                ThumbnailworkDelegatedelegate fileCallback = new ThumbnailworkDelegatedelegate(ThumbnailworkDelegateLabel21);
 
-                                // The arguments are positional here too. The handler's i receives
-                                // fileCount and its filecount receives count.
-                                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, workercall, fileCount, file, ctk_2, pro1, count, size);
+                                // The arguments are positional here too. The handler's fileTotal receives
+                                // fileCount and its filecount receives runningIndex.
+                                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, fileCallback, fileCount, file, percent, pro1, runningIndex, size);
 
                             }
                         }
                     }
                     else
                     {
-                        int i1 = 1;
-                        Thumbnailworkdemo workercall1 = new Thumbnailworkdemo(Thumbnailworkdemo1);
-                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, workercall1, i1);
+                        int ignoredArg = 1;
+                        Thumbnailworkdemo emptyCallback = new Thumbnailworkdemo(Thumbnailworkdemo1);
+                        this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
                     }
                 }
                 else
                 {
-                    int i1 = 1;
-                    Thumbnailworkdemo workercall1 = new Thumbnailworkdemo(Thumbnailworkdemo1);
-                    this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, workercall1, i1);
+                    int ignoredArg = 1;
+                    Thumbnailworkdemo emptyCallback = new Thumbnailworkdemo(Thumbnailworkdemo1);
+                    this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
                 }
 
             }
@@ -480,38 +480,38 @@ namespace zenteVo
             {
                 // The exception path posts 3 instead of 1, but the handler body is empty, so the
                 // value has no effect.
-                int i1 = 3;
-                Thumbnailworkdemo workercall = new Thumbnailworkdemo(Thumbnailworkdemo1);
-                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, workercall, i1);
+                int ignoredArg = 3;
+                Thumbnailworkdemo emptyCallback = new Thumbnailworkdemo(Thumbnailworkdemo1);
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
             }
 
         }
 
-        private void ThumbnailworkDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void ThumbnailworkDelegateLabel21(int fileTotal, string file, int percent, int pro1, int filecount, double size)
         {
 
-            string filename1 = Path.GetFileName(file);
+            string fileName = Path.GetFileName(file);
             file.ToString();
-            Thumbnailfilecount.Content = (i).ToString();
-            maincircle.Value = pro;
+            Thumbnailfilecount.Content = (fileTotal).ToString();
+            maincircle.Value = percent;
             listBoxthumbnialresult.Items.Add(file);
-            searchFileName.Text = filename1;
+            searchFileName.Text = fileName;
 
-            double total_size = 0;
+            double fileLength = 0;
             try
             {
                 // A file removed between listing and display counts as 0 bytes.
-                total_size = new FileInfo(@file).Length;
+                fileLength = new FileInfo(@file).Length;
             }
             catch (Exception ex)
             {
-                total_size = 0d;
+                fileLength = 0d;
             }
 
             // The running byte total is kept as text in Thumbnailtotmb. RunWorkerCompleted reads
             // it back later.
-            double allsizee = Convert.ToDouble(total_size) + Convert.ToDouble(Thumbnailtotmb.Text);
-            Thumbnailtotmb.Text = allsizee.ToString();
+            double totalBytes = Convert.ToDouble(fileLength) + Convert.ToDouble(Thumbnailtotmb.Text);
+            Thumbnailtotmb.Text = totalBytes.ToString();
 
         }
 
@@ -542,24 +542,24 @@ namespace zenteVo
                 }
                 RegistryManager.Set("ScanCheck","off");
 
-                int a = int.Parse(tempfilecount.Content.ToString()) + int.Parse(Cachefilecount.Content.ToString())
+                int foundTotal = int.Parse(tempfilecount.Content.ToString()) + int.Parse(Cachefilecount.Content.ToString())
             + int.Parse(Searchfilecount.Content.ToString()) + int.Parse(Logfilecount.Content.ToString()) + int.Parse(Prefetchfilecount.Content.ToString()) + int.Parse(Recentfilecount.Content.ToString()) + int.Parse(Errorfilecount.Content.ToString()) + int.Parse(Thumbnailfilecount.Content.ToString());
-                if (a == 0)
+                if (foundTotal == 0)
                 {
                     notfix.Visibility = Visibility.Visible;
                     totitem1.Text = "";
                 }
                 else
                 {
-                    string t2 = Resources["txtitems"] as string;
-                    string totscann = a.ToString() + " " + t2;
-                    totitem.Text = a.ToString() + " " + t2;
+                    string itemsText = Resources["txtitems"] as string;
+                    string totalText = foundTotal.ToString() + " " + itemsText;
+                    totitem.Text = foundTotal.ToString() + " " + itemsText;
 
                     // The popup appears only when optimizescan is stored as exactly "1".
                     if (RegistryManager.GetString("optimizescan", null) == "1")
                     {
-                        Notificationpopup Notify = new Notificationpopup(totscann.ToString());
-                        Notify.Show();
+                        Notificationpopup notifyPopup = new Notificationpopup(totalText.ToString());
+                        notifyPopup.Show();
                     }
                 }
             }
@@ -578,10 +578,10 @@ namespace zenteVo
             try
             {
 
-                int i1 = 1;
-                Completeworkdemo workercall = new Completeworkdemo(Completeworkdemo1);
+                int ignoredArg = 1;
+                Completeworkdemo summaryCallback = new Completeworkdemo(Completeworkdemo1);
 
-                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, workercall, i1);
+                this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, summaryCallback, ignoredArg);
             }
             catch
             {
@@ -600,8 +600,8 @@ namespace zenteVo
         {
 
             maincircle.Value = 100;
-            string t2 = Resources["btnscannSummary"] as string;
-            status.Text = t2;
+            string summaryText = Resources["btnscannSummary"] as string;
+            status.Text = summaryText;
             Summarypanel.Visibility = Visibility.Visible;
         }
 
