@@ -49,11 +49,11 @@ namespace zenteVo
                             // cacheskip1 = 0 marks the cache as having items to clean.
                             cacheskip1 = 0;
                             cacheresult.Visibility = Visibility.Visible;
-                            string rescacheresult = Resources["lblresulttext"] as string;
-                            string rescacheresult1 = Resources["lblresulttext1"] as string;
-                            var cachsz = ToFileSize(Convert.ToDouble(FilesSize(files))).ToString();
-                            cacheresult.SizeText = cachsz.ToString() + "";
-                            cacheresult.Text = files.Count().ToString() + " " + rescacheresult + cachsz + " " + rescacheresult1;
+                            string foundText = Resources["lblresulttext"] as string;
+                            string diskSpaceText = Resources["lblresulttext1"] as string;
+                            var sizeText = ToFileSize(Convert.ToDouble(FilesSize(files))).ToString();
+                            cacheresult.SizeText = sizeText.ToString() + "";
+                            cacheresult.Text = files.Count().ToString() + " " + foundText + sizeText + " " + diskSpaceText;
                             CacheCircleload.Visibility = Visibility.Hidden;
                             Cachetotfile.Content = files.Count();
                             Cachetotfile.Visibility = Visibility.Visible;
@@ -74,11 +74,11 @@ namespace zenteVo
                             cacheskip1 = 1;
                             Cachefilecount.Content = "0";
                             ui2.DescriptionText = "";
-                            int tdiskclenrsize = 0;
+                            int resetTotal = 0;
                             // Deletes the value before setting it, so any earlier value of another
                             // type is replaced.
                             cleaner.Helpers.RegistryManager.Delete("totcache");
-                            cleaner.Helpers.RegistryManager.Set("totcache", tdiskclenrsize);
+                            cleaner.Helpers.RegistryManager.Set("totcache", resetTotal);
 
                         }
                     }
@@ -89,13 +89,13 @@ namespace zenteVo
                         {
                             Cachefilecount.Content = files.Count();
                             cacheskip1 = 0;
-                            string rescacheresult = Resources["lblresulttext"] as string;
-                            string rescacheresult1 = Resources["lblresulttext1"] as string;
-                            string fn = Resources["btnoptimize2"] as string;
+                            string foundText = Resources["lblresulttext"] as string;
+                            string diskSpaceText = Resources["lblresulttext1"] as string;
+                            string categoryName = Resources["btnoptimize2"] as string;
                             cacheresult.Visibility = Visibility.Visible;
-                            var cachsz = ToFileSize(Convert.ToDouble(FilesSize(files))).ToString();
-                            cacheresult.SizeText = fn + " (" + files.Count().ToString() + ") " + cachsz.ToString();
-                            cacheresult.Text = files.Count().ToString() + " " + rescacheresult + cachsz + " " + rescacheresult1;
+                            var sizeText = ToFileSize(Convert.ToDouble(FilesSize(files))).ToString();
+                            cacheresult.SizeText = categoryName + " (" + files.Count().ToString() + ") " + sizeText.ToString();
+                            cacheresult.Text = files.Count().ToString() + " " + foundText + sizeText + " " + diskSpaceText;
                             CacheCircleload.Visibility = Visibility.Hidden;
                             Cachetotfile.Content = files.Count();
                             Cachetotfile.Visibility = Visibility.Visible;
@@ -111,9 +111,9 @@ namespace zenteVo
                             cacheskip1 = 1;
                             Cachefilecount.Content = "0";
                             ui2.DescriptionText = "";
-                            int tdiskclenrsize = 0;
+                            int resetTotal = 0;
                             cleaner.Helpers.RegistryManager.Delete("totcache");
-                            cleaner.Helpers.RegistryManager.Set("totcache", tdiskclenrsize);
+                            cleaner.Helpers.RegistryManager.Set("totcache", resetTotal);
                         }
                     }
                 }
@@ -122,14 +122,14 @@ namespace zenteVo
                     // Cachework113 filled Cachefilecount and Cachetotmb while the worker ran, so
                     // those values are reused here rather than listing the folder again.
                     cacheskip1 = 0;
-                    string rescacheresult = Resources["lblresulttext"] as string;
-                    string rescacheresult1 = Resources["lblresulttext1"] as string;
-                    string fn = Resources["btnoptimize2"] as string;
+                    string foundText = Resources["lblresulttext"] as string;
+                    string diskSpaceText = Resources["lblresulttext1"] as string;
+                    string categoryName = Resources["btnoptimize2"] as string;
                     cacheresult.Visibility = Visibility.Visible;
 
-                    var cachsz = ToFileSize(Convert.ToDouble(Cachetotmb.Text)).ToString();
-                    cacheresult.SizeText = fn + " (" + Cachefilecount.Content.ToString() + ") " + cachsz.ToString();
-                    cacheresult.Text = "" + Cachefilecount.Content.ToString() + " " + rescacheresult + cachsz + " " + rescacheresult1;
+                    var sizeText = ToFileSize(Convert.ToDouble(Cachetotmb.Text)).ToString();
+                    cacheresult.SizeText = categoryName + " (" + Cachefilecount.Content.ToString() + ") " + sizeText.ToString();
+                    cacheresult.Text = "" + Cachefilecount.Content.ToString() + " " + foundText + sizeText + " " + diskSpaceText;
                     CacheCircleload.Visibility = Visibility.Hidden;
                     Cachetotfile.Content = "" + Cachefilecount.Content.ToString() + "";
                     Cachetotfile.Visibility = Visibility.Visible;
@@ -168,8 +168,8 @@ namespace zenteVo
                             Searchskip.Visibility = Visibility.Visible;
                             // The ring goes back to 0 for the new step.
                             maincircle.Value = 0;
-                            string restype = Resources["lblserchtype2"] as string;
-                            searchFiletype.Text = restype;
+                            string scanTypeText = Resources["lblserchtype2"] as string;
+                            searchFiletype.Text = scanTypeText;
                             SearchHistorywork.DoWork += SearchHistorywork_DoWork;
                             SearchHistorywork.RunWorkerCompleted += SearchHistorywork_RunWorkerCompleted;
                             // This must be set before CancelAsync is called from a skip button.
@@ -190,8 +190,8 @@ namespace zenteVo
                             LogCircleload.Visibility = Visibility.Visible;
                             Logskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string restype = Resources["lblserchtype3"] as string;
-                            searchFiletype.Text = restype;
+                            string scanTypeText = Resources["lblserchtype3"] as string;
+                            searchFiletype.Text = scanTypeText;
                             Log.DoWork += Log_DoWork;
                             Log.RunWorkerCompleted += Log_RunWorkerCompleted;
                             Log.WorkerSupportsCancellation = true;
@@ -210,8 +210,8 @@ namespace zenteVo
                             PrefetchCircleload.Visibility = Visibility.Visible;
                             Prefetchskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string restype = Resources["lblserchtype4"] as string;
-                            searchFiletype.Text = restype;
+                            string scanTypeText = Resources["lblserchtype4"] as string;
+                            searchFiletype.Text = scanTypeText;
                             prefetchwork.DoWork += PrefetchClean_DoWork;
                             prefetchwork.RunWorkerCompleted += PrefetchWorkerClean_RunWorkerCompleted;
                             prefetchwork.WorkerSupportsCancellation = true;
@@ -230,8 +230,8 @@ namespace zenteVo
                             RecentCircleload.Visibility = Visibility.Visible;
                             Recentskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string restype = Resources["lblserchtype5"] as string;
-                            searchFiletype.Text = restype;
+                            string scanTypeText = Resources["lblserchtype5"] as string;
+                            searchFiletype.Text = scanTypeText;
                             RecentFilework.DoWork += RecentFilework_DoWork;
                             RecentFilework.RunWorkerCompleted += RecentFilework_RunWorkerCompleted;
                             RecentFilework.WorkerSupportsCancellation = true;
@@ -250,8 +250,8 @@ namespace zenteVo
                             ErrorCircleload.Visibility = Visibility.Visible;
                             Errorskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string restype = Resources["lblserchtype6"] as string;
-                            searchFiletype.Text = restype;
+                            string scanTypeText = Resources["lblserchtype6"] as string;
+                            searchFiletype.Text = scanTypeText;
                             windowsErrorReportingwork.DoWork += ErrorReportingClean_DoWork;
                             windowsErrorReportingwork.RunWorkerCompleted += ErrorReportingWorkerClean_RunWorkerCompleted;
                             windowsErrorReportingwork.WorkerSupportsCancellation = true;
@@ -270,8 +270,8 @@ namespace zenteVo
                             ThumbnailCircleload.Visibility = Visibility.Visible;
                             Thumbnailskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string restype = Resources["lblserchtype7"] as string;
-                            searchFiletype.Text = restype;
+                            string scanTypeText = Resources["lblserchtype7"] as string;
+                            searchFiletype.Text = scanTypeText;
                             Thumbnailwork.DoWork += Thumbnailwork_DoWork;
                             Thumbnailwork.RunWorkerCompleted += Thumbnailwork_RunWorkerCompleted;
                             Thumbnailwork.WorkerSupportsCancellation = true;
@@ -301,10 +301,10 @@ namespace zenteVo
                     }
                     else
                     {
-                        string res = Resources["txtitems"] as string;
-                        string ngill = Resources["btnscannSummary"] as string;
-                        status.Text = ngill;
-                        totitem.Text = Cachefilecount.Content.ToString() + " " + res;
+                        string itemsText = Resources["txtitems"] as string;
+                        string summaryText = Resources["btnscannSummary"] as string;
+                        status.Text = summaryText;
+                        totitem.Text = Cachefilecount.Content.ToString() + " " + itemsText;
                         Summarypanel.Visibility = Visibility.Visible;
                     }
                 }
@@ -349,8 +349,8 @@ namespace zenteVo
                             SearchCircleload.Visibility = Visibility.Visible;
                             Searchskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string restype = Resources["lblserchtype2"] as string;
-                            searchFiletype.Text = restype;
+                            string scanTypeText = Resources["lblserchtype2"] as string;
+                            searchFiletype.Text = scanTypeText;
                             SearchHistorywork.DoWork += SearchHistorywork_DoWork;
                             SearchHistorywork.RunWorkerCompleted += SearchHistorywork_RunWorkerCompleted;
                             SearchHistorywork.WorkerSupportsCancellation = true;
@@ -369,8 +369,8 @@ namespace zenteVo
                             LogCircleload.Visibility = Visibility.Visible;
                             Logskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string restype = Resources["lblserchtype3"] as string;
-                            searchFiletype.Text = restype;
+                            string scanTypeText = Resources["lblserchtype3"] as string;
+                            searchFiletype.Text = scanTypeText;
                             Log.DoWork += Log_DoWork;
                             Log.RunWorkerCompleted += Log_RunWorkerCompleted;
                             Log.WorkerSupportsCancellation = true;
@@ -390,8 +390,8 @@ namespace zenteVo
                             PrefetchCircleload.Visibility = Visibility.Visible;
                             Prefetchskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string restype = Resources["lblserchtype4"] as string;
-                            searchFiletype.Text = restype;
+                            string scanTypeText = Resources["lblserchtype4"] as string;
+                            searchFiletype.Text = scanTypeText;
                             prefetchwork.DoWork += PrefetchClean_DoWork;
                             prefetchwork.RunWorkerCompleted += PrefetchWorkerClean_RunWorkerCompleted;
                             prefetchwork.WorkerSupportsCancellation = true;
@@ -411,8 +411,8 @@ namespace zenteVo
                             RecentCircleload.Visibility = Visibility.Visible;
                             Recentskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string restype = Resources["lblserchtype5"] as string;
-                            searchFiletype.Text = restype;
+                            string scanTypeText = Resources["lblserchtype5"] as string;
+                            searchFiletype.Text = scanTypeText;
                             RecentFilework.DoWork += RecentFilework_DoWork;
                             RecentFilework.RunWorkerCompleted += RecentFilework_RunWorkerCompleted;
                             RecentFilework.WorkerSupportsCancellation = true;
@@ -431,8 +431,8 @@ namespace zenteVo
                             ErrorCircleload.Visibility = Visibility.Visible;
                             Errorskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string restype = Resources["lblserchtype6"] as string;
-                            searchFiletype.Text = restype;
+                            string scanTypeText = Resources["lblserchtype6"] as string;
+                            searchFiletype.Text = scanTypeText;
                             windowsErrorReportingwork.DoWork += ErrorReportingClean_DoWork;
                             windowsErrorReportingwork.RunWorkerCompleted += ErrorReportingWorkerClean_RunWorkerCompleted;
                             windowsErrorReportingwork.WorkerSupportsCancellation = true;
@@ -451,8 +451,8 @@ namespace zenteVo
                             ThumbnailCircleload.Visibility = Visibility.Visible;
                             Thumbnailskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string restype = Resources["lblserchtype7"] as string;
-                            searchFiletype.Text = restype;
+                            string scanTypeText = Resources["lblserchtype7"] as string;
+                            searchFiletype.Text = scanTypeText;
                             Thumbnailwork.DoWork += Thumbnailwork_DoWork;
                             Thumbnailwork.RunWorkerCompleted += Thumbnailwork_RunWorkerCompleted;
                             Thumbnailwork.WorkerSupportsCancellation = true;
@@ -478,7 +478,7 @@ namespace zenteVo
         /// Signature used to send one file's progress to the UI thread. Arguments are matched by
         /// position, not by name.
         /// </summary>
-        public delegate void Cachework11(int i, string file, string f1, int pro, int pro1, int filecount, double size);
+        public delegate void Cachework11(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size);
         /// <summary>
         /// Runs on a worker thread. It must not touch controls directly, so every UI update goes
         /// through the Dispatcher.
@@ -487,14 +487,14 @@ namespace zenteVo
         {
             try
             {
-                int pro = 0;
-                int pro1 = 0;
-                int i = 0;
-                int int1 = 0;
-                int x = 0;
-                int y = 0;
-                int forloopCounter = 0;
-                int barcount = 0;
+                int fileIndex = 0;
+                int percent = 0;
+                int runningIndex = 0;
+                int stepStarted = 0;
+                int stepSize = 0;
+                int smallListPercent = 0;
+                int unusedPercent = 0;
+                int nextStepAt = 0;
                 // If the folder is missing, nothing is dispatched and the worker finishes as not
                 // cancelled.
                 if (Directory.Exists(temp_file_path1))
@@ -502,49 +502,49 @@ namespace zenteVo
                     var files = ListFiles(temp_file_path1, "*.*");
                     if (files.Count() != 0)
                     {
-                        int fc = files.Count();
-                        // barcount is the number of files per percent of progress. For example,
-                        // 1000 files gives 10, so pro1 goes up by one about every 10 files. With
+                        int fileTotal = files.Count();
+                        // nextStepAt is the number of files per percent of progress. For example,
+                        // 1000 files gives 10, so percent goes up by one about every 10 files. With
                         // fewer than 100 files it is 0.
-                        barcount = fc / 100;
+                        nextStepAt = fileTotal / 100;
                         foreach (string file in files)
                         {
-                            string f1 = Path.GetFileName(file);
-                            pro++;
-                            // The first time this is reached, barcount doubles and x keeps the
-                            // step size. Later passes move the threshold forward by x, and pro1
+                            string fileName = Path.GetFileName(file);
+                            fileIndex++;
+                            // The first time this is reached, nextStepAt doubles and stepSize keeps the
+                            // step size. Later passes move the threshold forward by stepSize, and percent
                             // stops at 100.
-                            if (pro > barcount)
+                            if (fileIndex > nextStepAt)
                             {
-                                if (int1 == 1)
+                                if (stepStarted == 1)
                                 {
-                                    barcount = x + barcount;
-                                    if (pro1 != 100)
+                                    nextStepAt = stepSize + nextStepAt;
+                                    if (percent != 100)
                                     {
-                                        pro1++;
+                                        percent++;
                                     }
                                 }
                                 else
                                 {
-                                    int1 = 1;
-                                    pro1++;
-                                    barcount += barcount;
-                                    x = fc / 100;
+                                    stepStarted = 1;
+                                    percent++;
+                                    nextStepAt += nextStepAt;
+                                    stepSize = fileTotal / 100;
                                 }
                             }
 
-                            // With fewer than 100 files, each file adds 100 / fc using integer
+                            // With fewer than 100 files, each file adds 100 / fileTotal using integer
                             // division. For example, 30 files add 3 each and reach 90. The
                             // completed handler then sets the ring to 100.
-                            if (fc < 100)
+                            if (fileTotal < 100)
                             {
-                                int bar11 = 100 / fc;
-                                y = y + bar11;
-                                pro1 = y;
+                                int perFileStep = 100 / fileTotal;
+                                smallListPercent = smallListPercent + perFileStep;
+                                percent = smallListPercent;
                             }
                             // Sleeps 10 ms per file, so 1000 files take at least 10 seconds.
                             Thread.Sleep(10);
-                            i++;
+                            runningIndex++;
                             double size = 0;
                             // Cancellation is checked once per file. Setting e.Cancel makes
                             // e.Cancelled true in Cachework_RunWorkerCompleted.
@@ -555,27 +555,27 @@ namespace zenteVo
                             }
                             else
                             {
-                                Cachework11 d = new Cachework11(Cachework113);
+                                Cachework11 fileCallback = new Cachework11(Cachework113);
                                 // BeginInvoke queues the update and does not wait. UI updates can
                                 // still run after the loop ends.
-                                tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, d, fc, file, f1, pro1, forloopCounter, i, size);
+                                tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, fileCallback, fileTotal, file, fileName, percent, unusedPercent, runningIndex, size);
                             }
                         }
                     }
                     else
                     {
                         // An empty folder sends a single call that does nothing on the UI thread.
-                        int v2 = 1;
-                        Cachework1demo f = new Cachework1demo(Cacheworkdemo1);
-                        tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, f, v2);
+                        int ignoredArg = 1;
+                        Cachework1demo emptyCallback = new Cachework1demo(Cacheworkdemo1);
+                        tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
                     }
                 }
             }
             catch
             {
-                int v2 = 1;
-                Cachework1demo f = new Cachework1demo(Cacheworkdemo1);
-                tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, f, v2);
+                int ignoredArg = 1;
+                Cachework1demo emptyCallback = new Cachework1demo(Cacheworkdemo1);
+                tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
             }
         }
        
@@ -583,29 +583,29 @@ namespace zenteVo
         /// Runs on the UI thread for each file. It shows progress and adds the file's size to the
         /// running byte total in Cachetotmb.
         /// </summary>
-        private void Cachework113(int i, string file, string f1, int pro, int pro1, int filecount, double size)
+        private void Cachework113(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size)
         {
-            string rawfile = Path.GetFileName(file);
+            string fileName = Path.GetFileName(file);
             file.ToString();
-            Cachefilecount.Content = i.ToString();
-            maincircle.Value = pro;
+            Cachefilecount.Content = fileTotal.ToString();
+            maincircle.Value = percent;
             listBoxcacheresult.Items.Add(file);
-            searchFileName.Text = rawfile;
-            double cachesizez = 0;
+            searchFileName.Text = fileName;
+            double fileLength = 0;
             // A file that was removed or cannot be read since it was listed counts as 0 bytes
             // instead of stopping the scan.
             try
             {
-                cachesizez = new FileInfo(file).Length;
+                fileLength = new FileInfo(file).Length;
             }
             catch
             {
-                cachesizez = 0;
+                fileLength = 0;
             }
             // Cachetotmb must already hold a number. Each step's total text is set to "0" before
             // that step starts.
-            double totmb = Convert.ToDouble(cachesizez) + Convert.ToDouble(Cachetotmb.Text);
-            Cachetotmb.Text = totmb.ToString();
+            double totalBytes = Convert.ToDouble(fileLength) + Convert.ToDouble(Cachetotmb.Text);
+            Cachetotmb.Text = totalBytes.ToString();
         }
         private void Cacheworkdemo1(int i)
         {
