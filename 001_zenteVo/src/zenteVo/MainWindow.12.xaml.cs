@@ -52,8 +52,7 @@ namespace zenteVo {
             internetskip1 = 0;
             mozilaskip1 = 0;
             operskip1 = 0;
-            var resources = this.Resources["BrowserScanopen"];
-            var storyboard = (System.Windows.Media.Animation.Storyboard)resources;
+            var storyboard = (System.Windows.Media.Animation.Storyboard)this.Resources["BrowserScanopen"];
             storyboard.Begin();
             // The per-browser totals are cleared to "0" because later code parses them as numbers.
             // An empty string here would break the running totals.
@@ -297,29 +296,29 @@ namespace zenteVo {
 
         /// <summary>
         /// Runs on the UI thread through the dispatcher. It is called once for each file the Chrome
-        /// worker posts. The worker passes i, the count of files found so far, and the count label
+        /// worker posts. The worker passes foundCount, the count of files found so far, and the count label
         /// shows it. Progress is in percent, from 0 to 100.
         /// </summary>
-        private void UpdateMyDelegateLabel(int i, string file, int pro) {
-            string Fname2 = Path.GetFileName(file);
-            Chromefilecount.Content = i;
-            Browsermaincircle.Value = pro;
+        private void UpdateMyDelegateLabel(int foundCount, string file, int progress) {
+            string fileName = Path.GetFileName(file);
+            Chromefilecount.Content = foundCount;
+            Browsermaincircle.Value = progress;
             listBoxChorm.Items.Add(file);
-            BrowsersearchFileName.Text = Fname2;
-            double FileSize;
+            BrowsersearchFileName.Text = fileName;
+            double fileSize;
             // The file size is read at the moment this runs, not when the worker found the file. A
             // file that has been deleted or locked in the meantime adds 0 bytes and does not
             // throw.
             try {
-                FileSize = new FileInfo(file).Length;
+                fileSize = new FileInfo(file).Length;
             } catch {
-                FileSize = 0;
+                fileSize = 0;
             }
             // Chrometotmb holds the running total in bytes as text, and it is parsed again on each
             // call. For example, "1500" plus a 500-byte file gives "2000". The value is converted
             // to a readable size only in the completion handler.
-            double totsize = Convert.ToDouble(FileSize) + Convert.ToDouble(Chrometotmb.Text);
-            Chrometotmb.Text = totsize.ToString();
+            double totalBytes = fileSize + Convert.ToDouble(Chrometotmb.Text);
+            Chrometotmb.Text = totalBytes.ToString();
         }
 
         /// <summary>
@@ -327,7 +326,7 @@ namespace zenteVo {
         /// result and then starts the next enabled browser. If the worker was cancelled by the stop
         /// button, it shows the stop state and does not start the next browser.
         /// </summary>
-        private void MyWorker_RunWorkerCompleted(object Sender, RunWorkerCompletedEventArgs e) {
+        private void MyWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
             Chrome.Background = new SolidColorBrush((Color)
                                          ColorConverter.ConvertFromString("#2A374B"));
             if (!e.Cancelled) {
@@ -353,12 +352,12 @@ namespace zenteVo {
                     Chromeresult.Visibility = Visibility.Visible;
                     // The byte total in the text box is turned into a readable size only at this
                     // point.
-                    string a = ToFileSize(Convert.ToDouble(Chrometotmb.Text)).ToString();
+                    string readableSize = ToFileSize(Convert.ToDouble(Chrometotmb.Text)).ToString();
                     var lblresulttext = this.Resources["lblresulttext"] as string;
                     var lblresulttext1 = this.Resources["lblresulttext1"] as string;
                     var txtChromeFile = this.Resources["txtChromeFile"] as string;
-                    Chromeresult.SizeText = txtChromeFile+"(" + Chromefilecount.Content.ToString() + ") " + a.ToString();
-                    Chromeresult.Text = Chromefilecount.Content.ToString() + " "+ lblresulttext + " " + a + " "+ lblresulttext1;
+                    Chromeresult.SizeText = txtChromeFile+"(" + Chromefilecount.Content.ToString() + ") " + readableSize.ToString();
+                    Chromeresult.Text = Chromefilecount.Content.ToString() + " "+ lblresulttext + " " + readableSize + " "+ lblresulttext1;
                 }
 
                 // Start the next browser in the fixed order. These branches copy the start-up
@@ -551,24 +550,24 @@ namespace zenteVo {
         /// allsta's dispatcher with BeginInvoke, which does not wait, so the UI may lag behind the
         /// walk. Cancellation is checked once per file, just before that file is posted.
         /// </summary>
-        private void MyWorker_DoWork(object Sender, DoWorkEventArgs e) {
-            int filecountfile = 0;
+        private void MyWorker_DoWork(object sender, DoWorkEventArgs e) {
+            int foundCount = 0;
             int progcount = 0;
-            int whileprogcount = 0;
-            int progvalue = 0;
-            int onepro = 0;
-            int onecount = 0;
-            int flag = 0;
+            int smallFolderProgress = 0;
+            int progress = 0;
+            int filesPerPercent = 0;
+            int stepThreshold = 0;
+            int firstStepDone = 0;
             // The cache walk runs only when goog is set and the Google path exists.
             if (Directory.Exists(GooglePath) && goog) {
                     filesListforBrowserCache = ListFiles(GooglePath, "*.*");
                     int totalfilecount = filesListforBrowserCache.Count();
-                    // onecount is the number of files per percent step. It is 0 when there are
+                    // stepThreshold is the number of files per percent step. It is 0 when there are
                     // fewer than 100 files; that case is handled by the per-file step further
                     // down.
-                    onecount = totalfilecount / 100;
-                    foreach (string f in filesListforBrowserCache) {
-                        string fname = Path.GetFileNameWithoutExtension(f);
+                    stepThreshold = totalfilecount / 100;
+                    foreach (string file in filesListforBrowserCache) {
+                        string fname = Path.GetFileNameWithoutExtension(file);
                         // Bookmarks and Login Data are left out of the cache walk. They are
                         // counted only in the options pass below, when the matching option is set.
                         if (fname!="Bookmarks" && fname!="Login Data") {
@@ -576,24 +575,24 @@ namespace zenteVo {
                             // seconds.
                             System.Threading.Thread.Sleep(10);
                             progcount++;
-                            filecountfile++;
+                            foundCount++;
                             // The first time the threshold is crossed, the threshold doubles and
-                            // onepro is set. After that, each crossing raises the threshold by
-                            // onepro and adds one percent, capped at 100. For example, with 250
-                            // files onecount is 2, so the first step comes after file 3, and later
+                            // filesPerPercent is set. After that, each crossing raises the threshold by
+                            // filesPerPercent and adds one percent, capped at 100. For example, with 250
+                            // files stepThreshold is 2, so the first step comes after file 3, and later
                             // steps come every 2 files.
-                            if (progcount > onecount) {
-                                if (flag == 1) {
-                                    onecount = onepro+ onecount;
-                                    if (progvalue != 100) {
-                                        progvalue++;
+                            if (progcount > stepThreshold) {
+                                if (firstStepDone == 1) {
+                                    stepThreshold = filesPerPercent+ stepThreshold;
+                                    if (progress != 100) {
+                                        progress++;
                                     }
                                 }
                                 else {
-                                    flag = 1;
-                                    progvalue++;
-                                    onecount = onecount + onecount;
-                                    onepro = totalfilecount / 100;
+                                    firstStepDone = 1;
+                                    progress++;
+                                    stepThreshold = stepThreshold + stepThreshold;
+                                    filesPerPercent = totalfilecount / 100;
                                 }
                             }
                             // With fewer than 100 files, each file adds 100/total percent in whole
@@ -602,49 +601,49 @@ namespace zenteVo {
                             // never divides by 0.
                             if (totalfilecount < 100) {
                                 int onestep = 100 / totalfilecount;
-                                whileprogcount += onestep;
-                                progvalue = whileprogcount;
+                                smallFolderProgress += onestep;
+                                progress = smallFolderProgress;
                             }
                             if (MyWorker.CancellationPending) {
                                 e.Cancel = true;
                                 return;
                             }
                             else {
-                                Dispatcher LPdispatcher = allsta.Dispatcher;
-                                UpdateMyDelegatedelegate pDelegate3 = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                Dispatcher dispatcher = allsta.Dispatcher;
+                                UpdateMyDelegatedelegate updateLabel = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
                                 // The file count and path are posted together, so the label shows
                                 // how many files have been found so far.
-                                LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, filecountfile, new Object[] { f, progvalue });
+                                dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, foundCount, new Object[] { file, progress });
                             }
                         }
                     }
 
             }
-            int filecountfile1 = 0;
-            int extcount = 0;
-            int progvalue1 = 0;
+            int profileCount = 0;
+            int extraCount = 0;
+            int fullProgress = 0;
             if (Directory.Exists(GooglePathExtall)) {
                 // This block runs only when all three options are set. It posts history, bookmark
                 // and login files with a count that goes on from the cache walk, and progress is
                 // shown as full.
                 if (goog1 && goog2 && goog4) {
                     filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
-                    foreach (string f in filesListforBrowserCache) {
-                        string fname = Path.GetFileNameWithoutExtension(f);
+                    foreach (string file in filesListforBrowserCache) {
+                        string fname = Path.GetFileNameWithoutExtension(file);
                         if (fname == "History" || fname == "History-journal" || fname == "History Provider Cache" || fname=="Bookmarks" || fname=="Login Data" || fname== "Login Data-journal") {
                             System.Threading.Thread.Sleep(10);
-                            filecountfile1++;
-                            extcount++;
-                            progvalue1 = 100;
+                            profileCount++;
+                            extraCount++;
+                            fullProgress = 100;
 
                             if (MyWorker.CancellationPending) {
                                 e.Cancel = true;
                                 return;
                             }
                             else {
-                                Dispatcher LPdispatcher = allsta.Dispatcher;
-                                UpdateMyDelegatedelegate pDelegate3 = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
-                                LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, filecountfile + extcount, new Object[] { f, progvalue1 });
+                                Dispatcher dispatcher = allsta.Dispatcher;
+                                UpdateMyDelegatedelegate updateLabel = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, foundCount + extraCount, new Object[] { file, fullProgress });
                             }
                         }
                     }
@@ -653,59 +652,59 @@ namespace zenteVo {
                 // Each is passed over when the block above has already posted its files.
                 if (goog1 && !(goog2 && goog4)) {
                     filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
-                    foreach (string f in filesListforBrowserCache) {
+                    foreach (string file in filesListforBrowserCache) {
 
-                        string fname = Path.GetFileNameWithoutExtension(f);
+                        string fname = Path.GetFileNameWithoutExtension(file);
                         if (fname == "History" || fname == "History-journal" || fname == "History Provider Cache") {
                             // The count goes on from the passes above.
-                            int filecountfile2 = filecountfile + ++extcount;
-                            progvalue1 = 100;
+                            int postedCount = foundCount + ++extraCount;
+                            fullProgress = 100;
                             if (MyWorker.CancellationPending) {
                                 e.Cancel = true;
                                 return;
                             }
                             else {
-                                Dispatcher LPdispatcher = allsta.Dispatcher;
-                                UpdateMyDelegatedelegate pDelegate3 = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
-                                LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, filecountfile2, new Object[] { f, progvalue1 });
+                                Dispatcher dispatcher = allsta.Dispatcher;
+                                UpdateMyDelegatedelegate updateLabel = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, postedCount, new Object[] { file, fullProgress });
                             }
                         }
                     }
                 }
                 if (goog2 && !(goog1 && goog4)) {
                     filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
-                    foreach (string f in filesListforBrowserCache) {
-                        string fname = Path.GetFileNameWithoutExtension(f);
+                    foreach (string file in filesListforBrowserCache) {
+                        string fname = Path.GetFileNameWithoutExtension(file);
                         if (fname == "Bookmarks") {
-                            int filecountfile2 = filecountfile + ++extcount;
-                            progvalue1 = 100;
+                            int postedCount = foundCount + ++extraCount;
+                            fullProgress = 100;
                             if (MyWorker.CancellationPending) {
                                 e.Cancel = true;
                                 return;
                             }
                             else {
-                                Dispatcher LPdispatcher = allsta.Dispatcher;
-                                UpdateMyDelegatedelegate pDelegate3 = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
-                                LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, filecountfile2, new Object[] { f, progvalue1 });
+                                Dispatcher dispatcher = allsta.Dispatcher;
+                                UpdateMyDelegatedelegate updateLabel = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, postedCount, new Object[] { file, fullProgress });
                             }
                         }
                     }
                 }
                 if (goog4 && !(goog1 && goog2)) {
                     filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
-                    foreach (string f in filesListforBrowserCache) {
-                        string fname = Path.GetFileNameWithoutExtension(f);
+                    foreach (string file in filesListforBrowserCache) {
+                        string fname = Path.GetFileNameWithoutExtension(file);
                         if (fname == "Login Data" || fname == "Login Data-journal") {
-                            int filecountfile2 = filecountfile + ++extcount;
-                            progvalue1 = 100;
+                            int postedCount = foundCount + ++extraCount;
+                            fullProgress = 100;
                             if (MyWorker.CancellationPending) {
                                 e.Cancel = true;
                                 return;
                             }
                             else {
-                                Dispatcher LPdispatcher = allsta.Dispatcher;
-                                UpdateMyDelegatedelegate pDelegate3 = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
-                                LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, filecountfile2, new Object[] { f, progvalue1 });
+                                Dispatcher dispatcher = allsta.Dispatcher;
+                                UpdateMyDelegatedelegate updateLabel = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, postedCount, new Object[] { file, fullProgress });
                             }
                         }
                     }
@@ -715,17 +714,17 @@ namespace zenteVo {
             // name.
             if (Directory.Exists(GooglePathExt) && goog3) {
                     filesListforBrowserCache = ListFiles(GooglePathExt, "*.*");
-                    foreach (string f in filesListforBrowserCache) {
-                        int filecountfile2 = filecountfile + ++extcount;
-                        int progvalue2 = 100;
+                    foreach (string file in filesListforBrowserCache) {
+                        int postedCount = foundCount + ++extraCount;
+                        int extensionProgress = 100;
                         if (MyWorker.CancellationPending) {
                             e.Cancel = true;
                             return;
                         }
                         else {
-                            Dispatcher LPdispatcher = allsta.Dispatcher;
-                            UpdateMyDelegatedelegate pDelegate3 = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
-                            LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, filecountfile2, new Object[] { f, progvalue2 });
+                            Dispatcher dispatcher = allsta.Dispatcher;
+                            UpdateMyDelegatedelegate updateLabel = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                            dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, postedCount, new Object[] { file, extensionProgress });
                         }
                     }
 
@@ -740,37 +739,37 @@ namespace zenteVo {
         /// and posts each file to the UI with the file's index, the progress value and the total
         /// count.
         /// </summary>
-        private void InternetexplWorker_DoWork(object Sender, DoWorkEventArgs e) {
-            int filecountfile = 0;
-            int progcount = 0;
-            int progvalue = 0;
+        private void InternetexplWorker_DoWork(object sender, DoWorkEventArgs e) {
+            int stepCount = 0;
+            int shownProgress = 0;
+            int progress = 0;
             int fileCount = 0;
             if (Directory.Exists(InternetEx)) {
                 if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) {
                     filesListforBrowserCache = ListFiles(InternetEx, "*.*");
-                    foreach (string f in filesListforBrowserCache) {
+                    foreach (string file in filesListforBrowserCache) {
                         // Adds a 50 ms pause per file, so 1,000 files take at least 50 seconds.
                         System.Threading.Thread.Sleep(50);
-                        filecountfile++;
+                        stepCount++;
                         fileCount++;
-                        int count = filesListforBrowserCache.Count();
-                        // onepro is the number of files per percent. Once filecountfile reaches
+                        int totalFiles = filesListforBrowserCache.Count();
+                        // filesPerPercent is the number of files per percent. Once stepCount reaches
                         // it, progress rises by one and the counter starts again. For example, 500
-                        // files give one percent every 5 files. With fewer than 100 files onepro
+                        // files give one percent every 5 files. With fewer than 100 files filesPerPercent
                         // is 0, and the counter is at least 1 by this point, so this step never
                         // fires.
-                        int onepro = count / 100;
-                        if (onepro == filecountfile) {
-                            progvalue++;
-                            progcount = progvalue;
-                            filecountfile = 0;
+                        int filesPerPercent = totalFiles / 100;
+                        if (filesPerPercent == stepCount) {
+                            progress++;
+                            shownProgress = progress;
+                            stepCount = 0;
                         }
-                        // With fewer than 100 files, each file adds 100/count percent in whole
+                        // With fewer than 100 files, each file adds 100/totalFiles percent in whole
                         // numbers. For example, 40 files give 2% each and end at 80%.
-                        if (count < 100) {
-                            int whileprogcount = 100 / count;
-                            progvalue += whileprogcount;
-                            progcount = progvalue;
+                        if (totalFiles < 100) {
+                            int step = 100 / totalFiles;
+                            progress += step;
+                            shownProgress = progress;
                         }
                         // The cancel check comes before the post, so a skipped browser does not
                         // post any further files.
@@ -779,9 +778,9 @@ namespace zenteVo {
                             return;
                         }
                         else {
-                            Dispatcher LPdispatcher = allsta.Dispatcher;
-                            UpdateMyDelegatedelegate1 pDelegate3 = new UpdateMyDelegatedelegate1(UpdateMyDelegateLabel1);
-                            LPdispatcher.BeginInvoke(DispatcherPriority.Normal, pDelegate3, fileCount, new Object[] { f, progcount, count });
+                            Dispatcher dispatcher = allsta.Dispatcher;
+                            UpdateMyDelegatedelegate1 updateLabel = new UpdateMyDelegatedelegate1(UpdateMyDelegateLabel1);
+                            dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, fileCount, new Object[] { file, shownProgress, totalFiles });
                         }
                     }
 
