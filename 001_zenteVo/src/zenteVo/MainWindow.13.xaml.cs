@@ -56,10 +56,10 @@ namespace zenteVo
             {
                 // The total is the sum of the four label values. For example, 12 + 0 + 7 + 3 gives
                 // "22 items".
-                int gettotbrowser = int.Parse(Chrometotfile.Content.ToString()) + int.Parse(internettotfile.Content.ToString()) + int.Parse(Firefoxtotfile.Content.ToString()) + int.Parse((Operatotfile.Content.ToString()));
+                int totalItems = int.Parse(Chrometotfile.Content.ToString()) + int.Parse(internettotfile.Content.ToString()) + int.Parse(Firefoxtotfile.Content.ToString()) + int.Parse((Operatotfile.Content.ToString()));
 
-                string itemsbrowser = Resources["txtitems"] as string;
-                Browsertotitem.Text = gettotbrowser.ToString() + " " + itemsbrowser;
+                string itemsText = Resources["txtitems"] as string;
+                Browsertotitem.Text = totalItems.ToString() + " " + itemsText;
                 BrowserSummarypanel.Visibility = Visibility.Visible;
 
 
@@ -67,9 +67,9 @@ namespace zenteVo
                 // setting is exactly "1".
                 if ((cleaner.Helpers.RegistryManager.Get("Browserscan")?.ToString() ?? "0") == "1")
                 {
-                    string itemsbrowserj = Resources["txtitems"] as string;
-                    Notificationpopup browserpopupitems = new Notificationpopup(gettotbrowser.ToString() + " " + itemsbrowserj);
-                    browserpopupitems.Show();
+                    string popupItemsText = Resources["txtitems"] as string;
+                    Notificationpopup popup = new Notificationpopup(totalItems.ToString() + " " + popupItemsText);
+                    popup.Show();
                 }
             }
             else
@@ -89,9 +89,8 @@ namespace zenteVo
         /// </summary>
         private void lastscan_DoWork(object sender, DoWorkEventArgs e)
         {
-            int pro = 1;
-            lastscan13 TempBros = new lastscan13(lastscan12);
-            allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempBros, pro);
+            lastscan13 showSummary = new lastscan13(lastscan12);
+            allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, showSummary, 1);
         }
 
         /// <summary>
@@ -101,8 +100,8 @@ namespace zenteVo
         private void lastscan12(int i)
         {
             Browsermaincircle.Value = 100;
-            string lastscaneditem = Resources["btnscannSummary"] as string;
-            Browserstatus.Text = lastscaneditem;
+            string summaryText = Resources["btnscannSummary"] as string;
+            Browserstatus.Text = summaryText;
         }
 
         /// <summary>
@@ -385,18 +384,18 @@ namespace zenteVo
         /// </summary>
         private void KillProcess(string name)
         {
-            foreach (var p in System.Diagnostics.Process.GetProcessesByName(name))
+            foreach (var process in System.Diagnostics.Process.GetProcessesByName(name))
             {
                 try
                 {
-                    p.Kill();
-                    p.WaitForExit(2000);
+                    process.Kill();
+                    process.WaitForExit(2000);
                 }
                 catch
                 {
                     // A process this user may not end is left running; the clean goes on.
                 }
-                p.Close();
+                process.Close();
             }
         }
         /// <summary>
@@ -511,13 +510,13 @@ namespace zenteVo
         /// </summary>
         private void googleClean_DoWork(object sender, DoWorkEventArgs e)
         {
-            int i = 0;
-            int pro = 0;
-            int cou = 0;
-            int normal = 0;
+            int cacheCount = 0;
+            int progress = 0;
+            int smallFolderProgress = 0;
+            int stepThreshold = 0;
 
-            int setvalue = 0;
-            int firstcingdi = 0;
+            int firstStepDone = 0;
+            int filesPerPercent = 0;
             if (Chormskip1 == 0)
             {
                 #region basicfiles
@@ -530,9 +529,9 @@ namespace zenteVo
                         filesListforBrowserCache = ListFiles(GooglePath, "*.*");
 
                         int total = filesListforBrowserCache.Count();
-                        // normal is the file count per one percent of progress. With total = 250
+                        // stepThreshold is the file count per one percent of progress. With total = 250
                         // it is 2.
-                        normal = total / 100;
+                        stepThreshold = total / 100;
 
                         foreach (string file in filesListforBrowserCache)
                         {
@@ -544,28 +543,28 @@ namespace zenteVo
                                 // The delay paces the loop so the UI can show each file name, at
                                 // about 10 ms per file.
                                 Thread.Sleep(10);
-                                i++;
-                                // The first time i passes normal, pro becomes 1, normal doubles (2
-                                // → 4) and firstcingdi keeps the step (2). After that, each
-                                // crossing adds one step (4 → 6 → 8) and raises pro by 1, capped
+                                cacheCount++;
+                                // The first time cacheCount passes stepThreshold, progress becomes 1, stepThreshold doubles (2
+                                // → 4) and filesPerPercent keeps the step (2). After that, each
+                                // crossing adds one step (4 → 6 → 8) and raises progress by 1, capped
                                 // at 100.
-                                if (i > normal)
+                                if (cacheCount > stepThreshold)
                                 {
-                                    if (setvalue == 1)
+                                    if (firstStepDone == 1)
                                     {
-                                        normal = firstcingdi + normal;
-                                        if (pro != 100)
+                                        stepThreshold = filesPerPercent + stepThreshold;
+                                        if (progress != 100)
                                         {
-                                            pro++;
+                                            progress++;
 
                                         }
                                     }
                                     else
                                     {
-                                        setvalue = 1;
-                                        pro = pro + 1;
-                                        normal += normal;
-                                        firstcingdi = total / 100;
+                                        firstStepDone = 1;
+                                        progress = progress + 1;
+                                        stepThreshold += stepThreshold;
+                                        filesPerPercent = total / 100;
                                     }
                                 }
                                 // With fewer than 100 files the step math above gives 0, so each
@@ -575,8 +574,8 @@ namespace zenteVo
                                 if (total < 100)
                                 {
                                     int increase = 100 / total;
-                                    cou = cou + increase;
-                                    pro = cou;
+                                    smallFolderProgress = smallFolderProgress + increase;
+                                    progress = smallFolderProgress;
                                 }
 
 
@@ -587,10 +586,10 @@ namespace zenteVo
                                     e.Cancel = true;
                                     return;
                                 }
-                                googleClean1 TempWork = new googleClean1(googleClean21);
+                                googleClean1 deleteFile = new googleClean1(googleClean21);
                                 // The deletion is posted, not awaited, so the worker may finish
                                 // before every queued delete has run.
-                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, pro);
+                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, cacheCount, file, progress);
                             }
                         }
                     }
@@ -598,7 +597,7 @@ namespace zenteVo
                 #endregion 
 
                 #region xtendfiles  
-                int extcou = 0;
+                int extraCount = 0;
                 if (System.IO.Directory.Exists(GooglePathExtall))
                 {
                     // This pass needs history, bookmarks and logins all selected. The
@@ -614,18 +613,18 @@ namespace zenteVo
                             if (filename == "History" || filename == "History-journal" || filename == "History Provider Cache" || filename == "Bookmarks" || filename == "Login Data" || filename == "Login Data-journal")
                             {
                                 Thread.Sleep(10);
-                                extcou++;
+                                extraCount++;
                                 int total = filesListforBrowserCache.Count();
                                 // The profile passes do not track progress and show the ring as
                                 // full.
-                                pro = 100;
+                                progress = 100;
                                 if (googleClean.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
                                 }
-                                googleClean1 TempWork = new googleClean1(googleClean21);
-                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, pro);
+                                googleClean1 deleteFile = new googleClean1(googleClean21);
+                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, cacheCount, file, progress);
                             }
                         }
                     }
@@ -640,14 +639,14 @@ namespace zenteVo
                             if (filename == "History" || filename == "History-journal" || filename == "History Provider Cache")
                             {
                                 // The value sent as progress for these files is always 100.
-                                int rep = 100;
+                                int fullProgress = 100;
                                 if (googleClean.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
                                 }
-                                googleClean1 TempWork = new googleClean1(googleClean21);
-                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, rep);
+                                googleClean1 deleteFile = new googleClean1(googleClean21);
+                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, cacheCount, file, fullProgress);
                             }
                         }
                     }
@@ -660,14 +659,14 @@ namespace zenteVo
                             string filename = Path.GetFileNameWithoutExtension(file);
                             if (filename == "Bookmarks")
                             {
-                                int rep = 100;
+                                int fullProgress = 100;
                                 if (googleClean.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
                                 }
-                                googleClean1 TempWork = new googleClean1(googleClean21);
-                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, rep);
+                                googleClean1 deleteFile = new googleClean1(googleClean21);
+                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, cacheCount, file, fullProgress);
                             }
                         }
                     }
@@ -681,14 +680,14 @@ namespace zenteVo
                             string filename = Path.GetFileNameWithoutExtension(file);
                             if (filename == "Login Data" || filename == "Login Data-journal")
                             {
-                                int rep = 100;
+                                int fullProgress = 100;
                                 if (googleClean.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
                                 }
-                                googleClean1 TempWork = new googleClean1(googleClean21);
-                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, rep);
+                                googleClean1 deleteFile = new googleClean1(googleClean21);
+                                allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, cacheCount, file, fullProgress);
                             }
 
                         }
@@ -707,14 +706,14 @@ namespace zenteVo
                         {
 
                             string filename = Path.GetFileNameWithoutExtension(file);
-                            int rep = 100;
+                            int fullProgress = 100;
                             if (googleClean.CancellationPending)
                             {
                                 e.Cancel = true;
                                 return;
                             }
-                            googleClean1 TempWork = new googleClean1(googleClean21);
-                            allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, rep);
+                            googleClean1 deleteFile = new googleClean1(googleClean21);
+                            allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, cacheCount, file, fullProgress);
                         }
                     }
                 }
@@ -731,23 +730,23 @@ namespace zenteVo
         /// Runs on the UI thread through the dispatcher. It shows the current file, deletes it and
         /// raises Chrome's count by one.
         /// </summary>
-        private void googleClean21(int i, string file, int pro)
+        private void googleClean21(int i, string file, int progress)
         {
-            string myN2 = Path.GetFileName(file);
-            string myN1 = Path.GetDirectoryName(file);
+            string fileName = Path.GetFileName(file);
+            string folder = Path.GetDirectoryName(file);
 
-            string gettextclean = Resources["txtCleanfor"] as string;
+            string cleaningText = Resources["txtCleanfor"] as string;
 
-            BrowserCleenFiletype.Text = gettextclean + " Chorme";
-            BrowserCleenFileName.Text = myN2.ToString();
+            BrowserCleenFiletype.Text = cleaningText + " Chorme";
+            BrowserCleenFileName.Text = fileName.ToString();
 
-            Browsermaincircle1.Value = pro;
+            Browsermaincircle1.Value = progress;
 
             try
             {
                 // A file that is already gone is skipped without counting, which keeps repeated
                 // posts for the same path from inflating the total.
-                if (System.IO.File.Exists(Path.Combine(myN1, myN2)))
+                if (System.IO.File.Exists(Path.Combine(folder, fileName)))
                 {
 
                     try
@@ -755,9 +754,9 @@ namespace zenteVo
 
                         // A failed delete, such as a locked file or denied access, is swallowed
                         // and not counted, so the count reflects only files actually removed.
-                        File.Delete(Path.Combine(myN1, myN2));
-                        int total2 = int.Parse(Chrometotclen.Text) + 1;
-                        Chrometotclen.Text = total2.ToString();
+                        File.Delete(Path.Combine(folder, fileName));
+                        int cleanedCount = int.Parse(Chrometotclen.Text) + 1;
+                        Chrometotclen.Text = cleanedCount.ToString();
                     }
                     catch { }
                 }
@@ -852,9 +851,9 @@ namespace zenteVo
         /// </summary>
         private void InternetexplWorkerClean_DoWork(object sender, DoWorkEventArgs e)
         {
-            int i = 0;
-            int pro = 0;
-            int cou = 0;
+            int stepCount = 0;
+            int progress = 0;
+            int runningProgress = 0;
             if (internetskip1 == 0)
             {
                 if (System.IO.Directory.Exists(InternetEx))
@@ -866,32 +865,32 @@ namespace zenteVo
                         {
                             // The 50 ms delay per file is slower pacing than Chrome's 10 ms.
                             Thread.Sleep(50);
-                            i++;
+                            stepCount++;
                             int total = filesListforBrowserCache.Count();
                             // Progress rises by 1 each time total / 100 files have passed, and
-                            // then i restarts. With 500 files that is every 5 files. Because i is
-                            // reset, the i sent to the UI is the position within the current step.
-                            if (total / 100 == i)
+                            // then stepCount restarts. With 500 files that is every 5 files. Because stepCount is
+                            // reset, the stepCount sent to the UI is the position within the current step.
+                            if (total / 100 == stepCount)
                             {
-                                pro = pro + 1;
-                                cou = pro;
-                                i = 0;
+                                progress = progress + 1;
+                                runningProgress = progress;
+                                stepCount = 0;
                             }
                             // Under 100 files, each file adds 100 / total percent. For example, 30
                             // files add 3 each, reaching 90.
                             if (total < 100)
                             {
                                 int increase = 100 / total;
-                                cou = cou + increase;
-                                pro = cou;
+                                runningProgress = runningProgress + increase;
+                                progress = runningProgress;
                             }
                             if (InternetexplWorkerClean.CancellationPending)
                             {
                                 e.Cancel = true;
                                 return;
                             }
-                            InternetexplWorkerClean1 TempWork = new InternetexplWorkerClean1(InternetexplWorkerClean21);
-                            allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, TempWork, i, file, pro);
+                            InternetexplWorkerClean1 deleteFile = new InternetexplWorkerClean1(InternetexplWorkerClean21);
+                            allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, stepCount, file, progress);
 
                         }
                     }
@@ -902,27 +901,27 @@ namespace zenteVo
         /// UI-thread side of the IE clean. It shows the file, deletes it if present and raises the
         /// IE count only when the delete succeeds.
         /// </summary>
-        private void InternetexplWorkerClean21(int i, string file, int pro)
+        private void InternetexplWorkerClean21(int i, string file, int progress)
         {
-            string myN2 = Path.GetFileName(file);
-            string myN1 = Path.GetDirectoryName(file);
-            string gettextclean = Resources["txtCleanfor"] as string;
+            string fileName = Path.GetFileName(file);
+            string folder = Path.GetDirectoryName(file);
+            string cleaningText = Resources["txtCleanfor"] as string;
 
-            BrowserCleenFiletype.Text = gettextclean + " Internet Explorer";
-            BrowserCleenFileName.Text = myN2.ToString();
-            Browsermaincircle1.Value = pro;
+            BrowserCleenFiletype.Text = cleaningText + " Internet Explorer";
+            BrowserCleenFileName.Text = fileName.ToString();
+            Browsermaincircle1.Value = progress;
             try
             {
-                if (System.IO.File.Exists(Path.Combine(myN1, myN2)))
+                if (System.IO.File.Exists(Path.Combine(folder, fileName)))
                 {
 
                     try
                     {
 
-                        File.Delete(Path.Combine(myN1, myN2));
+                        File.Delete(Path.Combine(folder, fileName));
 
-                        int total2 = int.Parse(internettotclen.Text) + 1;
-                        internettotclen.Text = total2.ToString();
+                        int cleanedCount = int.Parse(internettotclen.Text) + 1;
+                        internettotclen.Text = cleanedCount.ToString();
                     }
                     catch { }
                 }
