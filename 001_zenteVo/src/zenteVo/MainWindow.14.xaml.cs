@@ -103,14 +103,14 @@ namespace zenteVo
         /// <summary>
         /// Runs on a worker thread. It only lists files and paces the work; each deletion is posted
         /// to the UI thread through MozillaWorkerClean21. Nothing runs when mozilaskip1 is
-        /// non-zero. j and TotalPro1 are shared by the cache phase and the profile phase, so
+        /// non-zero. stepCount and runningProgress are shared by the cache phase and the profile phase, so
         /// progress carries over from one phase to the next.
         /// </summary>
         private void MozillaWorkerClean_DoWork(object sender, DoWorkEventArgs e)
         {
-            int j=0;
-            int TotalPro=0;
-            int TotalPro1=0;
+            int stepCount=0;
+            int progress=0;
+            int runningProgress=0;
             if (mozilaskip1 == 0)
             {
                 // The cache folder is scanned only when category Firefox1 is selected. The profile
@@ -124,26 +124,26 @@ namespace zenteVo
                         // the next one is posted. It also sets how long the pass takes: 50 ms for
                         // each cache file.
                         Thread.Sleep(50);//slow step
-                        j++;
-                        int counttotal = filesListforBrowserCache.Count();
-                        // Progress rises by one for every counttotal/100 files. For example, 250
-                        // files gives 250/100 = 2, so progress steps up on every second file and j
+                        stepCount++;
+                        int totalFiles = filesListforBrowserCache.Count();
+                        // Progress rises by one for every totalFiles/100 files. For example, 250
+                        // files gives 250/100 = 2, so progress steps up on every second file and stepCount
                         // restarts from 0.
-                        if ((counttotal / 100) == j)
+                        if ((totalFiles / 100) == stepCount)
                         {
-                            TotalPro1++;
-                            TotalPro = TotalPro1;
-                            j = 0;
+                            runningProgress++;
+                            progress = runningProgress;
+                            stepCount = 0;
                         }
                         // When there are fewer than 100 files, each file adds the whole-number
-                        // share 100/counttotal instead. For example, 40 files add 100/40 = 2 each.
-                        // counttotal is at least 1 inside the loop, so the division always has a
+                        // share 100/totalFiles instead. For example, 40 files add 100/40 = 2 each.
+                        // totalFiles is at least 1 inside the loop, so the division always has a
                         // divisor.
-                        if (counttotal < 100)
+                        if (totalFiles < 100)
                         {
-                            int totalPro2 = 100 / counttotal;
-                            TotalPro1 = TotalPro1 + totalPro2;
-                            TotalPro = TotalPro1;
+                            int increase = 100 / totalFiles;
+                            runningProgress = runningProgress + increase;
+                            progress = runningProgress;
                         }
                         // Cancellation is checked before a file is posted, so once a cancel is
                         // pending no further file of this pass is deleted.
@@ -155,7 +155,7 @@ namespace zenteVo
                         // BeginInvoke does not wait for the UI thread. Deletions can therefore
                         // still be queued when the worker returns, and they run in the order they
                         // were posted.
-                        allsta.Dispatcher.BeginInvoke(new MozillaWorkerClean1(MozillaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                        allsta.Dispatcher.BeginInvoke(new MozillaWorkerClean1(MozillaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
                     }
                 }
                 if (Directory.Exists(Mozillaall))
@@ -166,29 +166,29 @@ namespace zenteVo
                         foreach (string file in filesListforBrowserCache)
                         {
                             Thread.Sleep(10);
-                            j++;
-                            int counttotal = filesListforBrowserCache.Count();
+                            stepCount++;
+                            int totalFiles = filesListforBrowserCache.Count();
                             // The profile phase uses a divisor of 50, so each step covers twice as
                             // many files as a cache step. For example, 200 files gives a step
                             // every 4 files.
-                            if ((counttotal / 50) == j)
+                            if ((totalFiles / 50) == stepCount)
                             {
-                                TotalPro1++;
-                                TotalPro = TotalPro1;
-                                j = 0;
+                                runningProgress++;
+                                progress = runningProgress;
+                                stepCount = 0;
                             }
-                            if (counttotal < 100)
+                            if (totalFiles < 100)
                             {
-                                int totalPro2 = 50 / counttotal;
-                                TotalPro1 = TotalPro1 + totalPro2;
-                                TotalPro = TotalPro1;
+                                int increase = 50 / totalFiles;
+                                runningProgress = runningProgress + increase;
+                                progress = runningProgress;
                             }
                             if (MozillaWorkerClean.CancellationPending)
                             {
                                 e.Cancel = true;
                                 return;
                             }
-                            allsta.Dispatcher.BeginInvoke(new MozillaWorkerClean1(MozillaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                            allsta.Dispatcher.BeginInvoke(new MozillaWorkerClean1(MozillaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
                         }
                     }
                 }
@@ -199,14 +199,14 @@ namespace zenteVo
         /// the file. Only a successful delete raises the Firefox count. A file that is already
         /// gone, locked or denied is passed over quietly and does not count.
         /// </summary>
-        private void MozillaWorkerClean21(int i,string file,int pro)
+        private void MozillaWorkerClean21(int i,string file,int progress)
         {
             string onlyFile = Path.GetFileName(file);
             string onlyDirectory = System.IO.Path.GetDirectoryName(file);
-            string txt = Resources["txtCleanfor"] as string;
-            BrowserCleenFiletype.Text = txt + " Firefox";
+            string cleaningText = Resources["txtCleanfor"] as string;
+            BrowserCleenFiletype.Text = cleaningText + " Firefox";
             BrowserCleenFileName.Text = onlyFile.ToString();
-            Browsermaincircle1.Value= pro;
+            Browsermaincircle1.Value= progress;
             try
             {
                 if (File.Exists(Path.Combine(onlyDirectory, onlyFile)))
@@ -217,8 +217,8 @@ namespace zenteVo
                         // The running total lives in the text box, so this parse depends on the
                         // text always holding a number. The text starts at "0" and is reset to "0"
                         // after the summary.
-                        int pro1 = int.Parse(Firefoxtotclen.Text) + 1;
-                        Firefoxtotclen.Text = pro1.ToString();
+                        int cleanedCount = int.Parse(Firefoxtotclen.Text) + 1;
+                        Firefoxtotclen.Text = cleanedCount.ToString();
                     }
                     catch { }
                 }
@@ -277,9 +277,9 @@ namespace zenteVo
         private void OperaWorkerClean_DoWork(object sender, DoWorkEventArgs e)
         {
             
-            int j = 0;
-            int TotalPro = 0;
-            int TotalPro1 = 0;
+            int stepCount = 0;
+            int progress = 0;
+            int runningProgress = 0;
             if (operskip1 == 0)
             {
                 if (Directory.Exists(Operacache) && Opera1)
@@ -288,30 +288,30 @@ namespace zenteVo
                     foreach (string file in filesListforBrowserCache)
                     {
                         Thread.Sleep(50);//slow step
-                        j++;
-                        int counttotal = filesListforBrowserCache.Count();
-                        // Each step covers counttotal/60 cache files. For example, 120 files gives
+                        stepCount++;
+                        int totalFiles = filesListforBrowserCache.Count();
+                        // Each step covers totalFiles/60 cache files. For example, 120 files gives
                         // a step every 2 files.
-                        if ((counttotal / 60) == j)
+                        if ((totalFiles / 60) == stepCount)
                          {
-                            TotalPro1++;
-                            TotalPro = TotalPro1;
-                            j = 0;
+                            runningProgress++;
+                            progress = runningProgress;
+                            stepCount = 0;
                          }
-                        // Below 60 files, each file adds 50/counttotal. For example, 25 files add
+                        // Below 60 files, each file adds 50/totalFiles. For example, 25 files add
                         // 2 each.
-                        if (counttotal < 60)
+                        if (totalFiles < 60)
                         {
-                            int totalPro2 = 50 / counttotal;
-                            TotalPro1 = TotalPro1 + totalPro2;
-                            TotalPro = TotalPro1;
+                            int increase = 50 / totalFiles;
+                            runningProgress = runningProgress + increase;
+                            progress = runningProgress;
                         }
                         if (OperaWorkerClean.CancellationPending)
                         {
                             e.Cancel = true;
                             return;
                         }
-                        allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                        allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
                     }
                 }
                 if (Directory.Exists(Operaall))
@@ -321,38 +321,38 @@ namespace zenteVo
                         filesListforBrowserCache = ListFiles(Operaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
-                            string textfile = Path.GetFileNameWithoutExtension(file);
+                            string fileName = Path.GetFileNameWithoutExtension(file);
                             // Only the history store, its journal and the history provider cache
                             // count in this band. Every other file in the folder is skipped
                             // without a pause.
-                            if (textfile == "History" || textfile == "History Provider Cache" || textfile == "History-journal")
+                            if (fileName == "History" || fileName == "History Provider Cache" || fileName == "History-journal")
                             {
                                 Thread.Sleep(10);
-                                j++;
-                                int counttotal = filesListforBrowserCache.Count();
-                                // counttotal is the size of the whole folder listing, not just the
+                                stepCount++;
+                                int totalFiles = filesListforBrowserCache.Count();
+                                // totalFiles is the size of the whole folder listing, not just the
                                 // matching files. For example, 400 files gives a step every 40
                                 // matching files.
-                                if ((counttotal / 10) == j)
+                                if ((totalFiles / 10) == stepCount)
                                 {
-                                    TotalPro1++;
-                                    // TotalPro1 is not reset between bands, so the value shown is
+                                    runningProgress++;
+                                    // runningProgress is not reset between bands, so the value shown is
                                     // 60 plus everything counted so far.
-                                    TotalPro = 60 + TotalPro1;
-                                    j = 0;
+                                    progress = 60 + runningProgress;
+                                    stepCount = 0;
                                 }
-                                if (counttotal < 10)
+                                if (totalFiles < 10)
                                 {
-                                    int totalPro2 = 10 / counttotal;
-                                    TotalPro1 = TotalPro1 + totalPro2;
-                                    TotalPro = 60 + TotalPro1;
+                                    int increase = 10 / totalFiles;
+                                    runningProgress = runningProgress + increase;
+                                    progress = 60 + runningProgress;
                                 }
                                 if (OperaWorkerClean.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
                                 }
-                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
                                 
                             }
                         }
@@ -362,30 +362,30 @@ namespace zenteVo
                         filesListforBrowserCache = ListFiles(Operaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
-                            string textfile = Path.GetFileNameWithoutExtension(file);
-                            if (textfile == "Bookmarks" || textfile == "BookmarksExtras")
+                            string fileName = Path.GetFileNameWithoutExtension(file);
+                            if (fileName == "Bookmarks" || fileName == "BookmarksExtras")
                             {
                                 Thread.Sleep(10);
-                                j++;
-                                int counttotal = filesListforBrowserCache.Count();
-                                if ((counttotal / 10) == j)
+                                stepCount++;
+                                int totalFiles = filesListforBrowserCache.Count();
+                                if ((totalFiles / 10) == stepCount)
                                 {
-                                    TotalPro1++;
-                                    TotalPro = 70 + TotalPro1;
-                                    j = 0;
+                                    runningProgress++;
+                                    progress = 70 + runningProgress;
+                                    stepCount = 0;
                                 }
-                                if (counttotal < 10)
+                                if (totalFiles < 10)
                                 {
-                                    int totalPro2 = 10 / counttotal;
-                                    TotalPro1 = TotalPro1 + totalPro2;
-                                    TotalPro = 70 + TotalPro1;
+                                    int increase = 10 / totalFiles;
+                                    runningProgress = runningProgress + increase;
+                                    progress = 70 + runningProgress;
                                 }
                                 if (OperaWorkerClean.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
                                 }
-                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
                             }
                         }
                     }
@@ -395,30 +395,30 @@ namespace zenteVo
                         filesListforBrowserCache = ListFiles(Operaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
-                            string textfile = Path.GetFileNameWithoutExtension(file);
-                            if (textfile == "Cookies" || textfile == "Cookies-journal" || textfile == "Current Session")
+                            string fileName = Path.GetFileNameWithoutExtension(file);
+                            if (fileName == "Cookies" || fileName == "Cookies-journal" || fileName == "Current Session")
                             {
                                 Thread.Sleep(10);
-                                j++;
-                                int counttotal = filesListforBrowserCache.Count();
-                                if ((counttotal / 10) == j)
+                                stepCount++;
+                                int totalFiles = filesListforBrowserCache.Count();
+                                if ((totalFiles / 10) == stepCount)
                                 {
-                                    TotalPro1++;
-                                    TotalPro = 80 + TotalPro1;
-                                    j = 0;
+                                    runningProgress++;
+                                    progress = 80 + runningProgress;
+                                    stepCount = 0;
                                 }
-                                if (counttotal < 10)
+                                if (totalFiles < 10)
                                 {
-                                    int totalPro2 = 10 / counttotal;
-                                    TotalPro1 = TotalPro1 + totalPro2;
-                                    TotalPro = 80 + TotalPro1;
+                                    int increase = 10 / totalFiles;
+                                    runningProgress = runningProgress + increase;
+                                    progress = 80 + runningProgress;
                                 }
                                 if (OperaWorkerClean.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
                                 }
-                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
                             }
                         }
                     }
@@ -428,30 +428,30 @@ namespace zenteVo
                         filesListforBrowserCache = ListFiles(Operaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
                         {
-                            string textfile = Path.GetFileNameWithoutExtension(file);
-                            if (textfile == "Login Data" || textfile == "Login Data-journal" || textfile == "Last Session")
+                            string fileName = Path.GetFileNameWithoutExtension(file);
+                            if (fileName == "Login Data" || fileName == "Login Data-journal" || fileName == "Last Session")
                             {
                                 Thread.Sleep(10);
-                                j++;
-                                int counttotal = filesListforBrowserCache.Count();
-                                if ((counttotal / 10) == j)
+                                stepCount++;
+                                int totalFiles = filesListforBrowserCache.Count();
+                                if ((totalFiles / 10) == stepCount)
                                 {
-                                    TotalPro1++;
-                                    TotalPro = 90 + TotalPro1;
-                                    j = 0;
+                                    runningProgress++;
+                                    progress = 90 + runningProgress;
+                                    stepCount = 0;
                                 }
-                                if (counttotal < 10)
+                                if (totalFiles < 10)
                                 {
-                                    int totalPro2 = 10 / counttotal;
-                                    TotalPro1 = TotalPro1 + totalPro2;
-                                    TotalPro = 90 + TotalPro1;
+                                    int increase = 10 / totalFiles;
+                                    runningProgress = runningProgress + increase;
+                                    progress = 90 + runningProgress;
                                 }
                                 if (OperaWorkerClean.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
                                 }
-                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, j, file, TotalPro);
+                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
                             }
                         }
                     }
@@ -462,14 +462,14 @@ namespace zenteVo
         /// This matches MozillaWorkerClean21 but labels the work as Opera and raises the Opera
         /// count.
         /// </summary>
-        private void OperaWorkerClean21(int i, string file, int pro)
+        private void OperaWorkerClean21(int i, string file, int progress)
         {
             string onlyFile = Path.GetFileName(file);
             string onlyDirectory = System.IO.Path.GetDirectoryName(file);
-            string txt = Resources["txtCleanfor"] as string;
-            BrowserCleenFiletype.Text = txt + " Opera";
+            string cleaningText = Resources["txtCleanfor"] as string;
+            BrowserCleenFiletype.Text = cleaningText + " Opera";
             BrowserCleenFileName.Text = onlyFile.ToString();
-            Browsermaincircle1.Value = pro;
+            Browsermaincircle1.Value = progress;
             try
             {
                 if (File.Exists(Path.Combine(onlyDirectory, onlyFile)))
@@ -477,8 +477,8 @@ namespace zenteVo
                     try
                     {
                         File.Delete(Path.Combine(onlyDirectory, onlyFile));
-                        int pro1 = int.Parse(Operatotclen.Text) + 1;
-                        Operatotclen.Text = pro1.ToString();
+                        int cleanedCount = int.Parse(Operatotclen.Text) + 1;
+                        Operatotclen.Text = cleanedCount.ToString();
                     }
                     catch { }
                  
@@ -535,8 +535,7 @@ namespace zenteVo
         {
             // Posts browser12 to the UI thread once, with a value of 1. The summary itself is
             // built in the completion handler.
-            int j = 1;
-            allsta.Dispatcher.BeginInvoke(new browser13(browser12), DispatcherPriority.Normal, j);
+            allsta.Dispatcher.BeginInvoke(new browser13(browser12), DispatcherPriority.Normal, 1);
         }
 
         private void browser12(int i)
@@ -558,17 +557,17 @@ namespace zenteVo
         {
             try
             {
-                Storyboard sb1 = Resources["CloseSidemenu"] as Storyboard;
-                sb1.Begin();
+                Storyboard closeSidemenu = Resources["CloseSidemenu"] as Storyboard;
+                closeSidemenu.Begin();
                 Language language = new Language
                 {
                     Owner = Window.GetWindow(this)
                 };
-                DoubleAnimation da = new DoubleAnimation();
-                da.From = 0.0;
-                da.To = 1;
-                da.Duration = new Duration(TimeSpan.FromSeconds(0.2));
-                language.BeginAnimation(Window.OpacityProperty, da);
+                DoubleAnimation fadeIn = new DoubleAnimation();
+                fadeIn.From = 0.0;
+                fadeIn.To = 1;
+                fadeIn.Duration = new Duration(TimeSpan.FromSeconds(0.2));
+                language.BeginAnimation(Window.OpacityProperty, fadeIn);
                 shadow.Visibility = Visibility.Visible;
                 language.ShowDialog();
                 // After the language dialog closes, the resources are reloaded and the status, day
@@ -579,19 +578,19 @@ namespace zenteVo
                 lastscaning();
                 if (prote == 1)
                  {
-                    string refVal = "refreshValuse";
+                    string refreshValueName = "refreshValuse";
                     // refreshValuse is set to 1 only if it already exists; when it is absent it is
                     // left absent.
-                    if (RegistryManager.GetString(refVal, null) != null)
+                    if (RegistryManager.GetString(refreshValueName, null) != null)
                      {
-                      RegistryManager.Delete(refVal);
+                      RegistryManager.Delete(refreshValueName);
                       RegistryManager.Set("refreshValuse", 1);
                      }
-                    zenteVo.Protect notification = new zenteVo.Protect();
+                    zenteVo.Protect protectView = new zenteVo.Protect();
                     // When prote is 1, the main area is rebuilt with a new Protect view so that
                     // view picks up the new language.
                     mainload.Children.Clear();
-                    mainload.Children.Add(notification);
+                    mainload.Children.Add(protectView);
                  }
                 shadow.Visibility = Visibility.Hidden;
             }
@@ -602,17 +601,17 @@ namespace zenteVo
         {
             try
             {
-                Storyboard sb1 = Resources["CloseSidemenu"] as Storyboard;
-                sb1.Begin();
+                Storyboard closeSidemenu = Resources["CloseSidemenu"] as Storyboard;
+                closeSidemenu.Begin();
                 systeminfo win = new systeminfo()
                 {
                     Owner = Window.GetWindow(this)
                 };
-                DoubleAnimation da = new DoubleAnimation();
-                da.From = 0.0;
-                da.To = 1;
-                da.Duration = new Duration(TimeSpan.FromSeconds(0.2));
-                win.BeginAnimation(Window.OpacityProperty, da);
+                DoubleAnimation fadeIn = new DoubleAnimation();
+                fadeIn.From = 0.0;
+                fadeIn.To = 1;
+                fadeIn.Duration = new Duration(TimeSpan.FromSeconds(0.2));
+                win.BeginAnimation(Window.OpacityProperty, fadeIn);
                 shadow.Visibility = Visibility.Visible;
                 win.ShowDialog();
                 shadow.Visibility = Visibility.Hidden;
@@ -693,15 +692,15 @@ namespace zenteVo
                 string path = "about";
                 // Trailing slashes are trimmed so the join puts exactly one slash between the site
                 // and the path.
-                var result = siteUrl.TrimEnd('/') + '/' + path.TrimEnd('/');
+                var url = siteUrl.TrimEnd('/') + '/' + path.TrimEnd('/');
                 // UseShellExecute lets the system open the address in the default browser instead
                 // of treating it as a program to run.
-                var psi = new System.Diagnostics.ProcessStartInfo
+                var startInfo = new System.Diagnostics.ProcessStartInfo
                 {
-                    FileName = result,
+                    FileName = url,
                     UseShellExecute = true
                 };
-                System.Diagnostics.Process.Start(psi);
+                System.Diagnostics.Process.Start(startInfo);
 
             }
             catch { }
@@ -712,13 +711,13 @@ namespace zenteVo
             {
                 string siteUrl = "https://www.optimizer.example";
                 string path = "reviews";
-                var result = siteUrl.TrimEnd('/') + '/' + path.TrimEnd('/');
-                var psi = new System.Diagnostics.ProcessStartInfo
+                var url = siteUrl.TrimEnd('/') + '/' + path.TrimEnd('/');
+                var startInfo = new System.Diagnostics.ProcessStartInfo
                 {
-                    FileName = result,
+                    FileName = url,
                     UseShellExecute = true
                 };
-                System.Diagnostics.Process.Start(psi);
+                System.Diagnostics.Process.Start(startInfo);
             }
             catch { }
         }
@@ -728,13 +727,13 @@ namespace zenteVo
             {
                 string siteUrl = "https://www.optimizer.example";
                 string path = "privacy-policy";
-                var result = siteUrl.TrimEnd('/') + '/' + path.TrimEnd('/');
-                var psi = new System.Diagnostics.ProcessStartInfo
+                var url = siteUrl.TrimEnd('/') + '/' + path.TrimEnd('/');
+                var startInfo = new System.Diagnostics.ProcessStartInfo
                 {
-                    FileName = result,
+                    FileName = url,
                     UseShellExecute = true
                 };
-                System.Diagnostics.Process.Start(psi);
+                System.Diagnostics.Process.Start(startInfo);
             }
             catch { }
         }
