@@ -20,7 +20,7 @@ namespace zenteVo
 		/// result and then starts the next chosen step: Firefox first, then Opera, then the final
 		/// scan.
 		/// </summary>
-		private void InternetexplWorker_RunWorkerCompleted(object Sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+		private void InternetexplWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
 			// Sets the row's background back once the step is over. The same colour is restored in
 			// every completion handler, so change them together.
@@ -51,14 +51,14 @@ namespace zenteVo
 					this.Explorerresult.Visibility = Visibility.Visible;
 					// internettotmb holds the running byte total as text. ToFileSize turns it into
 					// the readable size shown in both result strings.
-					string cnn11 = ToFileSize(System.Convert.ToDouble(internettotmb.Text)).ToString();
-					var converterinterFile = this.Resources["txtinterFile"] as string;
+					string readableSize = ToFileSize(System.Convert.ToDouble(internettotmb.Text)).ToString();
+					var ieFilesText = this.Resources["txtinterFile"] as string;
 					// SizeText reads as label, count in brackets, then size. Text puts the count
 					// and size between the two localized result phrases.
-					Explorerresult.SizeText = converterinterFile + "(" + internettotfile.Content.ToString() + ") " + cnn11.ToString();
-					var converterlblresulttext = this.Resources["lblresulttext"] as string;
-					var converterlblresulttext1 = this.Resources["lblresulttext1"] as string;
-					Explorerresult.Text = internettotfile.Content.ToString() + " " + converterlblresulttext + " " + cnn11 + " " + converterlblresulttext1;
+					Explorerresult.SizeText = ieFilesText + "(" + internettotfile.Content.ToString() + ") " + readableSize.ToString();
+					var filesFoundText = this.Resources["lblresulttext"] as string;
+					var diskSpaceText = this.Resources["lblresulttext1"] as string;
+					Explorerresult.Text = internettotfile.Content.ToString() + " " + filesFoundText + " " + readableSize + " " + diskSpaceText;
 
 				}
 				
@@ -72,8 +72,8 @@ namespace zenteVo
 						this.Firefoxresult.Visibility = Visibility.Visible;
 						// A fresh worker is made for each run once the running one is idle, so the
 						// handlers below are attached exactly once.
-						var converterScanning = this.Resources["txtScanning"] as string;
-						BrowsersearchFiletype.Text = converterScanning+" - Mozilla Firefox";
+						var scanningText = this.Resources["txtScanning"] as string;
+						BrowsersearchFiletype.Text = scanningText+" - Mozilla Firefox";
 						this.Firefoxskip.Visibility = Visibility.Visible;
 						Browsescantype = 13;
 						// The counter and byte total are reset before the worker starts.
@@ -105,8 +105,8 @@ namespace zenteVo
 					{
 						this.Operaresult.Visibility = Visibility.Visible;
 
-						var converterScanning = this.Resources["txtScanning"] as string;
-						BrowsersearchFiletype.Text = converterScanning+" - Opera Stable";
+						var scanningText = this.Resources["txtScanning"] as string;
+						BrowsersearchFiletype.Text = scanningText+" - Opera Stable";
 						this.Operaskip.Visibility = Visibility.Visible;
 						Browsescantype = 14;
 						Operafilecount.Content = "0";
@@ -164,8 +164,8 @@ namespace zenteVo
 						{
 
 							this.Firefoxresult.Visibility = Visibility.Visible;
-							var converterScanning = this.Resources["txtScanning"] as string;
-							BrowsersearchFiletype.Text = converterScanning+" - Mozilla Firefox";
+							var scanningText = this.Resources["txtScanning"] as string;
+							BrowsersearchFiletype.Text = scanningText+" - Mozilla Firefox";
 							this.Firefoxskip.Visibility = Visibility.Visible;
 							Browsescantype = 13;
 							Firefoxfilecount.Content = "0";
@@ -192,8 +192,8 @@ namespace zenteVo
 						if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
 						{
 							this.Operaresult.Visibility = Visibility.Visible;
-							var converterScanning = this.Resources["txtScanning"] as string;
-							BrowsersearchFiletype.Text = converterScanning+" - Opera Stable";
+							var scanningText = this.Resources["txtScanning"] as string;
+							BrowsersearchFiletype.Text = scanningText+" - Opera Stable";
 							this.Operaskip.Visibility = Visibility.Visible;
 							Browsescantype = 14;
 							Operafilecount.Content = "0";
@@ -234,22 +234,21 @@ namespace zenteVo
 		/// Called through the Dispatcher with the count of files the worker has found so far, which
 		/// the UI counter shows.
 		/// </summary>
-		delegate void UpdateMyDelegatedelegate1(int i, string file, int pro1, int tot);
-		private void UpdateMyDelegateLabel1(int i, string file, int pro1, int tot)
+		delegate void UpdateMyDelegatedelegate1(int foundCount, string file, int progress, int totalFiles);
+		private void UpdateMyDelegateLabel1(int foundCount, string file, int progress, int totalFiles)
 		{
 			string filename = Path.GetFileName(file);
-			string fullname = file.ToString();
-			internetfilecount.Content = i;
-			this.Browsermaincircle.Value = pro1;
+			internetfilecount.Content = foundCount;
+			this.Browsermaincircle.Value = progress;
 			BrowsersearchFileName.Text = filename;
 			double fileSize = 0;
 			// A file that is gone or can't be read between listing and display counts as 0 bytes,
 			// and the scan carries on.
 			try { fileSize = new System.IO.FileInfo(file).Length; } catch { fileSize = 0; }
-			this.listBoxEdge.Items.Add(fullname);
+			this.listBoxEdge.Items.Add(file);
 			// Adds this file's bytes to the running total kept as text in internettotmb.
-			double totmb = System.Convert.ToDouble(fileSize) + System.Convert.ToDouble(this.internettotmb.Text);
-			this.internettotmb.Text = totmb.ToString();
+			double totalBytes = fileSize + System.Convert.ToDouble(this.internettotmb.Text);
+			this.internettotmb.Text = totalBytes.ToString();
 		}
 		#endregion
 
@@ -282,12 +281,12 @@ namespace zenteVo
 					this.Browsermaincircle.Value = 100;
 					mozilaskip1 = 0;
 					this.Firefoxresult.Visibility = Visibility.Visible;
-					string cn = ToFileSize(System.Convert.ToDouble(Firefoxtotmb.Text)).ToString();
-					var converterlblresulttext = this.Resources["lblresulttext"] as string;
-					var converterlblresulttext1 = this.Resources["lblresulttext1"] as string;
-					var converterMozilaFile = this.Resources["txtMozilaFile"] as string;
-					Firefoxresult.SizeText = converterMozilaFile + "(" + Firefoxfilecount.Content.ToString() + ") " + cn.ToString();
-					Firefoxresult.Text = Firefoxfilecount.Content.ToString() + " " + converterlblresulttext + " " + cn + " " + converterlblresulttext1;
+					string readableSize = ToFileSize(System.Convert.ToDouble(Firefoxtotmb.Text)).ToString();
+					var filesFoundText = this.Resources["lblresulttext"] as string;
+					var diskSpaceText = this.Resources["lblresulttext1"] as string;
+					var firefoxFilesText = this.Resources["txtMozilaFile"] as string;
+					Firefoxresult.SizeText = firefoxFilesText + "(" + Firefoxfilecount.Content.ToString() + ") " + readableSize.ToString();
+					Firefoxresult.Text = Firefoxfilecount.Content.ToString() + " " + filesFoundText + " " + readableSize + " " + diskSpaceText;
 				}
 
 				//-- next browser
@@ -297,8 +296,8 @@ namespace zenteVo
 					{
 						this.Operaresult.Visibility = Visibility.Visible;
 
-						var converterScanning = this.Resources["txtScanning"] as string;
-						BrowsersearchFiletype.Text = converterScanning + " - Opera Stable"; ;
+						var scanningText = this.Resources["txtScanning"] as string;
+						BrowsersearchFiletype.Text = scanningText + " - Opera Stable"; ;
 						this.Operaskip.Visibility = Visibility.Visible;
 						Browsescantype = 14;
 						Operafilecount.Content = "0";
@@ -356,8 +355,8 @@ namespace zenteVo
 						{
 							this.Operaresult.Visibility = Visibility.Visible;
 
-							var converterScanning = this.Resources["txtScanning"] as string;
-							BrowsersearchFiletype.Text = converterScanning+" - Opera Stable"; ;
+							var scanningText = this.Resources["txtScanning"] as string;
+							BrowsersearchFiletype.Text = scanningText+" - Opera Stable"; ;
 							this.Operaskip.Visibility = Visibility.Visible;
 							Browsescantype = 14;
 							Operafilecount.Content = "0";
@@ -400,10 +399,10 @@ namespace zenteVo
 		/// </summary>
 		private void MozillaWorker_DoWork(object sender, DoWorkEventArgs e)
 		{
-			int i = 0;
-			int pro = 0;
-			int d = 0;
-			int n = 0;
+			int stepCount = 0;
+			int progress = 0;
+			int runningProgress = 0;
+			int foundCount = 0;
 			if (Directory.Exists(Mozillacache) && Firefox1)
 			{
 				//** Browsercache
@@ -413,28 +412,28 @@ namespace zenteVo
 					// The pause slows the loop so each file can be seen on screen. It also sets
 					// how fast the scan runs.
 					System.Threading.Thread.Sleep(10);
-					i++;
-					n++;
-					// Inside the loop the list has at least one file, so the division by numfilein
+					stepCount++;
+					foundCount++;
+					// Inside the loop the list has at least one file, so the division by totalFiles
 					// below can't divide by zero.
-					var numfilein = filesListforBrowserCache.Count();
-					// For larger folders, progress goes up by 1 each time i reaches numfilein/50.
+					var totalFiles = filesListforBrowserCache.Count();
+					// For larger folders, progress goes up by 1 each time stepCount reaches totalFiles/50.
 					// Example: with 200 files, it goes up every 4 files, about 50 in total. When
-					// the threshold fires, i is reset to 0.
-					if (numfilein / 50 == i)
+					// the threshold fires, stepCount is reset to 0.
+					if (totalFiles / 50 == stepCount)
 					{
-						d++;
-						pro = d;
-						i = 0;
+						runningProgress++;
+						progress = runningProgress;
+						stepCount = 0;
 					}
-					// For small folders, each file adds 50/numfilein, using integer division.
+					// For small folders, each file adds 50/totalFiles, using integer division.
 					// Example: 20 files add 2 each, 40 in all. 60 files add 0 each. From 50 to 99
 					// files both rules apply and the step is 0 or 1.
-					if (numfilein < 100)
+					if (totalFiles < 100)
 					{
-						var ieoper = 50 / numfilein;
-						d = d + ieoper;
-						pro = d;
+						var increase = 50 / totalFiles;
+						runningProgress = runningProgress + increase;
+						progress = runningProgress;
 					}
 					// Perform a time consuming operation and report progress.
 					if (this.MozillaWorker.CancellationPending)
@@ -444,7 +443,7 @@ namespace zenteVo
 					}
 					UpdateMyDelegatedelegate3 updateLabel = new UpdateMyDelegatedelegate3(UpdateMyDelegateLabel3);
 					// call Dispatcher to invoke delegate in worker thread
-					allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, n, file, pro);
+					allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, foundCount, file, progress);
 				}
 			}
 			if (Directory.Exists(Mozillaall))
@@ -456,20 +455,20 @@ namespace zenteVo
 					foreach (string file in filesListforBrowserCache)
 					{
 						System.Threading.Thread.Sleep(10);
-						i++;
+						stepCount++;
 
-						var numfilein = filesListforBrowserCache.Count();
-						if (numfilein / 50 == i)
+						var totalFiles = filesListforBrowserCache.Count();
+						if (totalFiles / 50 == stepCount)
 						{
-							d++;
-							pro = d;
-							i = 0;
+							runningProgress++;
+							progress = runningProgress;
+							stepCount = 0;
 						}
-						if (numfilein < 100)
+						if (totalFiles < 100)
 						{
-							var ieoper = 50 / numfilein;
-							d = d + ieoper;
-							pro = d;
+							var increase = 50 / totalFiles;
+							runningProgress = runningProgress + increase;
+							progress = runningProgress;
 						}
 						// Perform a time consuming operation and report progress.
 						if (this.MozillaWorker.CancellationPending)
@@ -479,25 +478,24 @@ namespace zenteVo
 						}
 						UpdateMyDelegatedelegate3 updateLabel = new UpdateMyDelegatedelegate3(UpdateMyDelegateLabel3);
 						// call Dispatcher to invoke delegate in worker thread
-						allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++n, file, pro);
+						allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++foundCount, file, progress);
 					}
 				}
 			}
 		}
-		delegate void UpdateMyDelegatedelegate3(int i, string file, int pro3);
-		private void UpdateMyDelegateLabel3(int i, string file, int pro3)
+		delegate void UpdateMyDelegatedelegate3(int foundCount, string file, int progress);
+		private void UpdateMyDelegateLabel3(int foundCount, string file, int progress)
 		{
 			string filename = Path.GetFileName(file);
-			string fullname = file.ToString();
 			// The worker sends the count of files found so far.
-			Firefoxfilecount.Content = i;
-			this.Browsermaincircle.Value = pro3;
-			this.listBoxfirefox.Items.Add(fullname);
+			Firefoxfilecount.Content = foundCount;
+			this.Browsermaincircle.Value = progress;
+			this.listBoxfirefox.Items.Add(file);
 			BrowsersearchFileName.Text = filename;
 			double fileSize = 0;
 			try { fileSize = new System.IO.FileInfo(file).Length; } catch { fileSize = 0; }
-			double mozitotmb = System.Convert.ToDouble(fileSize) + System.Convert.ToDouble(this.Firefoxtotmb.Text);
-			this.Firefoxtotmb.Text = mozitotmb.ToString();
+			double totalBytes = fileSize + System.Convert.ToDouble(this.Firefoxtotmb.Text);
+			this.Firefoxtotmb.Text = totalBytes.ToString();
 		}
 		#endregion
 		#region Opera
@@ -510,10 +508,10 @@ namespace zenteVo
 		/// </summary>
 		private void OperaWorker_DoWork(object sender, DoWorkEventArgs e)
 		{
-			int i = 0;
-			int pro = 0;
-			int d = 0;
-			int n = 0;
+			int stepCount = 0;
+			int progress = 0;
+			int runningProgress = 0;
+			int foundCount = 0;
 			if (Directory.Exists(Operacache) && Opera1)
 			{
 				//** Browsercache
@@ -522,24 +520,24 @@ namespace zenteVo
 				{
 					// The Opera cache loop waits 50 ms per file, longer than the other loops.
 					System.Threading.Thread.Sleep(50);
-					i++;
-					n++;
-					var numfilein = filesListforBrowserCache.Count();
-					// Progress goes up by 1 each time i reaches numfilein/60. Example: 300 files
+					stepCount++;
+					foundCount++;
+					var totalFiles = filesListforBrowserCache.Count();
+					// Progress goes up by 1 each time stepCount reaches totalFiles/60. Example: 300 files
 					// go up every 5 files.
-					if (numfilein / 60 == i)
+					if (totalFiles / 60 == stepCount)
 					{
-						d++;
-						pro = d;
-						i = 0;
+						runningProgress++;
+						progress = runningProgress;
+						stepCount = 0;
 					}
-					// Under 60 files, each file adds 50/numfilein. Example: 10 files add 5 each,
+					// Under 60 files, each file adds 50/totalFiles. Example: 10 files add 5 each,
 					// 50 in all.
-					if (numfilein < 60)
+					if (totalFiles < 60)
 					{
-						var ieoper = 50 / numfilein;
-						d = d + ieoper;
-						pro = d;
+						var increase = 50 / totalFiles;
+						runningProgress = runningProgress + increase;
+						progress = runningProgress;
 					}
 					// Perform a time consuming operation and report progress.
 					if (this.OperaWorker.CancellationPending)
@@ -549,7 +547,7 @@ namespace zenteVo
 					}
 					UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
 					// call Dispatcher to invoke delegate in worker thread
-					allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, n, file, pro);
+					allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, foundCount, file, progress);
 				}
 			}
 			if (Directory.Exists(Operaall))
@@ -566,27 +564,27 @@ namespace zenteVo
 						if (fileName == "History" || fileName == "History Provider Cache" || fileName == "History-journal")
 						{
 							System.Threading.Thread.Sleep(10);
-							i++;
+							stepCount++;
 
-							// numfilein counts every file in the tree, not only the matching ones.
+							// totalFiles counts every file in the tree, not only the matching ones.
 							// So in a large tree the band moves only a little.
-							var numfilein = filesListforBrowserCache.Count();
-							if (numfilein / 10 == i)
+							var totalFiles = filesListforBrowserCache.Count();
+							if (totalFiles / 10 == stepCount)
 							{
-								d++;
+								runningProgress++;
 								// The history band starts at 60. In the same way, bookmarks use
-								// 70, cookies 80 and logins 90. pro is 60 + d, and d keeps growing
+								// 70, cookies 80 and logins 90. progress is 60 + runningProgress, and runningProgress keeps growing
 								// from the earlier loops.
-								pro = 60 + d;
-								i = 0;
+								progress = 60 + runningProgress;
+								stepCount = 0;
 							}
-							if (numfilein < 10)
+							if (totalFiles < 10)
 							{
-								// Under 10 files in the tree, each match adds 10/numfilein.
+								// Under 10 files in the tree, each match adds 10/totalFiles.
 								// Example: 5 files add 2 each.
-								var ieoper = 10 / numfilein;
-								d = d + ieoper;
-								pro = 60 + d;
+								var increase = 10 / totalFiles;
+								runningProgress = runningProgress + increase;
+								progress = 60 + runningProgress;
 							}
 							// Perform a time consuming operation and report progress.
 							if (this.OperaWorker.CancellationPending)
@@ -596,7 +594,7 @@ namespace zenteVo
 							}
 							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
 							// call Dispatcher to invoke delegate in worker thread
-							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++n, file, pro);
+							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++foundCount, file, progress);
 						}
 					}
 				}
@@ -610,20 +608,20 @@ namespace zenteVo
 						if (fileName == "Bookmarks" || fileName =="BookmarksExtras")
 						{
 							System.Threading.Thread.Sleep(10);
-							i++;
+							stepCount++;
 
-							var numfilein = filesListforBrowserCache.Count();
-							if (numfilein / 10 == i)
+							var totalFiles = filesListforBrowserCache.Count();
+							if (totalFiles / 10 == stepCount)
 							{
-								d++;
-								pro = 70 + d;
-								i = 0;
+								runningProgress++;
+								progress = 70 + runningProgress;
+								stepCount = 0;
 							}
-							if (numfilein < 10)
+							if (totalFiles < 10)
 							{
-								var ieoper = 10 / numfilein;
-								d = d + ieoper;
-								pro = 70 + d;
+								var increase = 10 / totalFiles;
+								runningProgress = runningProgress + increase;
+								progress = 70 + runningProgress;
 							}
 							// Perform a time consuming operation and report progress.
 							if (this.OperaWorker.CancellationPending)
@@ -633,7 +631,7 @@ namespace zenteVo
 							}
 							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
 							// call Dispatcher to invoke delegate in worker thread
-							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++n, file, pro);
+							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++foundCount, file, progress);
 						}
 					}
 				}
@@ -647,20 +645,20 @@ namespace zenteVo
 						if (fileName == "Cookies" || fileName == "Cookies-journal" || fileName == "Current Session")
 						{
 							System.Threading.Thread.Sleep(10);
-							i++;
+							stepCount++;
 
-							var numfilein = filesListforBrowserCache.Count();
-							if (numfilein / 10 == i)
+							var totalFiles = filesListforBrowserCache.Count();
+							if (totalFiles / 10 == stepCount)
 							{
-								d++;
-								pro = 80 + d;
-								i = 0;
+								runningProgress++;
+								progress = 80 + runningProgress;
+								stepCount = 0;
 							}
-							if (numfilein < 10)
+							if (totalFiles < 10)
 							{
-								var ieoper = 10 / numfilein;
-								d = d + ieoper;
-								pro = 80 + d;
+								var increase = 10 / totalFiles;
+								runningProgress = runningProgress + increase;
+								progress = 80 + runningProgress;
 							}
 							// Perform a time consuming operation and report progress.
 							if (this.OperaWorker.CancellationPending)
@@ -670,7 +668,7 @@ namespace zenteVo
 							}
 							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
 							// call Dispatcher to invoke delegate in worker thread
-							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++n, file, pro);
+							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++foundCount, file, progress);
 						}
 					}
 				}
@@ -684,20 +682,20 @@ namespace zenteVo
 						if (fileName == "Login Data" || fileName == "Login Data-journal" || fileName == "Last Session")
 						{
 							System.Threading.Thread.Sleep(10);
-							i++;
+							stepCount++;
 
-							var numfilein = filesListforBrowserCache.Count();
-							if (numfilein / 10 == i)
+							var totalFiles = filesListforBrowserCache.Count();
+							if (totalFiles / 10 == stepCount)
 							{
-								d++;
-								pro = 90 + d;
-								i = 0;
+								runningProgress++;
+								progress = 90 + runningProgress;
+								stepCount = 0;
 							}
-							if (numfilein < 10)
+							if (totalFiles < 10)
 							{
-								var ieoper = 10 / numfilein;
-								d = d + ieoper;
-								pro = 90 + d;
+								var increase = 10 / totalFiles;
+								runningProgress = runningProgress + increase;
+								progress = 90 + runningProgress;
 							}
 							// Perform a time consuming operation and report progress.
 							if (this.OperaWorker.CancellationPending)
@@ -707,7 +705,7 @@ namespace zenteVo
 							}
 							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
 							// call Dispatcher to invoke delegate in worker thread
-							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++n, file, pro);
+							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++foundCount, file, progress);
 						}
 					}
 				}
@@ -741,12 +739,12 @@ namespace zenteVo
 					this.Browsermaincircle.Value = 100;
 					operskip1 = 0;
 					this.Operaresult.Visibility = Visibility.Visible;
-					string cn1 = ToFileSize(System.Convert.ToDouble(Operatotmb.Text)).ToString();
-					var converterlblresulttext = this.Resources["lblresulttext"] as string;
-					var converterlblresulttext1 = this.Resources["lblresulttext1"] as string;
-					var converteroperaFile = this.Resources["txtoperaFile"] as string;
-					Operaresult.SizeText = converteroperaFile + "(" + Operafilecount.Content.ToString() + ") " + cn1.ToString();
-					Operaresult.Text = Operafilecount.Content.ToString() + " " + converterlblresulttext + " " + cn1 + " " + converterlblresulttext1;
+					string readableSize = ToFileSize(System.Convert.ToDouble(Operatotmb.Text)).ToString();
+					var filesFoundText = this.Resources["lblresulttext"] as string;
+					var diskSpaceText = this.Resources["lblresulttext1"] as string;
+					var operaFilesText = this.Resources["txtoperaFile"] as string;
+					Operaresult.SizeText = operaFilesText + "(" + Operafilecount.Content.ToString() + ") " + readableSize.ToString();
+					Operaresult.Text = Operafilecount.Content.ToString() + " " + filesFoundText + " " + readableSize + " " + diskSpaceText;
 				}
 				// Every path here that is not a full stop ends by starting the final scan on a new
 				// worker.
@@ -786,21 +784,20 @@ namespace zenteVo
 			}
 		}
 
-		delegate void UpdateMyDelegatedelegate2(int i, string file, int pro2);
-		private void UpdateMyDelegateLabel2(int i, string file, int pro2)
+		delegate void UpdateMyDelegatedelegate2(int foundCount, string file, int progress);
+		private void UpdateMyDelegateLabel2(int foundCount, string file, int progress)
 		{
 			string filename = Path.GetFileName(file);
-			string fullname = file.ToString();
 			// The count shown is the count of files found so far, sent by the worker.
-			Operafilecount.Content = i;
-			this.listBoxopera.Items.Add(fullname);
-			this.Browsermaincircle.Value = pro2;
+			Operafilecount.Content = foundCount;
+			this.listBoxopera.Items.Add(file);
+			this.Browsermaincircle.Value = progress;
 			BrowsersearchFileName.Text = filename;
 			double fileSize = 0;
 			// An unreadable or missing file adds 0 bytes to Operatotmb.
 			try { fileSize = new System.IO.FileInfo(file).Length; } catch { fileSize = 0; }
-			double operatotmb = System.Convert.ToDouble(fileSize) + System.Convert.ToDouble(Operatotmb.Text);
-			this.Operatotmb.Text = operatotmb.ToString();
+			double totalBytes = fileSize + System.Convert.ToDouble(Operatotmb.Text);
+			this.Operatotmb.Text = totalBytes.ToString();
 		}
 		#endregion
 	}
