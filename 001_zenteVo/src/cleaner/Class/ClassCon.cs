@@ -23,12 +23,12 @@ namespace cleaner.Class
         /// <summary>
         /// Holds a placeholder connection string and takes no part in the connections above.
         /// </summary>
-        public class Connection123
+        public class PlaceholderConnection
         {
             public static readonly string ConnectionString =
                 "your connection string here";
 
-            public Connection123()
+            public PlaceholderConnection()
             {
 
             }

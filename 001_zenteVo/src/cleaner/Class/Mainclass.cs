@@ -8,9 +8,9 @@ namespace cleaner.Class
         /// <summary>
         /// Process-wide tables shared by every caller. None of this access is synchronised.
         /// </summary>
-        public static cleaner.db.DataSet1.WebsiteblockDataTable wb = new cleaner.db.DataSet1.WebsiteblockDataTable();
-        public static cleaner.db.DataSet1.TaskManagerDataTable taskmg = new cleaner.db.DataSet1.TaskManagerDataTable();
-        public static cleaner.db.DataSet1.BackupDataTable back = new cleaner.db.DataSet1.BackupDataTable();
+        public static cleaner.db.DataSet1.WebsiteblockDataTable websiteblock = new cleaner.db.DataSet1.WebsiteblockDataTable();
+        public static cleaner.db.DataSet1.TaskManagerDataTable taskmanager = new cleaner.db.DataSet1.TaskManagerDataTable();
+        public static cleaner.db.DataSet1.BackupDataTable backup = new cleaner.db.DataSet1.BackupDataTable();
         public static cleaner.db.DataSet1.folderlockDataTable folderlock = new cleaner.db.DataSet1.folderlockDataTable();
         public static cleaner.db.DataSet1.folderlocklistDataTable folderlocklist = new cleaner.db.DataSet1.folderlocklistDataTable();
 
@@ -22,11 +22,11 @@ namespace cleaner.Class
         {
             try
             {
-                DataRow row = wb.NewRow();
+                DataRow row = websiteblock.NewRow();
                 row[1] = name;
                 row[2] = status;
-                wb.Rows.Add(row);
-                return wb;
+                websiteblock.Rows.Add(row);
+                return websiteblock;
             }
             catch
             {
@@ -46,7 +46,7 @@ namespace cleaner.Class
                 DataRow[] rows;
                 // Delete only marks rows; for rows added and never accepted it removes them at
                 // once, which is safe here because Select already copied them into an array.
-                rows = wb.Select("Websitename='" + name + "'");
+                rows = websiteblock.Select("Websitename='" + name + "'");
                 if ((rows != null) && (rows.Length != 0))
                 {
                     foreach (DataRow row in rows)
@@ -74,7 +74,7 @@ namespace cleaner.Class
             {
 
                 DataRow[] rows;
-                rows = wb.Select("Status='" + status + "'");
+                rows = websiteblock.Select("Status='" + status + "'");
                 if ((rows != null) && (rows.Length != 0))
                 {
                     websites.Columns.Add("Websitename", typeof(string));
@@ -99,12 +99,12 @@ namespace cleaner.Class
         {
             try
             {
-                DataRow row = taskmg.NewRow();
+                DataRow row = taskmanager.NewRow();
                 row[1] = name;
                 row[2] = number;
                 row[3] = status;
-                taskmg.Rows.Add(row);
-                return taskmg;
+                taskmanager.Rows.Add(row);
+                return taskmanager;
             }
             catch
             {
@@ -118,7 +118,7 @@ namespace cleaner.Class
             try
             {
                 DataRow[] rows;
-                rows = taskmg.Select("Name='" + name + "'");
+                rows = taskmanager.Select("Name='" + name + "'");
                 if ((rows != null) && (rows.Length != 0))
                 {
                     foreach (DataRow row in rows)
@@ -146,7 +146,7 @@ namespace cleaner.Class
             {
 
                 DataRow[] rows;
-                rows = taskmg.Select("Status='" + status + "'");
+                rows = taskmanager.Select("Status='" + status + "'");
                 if ((rows != null) && (rows.Length != 0))
                 {
                     tasks.Columns.Add("Name", typeof(string));
@@ -172,11 +172,11 @@ namespace cleaner.Class
         {
             try
             {
-                DataRow row = back.NewRow();
+                DataRow row = backup.NewRow();
                 row[1] = name;
                 row[2] = status;
-                back.Rows.Add(row);
-                return back;
+                backup.Rows.Add(row);
+                return backup;
             }
             catch
             {
@@ -190,7 +190,7 @@ namespace cleaner.Class
             try
             {
                 DataRow[] rows;
-                rows = back.Select("Filepath='" + name.Replace("'", "''") + "'");
+                rows = backup.Select("Filepath='" + name.Replace("'", "''") + "'");
                 if ((rows != null) && (rows.Length != 0))
                 {
                     foreach (DataRow row in rows)
@@ -215,7 +215,7 @@ namespace cleaner.Class
             {
 
                 DataRow[] rows;
-                rows = back.Select("Status='" + status + "'");
+                rows = backup.Select("Status='" + status + "'");
                 if ((rows != null) && (rows.Length != 0))
                 {
                     backups.Columns.Add("Filepath", typeof(string));

@@ -23,7 +23,7 @@ namespace cleaner.Constants
         /// <summary>
         /// With 30 and 5, notifications are checked six times per update check.
         /// </summary>
-        public const int notificationCheckInterval = 5;
+        public const int NotificationCheckInterval = 5;
 
         // Software Version
         public const string CurrentSoftwareVersion = "1.4.0";
@@ -39,10 +39,10 @@ namespace cleaner.Constants
         public const string StoreTrialUser = "/api/store-trial-user";
         public const string GetSettingsPath = "/api/get-settings";
         public const string GetVersionUpdates = "/api/get-system-update";
-        public const string GetGetPush = "/api/get-push-notification";
-        public const string GetReadPush = "/api/read-push-notification";
+        public const string GetPush = "/api/get-push-notification";
+        public const string ReadPush = "/api/read-push-notification";
         public const string GetVersionUpdatesAlt = "/api/get-system-update";
-        public const string GetGetPushAlt = "/api/get-push-notification";
-        public const string GetReadPushAlt = "/api/read-push-notification";
+        public const string GetPushAlt = "/api/get-push-notification";
+        public const string ReadPushAlt = "/api/read-push-notification";
     }
 }
