@@ -37,8 +37,8 @@ namespace zenteVo
            window.BrowserOptimize();
         }
 
-        public int progresspassvaluse { get; set; }
-        public string lastscanpassvaluse { get; set; }
+        public int CleanState { get; set; }
+        public string LastScanText { get; set; }
         private void UserControl_Loaded_1(object sender, RoutedEventArgs e)
         {
 
@@ -48,7 +48,7 @@ namespace zenteVo
 
 
 
-                switch (progresspassvaluse)
+                switch (CleanState)
                 {
                     
                     case 0:
@@ -76,9 +76,9 @@ namespace zenteVo
                         break;
                 }
 
-                if (lastscanpassvaluse != null)
+                if (LastScanText != null)
                     {
-                       string lastScanText = lastscanpassvaluse.ToString();
+                       string lastScanText = LastScanText.ToString();
 
                         if (lastScanText == "0")
                         {
@@ -109,7 +109,7 @@ namespace zenteVo
         public void show()
         {
             // Install
-            int chromeStatus = getbrowser("Google Chrome");
+            int chromeStatus = MachineBrowserInstalled("Google Chrome");
             if (chromeStatus == 1)
             {
                 ui2.IsEnabled = true;
@@ -121,7 +121,7 @@ namespace zenteVo
             }
 
 
-            int explorerStatus = getbrowser("Internet Explorer");
+            int explorerStatus = MachineBrowserInstalled("Internet Explorer");
             if (explorerStatus == 1)
             {
                 ui1.IsEnabled = true;
@@ -133,7 +133,7 @@ namespace zenteVo
             }
 
 
-            int firefoxStatus = getbrowser("Mozilla Firefox");
+            int firefoxStatus = MachineBrowserInstalled("Mozilla Firefox");
             if (firefoxStatus == 1)
             {
                  ui3.IsEnabled = true;
@@ -146,7 +146,7 @@ namespace zenteVo
             }
 
 
-            int operaStatus = getbrowser1("Opera Stable");
+            int operaStatus = UserBrowserInstalled("Opera Stable");
             if (operaStatus == 1)
             {
                     ui4.IsEnabled = true;
@@ -165,7 +165,7 @@ namespace zenteVo
 
         }
 
-        public static int getbrowser(string displayName)
+        public static int MachineBrowserInstalled(string displayName)
         {
             int status = 0;
             using (var key = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry32))
@@ -211,7 +211,7 @@ namespace zenteVo
 
 
         //current user
-        public static int getbrowser1(string displayName)
+        public static int UserBrowserInstalled(string displayName)
         {
 
             int status = 0;

@@ -318,7 +318,7 @@ namespace zenteVo
 		{
 			var selectedItem = combo1.SelectedItem as System.Windows.Controls.ComboBoxItem;
 			var languageCode = selectedItem.Name;
-			registry1(languageCode);
+			SaveLanguage(languageCode);
 
 			try
 			{
@@ -385,7 +385,7 @@ namespace zenteVo
 
 		}
 
-		public void registry1(string name)
+		public void SaveLanguage(string name)
 		{
 			try
 			{

@@ -37,7 +37,7 @@ namespace zenteVo
         private void Submit_Click(object sender, RoutedEventArgs e)
         {
             string languageCode = ((System.Windows.Controls.ComboBoxItem)combo1.SelectedItem).Name;
-            registry1(languageCode);
+            SaveLanguage(languageCode);
             SetLanguageDictionary();
             Close();
         }
@@ -98,7 +98,7 @@ namespace zenteVo
             }
         }
 
-        public void registry1(string name)
+        public void SaveLanguage(string name)
         {
             try
             {

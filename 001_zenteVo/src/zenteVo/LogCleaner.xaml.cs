@@ -28,7 +28,7 @@ namespace zenteVo
                     if (subscan == 1)
                     {
                         // 跳過模式：先統計日誌文件數量
-                        IEnumerable<string> directoriesToClean = ListFiles(Log2, "*.log");
+                        IEnumerable<string> directoriesToClean = ListFiles(WindowsLogs, "*.log");
 
                         if (directoriesToClean.Count() != 0)
                         {
@@ -72,7 +72,7 @@ namespace zenteVo
                     else
                     {
                         // 一般模式：統計日誌文件數量
-                        IEnumerable<string> directoriesToClean = ListFiles(Log2, "*.log");
+                        IEnumerable<string> directoriesToClean = ListFiles(WindowsLogs, "*.log");
 
                         if (directoriesToClean.Count() != 0)
                         {

@@ -35,7 +35,7 @@ public partial class MainWindow
 	/// key, and sets the matching description text. It then shows either the nothing-fixed panel or
 	/// the freed-space summary.
 	/// </summary>
-	private void Clenallwork_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+	private void Cleanallwork_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 	{
 		// The flag is deleted before being written, so an older value of any type is replaced by
 		// the string "off".
@@ -197,7 +197,7 @@ public partial class MainWindow
 			tempresult1.Visibility = Visibility.Collapsed;
 		}
 
-		// The cache block follows the same decision table as the temp block, using temp_file_path1
+		// The cache block follows the same decision table as the temp block, using windows_temp_path
 		// and the "totcache" key.
 		if (cacheskip1 == 0)
 		{
@@ -208,7 +208,7 @@ public partial class MainWindow
 				{
 					// The description repeats ToList().Count, which equals leftCount. Each call walks the
 					// same array again.
-					var remainingFiles = ListFiles(temp_file_path1, "*.*");
+					var remainingFiles = ListFiles(windows_temp_path, "*.*");
 					if (remainingFiles.Count() != 0)
 						if (subscan == 1)
 						{
@@ -246,7 +246,7 @@ public partial class MainWindow
 				}
 				else if (subscan != 1)
 				{
-					var remainingFiles = ListFiles(temp_file_path1, "*.*");
+					var remainingFiles = ListFiles(windows_temp_path, "*.*");
 					if (remainingFiles.Count() != 0)
 					{
 						anyRowShown = 1;
@@ -270,7 +270,7 @@ public partial class MainWindow
 				}
 				else
 				{
-					var remainingFiles = ListFiles(temp_file_path1, "*.*");
+					var remainingFiles = ListFiles(windows_temp_path, "*.*");
 					if (remainingFiles.Count() != 0)
 					{
 						var leftCount = remainingFiles.ToList().Count;
@@ -298,7 +298,7 @@ public partial class MainWindow
 				var inUseText = Resources["txtusedfile"] as string;
 				if (CachetotUsed.Text != "0")
 				{
-					var remainingFiles = ListFiles(temp_file_path1, "*.*");
+					var remainingFiles = ListFiles(windows_temp_path, "*.*");
 					if (remainingFiles.Count() != 0)
 					{
 						cacheresult1.UsedText = remainingFiles.Count() + " " + inUseText;
@@ -469,7 +469,7 @@ public partial class MainWindow
 			RegistryManager.Set("totSearch", leftCount);
 		}
 
-		// The log block counts only files matching "*.log" under Log2, in every subfolder, so
+		// The log block counts only files matching "*.log" under WindowsLogs, in every subfolder, so
 		// other files in those folders never reach the stored count.
 		if (Logskip1 == 0)
 		{
@@ -480,7 +480,7 @@ public partial class MainWindow
 				{
 					// The same "*.log" filter is used in every branch, so the shown and stored
 					// counts always agree.
-					var remainingFiles = ListFiles(Log2, "*.log");
+					var remainingFiles = ListFiles(WindowsLogs, "*.log");
 					if (remainingFiles.Count() != 0)
 						if (subscan == 1)
 						{
@@ -518,7 +518,7 @@ public partial class MainWindow
 				}
 				else if (subscan != 1)
 				{
-					var remainingFiles = ListFiles(Log2, "*.log");
+					var remainingFiles = ListFiles(WindowsLogs, "*.log");
 					if (remainingFiles.Count() != 0)
 					{
 						anyRowShown = 1;
@@ -542,7 +542,7 @@ public partial class MainWindow
 				}
 				else
 				{
-					var remainingFiles = ListFiles(Log2, "*.log");
+					var remainingFiles = ListFiles(WindowsLogs, "*.log");
 					if (remainingFiles.Count() != 0)
 					{
 						var leftCount = remainingFiles.ToList().Count;
@@ -570,7 +570,7 @@ public partial class MainWindow
 				var inUseText = Resources["txtusedfile"] as string;
 				if (LogtotUsed.Text != "0")
 				{
-					var remainingFiles = ListFiles(Log2, "*.log");
+					var remainingFiles = ListFiles(WindowsLogs, "*.log");
 					if (remainingFiles.Count() != 0)
 					{
 						logresult1.UsedText = remainingFiles.Count() + " " + inUseText;
@@ -1211,15 +1211,15 @@ public partial class MainWindow
 			Finishpanel.Visibility = Visibility.Visible;
 			// A new worker is created on every call, so IsBusy is false at this point and the
 			// handlers are attached to this instance only.
-			Clentextallwork = new BackgroundWorker();
-			if (!Clentextallwork.IsBusy)
+			Cleantextallwork = new BackgroundWorker();
+			if (!Cleantextallwork.IsBusy)
 			{
-				Clentextallwork.DoWork += Clentextallwork_DoWork;
-				Clentextallwork.RunWorkerCompleted += Clentextallwork_RunWorkerCompleted;
-				Clentextallwork.WorkerSupportsCancellation = true;
+				Cleantextallwork.DoWork += Cleantextallwork_DoWork;
+				Cleantextallwork.RunWorkerCompleted += Cleantextallwork_RunWorkerCompleted;
+				Cleantextallwork.WorkerSupportsCancellation = true;
 				// The text worker starts after the finish panel is already visible, so its
 				// completion handler runs after this method has returned.
-				Clentextallwork.RunWorkerAsync();
+				Cleantextallwork.RunWorkerAsync();
 			}
 		}
 
@@ -1232,9 +1232,9 @@ public partial class MainWindow
 	}
 
 	/// <summary>
-	/// Sums the file counts that Clenallwork_RunWorkerCompleted left under the eight category keys.
+	/// Sums the file counts that Cleanallwork_RunWorkerCompleted left under the eight category keys.
 	/// </summary>
-	private void Clentextallwork_DoWork(object sender, DoWorkEventArgs e)
+	private void Cleantextallwork_DoWork(object sender, DoWorkEventArgs e)
 	{
 		e.Result = new[] { "tottemp", "totcache", "totSearch", "totLog", "totprefetch", "totrecent", "totwindowsError", "totThumbnail" }.Sum(key => Convert.ToInt32(RegistryManager.Get(key) ?? 0));
 	}
@@ -1242,10 +1242,10 @@ public partial class MainWindow
 	/// <summary>
 	/// Stores the sum as the dashboard's total and shows the status from it.
 	/// </summary>
-	private void Clentextallwork_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+	private void Cleantextallwork_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 	{
 		if (e.Error == null)
-			UpdateMyDelegateLabel123totalfile((int)e.Result);
+			StoreTotalFileCount((int)e.Result);
 		statusscan();
 	}
 }

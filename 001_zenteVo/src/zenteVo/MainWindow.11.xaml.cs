@@ -23,7 +23,7 @@ namespace zenteVo
     {
         //============================ : << 청소 메서드 모음 >>  : ============================//
 
-        private void Clenallworkdemo1(int fileNumber, int areaCode, string filename, string filepath, int progress)
+        private void CleanReportedFile(int fileNumber, int areaCode, string filename, string filepath, int progress)
         {
             // The method serves two kinds of call: codes 1 to 8 delete one file in one category,
             // and codes 11 to 18 close that category's progress display; each code matches exactly
@@ -654,7 +654,7 @@ namespace zenteVo
         /// Called when a category folder is empty; like the other scans' nothing-found callbacks
         /// it has nothing to show.
         /// </summary>
-        private void Clenallworkdemo2122(int nothingFound)
+        private void CleanAreaEmpty(int nothingFound)
         {
         }
     }

@@ -48,10 +48,10 @@ namespace zenteVo {
             // would make a completion handler treat a fresh run as stopped or skipped.
             scan = 1;
             Browsescanstop = 0;
-            Chormskip1 = 0;
+            Chromeskip1 = 0;
             internetskip1 = 0;
-            mozilaskip1 = 0;
-            operskip1 = 0;
+            mozillaskip1 = 0;
+            operaskip1 = 0;
             var storyboard = (System.Windows.Media.Animation.Storyboard)this.Resources["BrowserScanopen"];
             storyboard.Begin();
             // The per-browser totals are cleared to "0" because later code parses them as numbers.
@@ -66,7 +66,7 @@ namespace zenteVo {
             Browsescantype = 11;
             
             if (Google) {
-                if (goog || goog1 || goog2 || goog3 || goog4) {
+                if (GoogleCacheOn || GoogleHistoryOn || GoogleBookmarksOn || GoogleExtensionsOn || GoogleLoginDataOn) {
 
                     #region scanning
                     // The value is deleted before it is written, so "browserCheck" always ends as
@@ -102,7 +102,7 @@ namespace zenteVo {
 
             }//chrome
             else if (Internet) {
-                if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) {
+                if (InternetCacheOn || InternetHistoryOn || InternetBookmarksOn || InternetExtensionsOn || InternetLoginDataOn) {
 
                     #region scanning
                     if (RegistryManager.Get("browserCheck") != null) {
@@ -141,7 +141,7 @@ namespace zenteVo {
 
             }//explorer
           else if(Firefox) {
-                if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5) {
+                if (FirefoxCacheOn || FirefoxHistoryOn || FirefoxBookmarksOn || FirefoxExtensionsOn || FirefoxLoginDataOn) {
 
                     #region scanning
                     if (RegistryManager.Get("browserCheck") != null) {
@@ -176,7 +176,7 @@ namespace zenteVo {
 
             }//Firefox
           else if (Opera) {
-                if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5) {
+                if (OperaCacheOn || OperaHistoryOn || OperaBookmarksOn || OperaExtensionsOn || OperaLoginDataOn) {
 
                     #region scanning
                     if (RegistryManager.Get("browserCheck") != null) {
@@ -250,44 +250,44 @@ namespace zenteVo {
         /// <summary>
         /// Called by a BrowserCard check box: browser is the card's DescriptionText (the names
         /// Browser2.show looks up), option the box's label, check 1 for ticked and 0 for cleared.
-        /// Options 1 to 5 are Cache, History, Bookmarks, Extensions and Login data (Chrome: goog to
-        /// goog4). A browser is on while any of its options is, as BrowserOptimize and browsercleen
+        /// Options 1 to 5 are Cache, History, Bookmarks, Extensions and Login data (Chrome: GoogleCacheOn to
+        /// GoogleLoginDataOn). A browser is on while any of its options is, as BrowserOptimize and browsercleen
         /// expect.
         /// </summary>
         public void Browsercheckclick(string browser, string option, int check) {
             bool on = check == 1;
             switch (browser) {
                 case "Google Chrome":
-                    if (option == "Cache") goog = on;
-                    if (option == "History") goog1 = on;
-                    if (option == "Bookmarks") goog2 = on;
-                    if (option == "Extensions") goog3 = on;
-                    if (option == "Login data") goog4 = on;
-                    Google = goog || goog1 || goog2 || goog3 || goog4;
+                    if (option == "Cache") GoogleCacheOn = on;
+                    if (option == "History") GoogleHistoryOn = on;
+                    if (option == "Bookmarks") GoogleBookmarksOn = on;
+                    if (option == "Extensions") GoogleExtensionsOn = on;
+                    if (option == "Login data") GoogleLoginDataOn = on;
+                    Google = GoogleCacheOn || GoogleHistoryOn || GoogleBookmarksOn || GoogleExtensionsOn || GoogleLoginDataOn;
                     break;
                 case "Internet Explorer":
-                    if (option == "Cache") Internet1 = on;
-                    if (option == "History") Internet2 = on;
-                    if (option == "Bookmarks") Internet3 = on;
-                    if (option == "Extensions") Internet4 = on;
-                    if (option == "Login data") Internet5 = on;
-                    Internet = Internet1 || Internet2 || Internet3 || Internet4 || Internet5;
+                    if (option == "Cache") InternetCacheOn = on;
+                    if (option == "History") InternetHistoryOn = on;
+                    if (option == "Bookmarks") InternetBookmarksOn = on;
+                    if (option == "Extensions") InternetExtensionsOn = on;
+                    if (option == "Login data") InternetLoginDataOn = on;
+                    Internet = InternetCacheOn || InternetHistoryOn || InternetBookmarksOn || InternetExtensionsOn || InternetLoginDataOn;
                     break;
                 case "Mozilla Firefox":
-                    if (option == "Cache") Firefox1 = on;
-                    if (option == "History") Firefox2 = on;
-                    if (option == "Bookmarks") Firefox3 = on;
-                    if (option == "Extensions") Firefox4 = on;
-                    if (option == "Login data") Firefox5 = on;
-                    Firefox = Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5;
+                    if (option == "Cache") FirefoxCacheOn = on;
+                    if (option == "History") FirefoxHistoryOn = on;
+                    if (option == "Bookmarks") FirefoxBookmarksOn = on;
+                    if (option == "Extensions") FirefoxExtensionsOn = on;
+                    if (option == "Login data") FirefoxLoginDataOn = on;
+                    Firefox = FirefoxCacheOn || FirefoxHistoryOn || FirefoxBookmarksOn || FirefoxExtensionsOn || FirefoxLoginDataOn;
                     break;
                 case "Opera Stable":
-                    if (option == "Cache") Opera1 = on;
-                    if (option == "History") Opera2 = on;
-                    if (option == "Bookmarks") Opera3 = on;
-                    if (option == "Extensions") Opera4 = on;
-                    if (option == "Login data") Opera5 = on;
-                    Opera = Opera1 || Opera2 || Opera3 || Opera4 || Opera5;
+                    if (option == "Cache") OperaCacheOn = on;
+                    if (option == "History") OperaHistoryOn = on;
+                    if (option == "Bookmarks") OperaBookmarksOn = on;
+                    if (option == "Extensions") OperaExtensionsOn = on;
+                    if (option == "Login data") OperaLoginDataOn = on;
+                    Opera = OperaCacheOn || OperaHistoryOn || OperaBookmarksOn || OperaExtensionsOn || OperaLoginDataOn;
                     break;
             }
         }
@@ -299,7 +299,7 @@ namespace zenteVo {
         /// worker posts. The worker passes foundCount, the count of files found so far, and the count label
         /// shows it. Progress is in percent, from 0 to 100.
         /// </summary>
-        private void UpdateMyDelegateLabel(int foundCount, string file, int progress) {
+        private void AddChromeScanFile(int foundCount, string file, int progress) {
             string fileName = Path.GetFileName(file);
             Chromefilecount.Content = foundCount;
             Browsermaincircle.Value = progress;
@@ -331,15 +331,15 @@ namespace zenteVo {
                                          ColorConverter.ConvertFromString("#2A374B"));
             if (!e.Cancelled) {
                 // The "as string" test only matches while Content still holds the literal string
-                // "0" it was reset to. After any update, UpdateMyDelegateLabel stores an int
+                // "0" it was reset to. After any update, AddChromeScanFile stores an int
                 // there, so this test fails once a file has been posted.
                 if (Chromefilecount.Content as string == "0") {
                     Chromeresult.Visibility = Visibility.Collapsed;
                     ChromeCircleload.Visibility = Visibility.Hidden;
                     Chromeok.Visibility = Visibility.Visible;
                     Browsermaincircle.Value = 100;
-                    // Setting Chormskip1 to 1 marks Chrome as done with nothing found.
-                    Chormskip1 = 1;
+                    // Setting Chromeskip1 to 1 marks Chrome as done with nothing found.
+                    Chromeskip1 = 1;
                     Chromefilecount.Content = "0";
                 }
                 else {
@@ -347,7 +347,7 @@ namespace zenteVo {
                     Chrometotfile.Content = Chromefilecount.Content.ToString();
                     Chrometotfile.Visibility = Visibility.Visible;
                     Browsermaincircle.Value = 100;
-                    Chormskip1 = 0;
+                    Chromeskip1 = 0;
 
                     Chromeresult.Visibility = Visibility.Visible;
                     // The byte total in the text box is turned into a readable size only at this
@@ -363,7 +363,7 @@ namespace zenteVo {
                 // Start the next browser in the fixed order. These branches copy the start-up
                 // steps in BrowserOptimize.
                 if (Internet) {
-                    if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) {
+                    if (InternetCacheOn || InternetHistoryOn || InternetBookmarksOn || InternetExtensionsOn || InternetLoginDataOn) {
 
                         Explorerresult.Visibility = Visibility.Visible;
                         Explorerskip.Visibility = Visibility.Visible;
@@ -389,7 +389,7 @@ namespace zenteVo {
                     }
                 }
                 else if (Firefox) {
-                    if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5) {
+                    if (FirefoxCacheOn || FirefoxHistoryOn || FirefoxBookmarksOn || FirefoxExtensionsOn || FirefoxLoginDataOn) {
                         Firefoxresult.Visibility = Visibility.Visible;
                         var txtScanning = this.Resources["txtScanning"] as string;
                         BrowsersearchFiletype.Text = txtScanning+" - Mozilla Firefox";
@@ -414,7 +414,7 @@ namespace zenteVo {
                     }
                 }
                 else if (Opera) {
-                    if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5) {
+                    if (OperaCacheOn || OperaHistoryOn || OperaBookmarksOn || OperaExtensionsOn || OperaLoginDataOn) {
                         Operaresult.Visibility = Visibility.Visible;
                         var txtScanning = this.Resources["txtScanning"] as string;
                         BrowsersearchFiletype.Text = txtScanning+" - Opera Stable";
@@ -463,7 +463,7 @@ namespace zenteVo {
                 ChromeCircleload.Visibility = Visibility.Hidden;
                 Chromefilecount.Content = "0";
                 if (Internet) {
-                    if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) {
+                    if (InternetCacheOn || InternetHistoryOn || InternetBookmarksOn || InternetExtensionsOn || InternetLoginDataOn) {
 
                         Explorerresult.Visibility = Visibility.Visible;
                         Explorerskip.Visibility = Visibility.Visible;
@@ -488,7 +488,7 @@ namespace zenteVo {
                     }
                 }
                 else if (Firefox) {
-                    if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5) {
+                    if (FirefoxCacheOn || FirefoxHistoryOn || FirefoxBookmarksOn || FirefoxExtensionsOn || FirefoxLoginDataOn) {
                         Firefoxresult.Visibility = Visibility.Visible;
                         var txtScanning = this.Resources["txtScanning"] as string;
                         BrowsersearchFiletype.Text = txtScanning+" -Mozilla Firefox";
@@ -510,7 +510,7 @@ namespace zenteVo {
                     }
                 }
                 else if (Opera) {
-                    if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5) {
+                    if (OperaCacheOn || OperaHistoryOn || OperaBookmarksOn || OperaExtensionsOn || OperaLoginDataOn) {
                         Operaresult.Visibility = Visibility.Visible;
                         var txtScanning = this.Resources["txtScanning"] as string;
                         BrowsersearchFiletype.Text = txtScanning+" -Opera Stable";
@@ -558,8 +558,8 @@ namespace zenteVo {
             int filesPerPercent = 0;
             int stepThreshold = 0;
             int firstStepDone = 0;
-            // The cache walk runs only when goog is set and the Google path exists.
-            if (Directory.Exists(GooglePath) && goog) {
+            // The cache walk runs only when GoogleCacheOn is set and the Google path exists.
+            if (Directory.Exists(GooglePath) && GoogleCacheOn) {
                     filesListforBrowserCache = ListFiles(GooglePath, "*.*");
                     int totalfilecount = filesListforBrowserCache.Count();
                     // stepThreshold is the number of files per percent step. It is 0 when there are
@@ -610,7 +610,7 @@ namespace zenteVo {
                             }
                             else {
                                 Dispatcher dispatcher = allsta.Dispatcher;
-                                UpdateMyDelegatedelegate updateLabel = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                ChromeScanFileCallback updateLabel = new ChromeScanFileCallback(AddChromeScanFile);
                                 // The file count and path are posted together, so the label shows
                                 // how many files have been found so far.
                                 dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, foundCount, new Object[] { file, progress });
@@ -626,7 +626,7 @@ namespace zenteVo {
                 // This block runs only when all three options are set. It posts history, bookmark
                 // and login files with a count that goes on from the cache walk, and progress is
                 // shown as full.
-                if (goog1 && goog2 && goog4) {
+                if (GoogleHistoryOn && GoogleBookmarksOn && GoogleLoginDataOn) {
                     filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                     foreach (string file in filesListforBrowserCache) {
                         string fname = Path.GetFileNameWithoutExtension(file);
@@ -642,7 +642,7 @@ namespace zenteVo {
                             }
                             else {
                                 Dispatcher dispatcher = allsta.Dispatcher;
-                                UpdateMyDelegatedelegate updateLabel = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                ChromeScanFileCallback updateLabel = new ChromeScanFileCallback(AddChromeScanFile);
                                 dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, foundCount + extraCount, new Object[] { file, fullProgress });
                             }
                         }
@@ -650,7 +650,7 @@ namespace zenteVo {
                 }
                 // This pass and the ones below walk the same folder again for each single option.
                 // Each is passed over when the block above has already posted its files.
-                if (goog1 && !(goog2 && goog4)) {
+                if (GoogleHistoryOn && !(GoogleBookmarksOn && GoogleLoginDataOn)) {
                     filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                     foreach (string file in filesListforBrowserCache) {
 
@@ -665,13 +665,13 @@ namespace zenteVo {
                             }
                             else {
                                 Dispatcher dispatcher = allsta.Dispatcher;
-                                UpdateMyDelegatedelegate updateLabel = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                ChromeScanFileCallback updateLabel = new ChromeScanFileCallback(AddChromeScanFile);
                                 dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, postedCount, new Object[] { file, fullProgress });
                             }
                         }
                     }
                 }
-                if (goog2 && !(goog1 && goog4)) {
+                if (GoogleBookmarksOn && !(GoogleHistoryOn && GoogleLoginDataOn)) {
                     filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                     foreach (string file in filesListforBrowserCache) {
                         string fname = Path.GetFileNameWithoutExtension(file);
@@ -684,13 +684,13 @@ namespace zenteVo {
                             }
                             else {
                                 Dispatcher dispatcher = allsta.Dispatcher;
-                                UpdateMyDelegatedelegate updateLabel = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                ChromeScanFileCallback updateLabel = new ChromeScanFileCallback(AddChromeScanFile);
                                 dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, postedCount, new Object[] { file, fullProgress });
                             }
                         }
                     }
                 }
-                if (goog4 && !(goog1 && goog2)) {
+                if (GoogleLoginDataOn && !(GoogleHistoryOn && GoogleBookmarksOn)) {
                     filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                     foreach (string file in filesListforBrowserCache) {
                         string fname = Path.GetFileNameWithoutExtension(file);
@@ -703,16 +703,16 @@ namespace zenteVo {
                             }
                             else {
                                 Dispatcher dispatcher = allsta.Dispatcher;
-                                UpdateMyDelegatedelegate updateLabel = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                                ChromeScanFileCallback updateLabel = new ChromeScanFileCallback(AddChromeScanFile);
                                 dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, postedCount, new Object[] { file, fullProgress });
                             }
                         }
                     }
                 }
             }
-            // With goog3 set, every file under GooglePathExt is posted, with no filter on the
+            // With GoogleExtensionsOn set, every file under GooglePathExt is posted, with no filter on the
             // name.
-            if (Directory.Exists(GooglePathExt) && goog3) {
+            if (Directory.Exists(GooglePathExt) && GoogleExtensionsOn) {
                     filesListforBrowserCache = ListFiles(GooglePathExt, "*.*");
                     foreach (string file in filesListforBrowserCache) {
                         int postedCount = foundCount + ++extraCount;
@@ -723,7 +723,7 @@ namespace zenteVo {
                         }
                         else {
                             Dispatcher dispatcher = allsta.Dispatcher;
-                            UpdateMyDelegatedelegate updateLabel = new UpdateMyDelegatedelegate(UpdateMyDelegateLabel);
+                            ChromeScanFileCallback updateLabel = new ChromeScanFileCallback(AddChromeScanFile);
                             dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, postedCount, new Object[] { file, extensionProgress });
                         }
                     }
@@ -745,7 +745,7 @@ namespace zenteVo {
             int progress = 0;
             int fileCount = 0;
             if (Directory.Exists(InternetEx)) {
-                if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) {
+                if (InternetCacheOn || InternetHistoryOn || InternetBookmarksOn || InternetExtensionsOn || InternetLoginDataOn) {
                     filesListforBrowserCache = ListFiles(InternetEx, "*.*");
                     foreach (string file in filesListforBrowserCache) {
                         // Adds a 50 ms pause per file, so 1,000 files take at least 50 seconds.
@@ -779,7 +779,7 @@ namespace zenteVo {
                         }
                         else {
                             Dispatcher dispatcher = allsta.Dispatcher;
-                            UpdateMyDelegatedelegate1 updateLabel = new UpdateMyDelegatedelegate1(UpdateMyDelegateLabel1);
+                            InternetExplorerScanFileCallback updateLabel = new InternetExplorerScanFileCallback(AddInternetExplorerScanFile);
                             dispatcher.BeginInvoke(DispatcherPriority.Normal, updateLabel, fileCount, new Object[] { file, shownProgress, totalFiles });
                         }
                     }

@@ -89,7 +89,7 @@ namespace zenteVo
         /// </summary>
         private void lastscan_DoWork(object sender, DoWorkEventArgs e)
         {
-            lastscan13 showSummary = new lastscan13(lastscan12);
+            BrowserScanSummaryCallback showSummary = new BrowserScanSummaryCallback(ShowBrowserScanSummary);
             allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, showSummary, 1);
         }
 
@@ -97,7 +97,7 @@ namespace zenteVo
         /// Called on the UI thread through the dispatcher. The argument is not used; the ring is
         /// always forced to 100.
         /// </summary>
-        private void lastscan12(int i)
+        private void ShowBrowserScanSummary(int i)
         {
             Browsermaincircle.Value = 100;
             string summaryText = Resources["btnscannSummary"] as string;
@@ -111,7 +111,7 @@ namespace zenteVo
         private void Chromeskip_Click_1(object sender, RoutedEventArgs e)
         {
             MyWorker.CancelAsync();
-            Chormskip1 = 1;
+            Chromeskip1 = 1;
         }
 
         private void stopbuttoninternet_Click_1(object sender, RoutedEventArgs e)
@@ -122,13 +122,13 @@ namespace zenteVo
 
         private void stopbuttonopera_Click_1(object sender, RoutedEventArgs e)
         {
-            operskip1 = 1;
+            operaskip1 = 1;
             OperaWorker.CancelAsync();
         }
 
         private void stopbuttonMozilla_Click_1(object sender, RoutedEventArgs e)
         {
-            mozilaskip1 = 1;
+            mozillaskip1 = 1;
             MozillaWorker.CancelAsync();
         }
 
@@ -203,25 +203,25 @@ namespace zenteVo
         }
 
         /// <summary>
-        /// BrowseCleenstop holds the browser whose clean worker is running (1 Chrome, 2 IE, 3
+        /// BrowseCleanstop holds the browser whose clean worker is running (1 Chrome, 2 IE, 3
         /// Firefox, 4 Opera). The value 0 means none, so nothing is cancelled.
         /// </summary>
         private void BrowserCleenStop_Click_1(object sender, RoutedEventArgs e)
         {
-            if (BrowseCleenstop == 1)
+            if (BrowseCleanstop == 1)
             {
                 googleClean.CancelAsync();
             }
-            else if (BrowseCleenstop == 2)
+            else if (BrowseCleanstop == 2)
             {
                 InternetexplWorkerClean.CancelAsync();
             }
-            else if (BrowseCleenstop == 3)
+            else if (BrowseCleanstop == 3)
             {
                 MozillaWorkerClean.CancelAsync();
             }
 
-            else if (BrowseCleenstop == 4)
+            else if (BrowseCleanstop == 4)
             {
                 OperaWorkerClean.CancelAsync();
             }
@@ -234,7 +234,7 @@ namespace zenteVo
             cleaner.Helpers.RegistryManager.Set("browserCheckFix", "off");
             // Cancelled workers skip their completed-handler chaining, so clearing this ends the
             // whole Chrome → IE → Firefox → Opera sequence.
-            BrowseCleenstop = 0;
+            BrowseCleanstop = 0;
             BrowserCleenPanel.Visibility = Visibility.Hidden;
             BrowserCleenStop.Visibility = Visibility.Hidden;
             Storyboard hidescan = (Storyboard)Resources["BrowserScanhide"];
@@ -243,7 +243,7 @@ namespace zenteVo
         /// <summary>
         /// Starts the clean chain. Only the first selected browser is started here, and each
         /// completed handler starts the next one in the fixed order Chrome, IE, Firefox, Opera,
-        /// then browser1.
+        /// then BrowserCleanDoneWorker.
         /// </summary>
         public void browsercleen()
         {
@@ -281,7 +281,7 @@ namespace zenteVo
             {
                 // Chrome runs only when at least one of its five category options is on; otherwise
                 // the chain continues with the next branch.
-                if (goog || goog1 || goog2 || goog3 || goog4)
+                if (GoogleCacheOn || GoogleHistoryOn || GoogleBookmarksOn || GoogleExtensionsOn || GoogleLoginDataOn)
                 {
                     if (!googleClean.IsBusy)
                     {
@@ -289,7 +289,7 @@ namespace zenteVo
                         Chromeresult1.Visibility = Visibility.Visible;
                         // Recorded before the worker starts, so the stop button can find the right
                         // worker.
-                        BrowseCleenstop = 1;
+                        BrowseCleanstop = 1;
                         Chrometotfile.Visibility = Visibility.Hidden;
                         ChromeCircleload.Visibility = Visibility.Visible;
                         googleClean.DoWork += googleClean_DoWork;
@@ -302,12 +302,12 @@ namespace zenteVo
 
             else if (Internet)
             {
-                if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5)
+                if (InternetCacheOn || InternetHistoryOn || InternetBookmarksOn || InternetExtensionsOn || InternetLoginDataOn)
                 {
                     if (!InternetexplWorkerClean.IsBusy)
                     {
                         InternetexplWorkerClean = new BackgroundWorker();
-                        BrowseCleenstop = 2;
+                        BrowseCleanstop = 2;
                         Explorerresult1.Visibility = Visibility.Visible;
                         internettotfile.Visibility = Visibility.Hidden;
                         internetCircleload.Visibility = Visibility.Visible;
@@ -320,12 +320,12 @@ namespace zenteVo
             }
             else if (Firefox)
             {
-                if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
+                if (FirefoxCacheOn || FirefoxHistoryOn || FirefoxBookmarksOn || FirefoxExtensionsOn || FirefoxLoginDataOn)
                 {
                     if (!MozillaWorkerClean.IsBusy)
                     {
                         MozillaWorkerClean = new BackgroundWorker();
-                        BrowseCleenstop = 3;
+                        BrowseCleanstop = 3;
                         Firefoxresult1.Visibility = Visibility.Visible;
                         Firefoxtotfile.Visibility = Visibility.Hidden;
                         FirefoxCircleload.Visibility = Visibility.Visible;
@@ -338,12 +338,12 @@ namespace zenteVo
             }
             else if (Opera)
             {
-                if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+                if (OperaCacheOn || OperaHistoryOn || OperaBookmarksOn || OperaExtensionsOn || OperaLoginDataOn)
                 {
                     if (!OperaWorkerClean.IsBusy)
                     {
                         OperaWorkerClean = new BackgroundWorker();
-                        BrowseCleenstop = 4;
+                        BrowseCleanstop = 4;
                         Operaresult1.Visibility = Visibility.Visible;
                         Operatotfile.Visibility = Visibility.Hidden;
                         OperaCircleload.Visibility = Visibility.Visible;
@@ -356,20 +356,20 @@ namespace zenteVo
             }
             else
             {
-                if (!browser1.IsBusy)
+                if (!BrowserCleanDoneWorker.IsBusy)
                 {
-                    browser1 = new BackgroundWorker();
-                    browser1.DoWork += browser1_DoWork;
-                    browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
-                    browser1.WorkerSupportsCancellation = true;
-                    browser1.RunWorkerAsync();
+                    BrowserCleanDoneWorker = new BackgroundWorker();
+                    BrowserCleanDoneWorker.DoWork += BrowserCleanDoneWorker_DoWork;
+                    BrowserCleanDoneWorker.RunWorkerCompleted += BrowserCleanDoneWorker_RunWorkerCompleted;
+                    BrowserCleanDoneWorker.WorkerSupportsCancellation = true;
+                    BrowserCleanDoneWorker.RunWorkerAsync();
                 }
             }
 
         }
         /// <summary>
         /// Stores the browser notification choices the browser code reads back: "Browserscan"
-        /// (lastscan_RunWorkerCompleted) and "Browserfix" (browser1_RunWorkerCompleted), "1" for
+        /// (lastscan_RunWorkerCompleted) and "Browserfix" (BrowserCleanDoneWorker_RunWorkerCompleted), "1" for
         /// each that is on in the saved settings (the side-menu boxes show them only once opened).
         /// </summary>
         private void registrybrowser()
@@ -412,7 +412,7 @@ namespace zenteVo
                 {
 
                     ChromeCircleload.Visibility = Visibility.Hidden;
-                    if (Chormskip1 == 0)
+                    if (Chromeskip1 == 0)
                     {
                         Chromeok.Visibility = Visibility.Visible;
                     }
@@ -433,15 +433,15 @@ namespace zenteVo
                 }
 
                 // From here on the handler hands off to the next selected browser in order, or to
-                // browser1 when none is left.
+                // BrowserCleanDoneWorker when none is left.
                 if (Internet)
                 {
-                    if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5)
+                    if (InternetCacheOn || InternetHistoryOn || InternetBookmarksOn || InternetExtensionsOn || InternetLoginDataOn)
                     {
                         if (!InternetexplWorkerClean.IsBusy)
                         {
                             InternetexplWorkerClean = new BackgroundWorker();
-                            BrowseCleenstop = 2;
+                            BrowseCleanstop = 2;
                             Explorerresult1.Visibility = Visibility.Visible;
                             internettotfile.Visibility = Visibility.Hidden;
                             internetCircleload.Visibility = Visibility.Visible;
@@ -454,12 +454,12 @@ namespace zenteVo
                 }
                 else if (Firefox)
                 {
-                    if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
+                    if (FirefoxCacheOn || FirefoxHistoryOn || FirefoxBookmarksOn || FirefoxExtensionsOn || FirefoxLoginDataOn)
                     {
                         if (!MozillaWorkerClean.IsBusy)
                         {
                             MozillaWorkerClean = new BackgroundWorker();
-                            BrowseCleenstop = 3;
+                            BrowseCleanstop = 3;
                             Firefoxresult1.Visibility = Visibility.Visible;
                             Firefoxtotfile.Visibility = Visibility.Hidden;
                             FirefoxCircleload.Visibility = Visibility.Visible;
@@ -472,12 +472,12 @@ namespace zenteVo
                 }
                 else if (Opera)
                 {
-                    if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+                    if (OperaCacheOn || OperaHistoryOn || OperaBookmarksOn || OperaExtensionsOn || OperaLoginDataOn)
                     {
                         if (!OperaWorkerClean.IsBusy)
                         {
                             OperaWorkerClean = new BackgroundWorker();
-                            BrowseCleenstop = 4;
+                            BrowseCleanstop = 4;
                             Operaresult1.Visibility = Visibility.Visible;
                             Operatotfile.Visibility = Visibility.Hidden;
                             OperaCircleload.Visibility = Visibility.Visible;
@@ -491,13 +491,13 @@ namespace zenteVo
                 }
                 else
                 {
-                    if (!browser1.IsBusy)
+                    if (!BrowserCleanDoneWorker.IsBusy)
                     {
-                        browser1 = new BackgroundWorker();
-                        browser1.DoWork += browser1_DoWork;
-                        browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
-                        browser1.WorkerSupportsCancellation = true;
-                        browser1.RunWorkerAsync();
+                        BrowserCleanDoneWorker = new BackgroundWorker();
+                        BrowserCleanDoneWorker.DoWork += BrowserCleanDoneWorker_DoWork;
+                        BrowserCleanDoneWorker.RunWorkerCompleted += BrowserCleanDoneWorker_RunWorkerCompleted;
+                        BrowserCleanDoneWorker.WorkerSupportsCancellation = true;
+                        BrowserCleanDoneWorker.RunWorkerAsync();
                     }
                 }
             }
@@ -506,7 +506,7 @@ namespace zenteVo
         public static string[] filesListforBrowserCache;
         /// <summary>
         /// Runs on a worker thread. It only enumerates and paces files; each deletion and count
-        /// update happens on the UI thread in googleClean21.
+        /// update happens on the UI thread in CleanChromeFile.
         /// </summary>
         private void googleClean_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -517,13 +517,13 @@ namespace zenteVo
 
             int firstStepDone = 0;
             int filesPerPercent = 0;
-            if (Chormskip1 == 0)
+            if (Chromeskip1 == 0)
             {
                 #region basicfiles
                 //basic cache
                 if (System.IO.Directory.Exists(GooglePath))
                 {
-                    if (goog)
+                    if (GoogleCacheOn)
                     {
                         // ListFiles passes over subfolders that cannot be read.
                         filesListforBrowserCache = ListFiles(GooglePath, "*.*");
@@ -586,7 +586,7 @@ namespace zenteVo
                                     e.Cancel = true;
                                     return;
                                 }
-                                googleClean1 deleteFile = new googleClean1(googleClean21);
+                                ChromeCleanFileCallback deleteFile = new ChromeCleanFileCallback(CleanChromeFile);
                                 // The deletion is posted, not awaited, so the worker may finish
                                 // before every queued delete has run.
                                 allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, cacheCount, file, progress);
@@ -603,7 +603,7 @@ namespace zenteVo
                     // This pass needs history, bookmarks and logins all selected. The
                     // single-option passes below can post the same file again. A repeat finds the
                     // file already gone, so it is not counted twice.
-                    if (goog1 && goog2 && goog4)
+                    if (GoogleHistoryOn && GoogleBookmarksOn && GoogleLoginDataOn)
                     {
                         filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                         foreach (string file in filesListforBrowserCache)
@@ -623,12 +623,12 @@ namespace zenteVo
                                     e.Cancel = true;
                                     return;
                                 }
-                                googleClean1 deleteFile = new googleClean1(googleClean21);
+                                ChromeCleanFileCallback deleteFile = new ChromeCleanFileCallback(CleanChromeFile);
                                 allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, cacheCount, file, progress);
                             }
                         }
                     }
-                    if (goog1)
+                    if (GoogleHistoryOn)
                     {
 
                         filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
@@ -645,12 +645,12 @@ namespace zenteVo
                                     e.Cancel = true;
                                     return;
                                 }
-                                googleClean1 deleteFile = new googleClean1(googleClean21);
+                                ChromeCleanFileCallback deleteFile = new ChromeCleanFileCallback(CleanChromeFile);
                                 allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, cacheCount, file, fullProgress);
                             }
                         }
                     }
-                    if (goog2)
+                    if (GoogleBookmarksOn)
                     {
                         filesListforBrowserCache = ListFiles(GooglePathExtall, "*.*");
                         foreach (string file in filesListforBrowserCache)
@@ -665,12 +665,12 @@ namespace zenteVo
                                     e.Cancel = true;
                                     return;
                                 }
-                                googleClean1 deleteFile = new googleClean1(googleClean21);
+                                ChromeCleanFileCallback deleteFile = new ChromeCleanFileCallback(CleanChromeFile);
                                 allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, cacheCount, file, fullProgress);
                             }
                         }
                     }
-                    if (goog4)
+                    if (GoogleLoginDataOn)
                     {
 
 
@@ -686,7 +686,7 @@ namespace zenteVo
                                     e.Cancel = true;
                                     return;
                                 }
-                                googleClean1 deleteFile = new googleClean1(googleClean21);
+                                ChromeCleanFileCallback deleteFile = new ChromeCleanFileCallback(CleanChromeFile);
                                 allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, cacheCount, file, fullProgress);
                             }
 
@@ -698,7 +698,7 @@ namespace zenteVo
                 #region extn
                 if (System.IO.Directory.Exists(GooglePathExt))
                 {
-                    if (goog3)
+                    if (GoogleExtensionsOn)
                     {
                         // Every file under the extension folder is deleted, with no name filter.
                         filesListforBrowserCache = ListFiles(GooglePathExt, "*.*");
@@ -712,7 +712,7 @@ namespace zenteVo
                                 e.Cancel = true;
                                 return;
                             }
-                            googleClean1 deleteFile = new googleClean1(googleClean21);
+                            ChromeCleanFileCallback deleteFile = new ChromeCleanFileCallback(CleanChromeFile);
                             allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, cacheCount, file, fullProgress);
                         }
                     }
@@ -730,7 +730,7 @@ namespace zenteVo
         /// Runs on the UI thread through the dispatcher. It shows the current file, deletes it and
         /// raises Chrome's count by one.
         /// </summary>
-        private void googleClean21(int i, string file, int progress)
+        private void CleanChromeFile(int i, string file, int progress)
         {
             string fileName = Path.GetFileName(file);
             string folder = Path.GetDirectoryName(file);
@@ -768,7 +768,7 @@ namespace zenteVo
         }
         /// <summary>
         /// Same pattern as the Chrome handler: show the result and, unless cancelled, start
-        /// Firefox, then Opera, then browser1.
+        /// Firefox, then Opera, then BrowserCleanDoneWorker.
         /// </summary>
         private void InternetexplWorkerClean_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -798,12 +798,12 @@ namespace zenteVo
 
                 if (Firefox)
                 {
-                    if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
+                    if (FirefoxCacheOn || FirefoxHistoryOn || FirefoxBookmarksOn || FirefoxExtensionsOn || FirefoxLoginDataOn)
                     {
                         if (!MozillaWorkerClean.IsBusy)
                         {
                             MozillaWorkerClean = new BackgroundWorker();
-                            BrowseCleenstop = 3;
+                            BrowseCleanstop = 3;
                             Firefoxresult1.Visibility = Visibility.Visible;
                             Firefoxtotfile.Visibility = Visibility.Hidden;
                             FirefoxCircleload.Visibility = Visibility.Visible;
@@ -816,12 +816,12 @@ namespace zenteVo
                 }
                 else if (Opera)
                 {
-                    if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+                    if (OperaCacheOn || OperaHistoryOn || OperaBookmarksOn || OperaExtensionsOn || OperaLoginDataOn)
                     {
                         if (!OperaWorkerClean.IsBusy)
                         {
                             OperaWorkerClean = new BackgroundWorker();
-                            BrowseCleenstop = 4;
+                            BrowseCleanstop = 4;
                             Operaresult1.Visibility = Visibility.Visible;
                             Operatotfile.Visibility = Visibility.Hidden;
                             OperaCircleload.Visibility = Visibility.Visible;
@@ -834,13 +834,13 @@ namespace zenteVo
                 }
                 else
                 {
-                    if (!browser1.IsBusy)
+                    if (!BrowserCleanDoneWorker.IsBusy)
                     {
-                        browser1 = new BackgroundWorker();
-                        browser1.DoWork += browser1_DoWork;
-                        browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
-                        browser1.WorkerSupportsCancellation = true;
-                        browser1.RunWorkerAsync();
+                        BrowserCleanDoneWorker = new BackgroundWorker();
+                        BrowserCleanDoneWorker.DoWork += BrowserCleanDoneWorker_DoWork;
+                        BrowserCleanDoneWorker.RunWorkerCompleted += BrowserCleanDoneWorker_RunWorkerCompleted;
+                        BrowserCleanDoneWorker.WorkerSupportsCancellation = true;
+                        BrowserCleanDoneWorker.RunWorkerAsync();
                     }
                 }
             }
@@ -858,7 +858,7 @@ namespace zenteVo
             {
                 if (System.IO.Directory.Exists(InternetEx))
                 {
-                    if (Internet1 || Internet2 || Internet3 || Internet4 || Internet5)
+                    if (InternetCacheOn || InternetHistoryOn || InternetBookmarksOn || InternetExtensionsOn || InternetLoginDataOn)
                     {
                         filesListforBrowserCache = ListFiles(InternetEx, "*.*");
                         foreach (string file in filesListforBrowserCache)
@@ -889,7 +889,7 @@ namespace zenteVo
                                 e.Cancel = true;
                                 return;
                             }
-                            InternetexplWorkerClean1 deleteFile = new InternetexplWorkerClean1(InternetexplWorkerClean21);
+                            InternetExplorerCleanFileCallback deleteFile = new InternetExplorerCleanFileCallback(CleanInternetExplorerFile);
                             allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, deleteFile, stepCount, file, progress);
 
                         }
@@ -901,7 +901,7 @@ namespace zenteVo
         /// UI-thread side of the IE clean. It shows the file, deletes it if present and raises the
         /// IE count only when the delete succeeds.
         /// </summary>
-        private void InternetexplWorkerClean21(int i, string file, int progress)
+        private void CleanInternetExplorerFile(int i, string file, int progress)
         {
             string fileName = Path.GetFileName(file);
             string folder = Path.GetDirectoryName(file);

@@ -26,7 +26,7 @@ namespace zenteVo
     {
         /// <summary>
         /// Runs on the UI thread when the Firefox pass ends. It is one link in a chain: Firefox,
-        /// then Opera if it is selected, then browser1, which shows the summary. A cancelled run
+        /// then Opera if it is selected, then BrowserCleanDoneWorker, which shows the summary. A cancelled run
         /// stops the chain here, so no summary panel is shown.
         /// </summary>
         private void MozillaWorkerClean_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -35,14 +35,14 @@ namespace zenteVo
             if (!e.Cancelled)
             {
                  // The Firefox count is kept only as the text of Firefoxtotclen, which
-                 // MozillaWorkerClean21 raises by one per deleted file. "0" therefore means
+                 // CleanFirefoxFile raises by one per deleted file. "0" therefore means
                  // nothing was deleted in this pass.
                  if (Firefoxtotclen.Text=="0")
                  {
                     FirefoxCircleload.Visibility = Visibility.Hidden;
-                    // With nothing deleted, a non-zero mozilaskip1 means the pass never ran, so
+                    // With nothing deleted, a non-zero mozillaskip1 means the pass never ran, so
                     // the result row is collapsed rather than showing the ok mark.
-                    if (mozilaskip1 == 0 )
+                    if (mozillaskip1 == 0 )
                     {
                         Firefoxok.Visibility = Visibility.Visible;
                     }
@@ -64,10 +64,10 @@ namespace zenteVo
 
                 // The Opera pass starts only if Opera is enabled and at least one of its five
                 // categories is selected. Otherwise nothing further starts, so the summary from
-                // browser1 only comes after an Opera pass ends.
+                // BrowserCleanDoneWorker only comes after an Opera pass ends.
                 if (Opera)
                   {
-                    if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+                    if (OperaCacheOn || OperaHistoryOn || OperaBookmarksOn || OperaExtensionsOn || OperaLoginDataOn)
                     {
                         // IsBusy is asked of the running worker; a fresh one is made for each run,
                         // so the handlers are attached exactly once to it.
@@ -75,8 +75,8 @@ namespace zenteVo
                         {
                         OperaWorkerClean = new BackgroundWorker();
                         Operaresult1.Visibility = Visibility.Visible;
-                        // BrowseCleenstop is set to 4 before the Opera pass starts.
-                        BrowseCleenstop = 4;
+                        // BrowseCleanstop is set to 4 before the Opera pass starts.
+                        BrowseCleanstop = 4;
                         Operatotfile.Visibility = Visibility.Hidden;
                         OperaCircleload.Visibility = Visibility.Visible;
                         OperaWorkerClean.DoWork += OperaWorkerClean_DoWork;
@@ -89,20 +89,20 @@ namespace zenteVo
                  else
                  {
                     // With Opera disabled, the chain goes straight to the final summary step.
-                    if (!browser1.IsBusy)
+                    if (!BrowserCleanDoneWorker.IsBusy)
                     {
-                    browser1 = new BackgroundWorker();
-                    browser1.DoWork += browser1_DoWork;
-                    browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
-                    browser1.WorkerSupportsCancellation = true;
-                    browser1.RunWorkerAsync();
+                    BrowserCleanDoneWorker = new BackgroundWorker();
+                    BrowserCleanDoneWorker.DoWork += BrowserCleanDoneWorker_DoWork;
+                    BrowserCleanDoneWorker.RunWorkerCompleted += BrowserCleanDoneWorker_RunWorkerCompleted;
+                    BrowserCleanDoneWorker.WorkerSupportsCancellation = true;
+                    BrowserCleanDoneWorker.RunWorkerAsync();
                   }
                 }
             }
         }
         /// <summary>
         /// Runs on a worker thread. It only lists files and paces the work; each deletion is posted
-        /// to the UI thread through MozillaWorkerClean21. Nothing runs when mozilaskip1 is
+        /// to the UI thread through CleanFirefoxFile. Nothing runs when mozillaskip1 is
         /// non-zero. stepCount and runningProgress are shared by the cache phase and the profile phase, so
         /// progress carries over from one phase to the next.
         /// </summary>
@@ -111,11 +111,11 @@ namespace zenteVo
             int stepCount=0;
             int progress=0;
             int runningProgress=0;
-            if (mozilaskip1 == 0)
+            if (mozillaskip1 == 0)
             {
-                // The cache folder is scanned only when category Firefox1 is selected. The profile
-                // folder below is scanned when any of Firefox2 to Firefox5 is selected.
-                if (Directory.Exists(Mozillacache) && Firefox1)
+                // The cache folder is scanned only when category FirefoxCacheOn is selected. The profile
+                // folder below is scanned when any of FirefoxHistoryOn to FirefoxLoginDataOn is selected.
+                if (Directory.Exists(Mozillacache) && FirefoxCacheOn)
                 {
                     filesListforBrowserCache = ListFiles(Mozillacache, "*.*");
                     foreach (string file in filesListforBrowserCache)
@@ -155,12 +155,12 @@ namespace zenteVo
                         // BeginInvoke does not wait for the UI thread. Deletions can therefore
                         // still be queued when the worker returns, and they run in the order they
                         // were posted.
-                        allsta.Dispatcher.BeginInvoke(new MozillaWorkerClean1(MozillaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
+                        allsta.Dispatcher.BeginInvoke(new FirefoxCleanFileCallback(CleanFirefoxFile), DispatcherPriority.Normal, stepCount, file, progress);
                     }
                 }
                 if (Directory.Exists(Mozillaall))
                 {
-                    if (Firefox2 || Firefox3 || Firefox4 || Firefox5)
+                    if (FirefoxHistoryOn || FirefoxBookmarksOn || FirefoxExtensionsOn || FirefoxLoginDataOn)
                     {
                         filesListforBrowserCache = ListFiles(Mozillaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
@@ -188,7 +188,7 @@ namespace zenteVo
                                 e.Cancel = true;
                                 return;
                             }
-                            allsta.Dispatcher.BeginInvoke(new MozillaWorkerClean1(MozillaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
+                            allsta.Dispatcher.BeginInvoke(new FirefoxCleanFileCallback(CleanFirefoxFile), DispatcherPriority.Normal, stepCount, file, progress);
                         }
                     }
                 }
@@ -199,7 +199,7 @@ namespace zenteVo
         /// the file. Only a successful delete raises the Firefox count. A file that is already
         /// gone, locked or denied is passed over quietly and does not count.
         /// </summary>
-        private void MozillaWorkerClean21(int i,string file,int progress)
+        private void CleanFirefoxFile(int i,string file,int progress)
         {
             string onlyFile = Path.GetFileName(file);
             string onlyDirectory = System.IO.Path.GetDirectoryName(file);
@@ -233,13 +233,13 @@ namespace zenteVo
         {
 
             // This mirrors the Firefox completion step. After Opera, the chain always continues to
-            // browser1, which shows the summary.
+            // BrowserCleanDoneWorker, which shows the summary.
             if (!e.Cancelled)
             {
                 if (Operatotclen.Text == "0")
                 {
                     OperaCircleload.Visibility = Visibility.Hidden;
-                    if (operskip1 == 0)
+                    if (operaskip1 == 0)
                     {
                         Operaok.Visibility = Visibility.Visible;
                     }else
@@ -255,13 +255,13 @@ namespace zenteVo
                     string itemsfix = Resources["txtitemsfix"] as string;
                     Operaresult1.FixText = Operatotclen.Text + " " + itemsfix;
                 }
-                if (!browser1.IsBusy)
+                if (!BrowserCleanDoneWorker.IsBusy)
                 {
-                    browser1 = new BackgroundWorker();
-                    browser1.DoWork += browser1_DoWork;
-                    browser1.RunWorkerCompleted += browser1_RunWorkerCompleted;
-                    browser1.WorkerSupportsCancellation = true;
-                    browser1.RunWorkerAsync();
+                    BrowserCleanDoneWorker = new BackgroundWorker();
+                    BrowserCleanDoneWorker.DoWork += BrowserCleanDoneWorker_DoWork;
+                    BrowserCleanDoneWorker.RunWorkerCompleted += BrowserCleanDoneWorker_RunWorkerCompleted;
+                    BrowserCleanDoneWorker.WorkerSupportsCancellation = true;
+                    BrowserCleanDoneWorker.RunWorkerAsync();
                 }
                 
 
@@ -280,9 +280,9 @@ namespace zenteVo
             int stepCount = 0;
             int progress = 0;
             int runningProgress = 0;
-            if (operskip1 == 0)
+            if (operaskip1 == 0)
             {
-                if (Directory.Exists(Operacache) && Opera1)
+                if (Directory.Exists(Operacache) && OperaCacheOn)
                 {
                     filesListforBrowserCache = ListFiles(Operacache, "*.*");
                     foreach (string file in filesListforBrowserCache)
@@ -311,12 +311,12 @@ namespace zenteVo
                             e.Cancel = true;
                             return;
                         }
-                        allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
+                        allsta.Dispatcher.BeginInvoke(new OperaCleanFileCallback(CleanOperaFile), DispatcherPriority.Normal, stepCount, file, progress);
                     }
                 }
                 if (Directory.Exists(Operaall))
                 {
-                    if (Opera2)
+                    if (OperaHistoryOn)
                     {
                         filesListforBrowserCache = ListFiles(Operaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
@@ -352,12 +352,12 @@ namespace zenteVo
                                     e.Cancel = true;
                                     return;
                                 }
-                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
+                                allsta.Dispatcher.BeginInvoke(new OperaCleanFileCallback(CleanOperaFile), DispatcherPriority.Normal, stepCount, file, progress);
                                 
                             }
                         }
                     }
-                    if (Opera3)
+                    if (OperaBookmarksOn)
                     {
                         filesListforBrowserCache = ListFiles(Operaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
@@ -385,12 +385,12 @@ namespace zenteVo
                                     e.Cancel = true;
                                     return;
                                 }
-                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
+                                allsta.Dispatcher.BeginInvoke(new OperaCleanFileCallback(CleanOperaFile), DispatcherPriority.Normal, stepCount, file, progress);
                             }
                         }
                     }
                     
-                    if (Opera4)
+                    if (OperaExtensionsOn)
                     {
                         filesListforBrowserCache = ListFiles(Operaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
@@ -418,12 +418,12 @@ namespace zenteVo
                                     e.Cancel = true;
                                     return;
                                 }
-                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
+                                allsta.Dispatcher.BeginInvoke(new OperaCleanFileCallback(CleanOperaFile), DispatcherPriority.Normal, stepCount, file, progress);
                             }
                         }
                     }
                     
-                    if (Opera5)
+                    if (OperaLoginDataOn)
                     {
                         filesListforBrowserCache = ListFiles(Operaall, "*.*");
                         foreach (string file in filesListforBrowserCache)
@@ -451,7 +451,7 @@ namespace zenteVo
                                     e.Cancel = true;
                                     return;
                                 }
-                                allsta.Dispatcher.BeginInvoke(new OperaWorkerClean1(OperaWorkerClean21), DispatcherPriority.Normal, stepCount, file, progress);
+                                allsta.Dispatcher.BeginInvoke(new OperaCleanFileCallback(CleanOperaFile), DispatcherPriority.Normal, stepCount, file, progress);
                             }
                         }
                     }
@@ -459,10 +459,10 @@ namespace zenteVo
             }
         }
         /// <summary>
-        /// This matches MozillaWorkerClean21 but labels the work as Opera and raises the Opera
+        /// This matches CleanFirefoxFile but labels the work as Opera and raises the Opera
         /// count.
         /// </summary>
-        private void OperaWorkerClean21(int i, string file, int progress)
+        private void CleanOperaFile(int i, string file, int progress)
         {
             string onlyFile = Path.GetFileName(file);
             string onlyDirectory = System.IO.Path.GetDirectoryName(file);
@@ -492,7 +492,7 @@ namespace zenteVo
         /// Runs after the last browser pass. It replaces the browserCheckFix registry value with
         /// "off" and then decides between the result panel and the no-fix panel.
         /// </summary>
-        private void browser1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void BrowserCleanDoneWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             string browserCheckFix = "browserCheckFix";
             if (RegistryManager.GetString(browserCheckFix, null) != null)
@@ -531,14 +531,14 @@ namespace zenteVo
             BrowserFinishpanel.Visibility = Visibility.Visible;
         }
 
-        private void browser1_DoWork(object sender, DoWorkEventArgs e)
+        private void BrowserCleanDoneWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            // Posts browser12 to the UI thread once, with a value of 1. The summary itself is
+            // Posts BrowserCleanDoneStep to the UI thread once, with a value of 1. The summary itself is
             // built in the completion handler.
-            allsta.Dispatcher.BeginInvoke(new browser13(browser12), DispatcherPriority.Normal, 1);
+            allsta.Dispatcher.BeginInvoke(new BrowserCleanDoneStepCallback(BrowserCleanDoneStep), DispatcherPriority.Normal, 1);
         }
 
-        private void browser12(int i)
+        private void BrowserCleanDoneStep(int i)
         {
 
         }
@@ -576,7 +576,7 @@ namespace zenteVo
                 statusscan();
                 dayfetch();
                 lastscaning();
-                if (prote == 1)
+                if (protectSelected == 1)
                  {
                     string refreshValueName = "refreshValuse";
                     // refreshValuse is set to 1 only if it already exists; when it is absent it is
@@ -587,7 +587,7 @@ namespace zenteVo
                       RegistryManager.Set("refreshValuse", 1);
                      }
                     zenteVo.Protect protectView = new zenteVo.Protect();
-                    // When prote is 1, the main area is rebuilt with a new Protect view so that
+                    // When protectSelected is 1, the main area is rebuilt with a new Protect view so that
                     // view picks up the new language.
                     mainload.Children.Clear();
                     mainload.Children.Add(protectView);

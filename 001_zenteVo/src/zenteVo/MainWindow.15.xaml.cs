@@ -47,8 +47,8 @@ namespace zenteVo
             windowsErrorReportingwork = Worker(ErrorReportingClean_DoWork, ErrorReportingWorkerClean_RunWorkerCompleted);
             Thumbnailwork = Worker(Thumbnailwork_DoWork, Thumbnailwork_RunWorkerCompleted);
             Completework = Worker(Completework_DoWork, Completework_RunWorkerCompleted);
-            Clenallwork = Worker(Clenallwork_DoWork, Clenallwork_RunWorkerCompleted);
-            Clentextallwork = Worker(Clentextallwork_DoWork, Clentextallwork_RunWorkerCompleted);
+            Cleanallwork = Worker(Cleanallwork_DoWork, Cleanallwork_RunWorkerCompleted);
+            Cleantextallwork = Worker(Cleantextallwork_DoWork, Cleantextallwork_RunWorkerCompleted);
             MyWorker = Worker(MyWorker_DoWork, MyWorker_RunWorkerCompleted);
             InternetexplWorker = Worker(InternetexplWorker_DoWork, InternetexplWorker_RunWorkerCompleted);
             MozillaWorker = Worker(MozillaWorker_DoWork, MozillaWorker_RunWorkerCompleted);
@@ -58,7 +58,7 @@ namespace zenteVo
             InternetexplWorkerClean = Worker(InternetexplWorkerClean_DoWork, InternetexplWorkerClean_RunWorkerCompleted);
             MozillaWorkerClean = Worker(MozillaWorkerClean_DoWork, MozillaWorkerClean_RunWorkerCompleted);
             OperaWorkerClean = Worker(OperaWorkerClean_DoWork, OperaWorkerClean_RunWorkerCompleted);
-            browser1 = Worker(browser1_DoWork, browser1_RunWorkerCompleted);
+            BrowserCleanDoneWorker = Worker(BrowserCleanDoneWorker_DoWork, BrowserCleanDoneWorker_RunWorkerCompleted);
             categoryload();
             // The tray popup reuses the application's main window, so each MainWindow registers as it.
             Application.Current.MainWindow = this;
@@ -88,9 +88,9 @@ namespace zenteVo
             lastscaning();
             dayfetch();
             usernameget();
-            Notificationwoprk1 = new System.ComponentModel.BackgroundWorker();
-            Notificationwoprk1.DoWork += Notificationwoprk1_DoWork;
-            Notificationwoprk1.RunWorkerAsync();
+            NotificationWorker = new System.ComponentModel.BackgroundWorker();
+            NotificationWorker.DoWork += NotificationWorker_DoWork;
+            NotificationWorker.RunWorkerAsync();
         }
         /// <summary>
         /// One Mainwork instance is created per window and lives as long as the window does.
@@ -165,104 +165,103 @@ namespace zenteVo
         private void cheTempFile_Checked_1(object sender, RoutedEventArgs e)
         {
             // The flag records the choice for later passes such as cancelfileopti, which resets
-            // only the flagged rows. The row control is switched to its opposite look, since
-            // checking calls @unchecked.
+            // only the flagged rows. Ticking the box shows the row's card in full.
             Ischetemp = true;
-            ui1.@unchecked();
+            ui1.UndimCard();
 
         }
 
         private void cheTempFile_Unchecked_1(object sender, RoutedEventArgs e)
         {
-            // Clearing the box clears the flag and calls checked1, the mirror of the Checked
+            // Clearing the box clears the flag and calls DimCard, the mirror of the Checked
             // handler.
             Ischetemp = false;
-            ui1.checked1();
+            ui1.DimCard();
 
         }
 
         private void cheCacheFile2_Checked_1(object sender, RoutedEventArgs e)
         {
             Ischecache = true;
-            ui2.@unchecked();
+            ui2.UndimCard();
         }
 
         private void cheCacheFile2_Unchecked_1(object sender, RoutedEventArgs e)
         {
             Ischecache = false;
-            ui2.checked1();
+            ui2.DimCard();
         }
 
         private void cheSearchFile3_Checked_1(object sender, RoutedEventArgs e)
         {
             Ischesearch = true;
-            ui3.@unchecked();
+            ui3.UndimCard();
         }
 
         private void cheSearchFile3_Unchecked_1(object sender, RoutedEventArgs e)
         {
             Ischesearch = false;
-            ui3.checked1();
+            ui3.DimCard();
         }
 
         private void cheLogFile4_Checked_1(object sender, RoutedEventArgs e)
         {
             Ischelog = true;
-            ui4.@unchecked();
+            ui4.UndimCard();
         }
 
         private void cheLogFile4_Unchecked_1(object sender, RoutedEventArgs e)
         {
             Ischelog = false;
-            ui4.checked1();
+            ui4.DimCard();
         }
 
         private void chePrefetchFile5_Checked_1(object sender, RoutedEventArgs e)
         {
-            Ischepreftch = true;
-            ui5.@unchecked();
+            Ischeprefetch = true;
+            ui5.UndimCard();
         }
 
         private void chePrefetchFile5_Unchecked_1(object sender, RoutedEventArgs e)
         {
-            Ischepreftch = false;
-            ui5.checked1();
+            Ischeprefetch = false;
+            ui5.DimCard();
         }
 
         private void cheRecentFile6_Checked_1(object sender, RoutedEventArgs e)
         {
             Ischerecent = true;
-            ui6.@unchecked();
+            ui6.UndimCard();
         }
 
         private void cheRecentFile6_Unchecked_1(object sender, RoutedEventArgs e)
         {
             Ischerecent = false;
-            ui6.checked1();
+            ui6.DimCard();
         }
 
         private void cheErrorFile7_Checked_1(object sender, RoutedEventArgs e)
         {
             Ischeerror = true;
-            ui7.@unchecked();
+            ui7.UndimCard();
         }
 
         private void cheErrorFile7_Unchecked_1(object sender, RoutedEventArgs e)
         {
             Ischeerror = false;
-            ui7.checked1();
+            ui7.DimCard();
         }
 
         private void cheThumbFile8_Checked_1(object sender, RoutedEventArgs e)
         {
             Ischethumb = true;
-            ui8.@unchecked();
+            ui8.UndimCard();
         }
 
         private void cheThumbFile8_Unchecked_1(object sender, RoutedEventArgs e)
         {
             Ischethumb = false;
-            ui8.checked1();
+            ui8.DimCard();
         }
 
 
@@ -394,10 +393,10 @@ namespace zenteVo
             CloseMenu.Begin();
             // Opening the list marked its notices read; the notification worker now reloads the
             // badge and the list from what is still unread.
-            if (!Notificationwoprk1.IsBusy)
+            if (!NotificationWorker.IsBusy)
             {
                 listbox1.Items.Clear();
-                Notificationwoprk1.RunWorkerAsync();
+                NotificationWorker.RunWorkerAsync();
             }
         }
 
@@ -546,7 +545,7 @@ namespace zenteVo
 
             }
 
-            if (Ischepreftch)
+            if (Ischeprefetch)
             {
 
                 Prefetchok.Visibility = Visibility.Visible;
@@ -684,7 +683,7 @@ namespace zenteVo
         private void Browsertotmb()
         {
             // The size shown is the sum of the four per-browser counters. BrowserReset zeroes them
-            // before calling this, so a reset run adds 0 to globalClenfileSzie.
+            // before calling this, so a reset run adds 0 to globalCleanfileSize.
             var tot = Chrometotclean + internettotclean + Firefoxtotclean + Operatotclean;
             if (tot < 1024)
             {
@@ -695,7 +694,7 @@ namespace zenteVo
                 NumberFormatInfo numberFormatInfo = new NumberFormatInfo();
                 // Sizes are summed in kilobytes, so below 1024 the total is shown as KB unchanged.
                 // Example: 512.4 shows "512.40 KB" and 512 is added to the running total.
-                globalClenfileSzie = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalClenfileSzie);
+                globalCleanfileSize = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalCleanfileSize);
 
             }
             if (tot >= 1024 && tot < 1048576)
@@ -710,7 +709,7 @@ namespace zenteVo
                 txtmb.Text = "MB";
                 NumberFormatInfo numberFormatInfo = new NumberFormatInfo();
 
-                globalClenfileSzie = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalClenfileSzie);
+                globalCleanfileSize = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalCleanfileSize);
 
 
             }
@@ -723,7 +722,7 @@ namespace zenteVo
                 txtstatus.Text = tot.ToString("#.##");
                 txtmb.Text = "GB";
                 NumberFormatInfo numberFormatInfo = new NumberFormatInfo();
-                globalClenfileSzie = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalClenfileSzie);
+                globalCleanfileSize = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalCleanfileSize);
             }
             if (tot >= 1073741824)
             {
@@ -733,7 +732,7 @@ namespace zenteVo
                 txtstatus.Text = tot.ToString("#.##");
                 txtmb.Text = "TB";
                 NumberFormatInfo numberFormatInfo = new NumberFormatInfo();
-                globalClenfileSzie = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalClenfileSzie);
+                globalCleanfileSize = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalCleanfileSize);
             }
         }
 

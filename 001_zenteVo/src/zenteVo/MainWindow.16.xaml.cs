@@ -25,15 +25,15 @@ namespace zenteVo
         /// These system folders assume Windows is installed on drive C:. They do not follow the
         /// actual system drive.
         /// </summary>
-        public static string Log1 = "C:\\Windows\\security\\logs";
-        public static string Log2 = "C:\\Windows\\Logs";
-        public static string Log3 = "C:\\Windows\\Panther";
+        public static string SecurityLogs = "C:\\Windows\\security\\logs";
+        public static string WindowsLogs = "C:\\Windows\\Logs";
+        public static string PantherLogs = "C:\\Windows\\Panther";
         /// <summary>
         /// If USERPROFILE is unset, concatenating null yields only the suffix. The path then
         /// becomes rooted at the current drive, for example "\AppData\Local\Temp".
         /// </summary>
         public static string temp_file_path = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Temp";
-        public static string temp_file_path1 = "C:\\Windows\\Temp";
+        public static string windows_temp_path = "C:\\Windows\\Temp";
         public static string CBSLogs = "C:\\Windows\\Logs\\CBS";
         /// <summary>
         /// CommonApplicationData normally resolves to ProgramData, so this targets the machine-wide
@@ -41,7 +41,7 @@ namespace zenteVo
         /// </summary>
         public static string windowsErrorReporting = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Microsoft\Windows\WER";
         public static string WindowsUpdate = "C:\\Windows\\SoftwareDistribution\\Download";
-        public static string WindowsUpdate1 = "C:\\Windows\\SoftwareDistribution\\DataStore\\Logs";
+        public static string WindowsUpdateLogs = "C:\\Windows\\SoftwareDistribution\\DataStore\\Logs";
         public static string FeedsCache = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Microsoft\Feeds";
         public static string RecentNetworkConnections = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Roaming\Microsoft\Network\Connections";
         public static string NotificationsCache = Environment.GetEnvironmentVariable("USERPROFILE") + @"\AppData\Local\Microsoft\Windows\Notifications";
@@ -91,25 +91,25 @@ namespace zenteVo
 
         // The workers that run each scan and clean; the handlers are joined where each is started,
         // or in the constructor for those started from several places.
-        System.ComponentModel.BackgroundWorker Cachework, Clenallwork, Clentextallwork, Completework, FirstWorker, Log, RecentFilework, SearchHistorywork, Thumbnailwork, prefetchwork, tempWorkerClean, windowsErrorReportingwork;
-        System.ComponentModel.BackgroundWorker MyWorker, InternetexplWorker, MozillaWorker, OperaWorker, lastscan, browser1, googleClean, InternetexplWorkerClean, MozillaWorkerClean, OperaWorkerClean, Notificationwoprk1;
+        System.ComponentModel.BackgroundWorker Cachework, Cleanallwork, Cleantextallwork, Completework, FirstWorker, Log, RecentFilework, SearchHistorywork, Thumbnailwork, prefetchwork, tempWorkerClean, windowsErrorReportingwork;
+        System.ComponentModel.BackgroundWorker MyWorker, InternetexplWorker, MozillaWorker, OperaWorker, lastscan, BrowserCleanDoneWorker, googleClean, InternetexplWorkerClean, MozillaWorkerClean, OperaWorkerClean, NotificationWorker;
 
         // Scan state: running flags, the category and browser in progress, and each category's skip flag (1: nothing to clean).
         int scan, scanstop, subscan, scantype, Allcountscan, checkvisible, close_minimize;
         int tempskip1, cacheskip1, searchskip1, Logskip1, prefetchskip1, RecentFileskip1, ErrorReportingskip1, Thumbnailskip1;
-        int Browsescanstop, Browsescantype, BrowseCleenstop, Chormskip1, internetskip1, mozilaskip1, operskip1;
-        bool Ischetemp, Ischecache, Ischesearch, Ischelog, Ischepreftch, Ischerecent, Ischeerror, Ischethumb, browserruning, novistring;
+        int Browsescanstop, Browsescantype, BrowseCleanstop, Chromeskip1, internetskip1, mozillaskip1, operaskip1;
+        bool Ischetemp, Ischecache, Ischesearch, Ischelog, Ischeprefetch, Ischerecent, Ischeerror, Ischethumb, browserruning, novistring;
 
         // Which parts of each browser are chosen (set from the browser cards), and what each clean freed.
-        bool Google, goog, goog1, goog2, goog3, goog4, Internet, Internet1, Internet2, Internet3, Internet4, Internet5;
-        bool Firefox, Firefox1, Firefox2, Firefox3, Firefox4, Firefox5, Opera, Opera1, Opera2, Opera3, Opera4, Opera5;
-        double Chrometotclean, internettotclean, Firefoxtotclean, Operatotclean, globalClenfileSzie;
+        bool Google, GoogleCacheOn, GoogleHistoryOn, GoogleBookmarksOn, GoogleExtensionsOn, GoogleLoginDataOn, Internet, InternetCacheOn, InternetHistoryOn, InternetBookmarksOn, InternetExtensionsOn, InternetLoginDataOn;
+        bool Firefox, FirefoxCacheOn, FirefoxHistoryOn, FirefoxBookmarksOn, FirefoxExtensionsOn, FirefoxLoginDataOn, Opera, OperaCacheOn, OperaHistoryOn, OperaBookmarksOn, OperaExtensionsOn, OperaLoginDataOn;
+        double Chrometotclean, internettotclean, Firefoxtotclean, Operatotclean, globalCleanfileSize;
 
         /// <summary>
         /// Title, Message and Link line up with the titel1, message1 and url1 parameters of
-        /// UpdateMyDelegatedelegate212.
+        /// NotificationCallback.
         /// </summary>
-        public class TodoItem
+        public class NotificationItem
         {
             public string Title { get; set; }
             public string Message { get; set; }
@@ -125,37 +125,37 @@ namespace zenteVo
         /// Each delegate's parameter list must match the method it wraps exactly. Changing a
         /// signature means changing every matching method and call.
         /// </summary>
-        private delegate void Clenallworkdemo21(int i);
-        private delegate void Clenallworkdemo(int i, int clentype, string filename, string filepath, int pro);
-        private delegate void Completeworkdemo(int i);
-        private delegate void Logdemo(int i);
-        private delegate void Cachework1demo(int i);
-        private delegate void RecentFileworkdemo(int i);
-        private delegate void RecentFileworkDelegatedelegate(int i, string file, int pro, int pro1, int filecount, double size);
-        private delegate void LogDelegatedelegate(int i, string file, int pro, int pro1, int filecount, double size);
-        private delegate void tempWorkerClean1demo(int i);
-        private delegate void tempWorkerClean11(int i, string file, string f1, int pro, int pro1, int filecount, double size);
-        private delegate void ErrorReportingWorkerClean1demo(int i);
-        private delegate void ErrorReportingWorkerClean1(int i, string file, string f1, int pro, int pro1, int filecount, double size);
-        private delegate void SearchHistoryworkdemo(int i);
-        private delegate void SearchHistoryworkDelegatedelegate(int i, string file1, string file, int pro, int pro1, int filecount, double size);
-        private delegate void Thumbnailworkdemo(int i);
-        private delegate void ThumbnailworkDelegatedelegate(int i, string file, int pro, int pro1, int filecount, double size);
-        private delegate void Clentextallwork21(string name, string text);
-        private delegate void InternetexplWorkerClean1(int i, string file, int pro);
-        private delegate void googleClean1(int i, string file, int pro);
-        private delegate void MozillaWorkerClean1(int i, string file, int pro);
-        private delegate void OperaWorkerClean1(int i, string file, int pro);
-        private delegate void UpdateMyDelegatedelegate123totalfile1(int tot);
-        private delegate void UpdateMyDelegatedelegate(int i, string file, int pro);
+        private delegate void CleanAreaEmptyCallback(int i);
+        private delegate void CleanReportedFileCallback(int i, int clentype, string filename, string filepath, int pro);
+        private delegate void ScanSummaryCallback(int i);
+        private delegate void LogScanEmptyCallback(int i);
+        private delegate void CacheScanEmptyCallback(int i);
+        private delegate void RecentScanEmptyCallback(int i);
+        private delegate void RecentScanFileCallback(int i, string file, int pro, int pro1, int filecount, double size);
+        private delegate void LogScanFileCallback(int i, string file, int pro, int pro1, int filecount, double size);
+        private delegate void TempScanEmptyCallback(int i);
+        private delegate void TempScanFileCallback(int i, string file, string f1, int pro, int pro1, int filecount, double size);
+        private delegate void ErrorReportScanEmptyCallback(int i);
+        private delegate void ErrorReportScanFileCallback(int i, string file, string f1, int pro, int pro1, int filecount, double size);
+        private delegate void SearchHistoryScanEmptyCallback(int i);
+        private delegate void SearchHistoryScanFileCallback(int i, string file1, string file, int pro, int pro1, int filecount, double size);
+        private delegate void ThumbnailScanEmptyCallback(int i);
+        private delegate void ThumbnailScanFileCallback(int i, string file, int pro, int pro1, int filecount, double size);
+        private delegate void CleanTextCallback(string name, string text);
+        private delegate void InternetExplorerCleanFileCallback(int i, string file, int pro);
+        private delegate void ChromeCleanFileCallback(int i, string file, int pro);
+        private delegate void FirefoxCleanFileCallback(int i, string file, int pro);
+        private delegate void OperaCleanFileCallback(int i, string file, int pro);
+        private delegate void TotalFileCountCallback(int tot);
+        private delegate void ChromeScanFileCallback(int i, string file, int pro);
         /// <summary>
         /// The hou, min and sec arguments are passed as separate integers rather than as a
         /// TimeSpan.
         /// </summary>
-        private delegate void UpdateMyDelegatedelegate123(int type, int count, int hou, int min, int sec);
-        private delegate void UpdateMyDelegatedelegate212(string titel1, string message1, string url1, int count, int countall);
-        private delegate void lastscan13(int i);
-        private delegate void browser13(int i);
+        private delegate void CountAndStatusCallback(int type, int count, int hou, int min, int sec);
+        private delegate void NotificationCallback(string titel1, string message1, string url1, int count, int countall);
+        private delegate void BrowserScanSummaryCallback(int i);
+        private delegate void BrowserCleanDoneStepCallback(int i);
 
         private void SetLanguageDictionary()
         {

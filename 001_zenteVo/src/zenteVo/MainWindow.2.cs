@@ -91,7 +91,7 @@ namespace zenteVo
                                 e.Cancel = true;
                                 break;
                             }
-                            SearchHistoryworkDelegatedelegate d = new SearchHistoryworkDelegatedelegate(SearchHistoryworkDelegateLabel21);
+                            SearchHistoryScanFileCallback d = new SearchHistoryScanFileCallback(AddSearchHistoryScanFile);
                             // BeginInvoke queues the update without waiting. Arguments map by
                             // position, so the callback's first parameter receives totcount, not
                             // the running index.
@@ -104,7 +104,7 @@ namespace zenteVo
                         // stays "0", which the completed handler tests.
                         int pro = 1;
                         {
-                            SearchHistoryworkdemo d = new SearchHistoryworkdemo(SearchHistoryworkdemo1);
+                            SearchHistoryScanEmptyCallback d = new SearchHistoryScanEmptyCallback(SearchHistoryScanEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d, pro);
                         }
                     }
@@ -112,7 +112,7 @@ namespace zenteVo
                 else
                 {
                     int pro = 1;
-                    SearchHistoryworkdemo d = new SearchHistoryworkdemo(SearchHistoryworkdemo1);
+                    SearchHistoryScanEmptyCallback d = new SearchHistoryScanEmptyCallback(SearchHistoryScanEmpty);
                     tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d, pro);
 
                 }
@@ -122,7 +122,7 @@ namespace zenteVo
                 // Any exception is swallowed here, so the worker ends as not cancelled and the
                 // completed handler takes its normal path.
                 int i = 3;
-                SearchHistoryworkdemo d = new SearchHistoryworkdemo(SearchHistoryworkdemo1);
+                SearchHistoryScanEmptyCallback d = new SearchHistoryScanEmptyCallback(SearchHistoryScanEmpty);
                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d, i);
             }
 
@@ -131,7 +131,7 @@ namespace zenteVo
         /// Runs on the UI thread for each file. file1 is the full path and file is the bare name.
         /// The size is read here, not on the worker.
         /// </summary>
-        private void SearchHistoryworkDelegateLabel21(int i, string file1, string file, int pro, int pro1, int filecount, double size)
+        private void AddSearchHistoryScanFile(int i, string file1, string file, int pro, int pro1, int filecount, double size)
         {
             string filename = Path.GetFileName(file);
             string str = file.ToString();
@@ -156,7 +156,7 @@ namespace zenteVo
             double intdrive = Convert.ToDouble(file_size) + Convert.ToDouble(Searchtotmb.Text);
             Searchtotmb.Text = intdrive.ToString();
         }
-        private void SearchHistoryworkdemo1(int i)
+        private void SearchHistoryScanEmpty(int i)
         {
         }
         /// <summary>

@@ -39,27 +39,27 @@ public partial class MainWindow : Window
         }
         else if (browserFixFlag == "on")
         {
-            if (BrowseCleenstop == 1)
+            if (BrowseCleanstop == 1)
             {
                 // CancelAsync only requests cancellation; the worker keeps running until it checks
                 // the pending flag.
                 googleClean.CancelAsync();
             }
-            else if (BrowseCleenstop == 2)
+            else if (BrowseCleanstop == 2)
             {
                 InternetexplWorkerClean.CancelAsync();
             }
-            else if (BrowseCleenstop == 3)
+            else if (BrowseCleanstop == 3)
             {
                 MozillaWorkerClean.CancelAsync();
             }
-            else if (BrowseCleenstop == 4)
+            else if (BrowseCleanstop == 4)
             {
                 OperaWorkerClean.CancelAsync();
             }
             // Reset to 0 so a later trip home does not try to cancel a worker that has already
             // finished.
-            BrowseCleenstop = 0;
+            BrowseCleanstop = 0;
             BrowserCleenPanel.Visibility = Visibility.Hidden;
             BrowserCleenStop.Visibility = Visibility.Hidden;
             ((Storyboard)Resources["BrowserScanhide"]).Begin();
@@ -88,11 +88,11 @@ public partial class MainWindow : Window
             // These five flags mark which menu item is selected. Exactly one is 1 after
             // navigation. The hover handlers check them to skip hover effects on the selected
             // item.
-            dashbord = 1;
+            dashboardSelected = 1;
             Optimize = 0;
-            Brows = 0;
-            reg = 0;
-            prote = 0;
+            browserSelected = 0;
+            registrySelected = 0;
+            protectSelected = 0;
             // Scale is about the point (25, 25), so icons grow from their centre. Only image11 is
             // enlarged to 1.1 as the selected icon; the others are reset to 1.0.
             image1.RenderTransform = new ScaleTransform(1.0, 1.0, 25.0, 25.0);
@@ -109,11 +109,11 @@ public partial class MainWindow : Window
         }
         else if (systemFixFlag == "on")
         {
-            Clenallwork.CancelAsync();
+            Cleanallwork.CancelAsync();
             hide();
             scan = 0;
             ((Storyboard)Resources["Scanhide"]).Begin();
-            // onclick() sets Optimize to 1 and dashbord to 0. The lines below then overwrite those
+            // onclick() sets Optimize to 1 and dashboardSelected to 0. The lines below then overwrite those
             // flags with the dashboard selection, so this call must stay before them.
             onclick();
             string systemFixKey = "ScanCheckFix";
@@ -132,11 +132,11 @@ public partial class MainWindow : Window
             Storyboard.SetTargetProperty(colorAnimation2, property2);
             storyboard2.Children.Add(colorAnimation2);
             storyboard2.Begin();
-            dashbord = 1;
+            dashboardSelected = 1;
             Optimize = 0;
-            Brows = 0;
-            reg = 0;
-            prote = 0;
+            browserSelected = 0;
+            registrySelected = 0;
+            protectSelected = 0;
             image1.RenderTransform = new ScaleTransform(1.0, 1.0, 25.0, 25.0);
             image14.RenderTransform = new ScaleTransform(1.0, 1.0, 25.0, 25.0);
             image13.RenderTransform = new ScaleTransform(1.0, 1.0, 25.0, 25.0);
@@ -168,11 +168,11 @@ public partial class MainWindow : Window
             Storyboard.SetTargetProperty(colorAnimation3, property3);
             storyboard3.Children.Add(colorAnimation3);
             storyboard3.Begin();
-            dashbord = 1;
+            dashboardSelected = 1;
             Optimize = 0;
-            Brows = 0;
-            reg = 0;
-            prote = 0;
+            browserSelected = 0;
+            registrySelected = 0;
+            protectSelected = 0;
             image1.RenderTransform = new ScaleTransform(1.0, 1.0, 25.0, 25.0);
             image14.RenderTransform = new ScaleTransform(1.0, 1.0, 25.0, 25.0);
             image13.RenderTransform = new ScaleTransform(1.0, 1.0, 25.0, 25.0);
@@ -209,7 +209,7 @@ public partial class MainWindow : Window
 
     private void NotificationShow_Click_1(object sender, RoutedEventArgs e)
     {
-        notificationupadte();
+        MarkNotificationsRead();
     }
 
     private void ShowHideMenu(string Storyboard, Button btnHide, Button btnShow, StackPanel pnl)
@@ -299,7 +299,7 @@ public partial class MainWindow : Window
     /// </summary>
     private void Browser_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
     {
-        Brows = 1;
+        browserSelected = 1;
     }
 
     private void Registry_MouseEnter_1(object sender, MouseEventArgs e)
@@ -312,7 +312,7 @@ public partial class MainWindow : Window
 
     private void Registry_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
     {
-        reg = 1;
+        registrySelected = 1;
     }
 
     private void Protect_MouseEnter_1(object sender, MouseEventArgs e)
@@ -325,7 +325,7 @@ public partial class MainWindow : Window
 
     private void Protect_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
     {
-        prote = 1;
+        protectSelected = 1;
     }
 
     private void optimize1_MouseEnter_1(object sender, MouseEventArgs e)
@@ -334,7 +334,7 @@ public partial class MainWindow : Window
         {
             // The hover effect is skipped while the dashboard is the selected item, so its
             // selected colour is not darkened.
-            if (dashbord != 1)
+            if (dashboardSelected != 1)
             {
                 ((Storyboard)Resources["expandStoryboard"]).Begin();
                 ColorAnimation colorAnimation = new ColorAnimation();
@@ -353,7 +353,7 @@ public partial class MainWindow : Window
 
     private void optimize1_MouseLeave_1(object sender, MouseEventArgs e)
     {
-        if (dashbord != 1)
+        if (dashboardSelected != 1)
         {
             // The background is replaced with a new brush instead of animating back. This also
             // stops the darkening animation, because the animated brush is discarded.
@@ -379,11 +379,11 @@ public partial class MainWindow : Window
         Storyboard.SetTargetProperty(colorAnimation, property);
         storyboard.Children.Add(colorAnimation);
         storyboard.Begin();
-        dashbord = 1;
+        dashboardSelected = 1;
         Optimize = 0;
-        Brows = 0;
-        reg = 0;
-        prote = 0;
+        browserSelected = 0;
+        registrySelected = 0;
+        protectSelected = 0;
         image1.RenderTransform = new ScaleTransform(1.0, 1.0, 25.0, 25.0);
         image14.RenderTransform = new ScaleTransform(1.0, 1.0, 25.0, 25.0);
         image13.RenderTransform = new ScaleTransform(1.0, 1.0, 25.0, 25.0);
@@ -437,10 +437,10 @@ public partial class MainWindow : Window
     public void onclick()
     {
         Optimize = 1;
-        dashbord = 0;
-        Brows = 0;
-        reg = 0;
-        prote = 0;
+        dashboardSelected = 0;
+        browserSelected = 0;
+        registrySelected = 0;
+        protectSelected = 0;
         Protect.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#202D40"));
         RegistryCleaner.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#202D40"));
         BrowserCleaner.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#202D40"));
@@ -470,7 +470,7 @@ public partial class MainWindow : Window
     private void BrowserCleaner_MouseEnter_1(object sender, MouseEventArgs e)
     {
         // Same guard as the other items: no hover effect while browser cleaning is selected.
-        if (Brows != 1)
+        if (browserSelected != 1)
         {
             ((Storyboard)Resources["BrowserINStoryboard"]).Begin();
             ColorAnimation colorAnimation = new ColorAnimation();
@@ -487,7 +487,7 @@ public partial class MainWindow : Window
 
     private void BrowserCleaner_MouseLeave_1(object sender, MouseEventArgs e)
     {
-        if (Brows != 1)
+        if (browserSelected != 1)
         {
             BrowserCleaner.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#202D40"));
             ((Storyboard)Resources["BrowerOUTStoryboard"]).Begin();

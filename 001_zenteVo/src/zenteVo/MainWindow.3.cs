@@ -18,7 +18,7 @@ namespace zenteVo
     public partial class MainWindow : Window
     {
         /// <summary>
-        /// Same pacing and progress logic as the search-history scan, over *.log files under Log2
+        /// Same pacing and progress logic as the search-history scan, over *.log files under WindowsLogs
         /// at any depth.
         /// </summary>
         private void Log_DoWork(object sender, DoWorkEventArgs e)
@@ -35,12 +35,12 @@ namespace zenteVo
                 int addinck = 0;
                 int probar1 = 0;
                 int probar2 = 0;
-                if (Directory.Exists(Log2))
+                if (Directory.Exists(WindowsLogs))
                 {
 
                     // Only files ending in .log are listed. Other files in the folder never reach
                     // the UI or the totals.
-                    IEnumerable<string> files = ListFiles(Log2, "*.log");
+                    IEnumerable<string> files = ListFiles(WindowsLogs, "*.log");
                     if (files.Count() != 0)
                     {
                         int totcount = files.Count();
@@ -87,8 +87,8 @@ namespace zenteVo
                                 e.Cancel = true;
                                 break;
                             }
-                            LogDelegatedelegate d = new LogDelegatedelegate(LogDelegateLabel21);
-                            // Arguments map by position onto LogDelegateLabel21. The first is
+                            LogScanFileCallback d = new LogScanFileCallback(AddLogScanFile);
+                            // Arguments map by position onto AddLogScanFile. The first is
                             // totcount, shown as the file count.
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d, totcount, file, counter, addinck, inc, probar2);
                         }
@@ -99,7 +99,7 @@ namespace zenteVo
                         // keeps the "0" set when the scan started.
                         int pro = 1;
                         {
-                            Logdemo d = new Logdemo(Logdemo1);
+                            LogScanEmptyCallback d = new LogScanEmptyCallback(LogScanEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d, pro);
                         }
                     }
@@ -107,7 +107,7 @@ namespace zenteVo
                 else
                 {
                     int pro = 1;
-                    Logdemo d = new Logdemo(Logdemo1);
+                    LogScanEmptyCallback d = new LogScanEmptyCallback(LogScanEmpty);
                     tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d, pro);
 
                 }
@@ -117,7 +117,7 @@ namespace zenteVo
                 // Exceptions end the worker normally and not as cancelled. The no-op callback is
                 // still posted.
                 int i = 3;
-                Logdemo d = new Logdemo(Logdemo1);
+                LogScanEmptyCallback d = new LogScanEmptyCallback(LogScanEmpty);
                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d, i);
             }
 
@@ -126,7 +126,7 @@ namespace zenteVo
         /// Runs on the UI thread per log file. It lists the full path and adds the file's byte
         /// length to Logtotmb.
         /// </summary>
-        private void LogDelegateLabel21(int i, string file, int pro, int pro1, int filecount, double size)
+        private void AddLogScanFile(int i, string file, int pro, int pro1, int filecount, double size)
         {
             string filename = Path.GetFileName(file);
             string str = file.ToString();
@@ -147,7 +147,7 @@ namespace zenteVo
             double intdrive = Convert.ToDouble(file_size) + Convert.ToDouble(Logtotmb.Text);
             Logtotmb.Text = intdrive.ToString();
         }
-        private void Logdemo1(int i)
+        private void LogScanEmpty(int i)
         {
         }
     }

@@ -24,23 +24,23 @@ namespace zenteVo
         /// Exactly one of these five flags is set to 1 by each menu click and the rest are reset to
         /// 0; the hover handlers read them to leave the selected item's highlight alone.
         /// </summary>
-        private int dashbord = 0;
+        private int dashboardSelected = 0;
         private int Optimize = 0;
-        private int Brows = 0;
-        private int reg = 0;
-        private int prote = 0;
-        private int browsertotpass=0;
+        private int browserSelected = 0;
+        private int registrySelected = 0;
+        private int protectSelected = 0;
+        private int browserCleanState=0;
 
         private void BrowserCleaner_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
 
             // Setting the flags before anything else means a hover event arriving during the
             // animations already sees this item as selected.
-            Brows = 1;
+            browserSelected = 1;
             Optimize = 0;
-            dashbord = 0;
-            reg = 0;
-            prote = 0;
+            dashboardSelected = 0;
+            registrySelected = 0;
+            protectSelected = 0;
             // The other items are reset to the plain colour immediately, without animation, so
             // only the chosen item fades to the highlight colour.
             Protect.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#202D40"));
@@ -94,15 +94,15 @@ namespace zenteVo
         public void clickbrowser()
         {
             browserstatus();
-            if (browsertotpass != 2 && browserlastscan == "0")
+            if (browserCleanState != 2 && browserScanText == "0")
             {
-                goog = goog1 = goog2 = goog3 = goog4 = Internet1 = Internet2 = Internet3 = Internet4 = Internet5 = false;
-                Firefox1 = Firefox2 = Firefox3 = Firefox4 = Firefox5 = Opera1 = Opera2 = Opera3 = Opera4 = Opera5 = false;
+                GoogleCacheOn = GoogleHistoryOn = GoogleBookmarksOn = GoogleExtensionsOn = GoogleLoginDataOn = InternetCacheOn = InternetHistoryOn = InternetBookmarksOn = InternetExtensionsOn = InternetLoginDataOn = false;
+                FirefoxCacheOn = FirefoxHistoryOn = FirefoxBookmarksOn = FirefoxExtensionsOn = FirefoxLoginDataOn = OperaCacheOn = OperaHistoryOn = OperaBookmarksOn = OperaExtensionsOn = OperaLoginDataOn = false;
                 Google = Internet = Firefox = Opera = false;
             }
             Browser2 browserPage = new Browser2();
-            browserPage.progresspassvaluse = browsertotpass;
-            browserPage.lastscanpassvaluse=browserlastscan;
+            browserPage.CleanState = browserCleanState;
+            browserPage.LastScanText=browserScanText;
             // The content area holds one page at a time; clearing first drops the previous page
             // before the new one is added.
             mainload.Children.Clear();
@@ -111,7 +111,7 @@ namespace zenteVo
          
 
         }
-        private string browserlastscan;
+        private string browserScanText;
 
         /// <summary>
         /// Marks a browser as on when it is installed (the check Browser2.show uses for its cards)
@@ -119,23 +119,23 @@ namespace zenteVo
         /// </summary>
         public void show()
         {
-            Google = (goog || goog1 || goog2 || goog3 || goog4) && Browser2.getbrowser("Google Chrome") == 1;
-            Internet = (Internet1 || Internet2 || Internet3 || Internet4 || Internet5) && Browser2.getbrowser("Internet Explorer") == 1;
-            Firefox = (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5) && Browser2.getbrowser("Mozilla Firefox") == 1;
-            Opera = (Opera1 || Opera2 || Opera3 || Opera4 || Opera5) && Browser2.getbrowser1("Opera Stable") == 1;
+            Google = (GoogleCacheOn || GoogleHistoryOn || GoogleBookmarksOn || GoogleExtensionsOn || GoogleLoginDataOn) && Browser2.MachineBrowserInstalled("Google Chrome") == 1;
+            Internet = (InternetCacheOn || InternetHistoryOn || InternetBookmarksOn || InternetExtensionsOn || InternetLoginDataOn) && Browser2.MachineBrowserInstalled("Internet Explorer") == 1;
+            Firefox = (FirefoxCacheOn || FirefoxHistoryOn || FirefoxBookmarksOn || FirefoxExtensionsOn || FirefoxLoginDataOn) && Browser2.MachineBrowserInstalled("Mozilla Firefox") == 1;
+            Opera = (OperaCacheOn || OperaHistoryOn || OperaBookmarksOn || OperaExtensionsOn || OperaLoginDataOn) && Browser2.UserBrowserInstalled("Opera Stable") == 1;
         }
 
         /// <summary>
         /// Sets what the Browser page shows from the flags the browser scan and clean store:
-        /// browsertotpass 0 (no clean yet: no mark), 1 (last clean ended: optimized) or 2 (a clean
-        /// is on: not optimized); browserlastscan the scanning text while a scan is on, else "0"
+        /// browserCleanState 0 (no clean yet: no mark), 1 (last clean ended: optimized) or 2 (a clean
+        /// is on: not optimized); browserScanText the scanning text while a scan is on, else "0"
         /// (empty).
         /// </summary>
         private void browserstatus()
         {
             string? browserFixFlag = RegistryManager.GetString("browserCheckFix");
-            browsertotpass = browserFixFlag == null ? 0 : browserFixFlag == "off" ? 1 : 2;
-            browserlastscan = RegistryManager.GetString("browserCheck") == "on" ? Resources["txtScanning"] as string : "0";
+            browserCleanState = browserFixFlag == null ? 0 : browserFixFlag == "off" ? 1 : 2;
+            browserScanText = RegistryManager.GetString("browserCheck") == "on" ? Resources["txtScanning"] as string : "0";
         }
 
 
@@ -143,7 +143,7 @@ namespace zenteVo
         {
             // A selected item keeps its highlight; leaving it only restores the normal look when
             // it is not the current one.
-            if (reg != 1)
+            if (registrySelected != 1)
             {
               
                 // The background is set straight to a new brush, which also replaces any brush
@@ -158,7 +158,7 @@ namespace zenteVo
         {
             // Hover effects are skipped for the selected item so they do not overwrite its
             // highlight colour.
-            if (reg != 1)
+            if (registrySelected != 1)
             {
 
                 Storyboard storyboard = (Storyboard)Resources["RegistryINStoryboard"];
@@ -179,11 +179,11 @@ namespace zenteVo
         private void RegistryCleaner_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
 
-            reg = 1;
-            Brows = 0;
+            registrySelected = 1;
+            browserSelected = 0;
             Optimize = 0;
-            dashbord = 0;
-            prote = 0;
+            dashboardSelected = 0;
+            protectSelected = 0;
             Protect.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#202D40"));
             optimize1.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#202D40"));
             OneClickOptimize.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#202D40"));
@@ -232,7 +232,7 @@ namespace zenteVo
 
         private void Protect_MouseEnter_2(object sender, MouseEventArgs e)
         {
-            if (prote != 1)
+            if (protectSelected != 1)
             {
 
                 Storyboard storyboard = (Storyboard)Resources["ProtectINStoryboard"];
@@ -252,7 +252,7 @@ namespace zenteVo
 
         private void Protect_MouseLeave_2(object sender, MouseEventArgs e)
         {
-            if (prote != 1)
+            if (protectSelected != 1)
             {
 
                 Protect.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#202D40"));
@@ -264,11 +264,11 @@ namespace zenteVo
         private void Protect_MouseLeftButtonDown_2(object sender, MouseButtonEventArgs e)
         {
 
-            prote = 1;
-            Brows = 0;
+            protectSelected = 1;
+            browserSelected = 0;
             Optimize = 0;
-            dashbord = 0;
-            reg = 0;
+            dashboardSelected = 0;
+            registrySelected = 0;
             optimize1.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#202D40"));
             OneClickOptimize.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#202D40"));
             BrowserCleaner.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#202D40"));
@@ -393,7 +393,7 @@ namespace zenteVo
 
         private void Image_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            browserclick21();
+            OpenBrowserPageAndScan();
         }
 
 
@@ -401,14 +401,14 @@ namespace zenteVo
         /// Same selection flow as the side-menu handler but with a lighter reset colour for the
         /// other items, and without the Optimizehide storyboard.
         /// </summary>
-        public void browserclick21()
+        public void OpenBrowserPageAndScan()
         {
 
-            Brows = 1;
+            browserSelected = 1;
             Optimize = 0;
-            dashbord = 0;
-            reg = 0;
-            prote = 0;
+            dashboardSelected = 0;
+            registrySelected = 0;
+            protectSelected = 0;
             Protect.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#2A374B"));
             RegistryCleaner.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#2A374B"));
             optimize1.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#2A374B"));
@@ -469,18 +469,18 @@ namespace zenteVo
         }
 
         /// <summary>
-        /// Passes the current reg flag to the page; at this point it is always 1, having just been
+        /// Passes the current registrySelected flag to the page; at this point it is always 1, having just been
         /// set above.
         /// </summary>
         public void regclick()
         {
             
               
-                reg = 1;
-                Brows = 0;
+                registrySelected = 1;
+                browserSelected = 0;
                 Optimize = 0;
-                dashbord = 0;
-               prote = 0;
+                dashboardSelected = 0;
+               protectSelected = 0;
                 Protect.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#2A374B"));
                 optimize1.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#2A374B"));
                 OneClickOptimize.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#2A374B"));
@@ -514,7 +514,7 @@ namespace zenteVo
             try
             {
                 Regclean registryPage = new Regclean();
-                registryPage.Regpassvaluse = reg;
+                registryPage.Regpassvaluse = registrySelected;
                 mainload.Children.Clear();
                 mainload.Children.Add(registryPage);
             }
@@ -541,10 +541,10 @@ namespace zenteVo
 
             
                     Optimize = 1;
-                    dashbord = 0;
-                    Brows = 0;
-                    reg = 0;
-                    prote = 0;
+                    dashboardSelected = 0;
+                    browserSelected = 0;
+                    registrySelected = 0;
+                    protectSelected = 0;
                     Protect.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#2A374B"));
                     RegistryCleaner.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#2A374B"));
             BrowserCleaner.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#2A374B"));

@@ -67,7 +67,7 @@ namespace zenteVo
 				if (Firefox)
 				{
 					// A browser step runs only if at least one of its five data kinds is selected.
-					if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
+					if (FirefoxCacheOn || FirefoxHistoryOn || FirefoxBookmarksOn || FirefoxExtensionsOn || FirefoxLoginDataOn)
 					{
 						this.Firefoxresult.Visibility = Visibility.Visible;
 						// A fresh worker is made for each run once the running one is idle, so the
@@ -77,7 +77,7 @@ namespace zenteVo
 						this.Firefoxskip.Visibility = Visibility.Visible;
 						Browsescantype = 13;
 						// The counter and byte total are reset before the worker starts.
-						// UpdateMyDelegateLabel3 adds to them, and the completion handler reads
+						// AddFirefoxScanFile adds to them, and the completion handler reads
 						// them.
 						Firefoxfilecount.Content = "0";
 						Firefoxtotmb.Text = "0";
@@ -101,7 +101,7 @@ namespace zenteVo
 				}
 				else if(Opera)
 				{
-					if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+					if (OperaCacheOn || OperaHistoryOn || OperaBookmarksOn || OperaExtensionsOn || OperaLoginDataOn)
 					{
 						this.Operaresult.Visibility = Visibility.Visible;
 
@@ -160,7 +160,7 @@ namespace zenteVo
 
 					if (Firefox)
 					{
-						if (Firefox1 || Firefox2 || Firefox3 || Firefox4 || Firefox5)
+						if (FirefoxCacheOn || FirefoxHistoryOn || FirefoxBookmarksOn || FirefoxExtensionsOn || FirefoxLoginDataOn)
 						{
 
 							this.Firefoxresult.Visibility = Visibility.Visible;
@@ -189,7 +189,7 @@ namespace zenteVo
 					}
 					else if (Opera)
 					{
-						if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+						if (OperaCacheOn || OperaHistoryOn || OperaBookmarksOn || OperaExtensionsOn || OperaLoginDataOn)
 						{
 							this.Operaresult.Visibility = Visibility.Visible;
 							var scanningText = this.Resources["txtScanning"] as string;
@@ -234,8 +234,8 @@ namespace zenteVo
 		/// Called through the Dispatcher with the count of files the worker has found so far, which
 		/// the UI counter shows.
 		/// </summary>
-		delegate void UpdateMyDelegatedelegate1(int foundCount, string file, int progress, int totalFiles);
-		private void UpdateMyDelegateLabel1(int foundCount, string file, int progress, int totalFiles)
+		delegate void InternetExplorerScanFileCallback(int foundCount, string file, int progress, int totalFiles);
+		private void AddInternetExplorerScanFile(int foundCount, string file, int progress, int totalFiles)
 		{
 			string filename = Path.GetFileName(file);
 			internetfilecount.Content = foundCount;
@@ -263,14 +263,14 @@ namespace zenteVo
 			if (e.Cancelled == false)
 			{
 				// "0" here means no Firefox file was reported. The row then shows OK and
-				// mozilaskip1 is set to 1.
+				// mozillaskip1 is set to 1.
 				if (Firefoxfilecount.Content == "0")
 				{
 					this.Firefoxresult.Visibility = Visibility.Hidden;
 					this.FirefoxCircleload.Visibility = Visibility.Collapsed;
 					this.Firefoxok.Visibility = Visibility.Visible;
 					this.Browsermaincircle.Value = 100;
-					mozilaskip1 = 1;
+					mozillaskip1 = 1;
 					Firefoxfilecount.Content = "0";
 				}
 				else
@@ -279,7 +279,7 @@ namespace zenteVo
 					Firefoxtotfile.Content = Firefoxfilecount.Content.ToString();
 					this.Firefoxtotfile.Visibility = Visibility.Visible;
 					this.Browsermaincircle.Value = 100;
-					mozilaskip1 = 0;
+					mozillaskip1 = 0;
 					this.Firefoxresult.Visibility = Visibility.Visible;
 					string readableSize = ToFileSize(System.Convert.ToDouble(Firefoxtotmb.Text)).ToString();
 					var filesFoundText = this.Resources["lblresulttext"] as string;
@@ -292,7 +292,7 @@ namespace zenteVo
 				//-- next browser
 				if (Opera)
 				{
-					if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+					if (OperaCacheOn || OperaHistoryOn || OperaBookmarksOn || OperaExtensionsOn || OperaLoginDataOn)
 					{
 						this.Operaresult.Visibility = Visibility.Visible;
 
@@ -351,7 +351,7 @@ namespace zenteVo
 
 					if (Opera)
 					{
-						if (Opera1 || Opera2 || Opera3 || Opera4 || Opera5)
+						if (OperaCacheOn || OperaHistoryOn || OperaBookmarksOn || OperaExtensionsOn || OperaLoginDataOn)
 						{
 							this.Operaresult.Visibility = Visibility.Visible;
 
@@ -394,7 +394,7 @@ namespace zenteVo
 		}
 		/// <summary>
 		/// Runs on a worker thread and lists Firefox files. The cache folder is scanned only when
-		/// Firefox1 is selected. The Mozillaall folder is scanned when any of Firefox2 to Firefox5
+		/// FirefoxCacheOn is selected. The Mozillaall folder is scanned when any of FirefoxHistoryOn to FirefoxLoginDataOn
 		/// is selected. All UI work goes through the Dispatcher.
 		/// </summary>
 		private void MozillaWorker_DoWork(object sender, DoWorkEventArgs e)
@@ -403,7 +403,7 @@ namespace zenteVo
 			int progress = 0;
 			int runningProgress = 0;
 			int foundCount = 0;
-			if (Directory.Exists(Mozillacache) && Firefox1)
+			if (Directory.Exists(Mozillacache) && FirefoxCacheOn)
 			{
 				//** Browsercache
 				filesListforBrowserCache = ListFiles(Mozillacache, "*.*");
@@ -441,14 +441,14 @@ namespace zenteVo
 						e.Cancel = true;
 						return;
 					}
-					UpdateMyDelegatedelegate3 updateLabel = new UpdateMyDelegatedelegate3(UpdateMyDelegateLabel3);
+					FirefoxScanFileCallback updateLabel = new FirefoxScanFileCallback(AddFirefoxScanFile);
 					// call Dispatcher to invoke delegate in worker thread
 					allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, foundCount, file, progress);
 				}
 			}
 			if (Directory.Exists(Mozillaall))
 			{
-				if (Firefox2 || Firefox3 || Firefox4 || Firefox5)
+				if (FirefoxHistoryOn || FirefoxBookmarksOn || FirefoxExtensionsOn || FirefoxLoginDataOn)
 				{
 					// filesListforBrowserCache is reused, so the cache list is replaced here.
 					filesListforBrowserCache = ListFiles(Mozillaall, "*.*");
@@ -476,15 +476,15 @@ namespace zenteVo
 							e.Cancel = true;
 							return;
 						}
-						UpdateMyDelegatedelegate3 updateLabel = new UpdateMyDelegatedelegate3(UpdateMyDelegateLabel3);
+						FirefoxScanFileCallback updateLabel = new FirefoxScanFileCallback(AddFirefoxScanFile);
 						// call Dispatcher to invoke delegate in worker thread
 						allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++foundCount, file, progress);
 					}
 				}
 			}
 		}
-		delegate void UpdateMyDelegatedelegate3(int foundCount, string file, int progress);
-		private void UpdateMyDelegateLabel3(int foundCount, string file, int progress)
+		delegate void FirefoxScanFileCallback(int foundCount, string file, int progress);
+		private void AddFirefoxScanFile(int foundCount, string file, int progress)
 		{
 			string filename = Path.GetFileName(file);
 			// The worker sends the count of files found so far.
@@ -512,7 +512,7 @@ namespace zenteVo
 			int progress = 0;
 			int runningProgress = 0;
 			int foundCount = 0;
-			if (Directory.Exists(Operacache) && Opera1)
+			if (Directory.Exists(Operacache) && OperaCacheOn)
 			{
 				//** Browsercache
 				filesListforBrowserCache = ListFiles(Operacache, "*.*");
@@ -545,14 +545,14 @@ namespace zenteVo
 						e.Cancel = true;
 						return;
 					}
-					UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+					OperaScanFileCallback updateLabel = new OperaScanFileCallback(AddOperaScanFile);
 					// call Dispatcher to invoke delegate in worker thread
 					allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, foundCount, file, progress);
 				}
 			}
 			if (Directory.Exists(Operaall))
 			{
-				if (Opera2)
+				if (OperaHistoryOn)
 				{
 					//** History
 					filesListforBrowserCache = ListFiles(Operaall, "*.*");
@@ -592,13 +592,13 @@ namespace zenteVo
 								e.Cancel = true;
 								return;
 							}
-							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+							OperaScanFileCallback updateLabel = new OperaScanFileCallback(AddOperaScanFile);
 							// call Dispatcher to invoke delegate in worker thread
 							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++foundCount, file, progress);
 						}
 					}
 				}
-				if (Opera3)
+				if (OperaBookmarksOn)
 				{
 					//** Bookmarks
 					filesListforBrowserCache = ListFiles(Operaall, "*.*");
@@ -629,13 +629,13 @@ namespace zenteVo
 								e.Cancel = true;
 								return;
 							}
-							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+							OperaScanFileCallback updateLabel = new OperaScanFileCallback(AddOperaScanFile);
 							// call Dispatcher to invoke delegate in worker thread
 							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++foundCount, file, progress);
 						}
 					}
 				}
-				if (Opera4)
+				if (OperaExtensionsOn)
 				{
 					//** Cookies
 					filesListforBrowserCache = ListFiles(Operaall, "*.*");
@@ -666,13 +666,13 @@ namespace zenteVo
 								e.Cancel = true;
 								return;
 							}
-							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+							OperaScanFileCallback updateLabel = new OperaScanFileCallback(AddOperaScanFile);
 							// call Dispatcher to invoke delegate in worker thread
 							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++foundCount, file, progress);
 						}
 					}
 				}
-				if (Opera5)
+				if (OperaLoginDataOn)
 				{
 					//** Passwords
 					filesListforBrowserCache = ListFiles(Operaall, "*.*");
@@ -703,7 +703,7 @@ namespace zenteVo
 								e.Cancel = true;
 								return;
 							}
-							UpdateMyDelegatedelegate2 updateLabel = new UpdateMyDelegatedelegate2(UpdateMyDelegateLabel2);
+							OperaScanFileCallback updateLabel = new OperaScanFileCallback(AddOperaScanFile);
 							// call Dispatcher to invoke delegate in worker thread
 							allsta.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, updateLabel, ++foundCount, file, progress);
 						}
@@ -720,7 +720,7 @@ namespace zenteVo
 			this.OperaFile.Background = new SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#2A374B"));
 			if (e.Cancelled == false)
 			{
-				// Still "0" means no Opera file was reported. The row shows OK and operskip1 is
+				// Still "0" means no Opera file was reported. The row shows OK and operaskip1 is
 				// set to 1.
 				if (Operafilecount.Content == "0")
 				{
@@ -728,7 +728,7 @@ namespace zenteVo
 					this.OperaCircleload.Visibility = Visibility.Collapsed;
 					this.Operaok.Visibility = Visibility.Visible;
 					this.Browsermaincircle.Value = 100;
-					operskip1 = 1;
+					operaskip1 = 1;
 					Operafilecount.Content = "0";
 				}
 				else
@@ -737,7 +737,7 @@ namespace zenteVo
 					Operatotfile.Content = Operafilecount.Content.ToString();
 					this.Operatotfile.Visibility = Visibility.Visible;
 					this.Browsermaincircle.Value = 100;
-					operskip1 = 0;
+					operaskip1 = 0;
 					this.Operaresult.Visibility = Visibility.Visible;
 					string readableSize = ToFileSize(System.Convert.ToDouble(Operatotmb.Text)).ToString();
 					var filesFoundText = this.Resources["lblresulttext"] as string;
@@ -784,8 +784,8 @@ namespace zenteVo
 			}
 		}
 
-		delegate void UpdateMyDelegatedelegate2(int foundCount, string file, int progress);
-		private void UpdateMyDelegateLabel2(int foundCount, string file, int progress)
+		delegate void OperaScanFileCallback(int foundCount, string file, int progress);
+		private void AddOperaScanFile(int foundCount, string file, int progress)
 		{
 			string filename = Path.GetFileName(file);
 			// The count shown is the count of files found so far, sent by the worker.

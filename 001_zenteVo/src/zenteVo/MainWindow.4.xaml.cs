@@ -33,7 +33,7 @@ namespace zenteVo
         /// File"). Any other label still resets the panels and plays the opening animation, but no
         /// worker is started.
         /// </summary>
-        public void subclick(string category)
+        public void ScanOneCategory(string category)
         {
             // Any exception while the panels are being reset or a worker is being started is
             // swallowed, so a failed start leaves the window partly reset and shows no message.
@@ -556,13 +556,13 @@ namespace zenteVo
                 // handlers are attached once to this new instance. Cancellation is enabled so the
                 // clean can be stopped.
 
-                if (!Clenallwork.IsBusy)
+                if (!Cleanallwork.IsBusy)
                 {
-                    Clenallwork = new BackgroundWorker();
-                    Clenallwork.DoWork += Clenallwork_DoWork;
-                    Clenallwork.RunWorkerCompleted += Clenallwork_RunWorkerCompleted;
-                    Clenallwork.WorkerSupportsCancellation = true;
-                    Clenallwork.RunWorkerAsync();
+                    Cleanallwork = new BackgroundWorker();
+                    Cleanallwork.DoWork += Cleanallwork_DoWork;
+                    Cleanallwork.RunWorkerCompleted += Cleanallwork_RunWorkerCompleted;
+                    Cleanallwork.WorkerSupportsCancellation = true;
+                    Cleanallwork.RunWorkerAsync();
                 }
 
             }

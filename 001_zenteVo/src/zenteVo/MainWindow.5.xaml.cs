@@ -263,9 +263,9 @@ namespace zenteVo
                 for (int i = 0; i < 20; i++)
                 {
                     Thread.Sleep(1);
-                    FirstWorker11 fir = new FirstWorker11(FirstWorker113);
+                    FirstWorkerStepCallback fir = new FirstWorkerStepCallback(FirstWorkerStep);
                     // BeginInvoke queues the call on the UI thread and returns at once; i is
-                    // passed as the single int argument that FirstWorker11 expects.
+                    // passed as the single int argument that FirstWorkerStepCallback expects.
                     tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, fir, i);
                 }
             }
@@ -276,11 +276,11 @@ namespace zenteVo
         }
 
         /// <summary>
-        /// The delegate signature has to match FirstWorker113 so the Dispatcher can call it with
+        /// The delegate signature has to match FirstWorkerStep so the Dispatcher can call it with
         /// the loop index.
         /// </summary>
-        public delegate void FirstWorker11(int i);
-        void FirstWorker113(int i)
+        public delegate void FirstWorkerStepCallback(int i);
+        void FirstWorkerStep(int i)
         {
 
         }

@@ -652,10 +652,10 @@ namespace zenteVo
                             }
                             {
                                 // BeginInvoke queues the update and returns at once. The argument
-                                // order must match tempWorkerClean113: the file total, the path,
+                                // order must match AddTempScanFile: the file total, the path,
                                 // the name, the percent, unusedPercent, the running index, and a size
                                 // of 0.
-                                this.tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean11(tempWorkerClean113), fileTotal, file, fileName, percent, unusedPercent, runningIndex, size);
+                                this.tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new TempScanFileCallback(AddTempScanFile), fileTotal, file, fileName, percent, unusedPercent, runningIndex, size);
                             }
                         }
                     }
@@ -665,7 +665,7 @@ namespace zenteVo
                         // uses.
                         int ignoredArg = 1;
                         {
-                            this.tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean1demo(tempWorkerClean1demo1), ignoredArg);
+                            this.tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new TempScanEmptyCallback(TempScanEmpty), ignoredArg);
                         }
                     }
 
@@ -678,7 +678,7 @@ namespace zenteVo
                 // the same way as an empty folder.
                 int ignoredArg = 1;
                 {
-                    this.tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new tempWorkerClean1demo(tempWorkerClean1demo1), ignoredArg);
+                    this.tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new TempScanEmptyCallback(TempScanEmpty), ignoredArg);
                 }
             }
         }
@@ -687,7 +687,7 @@ namespace zenteVo
         /// count label shows the total, not the running index. The size argument is always 0 here;
         /// the real size is read below.
         /// </summary>
-        private void tempWorkerClean113(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size)
+        private void AddTempScanFile(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size)
         {
             string filename = System.IO.Path.GetFileName(file);
             string pathText = file.ToString();

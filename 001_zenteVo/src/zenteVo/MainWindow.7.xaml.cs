@@ -461,14 +461,14 @@ namespace zenteVo
                             // file count lands in fileTotal, the running index lands in filecount, and
                             // unusedSize goes into size. So the counter label shows the
                             // total from the first update onward.
-                            tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new PrefetchWorkerClean1(PrefetchWorkerClean113), fileTotal, file, fileName, percent, unusedPercent, runningIndex, unusedSize);
+                            tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new PrefetchScanFileCallback(AddPrefetchScanFile), fileTotal, file, fileName, percent, unusedPercent, runningIndex, unusedSize);
                         }
                     }
                     else
                     {
                         int ignoredArg = 1;
 
-                        tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new PrefetchWorkerClean1demo(PrefetchWorkerClean1demo1), ignoredArg);
+                        tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new PrefetchScanEmptyCallback(PrefetchScanEmpty), ignoredArg);
                     }
                 }
             }
@@ -477,16 +477,16 @@ namespace zenteVo
 
                 int ignoredArg = 1;
 
-                tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new PrefetchWorkerClean1demo(PrefetchWorkerClean1demo1), ignoredArg);
+                tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, new PrefetchScanEmptyCallback(PrefetchScanEmpty), ignoredArg);
             }
         }
 
-        private delegate void PrefetchWorkerClean1(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size);
+        private delegate void PrefetchScanFileCallback(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size);
         /// <summary>
         /// Runs on the UI thread for each file. It updates the counter, the progress ring, the file
         /// list and the current file name, then adds the file's length to the byte total.
         /// </summary>
-        void PrefetchWorkerClean113(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size)
+        void AddPrefetchScanFile(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size)
         {
             var fileName = Path.GetFileName(file);
 
@@ -516,11 +516,11 @@ namespace zenteVo
             var totalBytes = Convert.ToDouble(Prefetchtotmb.Text) + fileBytes;
             Prefetchtotmb.Text = totalBytes.ToString();
         }
-        private delegate void PrefetchWorkerClean1demo(int i);
+        private delegate void PrefetchScanEmptyCallback(int i);
         /// <summary>
         /// Intentionally empty. It is posted only for the empty-folder and failure paths.
         /// </summary>
-        void PrefetchWorkerClean1demo1(int i)
+        void PrefetchScanEmpty(int i)
         {
         }
         /// <summary>

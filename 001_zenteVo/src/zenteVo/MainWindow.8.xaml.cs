@@ -125,7 +125,7 @@ namespace zenteVo
                 else
                 {
                     // Content is not "0" here, so DoWork has posted a count. Recenttotmb holds the
-                    // summed byte lengths collected in RecentFileworkDelegateLabel21.
+                    // summed byte lengths collected in AddRecentScanFile.
                     RecentFileskip1 = 0;
                     string lblresulttext = Resources["lblresulttext"] as string;
                     string lblresulttext1 = Resources["lblresulttext1"] as string;
@@ -381,7 +381,7 @@ namespace zenteVo
                             }
                             else
                             {
-                                RecentFileworkDelegatedelegate fileCallback = RecentFileworkDelegateLabel21;
+                                RecentScanFileCallback fileCallback = AddRecentScanFile;
                                 // The arguments map positionally onto (fileTotal, file, percent, pro1,
                                 // filecount, size). The total file count lands in fileTotal, percent lands in
                                 // percent, and the running index runningIndex lands in filecount. So the label
@@ -393,7 +393,7 @@ namespace zenteVo
                     else
                     {
                         int ignoredArg = 1;
-                        RecentFileworkdemo emptyCallback = RecentFileworkdemo1;
+                        RecentScanEmptyCallback emptyCallback = RecentScanEmpty;
                         tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
                     }
 
@@ -401,14 +401,14 @@ namespace zenteVo
                 else
                 {
                     int ignoredArg = 1;
-                    RecentFileworkdemo emptyCallback = RecentFileworkdemo1;
+                    RecentScanEmptyCallback emptyCallback = RecentScanEmpty;
                     tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
                 }
             }
             catch
             {
                 int ignoredArg = 3;
-                RecentFileworkdemo emptyCallback = RecentFileworkdemo1;
+                RecentScanEmptyCallback emptyCallback = RecentScanEmpty;
                 tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
             }
         }
@@ -416,7 +416,7 @@ namespace zenteVo
         /// Runs on the UI thread for each file. It adds the file's byte length to Recenttotmb. If
         /// the file has vanished or is unreadable, the catch counts it as 0 bytes.
         /// </summary>
-        private void RecentFileworkDelegateLabel21(int fileTotal, string file, int percent, int pro1, int filecount, double size)
+        private void AddRecentScanFile(int fileTotal, string file, int percent, int pro1, int filecount, double size)
         {
             string filename = Path.GetFileName(file);
             string filepath = file.ToString();
@@ -437,7 +437,7 @@ namespace zenteVo
             var totalBytes = fileBytes + Convert.ToDouble(Recenttotmb.Text);
             Recenttotmb.Text = totalBytes.ToString();
         }
-        private void RecentFileworkdemo1(int v)
+        private void RecentScanEmpty(int v)
         {
         }
 

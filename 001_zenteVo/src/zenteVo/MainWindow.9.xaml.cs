@@ -110,7 +110,7 @@ namespace zenteVo
                             }
                             else
                             {
-                                ErrorReportingWorkerClean1 fileCallback = new ErrorReportingWorkerClean1(ErrorReportingWorkerClean113);
+                                ErrorReportScanFileCallback fileCallback = new ErrorReportScanFileCallback(AddErrorReportScanFile);
                               
 
                                 // The arguments are positional. The handler's first parameter fileTotal
@@ -128,7 +128,7 @@ namespace zenteVo
                         // An empty folder posts to a handler with an empty body, so the UI is not
                         // changed here.
                         int ignoredArg = 1;
-                        ErrorReportingWorkerClean1demo emptyCallback = new ErrorReportingWorkerClean1demo(ErrorReportingWorkerClean1demo1);
+                        ErrorReportScanEmptyCallback emptyCallback = new ErrorReportScanEmptyCallback(ErrorReportScanEmpty);
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
                     }
                 }
@@ -138,7 +138,7 @@ namespace zenteVo
             catch(Exception ex)
             {
                 int ignoredArg = 1;
-                ErrorReportingWorkerClean1demo emptyCallback = new ErrorReportingWorkerClean1demo(ErrorReportingWorkerClean1demo1);
+                ErrorReportScanEmptyCallback emptyCallback = new ErrorReportScanEmptyCallback(ErrorReportScanEmpty);
                 this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
             }
         }
@@ -146,7 +146,7 @@ namespace zenteVo
         /// <summary>
         /// Runs on the UI thread once for each file posted by ErrorReportingClean_DoWork.
         /// </summary>
-        private void ErrorReportingWorkerClean113(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size)
+        private void AddErrorReportScanFile(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size)
         {
 
             string fileName = Path.GetFileName(file);
@@ -173,7 +173,7 @@ namespace zenteVo
 
         }
 
-        private void ErrorReportingWorkerClean1demo1(int i)
+        private void ErrorReportScanEmpty(int i)
         {
 
         }
@@ -452,7 +452,7 @@ namespace zenteVo
                             else
                             {
 
-                                ThumbnailworkDelegatedelegate fileCallback = new ThumbnailworkDelegatedelegate(ThumbnailworkDelegateLabel21);
+                                ThumbnailScanFileCallback fileCallback = new ThumbnailScanFileCallback(AddThumbnailScanFile);
 
                                 // The arguments are positional here too. The handler's fileTotal receives
                                 // fileCount and its filecount receives runningIndex.
@@ -464,14 +464,14 @@ namespace zenteVo
                     else
                     {
                         int ignoredArg = 1;
-                        Thumbnailworkdemo emptyCallback = new Thumbnailworkdemo(Thumbnailworkdemo1);
+                        ThumbnailScanEmptyCallback emptyCallback = new ThumbnailScanEmptyCallback(ThumbnailScanEmpty);
                         this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
                     }
                 }
                 else
                 {
                     int ignoredArg = 1;
-                    Thumbnailworkdemo emptyCallback = new Thumbnailworkdemo(Thumbnailworkdemo1);
+                    ThumbnailScanEmptyCallback emptyCallback = new ThumbnailScanEmptyCallback(ThumbnailScanEmpty);
                     this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
                 }
 
@@ -481,13 +481,13 @@ namespace zenteVo
                 // The exception path posts 3 instead of 1, but the handler body is empty, so the
                 // value has no effect.
                 int ignoredArg = 3;
-                Thumbnailworkdemo emptyCallback = new Thumbnailworkdemo(Thumbnailworkdemo1);
+                ThumbnailScanEmptyCallback emptyCallback = new ThumbnailScanEmptyCallback(ThumbnailScanEmpty);
                 this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
             }
 
         }
 
-        private void ThumbnailworkDelegateLabel21(int fileTotal, string file, int percent, int pro1, int filecount, double size)
+        private void AddThumbnailScanFile(int fileTotal, string file, int percent, int pro1, int filecount, double size)
         {
 
             string fileName = Path.GetFileName(file);
@@ -515,7 +515,7 @@ namespace zenteVo
 
         }
 
-        private void Thumbnailworkdemo1(int i)
+        private void ThumbnailScanEmpty(int i)
         {
 
         }
@@ -579,7 +579,7 @@ namespace zenteVo
             {
 
                 int ignoredArg = 1;
-                Completeworkdemo summaryCallback = new Completeworkdemo(Completeworkdemo1);
+                ScanSummaryCallback summaryCallback = new ScanSummaryCallback(ShowScanSummary);
 
                 this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, summaryCallback, ignoredArg);
             }
@@ -596,7 +596,7 @@ namespace zenteVo
         /// <summary>
         /// Forces the progress ring to 100 because the below-100-files step can stop short of it.
         /// </summary>
-        private void Completeworkdemo1(int i)
+        private void ShowScanSummary(int i)
         {
 
             maincircle.Value = 100;

@@ -13,7 +13,7 @@ namespace zenteVo
 {
     public partial class MainWindow
     {
-        private void tempWorkerClean1demo1(int i)
+        private void TempScanEmpty(int i)
         {
         }
         private void stopskip_Click_1(object sender, RoutedEventArgs e)
@@ -42,7 +42,7 @@ namespace zenteVo
                     {
                         // Lists the folder again on the UI thread to get a count. A missing folder
                         // gives no files.
-                        var files = ListFiles(temp_file_path1, "*.*");
+                        var files = ListFiles(windows_temp_path, "*.*");
                         if (files.Count() != 0)
                         {
                             Cachefilecount.Content = files.Count();
@@ -84,7 +84,7 @@ namespace zenteVo
                     }
                     else
                     {
-                        var files = ListFiles(temp_file_path1, "*.*");
+                        var files = ListFiles(windows_temp_path, "*.*");
                         if (files.Count() != 0)
                         {
                             Cachefilecount.Content = files.Count();
@@ -119,7 +119,7 @@ namespace zenteVo
                 }
                 else
                 {
-                    // Cachework113 filled Cachefilecount and Cachetotmb while the worker ran, so
+                    // AddCacheScanFile filled Cachefilecount and Cachetotmb while the worker ran, so
                     // those values are reused here rather than listing the folder again.
                     cacheskip1 = 0;
                     string foundText = Resources["lblresulttext"] as string;
@@ -478,7 +478,7 @@ namespace zenteVo
         /// Signature used to send one file's progress to the UI thread. Arguments are matched by
         /// position, not by name.
         /// </summary>
-        public delegate void Cachework11(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size);
+        public delegate void CacheScanFileCallback(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size);
         /// <summary>
         /// Runs on a worker thread. It must not touch controls directly, so every UI update goes
         /// through the Dispatcher.
@@ -497,9 +497,9 @@ namespace zenteVo
                 int nextStepAt = 0;
                 // If the folder is missing, nothing is dispatched and the worker finishes as not
                 // cancelled.
-                if (Directory.Exists(temp_file_path1))
+                if (Directory.Exists(windows_temp_path))
                 {
-                    var files = ListFiles(temp_file_path1, "*.*");
+                    var files = ListFiles(windows_temp_path, "*.*");
                     if (files.Count() != 0)
                     {
                         int fileTotal = files.Count();
@@ -555,7 +555,7 @@ namespace zenteVo
                             }
                             else
                             {
-                                Cachework11 fileCallback = new Cachework11(Cachework113);
+                                CacheScanFileCallback fileCallback = new CacheScanFileCallback(AddCacheScanFile);
                                 // BeginInvoke queues the update and does not wait. UI updates can
                                 // still run after the loop ends.
                                 tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, fileCallback, fileTotal, file, fileName, percent, unusedPercent, runningIndex, size);
@@ -566,7 +566,7 @@ namespace zenteVo
                     {
                         // An empty folder sends a single call that does nothing on the UI thread.
                         int ignoredArg = 1;
-                        Cachework1demo emptyCallback = new Cachework1demo(Cacheworkdemo1);
+                        CacheScanEmptyCallback emptyCallback = new CacheScanEmptyCallback(CacheScanEmpty);
                         tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
                     }
                 }
@@ -574,7 +574,7 @@ namespace zenteVo
             catch
             {
                 int ignoredArg = 1;
-                Cachework1demo emptyCallback = new Cachework1demo(Cacheworkdemo1);
+                CacheScanEmptyCallback emptyCallback = new CacheScanEmptyCallback(CacheScanEmpty);
                 tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, emptyCallback, ignoredArg);
             }
         }
@@ -583,7 +583,7 @@ namespace zenteVo
         /// Runs on the UI thread for each file. It shows progress and adds the file's size to the
         /// running byte total in Cachetotmb.
         /// </summary>
-        private void Cachework113(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size)
+        private void AddCacheScanFile(int fileTotal, string file, string f1, int percent, int pro1, int filecount, double size)
         {
             string fileName = Path.GetFileName(file);
             file.ToString();
@@ -607,7 +607,7 @@ namespace zenteVo
             double totalBytes = Convert.ToDouble(fileLength) + Convert.ToDouble(Cachetotmb.Text);
             Cachetotmb.Text = totalBytes.ToString();
         }
-        private void Cacheworkdemo1(int i)
+        private void CacheScanEmpty(int i)
         {
         }
         /// <summary>

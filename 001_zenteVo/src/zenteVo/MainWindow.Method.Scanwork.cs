@@ -13,7 +13,7 @@ namespace zenteVo
         /// log, prefetch, recent files, error reports, thumbnails). Otherwise only the one area
         /// picked by scantype is walked.
         /// </summary>
-        private void Clenallwork_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        private void Cleanallwork_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
             // Any subscan value other than 1 takes the all-areas path, so 0 and unexpected values
             // both scan everything not skipped.
@@ -102,7 +102,7 @@ namespace zenteVo
                                 // report. Returning leaves the whole method, so the areas after
                                 // this one are not scanned and this area gets no end-of-area
                                 // message.
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -119,7 +119,7 @@ namespace zenteVo
                                 // and returns without waiting. Posts at the same priority run in
                                 // the order they are queued, so the per-file messages arrive in
                                 // file order, ahead of the end-of-area message.
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -133,7 +133,7 @@ namespace zenteVo
                             // end of the area rather than a file. Its name and path carry fixed
                             // text, not a real file.
                             areaCode = 11;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             // reportedCount is sent unchanged, so the end message carries the total number
                             // of files found in the area.
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
@@ -145,7 +145,7 @@ namespace zenteVo
                             // Posted only when the folder exists but holds no files. It carries a
                             // single value, with no area code, so it does not say which area was
                             // empty.
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -161,9 +161,9 @@ namespace zenteVo
                     int stride = 0;
                     int threshold = 0;
                     int areaCode = 2;
-                    if (System.IO.Directory.Exists(temp_file_path1))
+                    if (System.IO.Directory.Exists(windows_temp_path))
                     {
-                        var areaFiles = ListFiles(temp_file_path1, "*.*");
+                        var areaFiles = ListFiles(windows_temp_path, "*.*");
                         if (areaFiles.Count() != 0)
                         {
                             var totalFiles = (areaFiles.Count());
@@ -199,7 +199,7 @@ namespace zenteVo
                                     percent = shareSum;
                                 }
                                 // Returning on cancel also ends the remaining areas.
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -207,7 +207,7 @@ namespace zenteVo
                                 Thread.Sleep(5);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -216,14 +216,14 @@ namespace zenteVo
                             percent = 100;
                             // Area code 2 plus 10 marks the end of the cache pass.
                             areaCode = 12;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             // Nothing Found App work 
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -276,7 +276,7 @@ namespace zenteVo
                                     shareSum += share;
                                     percent = shareSum;
                                 }
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -284,7 +284,7 @@ namespace zenteVo
                                 Thread.Sleep(5);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -293,13 +293,13 @@ namespace zenteVo
                             percent = 100;
                             // Area code 3 plus 10 marks the end of the search history pass.
                             areaCode = 13;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -315,11 +315,11 @@ namespace zenteVo
                     int stride = 0;
                     int threshold = 0;
                     int areaCode = 4;
-                    if (System.IO.Directory.Exists(Log2))
+                    if (System.IO.Directory.Exists(WindowsLogs))
                     {
                         // Only files matching *.log are listed here, so the counts and progress
                         // cover log files only.
-                        var areaFiles = ListFiles(Log2, "*.log");
+                        var areaFiles = ListFiles(WindowsLogs, "*.log");
                         if (areaFiles.Count() != 0)
                         {
                             var totalFiles = (areaFiles.Count());
@@ -354,7 +354,7 @@ namespace zenteVo
                                     shareSum += share;
                                     percent = shareSum;
                                 }
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -362,7 +362,7 @@ namespace zenteVo
                                 Thread.Sleep(5);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -371,13 +371,13 @@ namespace zenteVo
                             percent = 100;
                             // Area code 4 plus 10 marks the end of the log pass.
                             areaCode = 14;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -432,7 +432,7 @@ namespace zenteVo
                                     shareSum += share;
                                     percent = shareSum;
                                 }
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -440,7 +440,7 @@ namespace zenteVo
                                 Thread.Sleep(5);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -449,13 +449,13 @@ namespace zenteVo
                             percent = 100;
                             // Area code 5 plus 10 marks the end of the prefetch pass.
                             areaCode = 15;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -510,7 +510,7 @@ namespace zenteVo
                                     shareSum += share;
                                     percent = shareSum;
                                 }
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -518,7 +518,7 @@ namespace zenteVo
                                 Thread.Sleep(5);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -527,13 +527,13 @@ namespace zenteVo
                             percent = 100;
                             // Area code 6 plus 10 marks the end of the recent-files pass.
                             areaCode = 16;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -586,7 +586,7 @@ namespace zenteVo
                                     shareSum += share;
                                     percent = shareSum;
                                 }
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -594,7 +594,7 @@ namespace zenteVo
                                 Thread.Sleep(5);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -603,13 +603,13 @@ namespace zenteVo
                             percent = 100;
                             // Area code 7 plus 10 marks the end of the error-report pass.
                             areaCode = 17;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -663,7 +663,7 @@ namespace zenteVo
                                     shareSum += share;
                                     percent = shareSum;
                                 }
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -671,7 +671,7 @@ namespace zenteVo
                                 Thread.Sleep(5);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -680,13 +680,13 @@ namespace zenteVo
                             percent = 100;
                             // Area code 8 plus 10 marks the end of the thumbnail pass.
                             areaCode = 18;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -749,7 +749,7 @@ namespace zenteVo
                                 }
                                 // On cancel, returning here ends the single-area scan with no
                                 // end-of-area message.
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -759,7 +759,7 @@ namespace zenteVo
                                 Thread.Sleep(30);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -769,14 +769,14 @@ namespace zenteVo
                             // End code 11 matches the all-areas temp pass, so the screen handles
                             // both paths alike.
                             areaCode = 11;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             // Nothing Found App work 
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -791,9 +791,9 @@ namespace zenteVo
                     int shareSum = 0;
                     int threshold = 0;
                     int areaCode = 2;
-                    if (System.IO.Directory.Exists(temp_file_path1))
+                    if (System.IO.Directory.Exists(windows_temp_path))
                     {
-                        var areaFiles = ListFiles(temp_file_path1, "*.*");
+                        var areaFiles = ListFiles(windows_temp_path, "*.*");
                         if (areaFiles.Count() != 0)
                         {
                             var totalFiles = (areaFiles.Count());
@@ -826,7 +826,7 @@ namespace zenteVo
                                     shareSum += share;
                                     percent = shareSum;
                                 }
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -835,7 +835,7 @@ namespace zenteVo
                                 Thread.Sleep(30);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -843,14 +843,14 @@ namespace zenteVo
                             var endPath = "test";
                             percent = 100;
                             areaCode = 12;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             // Nothing Found App work 
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -901,7 +901,7 @@ namespace zenteVo
                                     shareSum += share;
                                     percent = shareSum;
                                 }
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -909,7 +909,7 @@ namespace zenteVo
                                 Thread.Sleep(30);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -917,13 +917,13 @@ namespace zenteVo
                             var endPath = "test";
                             percent = 100;
                             areaCode = 13;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -938,10 +938,10 @@ namespace zenteVo
                     int shareSum = 0;
                     int threshold = 0;
                     int areaCode = 4;
-                    if (System.IO.Directory.Exists(Log2))
+                    if (System.IO.Directory.Exists(WindowsLogs))
                     {
                         // Only *.log files are listed, as in the all-areas log pass.
-                        var areaFiles = ListFiles(Log2, "*.log");
+                        var areaFiles = ListFiles(WindowsLogs, "*.log");
                         if (areaFiles.Count() != 0)
                         {
                             var totalFiles = (areaFiles.Count());
@@ -974,7 +974,7 @@ namespace zenteVo
                                     shareSum += share;
                                     percent = shareSum;
                                 }
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -982,7 +982,7 @@ namespace zenteVo
                                 Thread.Sleep(30);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -990,13 +990,13 @@ namespace zenteVo
                             var endPath = "test";
                             percent = 100;
                             areaCode = 14;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -1049,7 +1049,7 @@ namespace zenteVo
                                     shareSum += share;
                                     percent = shareSum;
                                 }
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -1057,7 +1057,7 @@ namespace zenteVo
                                 Thread.Sleep(30);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -1065,13 +1065,13 @@ namespace zenteVo
                             var endPath = "test";
                             percent = 100;
                             areaCode = 15;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -1121,7 +1121,7 @@ namespace zenteVo
                                     shareSum += share;
                                     percent = shareSum;
                                 }
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -1129,7 +1129,7 @@ namespace zenteVo
                                 Thread.Sleep(30);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -1137,13 +1137,13 @@ namespace zenteVo
                             var endPath = "test";
                             percent = 100;
                             areaCode = 16;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -1193,7 +1193,7 @@ namespace zenteVo
                                     shareSum += share;
                                     percent = shareSum;
                                 }
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -1201,7 +1201,7 @@ namespace zenteVo
                                 Thread.Sleep(30);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -1209,13 +1209,13 @@ namespace zenteVo
                             var endPath = "test";
                             percent = 100;
                             areaCode = 17;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }
@@ -1267,7 +1267,7 @@ namespace zenteVo
                                     shareSum += share;
                                     percent = shareSum;
                                 }
-                                if (Clenallwork.CancellationPending)
+                                if (Cleanallwork.CancellationPending)
                                 {
                                     e.Cancel = true;
                                     return;
@@ -1275,7 +1275,7 @@ namespace zenteVo
                                 Thread.Sleep(30);
                                 reportedCount += 1;
                                 string filename = System.IO.Path.GetFileName(filePath);
-                                Clenallworkdemo reportFile = new(Clenallworkdemo1);
+                                CleanReportedFileCallback reportFile = new(CleanReportedFile);
                                 tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportFile, reportedCount, areaCode, filename, filePath, percent);
                             }
 
@@ -1283,13 +1283,13 @@ namespace zenteVo
                             var endPath = "test";
                             percent = 100;
                             areaCode = 18;
-                            Clenallworkdemo reportEnd = new(Clenallworkdemo1);
+                            CleanReportedFileCallback reportEnd = new(CleanReportedFile);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportEnd, reportedCount, areaCode, endName, endPath, percent);
                         }
                         else
                         {
                             var nothingFound = 1;
-                            Clenallworkdemo21 reportNothing = new(Clenallworkdemo2122);
+                            CleanAreaEmptyCallback reportNothing = new(CleanAreaEmpty);
                             tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, reportNothing, nothingFound);
                         }
                     }

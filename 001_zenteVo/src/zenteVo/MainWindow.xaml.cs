@@ -27,7 +27,7 @@ namespace zenteVo
     /// </summary>
     public partial class MainWindow : Window
     {
-        private void Notificationwoprk1_DoWork(object sender, DoWorkEventArgs e)
+        private void NotificationWorker_DoWork(object sender, DoWorkEventArgs e)
         {
 
             try
@@ -54,14 +54,14 @@ namespace zenteVo
                         totalfile += tot1.ToList().Count;
                         type = 1;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
-                        Action<int, int, int, int, int> action = UpdateMyDelegateLabel123;
+                        Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
                         dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
                     }
                 }
-                if (Directory.Exists(temp_file_path1))
+                if (Directory.Exists(windows_temp_path))
                 {
-                    var tot = ListFiles(temp_file_path1, "*.*");
+                    var tot = ListFiles(windows_temp_path, "*.*");
                     if (tot.Count() != 0)
                     {
                         idx = 0;
@@ -70,7 +70,7 @@ namespace zenteVo
                         totalfile += tot.ToList().Count;
                         type = 2;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
-                        Action<int, int, int, int, int> action = UpdateMyDelegateLabel123;
+                        Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
                         dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
                     }
@@ -86,14 +86,14 @@ namespace zenteVo
                         alltotal += tot8.ToList().Count;
                         type = 3;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
-                        Action<int, int, int, int, int> action = UpdateMyDelegateLabel123;
+                        Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
                         dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
                     }
                 }
-                if (Directory.Exists(Log2))
+                if (Directory.Exists(WindowsLogs))
                 {
-                    var tot3 = ListFiles(Log2, "*.log");
+                    var tot3 = ListFiles(WindowsLogs, "*.log");
                     if (tot3.Count() != 0)
                     {
                         idx = 0;
@@ -102,7 +102,7 @@ namespace zenteVo
                         alltotal += tot3.ToList().Count;
                         type = 4;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
-                        Action<int, int, int, int, int> action = UpdateMyDelegateLabel123;
+                        Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
                         dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
                     }
@@ -118,7 +118,7 @@ namespace zenteVo
                         alltotal += tot4.ToList().Count;
                         type = 5;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
-                        Action<int, int, int, int, int> action = UpdateMyDelegateLabel123;
+                        Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
                         dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
                     }
@@ -134,7 +134,7 @@ namespace zenteVo
                         alltotal += tot5.ToList().Count;
                         type = 6;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
-                        Action<int, int, int, int, int> action = UpdateMyDelegateLabel123;
+                        Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
                         dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
                     }
@@ -150,7 +150,7 @@ namespace zenteVo
                         alltotal += tot6.ToList().Count;
                         type = 7;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
-                        Action<int, int, int, int, int> action = UpdateMyDelegateLabel123;
+                        Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
                         dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
                     }
@@ -166,7 +166,7 @@ namespace zenteVo
                         alltotal += tot7.ToList().Count;
                         type = 8;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
-                        Action<int, int, int, int, int> action = UpdateMyDelegateLabel123;
+                        Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
                         dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
                     }
@@ -177,7 +177,7 @@ namespace zenteVo
                     Dispatcher dispatcher = tempfilecount.Dispatcher;
                     System.Action action = delegate
                     {
-                        UpdateMyDelegateLabel123totalfile(totalfile);
+                        StoreTotalFileCount(totalfile);
                     };
                     DispatcherPriority priority = DispatcherPriority.Normal;
                     dispatcher.BeginInvoke(action, priority, null);
@@ -198,7 +198,7 @@ namespace zenteVo
                     sec = dateTime3.Seconds;
                     type = 9;
                     Dispatcher dispatcher = tempfilecount.Dispatcher;
-                    Action<int, int, int, int, int> action = UpdateMyDelegateLabel123;
+                    Action<int, int, int, int, int> action = ShowCountAndStatus;
                     DispatcherPriority priority = DispatcherPriority.Normal;
                     dispatcher.BeginInvoke(action, priority, type, alltotal, hou, min, sec);
 
@@ -208,7 +208,7 @@ namespace zenteVo
                     type = 10;
 
                     Dispatcher dispatcher = tempfilecount.Dispatcher;
-                    Action<int, int, int, int, int> action = UpdateMyDelegateLabel123;
+                    Action<int, int, int, int, int> action = ShowCountAndStatus;
                     DispatcherPriority priority = DispatcherPriority.Normal;
                     dispatcher.BeginInvoke(action, priority, type, alltotal, hou, min, sec);
                 }
@@ -239,7 +239,7 @@ namespace zenteVo
 
 
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
-                        Action<string, string, string, int, int> action = UpdateMyDelegateLabel212;
+                        Action<string, string, string, int, int> action = AddNotificationToList;
                         DispatcherPriority priority = DispatcherPriority.Normal;
                         dispatcher.BeginInvoke(action, priority, a, b, c, ithems, ithems1);
 
@@ -262,7 +262,7 @@ namespace zenteVo
                     Dispatcher dispatcher = tempfilecount.Dispatcher;
                     System.Action action = delegate
                     {
-                        UpdateMyDelegateLabel212(a1, b, c, ithems, ithems1);
+                        AddNotificationToList(a1, b, c, ithems, ithems1);
                     };
                     DispatcherPriority priority = DispatcherPriority.Normal;
                     dispatcher.BeginInvoke(action, priority, null);
@@ -280,11 +280,11 @@ namespace zenteVo
 
             }
         }
-        private void UpdateMyDelegateLabel212(String titel1, String message1, String url1, int count, int countall)
+        private void AddNotificationToList(String titel1, String message1, String url1, int count, int countall)
         {
             if (countall != 0)
             {
-                TodoItem i = new TodoItem()
+                NotificationItem i = new NotificationItem()
                 {
 
                     Title = titel1,
@@ -309,7 +309,7 @@ namespace zenteVo
 
             }
         }
-        private void UpdateMyDelegateLabel123totalfile(int tot)
+        private void StoreTotalFileCount(int tot)
         {
             try
             {
@@ -334,11 +334,11 @@ namespace zenteVo
             if (RegistryManager.Exists("ScanTime1"))
             {
                 TimeSpan left = Convert.ToDateTime(RegistryManager.Get("ScanTime1").ToString()) - DateTime.Now;
-                UpdateMyDelegateLabel123(9, count, left.Hours, left.Minutes, left.Seconds);
+                ShowCountAndStatus(9, count, left.Hours, left.Minutes, left.Seconds);
             }
             else
             {
-                UpdateMyDelegateLabel123(10, count, 0, 0, 0);
+                ShowCountAndStatus(10, count, 0, 0, 0);
             }
         }
         /// <summary>
@@ -349,7 +349,7 @@ namespace zenteVo
             string scanTime = RegistryManager.GetString("ScanTime1");
             txtlastscan.Text = scanTime == null ? "" : Convert.ToDateTime(scanTime).AddHours(-1).ToString("dd/MM/yyyy");
         }
-        private void UpdateMyDelegateLabel123(int type, int count, int hou, int min, int sec)
+        private void ShowCountAndStatus(int type, int count, int hou, int min, int sec)
         {
 
             object txt = base.Resources["txtitems"];
@@ -500,7 +500,7 @@ namespace zenteVo
             }
         }
 
-        public void notificationupadte()
+        public void MarkNotificationsRead()
         {
 
             try

@@ -621,11 +621,11 @@ namespace zenteVo
                     highlightStoryboard.Begin();
                     // These flags mark which page is active; the dashboard is set to 1 and all the
                     // others to 0.
-                    dashbord = 1;
+                    dashboardSelected = 1;
                     Optimize = 0;
-                    Brows = 0;
-                    reg = 0;
-                    prote = 0;
+                    browserSelected = 0;
+                    registrySelected = 0;
+                    protectSelected = 0;
                     // Every icon is scaled around the point (25,25), which is the centre of a
                     // 50×50 icon. image11 alone gets 1.1, so the dashboard icon shows 10% larger
                     // than the rest.

@@ -88,9 +88,9 @@ namespace zenteVo
 
                 RefreshInfo();
 
-                showtime();
+                FillCurrentTime();
 
-                defaltShow();
+                ShowDefaultMode();
             }
             catch { }
 
@@ -100,7 +100,7 @@ namespace zenteVo
         /// Opens on the one-time mode with its panel visible. The mode buttons may still be
         /// disabled by RefreshInfo.
         /// </summary>
-        public void defaltShow()
+        public void ShowDefaultMode()
         {
             try
             {
@@ -115,7 +115,7 @@ namespace zenteVo
         /// Prefills all three time pickers with the current hour and minute, and the date picker
         /// with today.
         /// </summary>
-        public void showtime()
+        public void FillCurrentTime()
         {
             try
             {
@@ -370,7 +370,7 @@ namespace zenteVo
                 else if (OnTime.IsChecked == true)
                 {
                     // Value throws if no date is chosen. The outer catch then shows that message.
-                    // defaltShow preselects today's date so a date is normally present.
+                    // ShowDefaultMode preselects today's date so a date is normally present.
                     var selectedTime = datepic.SelectedDate.Value;
                     selectedTime = selectedTime.Date;
                     selectedTime = selectedTime.AddHours(OnTimeset.Hours);

@@ -29,7 +29,7 @@ namespace zenteVo.Customtool
         /// Called when the card's category box is cleared: the card is dimmed as left out of the
         /// run, as Browser2 dims its cards.
         /// </summary>
-        public void checked1()
+        public void DimCard()
         {
             Opacity = 0.5;
         }
@@ -37,7 +37,7 @@ namespace zenteVo.Customtool
         /// <summary>
         /// Called when the category box is ticked: the card is shown in full again.
         /// </summary>
-        public void @unchecked()
+        public void UndimCard()
         {
             Opacity = 1;
         }

@@ -13,7 +13,7 @@ public partial class RegScanPanel : UserControl
     {
         InitializeComponent();
         // Runs after InitializeComponent because it sets checkboxes that method creates.
-        checkseting();
+        LoadSavedChecks();
         foreach (CheckBox box in stkCheckPanel.Children)
         {
             box.Checked += Checkbox_Checked;
@@ -24,13 +24,13 @@ public partial class RegScanPanel : UserControl
     /// <summary>Raised by the Start button; Regclean runs the scan for the checked areas.</summary>
     public event RoutedEventHandler? Start;
 
-    /// <summary>The Protection value behind each box, in box order (as checkseting reads them).</summary>
+    /// <summary>The Protection value behind each box, in box order (as LoadSavedChecks reads them).</summary>
     private static readonly string[] Values = { "RegControl", "RegUser", "RegSoftware", "RegFonts", "RegHelpFiles", "RegLibraries", "RegStartup", "RegInstallation", "RegVirtual", "RegStart" };
 
     /// <summary>
     /// Loads the saved scan-area choices from the current user's registry into the checkboxes.
     /// </summary>
-    public void checkseting()
+    public void LoadSavedChecks()
     {
         try
         {
@@ -142,7 +142,7 @@ public partial class RegScanPanel : UserControl
     }
 
     /// <summary>
-    /// Saves all ten boxes, "1" or "0", so that checkseting finds every value it reads.
+    /// Saves all ten boxes, "1" or "0", so that LoadSavedChecks finds every value it reads.
     /// </summary>
     private void Checkbox_Checked(object sender, RoutedEventArgs e)
     {
