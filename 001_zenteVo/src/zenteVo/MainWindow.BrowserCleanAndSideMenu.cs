@@ -575,7 +575,7 @@ namespace zenteVo
                 SetLanguageDictionary();
                 statusscan();
                 dayfetch();
-                lastscaning();
+                lastscanning();
                 if (protectSelected == 1)
                  {
                     string refreshValueName = "refreshValuse";

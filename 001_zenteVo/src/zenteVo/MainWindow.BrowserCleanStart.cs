@@ -194,7 +194,7 @@ namespace zenteVo
             {
                 messageclose.Visibility = Visibility.Hidden;
                 rectanglenoti.Visibility = Visibility.Hidden;
-                browsercleen();
+                browserclean();
             }
             catch
             {
@@ -225,7 +225,7 @@ namespace zenteVo
             {
                 OperaWorkerClean.CancelAsync();
             }
-            // The clean flag goes from "on" back to "off" here, mirroring what browsercleen sets
+            // The clean flag goes from "on" back to "off" here, mirroring what browserclean sets
             // when it starts.
             if (cleaner.Helpers.RegistryManager.GetString("browserCheckFix", null) != null)
             {
@@ -245,7 +245,7 @@ namespace zenteVo
         /// completed handler starts the next one in the fixed order Chrome, IE, Firefox, Opera,
         /// then BrowserCleanDoneWorker.
         /// </summary>
-        public void browsercleen()
+        public void browserclean()
         {
             registrybrowser();
             // Browsers are stopped before any file is touched, because open browsers hold their

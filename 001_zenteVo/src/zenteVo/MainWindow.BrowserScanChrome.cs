@@ -251,7 +251,7 @@ namespace zenteVo {
         /// Called by a BrowserCard check box: browser is the card's DescriptionText (the names
         /// Browser2.show looks up), option the box's label, check 1 for ticked and 0 for cleared.
         /// Options 1 to 5 are Cache, History, Bookmarks, Extensions and Login data (Chrome: GoogleCacheOn to
-        /// GoogleLoginDataOn). A browser is on while any of its options is, as BrowserOptimize and browsercleen
+        /// GoogleLoginDataOn). A browser is on while any of its options is, as BrowserOptimize and browserclean
         /// expect.
         /// </summary>
         public void Browsercheckclick(string browser, string option, int check) {

@@ -1206,7 +1206,7 @@ public partial class MainWindow
 			}
 
 			statusscan();
-			lastscaning();
+			lastscanning();
 			CleenPanel.Visibility = Visibility.Hidden;
 			Finishpanel.Visibility = Visibility.Visible;
 			// A new worker is created on every call, so IsBusy is false at this point and the
@@ -1226,7 +1226,7 @@ public partial class MainWindow
 		// These steps run for both outcomes. When anyRowShown is 1 they run a second time, after the ones
 		// above.
 		statusscan();
-		lastscaning();
+		lastscanning();
 		CleenPanel.Visibility = Visibility.Hidden;
 		Finishpanel.Visibility = Visibility.Visible;
 	}

@@ -344,7 +344,7 @@ namespace zenteVo
         /// <summary>
         /// Shows the date of the last clean; allfix stores ScanTime1 one hour after it.
         /// </summary>
-        public void lastscaning()
+        public void lastscanning()
         {
             string scanTime = RegistryManager.GetString("ScanTime1");
             txtlastscan.Text = scanTime == null ? "" : Convert.ToDateTime(scanTime).AddHours(-1).ToString("dd/MM/yyyy");

@@ -98,7 +98,7 @@ namespace zenteVo
         int scan, scanstop, subscan, scantype, Allcountscan, checkvisible, close_minimize;
         int tempskip1, cacheskip1, searchskip1, Logskip1, prefetchskip1, RecentFileskip1, ErrorReportingskip1, Thumbnailskip1;
         int Browsescanstop, Browsescantype, BrowseCleanstop, Chromeskip1, internetskip1, mozillaskip1, operaskip1;
-        bool Ischetemp, Ischecache, Ischesearch, Ischelog, Ischeprefetch, Ischerecent, Ischeerror, Ischethumb, browserruning, novistring;
+        bool Ischetemp, Ischecache, Ischesearch, Ischelog, Ischeprefetch, Ischerecent, Ischeerror, Ischethumb, browserrunning, novistring;
 
         // Which parts of each browser are chosen (set from the browser cards), and what each clean freed.
         bool Google, GoogleCacheOn, GoogleHistoryOn, GoogleBookmarksOn, GoogleExtensionsOn, GoogleLoginDataOn, Internet, InternetCacheOn, InternetHistoryOn, InternetBookmarksOn, InternetExtensionsOn, InternetLoginDataOn;

@@ -85,7 +85,7 @@ namespace zenteVo
         public void allwork()
         {
             statusscan();
-            lastscaning();
+            lastscanning();
             dayfetch();
             usernameget();
             NotificationWorker = new System.ComponentModel.BackgroundWorker();
@@ -436,13 +436,13 @@ namespace zenteVo
         }
 
         /// <summary>
-        /// Checks whether any of the browsers browsercleen ends is still running; browserruning and
+        /// Checks whether any of the browsers browserclean ends is still running; browserrunning and
         /// the findBrowser notice say so.
         /// </summary>
         private void Processcheck()
         {
-            browserruning = new[] { "FireFox", "Chrome", "iexplore", "MicrosoftEdge", "Opera" }.Any(n => Process.GetProcessesByName(n).Length > 0);
-            findBrowser.Visibility = browserruning ? Visibility.Visible : Visibility.Collapsed;
+            browserrunning = new[] { "FireFox", "Chrome", "iexplore", "MicrosoftEdge", "Opera" }.Any(n => Process.GetProcessesByName(n).Length > 0);
+            findBrowser.Visibility = browserrunning ? Visibility.Visible : Visibility.Collapsed;
         }
 
         // ------------ 결과 -------------
@@ -680,7 +680,7 @@ namespace zenteVo
         #region cleen result Back
 
 
-        private void Browsertotmb()
+        private void ShowBrowserFreedSpace()
         {
             // The size shown is the sum of the four per-browser counters. BrowserReset zeroes them
             // before calling this, so a reset run adds 0 to globalCleanfileSize.
@@ -820,7 +820,7 @@ namespace zenteVo
 
         private void BrowserReset()
         {
-            // Clears all four browser counters and text before Browsertotmb runs, so the summary
+            // Clears all four browser counters and text before ShowBrowserFreedSpace runs, so the summary
             // is recomputed from zero. It then resets the skip flags and the ratings.
             BrowserCleenStop.Visibility = Visibility.Collapsed;
             Browserstatus.Visibility = Visibility.Collapsed;
@@ -840,7 +840,7 @@ namespace zenteVo
             Firefoxtotclean = 0;
             Operatotclean = 0;
 
-            Browsertotmb();
+            ShowBrowserFreedSpace();
 
             Browserscantatus.Text = "Cleen Result";
             // The item count is reset to a placeholder until a new scan fills it in.
@@ -860,8 +860,8 @@ namespace zenteVo
             findBrowser.Visibility = Visibility.Collapsed;
             BrowserFix.Visibility = Visibility.Visible;
             BrowserBack.Visibility = Visibility.Visible;
-            // Clearing browserruning marks that no browser scan is active.
-            browserruning = false;
+            // Clearing browserrunning marks that no browser scan is active.
+            browserrunning = false;
             Browsermessage.Visibility = Visibility.Collapsed;
         }
         #endregion
@@ -869,8 +869,8 @@ namespace zenteVo
 
         private void BrowserFix_Click_1(object sender, RoutedEventArgs e)
         {
-            // browsercleen starts before the panel is shown; the circle animation starts from 0.
-            browsercleen();
+            // browserclean starts before the panel is shown; the circle animation starts from 0.
+            browserclean();
             BrowserCleenPanel.Visibility = Visibility.Visible;
             Browsermaincircle1.scanAnimation(0);
 
