@@ -35,7 +35,7 @@ namespace zenteVo
                 if (Prefetchfilecount.Content == "0")
                 {
                     // subscan == 1 means only this scan runs. The result is shown and the code
-                    // falls through to the summary at 223 instead of chaining the next scan.
+                    // falls through to the summary below instead of chaining the next scan.
                     if (subscan == 1)
                     {
 
@@ -56,8 +56,8 @@ namespace zenteVo
                             Prefetchtotfile.Content = fileList.Count();
                             Prefetchtotfile.Visibility = Visibility.Visible;
                             maincircle.Value = 100;
-                            // In a single scan the total is assigned. The chained branches at 94
-                            // and 128 add to a total that earlier scans have built up.
+                            // In a single scan the total is assigned. The chained branches below
+                            // add to a total that earlier scans have built up.
                             Allcountscan = fileList.Count();
 
                         }
@@ -404,7 +404,7 @@ namespace zenteVo
                         // Sets the number of files per percent step. For example, 250 files gives
                         // 2, and each time fileIndex passes the threshold the percentage rises
                         // by one and the threshold moves up by 2. Below 100 files this is 0 and
-                        // the branch at 397 sets the value instead.
+                        // the branch below sets the value instead.
                         nextStepAt = fileTotal / 100;
 
                         foreach (var file in fileList)
@@ -512,7 +512,7 @@ namespace zenteVo
             var fileBytes = Convert.ToDouble(fileLength);
             // Prefetchtotmb holds a running byte total as text. The completion handler later
             // passes it to ToFileSize, so it must hold a number. Nothing shown here resets it to
-            // "0" before a new prefetch scan, unlike the other scans at 148, 169 and 190.
+            // "0" before a new prefetch scan.
             var totalBytes = Convert.ToDouble(Prefetchtotmb.Text) + fileBytes;
             Prefetchtotmb.Text = totalBytes.ToString();
         }
