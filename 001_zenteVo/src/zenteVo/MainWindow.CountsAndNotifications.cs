@@ -33,142 +33,142 @@ namespace zenteVo
             try
             {
 
-                int ithems = 0;
-                int ithems1 = 0;
-                int min = 0;
-                int hou = 0;
-                int sec = 0;
+                int unreadCount = 0;
+                int anyUnread = 0;
+                int minutes = 0;
+                int hours = 0;
+                int seconds = 0;
                 int alltotal = 0;
                 int type = 0;
-                int idx = 0;
+                int categoryCount = 0;
                 int totalfile = 0;
 
                 if (Directory.Exists(temp_file_path))
                 {
-                    var tot1 = ListFiles(temp_file_path, "*.*");
-                    if (tot1.ToList().Count != 0)
+                    var tempFiles = ListFiles(temp_file_path, "*.*");
+                    if (tempFiles.ToList().Count != 0)
                     {
-                        idx = 0;
-                        idx += tot1.ToList().Count;
-                        alltotal += tot1.ToList().Count;
-                        totalfile += tot1.ToList().Count;
+                        categoryCount = 0;
+                        categoryCount += tempFiles.ToList().Count;
+                        alltotal += tempFiles.ToList().Count;
+                        totalfile += tempFiles.ToList().Count;
                         type = 1;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
                         Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
-                        dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
+                        dispatcher.BeginInvoke(action, priority, type, categoryCount, hours, minutes, seconds);
                     }
                 }
                 if (Directory.Exists(windows_temp_path))
                 {
-                    var tot = ListFiles(windows_temp_path, "*.*");
-                    if (tot.Count() != 0)
+                    var windowsTempFiles = ListFiles(windows_temp_path, "*.*");
+                    if (windowsTempFiles.Count() != 0)
                     {
-                        idx = 0;
-                        idx += tot.ToList().Count;
-                        alltotal += tot.ToList().Count;
-                        totalfile += tot.ToList().Count;
+                        categoryCount = 0;
+                        categoryCount += windowsTempFiles.ToList().Count;
+                        alltotal += windowsTempFiles.ToList().Count;
+                        totalfile += windowsTempFiles.ToList().Count;
                         type = 2;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
                         Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
-                        dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
+                        dispatcher.BeginInvoke(action, priority, type, categoryCount, hours, minutes, seconds);
                     }
                 }
                 if (Directory.Exists(Searchhistory))
                 {
-                    var tot8 = ListFiles(Searchhistory, "*.*");
-                    if (tot8.Count() != 0)
+                    var searchFiles = ListFiles(Searchhistory, "*.*");
+                    if (searchFiles.Count() != 0)
                     {
-                        idx = 0;
-                        idx += tot8.ToList().Count;
-                        totalfile += tot8.ToList().Count;
-                        alltotal += tot8.ToList().Count;
+                        categoryCount = 0;
+                        categoryCount += searchFiles.ToList().Count;
+                        totalfile += searchFiles.ToList().Count;
+                        alltotal += searchFiles.ToList().Count;
                         type = 3;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
                         Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
-                        dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
+                        dispatcher.BeginInvoke(action, priority, type, categoryCount, hours, minutes, seconds);
                     }
                 }
                 if (Directory.Exists(WindowsLogs))
                 {
-                    var tot3 = ListFiles(WindowsLogs, "*.log");
-                    if (tot3.Count() != 0)
+                    var logFiles = ListFiles(WindowsLogs, "*.log");
+                    if (logFiles.Count() != 0)
                     {
-                        idx = 0;
-                        idx += tot3.ToList().Count;
-                        totalfile += tot3.ToList().Count;
-                        alltotal += tot3.ToList().Count;
+                        categoryCount = 0;
+                        categoryCount += logFiles.ToList().Count;
+                        totalfile += logFiles.ToList().Count;
+                        alltotal += logFiles.ToList().Count;
                         type = 4;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
                         Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
-                        dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
+                        dispatcher.BeginInvoke(action, priority, type, categoryCount, hours, minutes, seconds);
                     }
                 }
                 if (Directory.Exists(prefetch))
                 {
-                    var tot4 = ListFiles(prefetch, "*.pf");
-                    if (tot4.Count() != 0)
+                    var prefetchFiles = ListFiles(prefetch, "*.pf");
+                    if (prefetchFiles.Count() != 0)
                     {
-                        idx = 0;
-                        idx += tot4.ToList().Count;
-                        totalfile += tot4.ToList().Count;
-                        alltotal += tot4.ToList().Count;
+                        categoryCount = 0;
+                        categoryCount += prefetchFiles.ToList().Count;
+                        totalfile += prefetchFiles.ToList().Count;
+                        alltotal += prefetchFiles.ToList().Count;
                         type = 5;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
                         Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
-                        dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
+                        dispatcher.BeginInvoke(action, priority, type, categoryCount, hours, minutes, seconds);
                     }
                 }
                 if (Directory.Exists(recent_path))
                 {
-                    var tot5 = ListFiles(recent_path, "*.*");
-                    if (tot5.Count() != 0)
+                    var recentFiles = ListFiles(recent_path, "*.*");
+                    if (recentFiles.Count() != 0)
                     {
-                        idx = 0;
-                        idx += tot5.ToList().Count;
-                        totalfile += tot5.ToList().Count;
-                        alltotal += tot5.ToList().Count;
+                        categoryCount = 0;
+                        categoryCount += recentFiles.ToList().Count;
+                        totalfile += recentFiles.ToList().Count;
+                        alltotal += recentFiles.ToList().Count;
                         type = 6;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
                         Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
-                        dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
+                        dispatcher.BeginInvoke(action, priority, type, categoryCount, hours, minutes, seconds);
                     }
                 }
                 if (Directory.Exists(windowsErrorReporting))
                 {
-                    var tot6 = ListFiles(windowsErrorReporting, "*.*");
-                    if (tot6.Count() != 0)
+                    var errorReportFiles = ListFiles(windowsErrorReporting, "*.*");
+                    if (errorReportFiles.Count() != 0)
                     {
-                        idx = 0;
-                        idx += tot6.ToList().Count;
-                        totalfile += tot6.ToList().Count;
-                        alltotal += tot6.ToList().Count;
+                        categoryCount = 0;
+                        categoryCount += errorReportFiles.ToList().Count;
+                        totalfile += errorReportFiles.ToList().Count;
+                        alltotal += errorReportFiles.ToList().Count;
                         type = 7;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
                         Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
-                        dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
+                        dispatcher.BeginInvoke(action, priority, type, categoryCount, hours, minutes, seconds);
                     }
                 }
                 if (Directory.Exists(ThumbnailCache))
                 {
-                    var tot7 = ListFiles(ThumbnailCache, "*.*");
-                    if (tot7.Count() != 0)
+                    var thumbnailFiles = ListFiles(ThumbnailCache, "*.*");
+                    if (thumbnailFiles.Count() != 0)
                     {
-                        idx = 0;
-                        idx += tot7.ToList().Count;
-                        totalfile += tot7.ToList().Count;
-                        alltotal += tot7.ToList().Count;
+                        categoryCount = 0;
+                        categoryCount += thumbnailFiles.ToList().Count;
+                        totalfile += thumbnailFiles.ToList().Count;
+                        alltotal += thumbnailFiles.ToList().Count;
                         type = 8;
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
                         Action<int, int, int, int, int> action = ShowCountAndStatus;
                         DispatcherPriority priority = DispatcherPriority.Normal;
-                        dispatcher.BeginInvoke(action, priority, type, idx, hou, min, sec);
+                        dispatcher.BeginInvoke(action, priority, type, categoryCount, hours, minutes, seconds);
                     }
                 }
 
@@ -187,20 +187,20 @@ namespace zenteVo
                 var time = dt.Subtract(dt1);
                 if (RegistryManager.Exists("ScanTime1"))
                 {
-                    DateTime dateTime1 = Convert.ToDateTime(RegistryManager.Get("ScanTime1").ToString());
-                    DateTime dateTime2 = DateTime.Now;
+                    DateTime goodUntil = Convert.ToDateTime(RegistryManager.Get("ScanTime1").ToString());
+                    DateTime now = DateTime.Now;
 
-                    TimeSpan dateTime3 = dateTime1 - dateTime2;
+                    TimeSpan timeLeft = goodUntil - now;
 
 
-                    hou = dateTime3.Hours;
-                    min = dateTime3.Minutes;
-                    sec = dateTime3.Seconds;
+                    hours = timeLeft.Hours;
+                    minutes = timeLeft.Minutes;
+                    seconds = timeLeft.Seconds;
                     type = 9;
                     Dispatcher dispatcher = tempfilecount.Dispatcher;
                     Action<int, int, int, int, int> action = ShowCountAndStatus;
                     DispatcherPriority priority = DispatcherPriority.Normal;
-                    dispatcher.BeginInvoke(action, priority, type, alltotal, hou, min, sec);
+                    dispatcher.BeginInvoke(action, priority, type, alltotal, hours, minutes, seconds);
 
                 }
                 else
@@ -210,7 +210,7 @@ namespace zenteVo
                     Dispatcher dispatcher = tempfilecount.Dispatcher;
                     Action<int, int, int, int, int> action = ShowCountAndStatus;
                     DispatcherPriority priority = DispatcherPriority.Normal;
-                    dispatcher.BeginInvoke(action, priority, type, alltotal, hou, min, sec);
+                    dispatcher.BeginInvoke(action, priority, type, alltotal, hours, minutes, seconds);
                 }
                 Directory.CreateDirectory("C:\\Windows\\Soldavio");
                 using SQLiteConnection conn = new SQLiteConnection("Data Source=C:\\" + "Windows\\Soldavio\\" + "Database.sqlite;Version=3;New=True;Compress=True;");
@@ -223,25 +223,25 @@ namespace zenteVo
                 using (SQLiteCommand command = conn.CreateCommand())
                 {
 
-                    string a1 = "Unread";
-                    command.CommandText = "SELECT Title,Message,Url,Status FROM Notification where Status='" + a1 + "'";
+                    string unreadStatus = "Unread";
+                    command.CommandText = "SELECT Title,Message,Url,Status FROM Notification where Status='" + unreadStatus + "'";
 
 
-                    using SQLiteDataReader reader2 = command.ExecuteReader();
-                    while (reader2.Read())
+                    using SQLiteDataReader reader = command.ExecuteReader();
+                    while (reader.Read())
                     {
-                        ithems1 = 1;
+                        anyUnread = 1;
                         checkvisible = 1;
-                        string a = (string)reader2["Title"];
-                        string b = (string)reader2["Message"];
-                        string c = (string)reader2["Url"];
-                        ithems++;
+                        string title = (string)reader["Title"];
+                        string message = (string)reader["Message"];
+                        string url = (string)reader["Url"];
+                        unreadCount++;
 
 
                         Dispatcher dispatcher = tempfilecount.Dispatcher;
                         Action<string, string, string, int, int> action = AddNotificationToList;
                         DispatcherPriority priority = DispatcherPriority.Normal;
-                        dispatcher.BeginInvoke(action, priority, a, b, c, ithems, ithems1);
+                        dispatcher.BeginInvoke(action, priority, title, message, url, unreadCount, anyUnread);
 
 
 
@@ -252,17 +252,17 @@ namespace zenteVo
 
 
 
-                if (ithems1 == 0)
+                if (anyUnread == 0)
                 {
-                    string a1 = "0";
-                    string b = "0";
-                    string c = "0";
-                    ithems1 = 0;
-                    ithems = 0;
+                    string title = "0";
+                    string message = "0";
+                    string url = "0";
+                    anyUnread = 0;
+                    unreadCount = 0;
                     Dispatcher dispatcher = tempfilecount.Dispatcher;
                     System.Action action = delegate
                     {
-                        AddNotificationToList(a1, b, c, ithems, ithems1);
+                        AddNotificationToList(title, message, url, unreadCount, anyUnread);
                     };
                     DispatcherPriority priority = DispatcherPriority.Normal;
                     dispatcher.BeginInvoke(action, priority, null);
@@ -280,16 +280,16 @@ namespace zenteVo
 
             }
         }
-        private void AddNotificationToList(String titel1, String message1, String url1, int count, int countall)
+        private void AddNotificationToList(String title, String message, String url, int count, int anyUnread)
         {
-            if (countall != 0)
+            if (anyUnread != 0)
             {
-                NotificationItem i = new NotificationItem()
+                NotificationItem item = new NotificationItem()
                 {
 
-                    Title = titel1,
-                    Message = message1,
-                    Link = url1,
+                    Title = title,
+                    Message = message,
+                    Link = url,
                 };
 
                 notinotfound.Visibility = Visibility.Collapsed;
@@ -297,7 +297,7 @@ namespace zenteVo
                 noti32.UserImgRockVisibility = Visibility.Visible;
                 messlist.Visibility = Visibility.Visible;
 
-                listbox1.Items.Add(i);
+                listbox1.Items.Add(item);
             }
 
             else
@@ -309,12 +309,12 @@ namespace zenteVo
 
             }
         }
-        private void StoreTotalFileCount(int tot)
+        private void StoreTotalFileCount(int totalFiles)
         {
             try
             {
                 RegistryManager.Delete("totalfile");
-                RegistryManager.Set("totalfile", tot);
+                RegistryManager.Set("totalfile", totalFiles);
             }
             catch
             {
@@ -349,15 +349,15 @@ namespace zenteVo
             string scanTime = RegistryManager.GetString("ScanTime1");
             txtlastscan.Text = scanTime == null ? "" : Convert.ToDateTime(scanTime).AddHours(-1).ToString("dd/MM/yyyy");
         }
-        private void ShowCountAndStatus(int type, int count, int hou, int min, int sec)
+        private void ShowCountAndStatus(int type, int count, int hours, int minutes, int seconds)
         {
 
-            object txt = base.Resources["txtitems"];
-            string txt1 = txt as string;
+            object itemsResource = base.Resources["txtitems"];
+            string itemsText = itemsResource as string;
             if (type == 1)
             {
 
-                ui1.DescriptionText = count.ToString() + " " + txt1;
+                ui1.DescriptionText = count.ToString() + " " + itemsText;
                 int reg = count;
                 RegistryManager.Delete("tottemp");
                 RegistryManager.Set("tottemp", reg);
@@ -365,14 +365,14 @@ namespace zenteVo
             }
             else if (type == 2)
             {
-                ui2.DescriptionText = count.ToString() + " " + txt1;
+                ui2.DescriptionText = count.ToString() + " " + itemsText;
                 int reg = count;
                 RegistryManager.Delete("totcache");
                 RegistryManager.Set("totcache", reg);
             }
             else if (type == 3)
             {
-                ui3.DescriptionText = count.ToString() + " " + txt1;
+                ui3.DescriptionText = count.ToString() + " " + itemsText;
                 int reg = count;
                 RegistryManager.Delete("totSearch");
                 RegistryManager.Set("totSearch", reg);
@@ -380,7 +380,7 @@ namespace zenteVo
             }
             else if (type == 4)
             {
-                ui4.DescriptionText = count.ToString() + " " + txt1;
+                ui4.DescriptionText = count.ToString() + " " + itemsText;
                 int reg = count;
                 RegistryManager.Delete("totLog");
                 RegistryManager.Set("totLog", reg);
@@ -388,7 +388,7 @@ namespace zenteVo
             }
             else if (type == 5)
             {
-                ui5.DescriptionText = count.ToString() + " " + txt1;
+                ui5.DescriptionText = count.ToString() + " " + itemsText;
                 int reg = count;
                 RegistryManager.Delete("totprefetch");
                 RegistryManager.Set("totprefetch", reg);
@@ -396,57 +396,57 @@ namespace zenteVo
             }
             else if (type == 6)
             {
-                ui6.DescriptionText = count.ToString() + " " + txt1;
+                ui6.DescriptionText = count.ToString() + " " + itemsText;
                 int reg = count;
                 RegistryManager.Delete("totrecent");
                 RegistryManager.Set("totrecent", reg);
             }
             else if (type == 7)
             {
-                ui7.DescriptionText = count.ToString() + " " + txt1;
+                ui7.DescriptionText = count.ToString() + " " + itemsText;
                 int reg = count;
                 RegistryManager.Delete("totwindowsError");
                 RegistryManager.Set("totwindowsError", reg);
             }
             else if (type == 8)
             {
-                ui8.DescriptionText = count.ToString() + " " + txt1;
+                ui8.DescriptionText = count.ToString() + " " + itemsText;
                 int reg = count;
                 RegistryManager.Delete("totThumbnail");
                 RegistryManager.Set("totThumbnail", reg);
             }
             if (type == 9)
             {
-                if (hou > 0)
+                if (hours > 0)
                 {
-                    var tots = base.Resources["txtstatus"];
-                    var tot = tots as string;
-                    txtstatus.Text = tot;
-                    statusopti.Text = tot;
+                    var statusResource = base.Resources["txtstatus"];
+                    var statusText = statusResource as string;
+                    txtstatus.Text = statusText;
+                    statusopti.Text = statusText;
                     BitmapImage image = new BitmapImage();
                     image.BeginInit();
                     image.UriSource = new Uri("menuicon/KKSoldaVio_31032021_04.png", UriKind.Relative);
                     image.EndInit();
                     statusimg.Source = image;
                 }
-                else if (min > 0)
+                else if (minutes > 0)
                 {
-                    var tots = base.Resources["txtstatus"];
-                    var tot = tots as string;
-                    txtstatus.Text = tot;
-                    statusopti.Text = tot;
+                    var statusResource = base.Resources["txtstatus"];
+                    var statusText = statusResource as string;
+                    txtstatus.Text = statusText;
+                    statusopti.Text = statusText;
                     BitmapImage image = new BitmapImage();
                     image.BeginInit();
                     image.UriSource = new Uri("menuicon/KKSoldaVio_31032021_04.png", UriKind.Relative);
                     image.EndInit();
                     statusimg.Source = image;
                 }
-                else if (sec > 0)
+                else if (seconds > 0)
                 {
-                    var tots = base.Resources["txtstatus"];
-                    var tot = tots as string;
-                    txtstatus.Text = tot;
-                    statusopti.Text = tot;
+                    var statusResource = base.Resources["txtstatus"];
+                    var statusText = statusResource as string;
+                    txtstatus.Text = statusText;
+                    statusopti.Text = statusText;
                     BitmapImage image = new BitmapImage();
                     image.BeginInit();
                     image.UriSource = new Uri("menuicon/KKSoldaVio_31032021_04.png", UriKind.Relative);
@@ -455,17 +455,17 @@ namespace zenteVo
                 }
                 else if (count > 500)
                 {
-                    var tots = base.Resources["txtstatus1"];
-                    var tot = tots as string;
-                    txtstatus.Text = tot;
-                    statusopti.Text = tot;
+                    var statusResource = base.Resources["txtstatus1"];
+                    var statusText = statusResource as string;
+                    txtstatus.Text = statusText;
+                    statusopti.Text = statusText;
                 }
                 else if (count < 500)
                 {
-                    var tots = base.Resources["txtstatus"];
-                    var tot = tots as string;
-                    txtstatus.Text = tot;
-                    statusopti.Text = tot;
+                    var statusResource = base.Resources["txtstatus"];
+                    var statusText = statusResource as string;
+                    txtstatus.Text = statusText;
+                    statusopti.Text = statusText;
                     BitmapImage image = new BitmapImage();
                     image.BeginInit();
                     image.UriSource = new Uri("menuicon/KKSoldaVio_31032021_04.png", UriKind.Relative);
@@ -475,18 +475,18 @@ namespace zenteVo
 
                 else
                 {
-                    var tots = base.Resources["txtstatus1"];
-                    var tot = tots as string;
-                    txtstatus.Text = tot;
-                    statusopti.Text = tot;
+                    var statusResource = base.Resources["txtstatus1"];
+                    var statusText = statusResource as string;
+                    txtstatus.Text = statusText;
+                    statusopti.Text = statusText;
                 }
             }
             if (type == 10)
             {
-                var tots = base.Resources["txtstatus1"];
-                var tot = tots as string;
-                txtstatus.Text = tot;
-                statusopti.Text = tot;
+                var statusResource = base.Resources["txtstatus1"];
+                var statusText = statusResource as string;
+                txtstatus.Text = statusText;
+                statusopti.Text = statusText;
             }
         }
         private void download_Click_1(object sender, RoutedEventArgs e)
@@ -512,22 +512,22 @@ namespace zenteVo
                 using (SQLiteCommand command = conn.CreateCommand())
                 {
 
-                    string a1 = "Unread";
-                    command.CommandText = "SELECT Slno FROM Notification where Status='" + a1 + "'";
+                    string unreadStatus = "Unread";
+                    command.CommandText = "SELECT Slno FROM Notification where Status='" + unreadStatus + "'";
 
 
-                    using SQLiteDataReader reader2 = command.ExecuteReader();
-                    while (reader2.Read())
+                    using SQLiteDataReader reader = command.ExecuteReader();
+                    while (reader.Read())
                     {
 
-                        string a = (string)reader2["slno"];
-                        string stat = "Read";
+                        string serialNo = (string)reader["slno"];
+                        string readStatus = "Read";
 
-                        using SQLiteCommand command1 = new SQLiteCommand(conn);
-                        command1.CommandText = "Update Notification set Status=@status where Slno=@slno";
-                        command1.Parameters.AddWithValue("@status", stat);
-                        command1.Parameters.AddWithValue("@slno", a);
-                        command1.ExecuteNonQuery();
+                        using SQLiteCommand update = new SQLiteCommand(conn);
+                        update.CommandText = "Update Notification set Status=@status where Slno=@slno";
+                        update.Parameters.AddWithValue("@status", readStatus);
+                        update.Parameters.AddWithValue("@slno", serialNo);
+                        update.ExecuteNonQuery();
 
                     }
                 }

@@ -106,7 +106,7 @@ namespace zenteVo
         double Chrometotclean, internettotclean, Firefoxtotclean, Operatotclean, globalCleanfileSize;
 
         /// <summary>
-        /// Title, Message and Link line up with the titel1, message1 and url1 parameters of
+        /// Title, Message and Link line up with the title, message and url parameters of
         /// NotificationCallback.
         /// </summary>
         public class NotificationItem
@@ -132,13 +132,13 @@ namespace zenteVo
         private delegate void CacheScanEmptyCallback(int i);
         private delegate void RecentScanEmptyCallback(int i);
         private delegate void RecentScanFileCallback(int i, string file, int pro, int pro1, int filecount, double size);
-        private delegate void LogScanFileCallback(int i, string file, int pro, int pro1, int filecount, double size);
+        private delegate void LogScanFileCallback(int totalCount, string file, int progress, int pro1, int filecount, double size);
         private delegate void TempScanEmptyCallback(int i);
         private delegate void TempScanFileCallback(int i, string file, string f1, int pro, int pro1, int filecount, double size);
         private delegate void ErrorReportScanEmptyCallback(int i);
         private delegate void ErrorReportScanFileCallback(int i, string file, string f1, int pro, int pro1, int filecount, double size);
         private delegate void SearchHistoryScanEmptyCallback(int i);
-        private delegate void SearchHistoryScanFileCallback(int i, string file1, string file, int pro, int pro1, int filecount, double size);
+        private delegate void SearchHistoryScanFileCallback(int totalCount, string path, string name, int progress, int pro1, int filecount, double size);
         private delegate void ThumbnailScanEmptyCallback(int i);
         private delegate void ThumbnailScanFileCallback(int i, string file, int pro, int pro1, int filecount, double size);
         private delegate void CleanTextCallback(string name, string text);
@@ -146,14 +146,14 @@ namespace zenteVo
         private delegate void ChromeCleanFileCallback(int i, string file, int pro);
         private delegate void FirefoxCleanFileCallback(int i, string file, int pro);
         private delegate void OperaCleanFileCallback(int i, string file, int pro);
-        private delegate void TotalFileCountCallback(int tot);
+        private delegate void TotalFileCountCallback(int totalFiles);
         private delegate void ChromeScanFileCallback(int i, string file, int pro);
         /// <summary>
-        /// The hou, min and sec arguments are passed as separate integers rather than as a
+        /// The hours, minutes and seconds arguments are passed as separate integers rather than as a
         /// TimeSpan.
         /// </summary>
-        private delegate void CountAndStatusCallback(int type, int count, int hou, int min, int sec);
-        private delegate void NotificationCallback(string titel1, string message1, string url1, int count, int countall);
+        private delegate void CountAndStatusCallback(int type, int count, int hours, int minutes, int seconds);
+        private delegate void NotificationCallback(string title, string message, string url, int count, int anyUnread);
         private delegate void BrowserScanSummaryCallback(int i);
         private delegate void BrowserCleanDoneStepCallback(int i);
 

@@ -27,14 +27,14 @@ namespace zenteVo
             {
                 int i = 0;
 
-                int counter = 0;
-                int inc = 0;
-                int inc2 = 0;
-                int inck = 0;
-                int addinc1 = 0;
-                int addinck = 0;
-                int probar1 = 0;
-                int probar2 = 0;
+                int progress = 0;
+                int fileNumber = 0;
+                int percentSoFar = 0;
+                int stepStarted = 0;
+                int filesPerStep = 0;
+                int unusedCount = 0;
+                int nextStepAt = 0;
+                int unusedSize = 0;
                 if (Directory.Exists(WindowsLogs))
                 {
 
@@ -43,43 +43,43 @@ namespace zenteVo
                     IEnumerable<string> files = ListFiles(WindowsLogs, "*.log");
                     if (files.Count() != 0)
                     {
-                        int totcount = files.Count();
-                        // With 500 log files, probar1 = 5, so progress moves one step per five
+                        int totalCount = files.Count();
+                        // With 500 log files, nextStepAt = 5, so progress moves one step per five
                         // files up to 100.
-                        probar1 = totcount / 100;
+                        nextStepAt = totalCount / 100;
                         foreach (string file in files)
                         {
                             string filename = Path.GetFileName(file);
                             i = i + 1;
                             Thread.Sleep(10);
-                            if (i > probar1)
+                            if (i > nextStepAt)
                             {
-                                if (inck == 1)
+                                if (stepStarted == 1)
                                 {
-                                    probar1 = addinc1 + probar1;
-                                    if (counter != 100)
+                                    nextStepAt = filesPerStep + nextStepAt;
+                                    if (progress != 100)
                                     {
-                                        counter = counter + 1;
+                                        progress = progress + 1;
                                     }
 
                                 }
                                 else
                                 {
-                                    inck = 1;
-                                    counter = counter + 1;
-                                    probar1 = probar1 + probar1;
-                                    addinc1 = totcount / 100;
+                                    stepStarted = 1;
+                                    progress = progress + 1;
+                                    nextStepAt = nextStepAt + nextStepAt;
+                                    filesPerStep = totalCount / 100;
                                 }
                             }
-                            // Under 100 files, each adds 100/totcount to progress. With 7 files,
+                            // Under 100 files, each adds 100/totalCount to progress. With 7 files,
                             // each adds 14, ending at 98.
-                            if (totcount < 100)
+                            if (totalCount < 100)
                             {
-                                int probar11 = 100 / totcount;
-                                inc2 = inc2 + probar11;
-                                counter = inc2;
+                                int stepPercent = 100 / totalCount;
+                                percentSoFar = percentSoFar + stepPercent;
+                                progress = percentSoFar;
                             }
-                            inc = inc + 1;
+                            fileNumber = fileNumber + 1;
                             // Checked before posting, so a file reached after cancellation is not
                             // listed or counted.
                             if (Log.CancellationPending)
@@ -89,8 +89,8 @@ namespace zenteVo
                             }
                             LogScanFileCallback d = new LogScanFileCallback(AddLogScanFile);
                             // Arguments map by position onto AddLogScanFile. The first is
-                            // totcount, shown as the file count.
-                            tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d, totcount, file, counter, addinck, inc, probar2);
+                            // totalCount, shown as the file count.
+                            tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d, totalCount, file, progress, unusedCount, fileNumber, unusedSize);
                         }
                     }
                     else
@@ -126,26 +126,26 @@ namespace zenteVo
         /// Runs on the UI thread per log file. It lists the full path and adds the file's byte
         /// length to Logtotmb.
         /// </summary>
-        private void AddLogScanFile(int i, string file, int pro, int pro1, int filecount, double size)
+        private void AddLogScanFile(int totalCount, string file, int progress, int pro1, int filecount, double size)
         {
             string filename = Path.GetFileName(file);
             string str = file.ToString();
-            Logfilecount.Content = i.ToString();
-            maincircle.Value = pro;
+            Logfilecount.Content = totalCount.ToString();
+            maincircle.Value = progress;
             listBoxlogresult.Items.Add(file);
             searchFileName.Text = filename;
-            double file_size = 0;
+            double fileSize = 0;
             try
             {
                 // Unreadable files count as 0 bytes, so one locked log does not stop the total.
-                file_size = new System.IO.FileInfo(file).Length;
+                fileSize = new System.IO.FileInfo(file).Length;
             }
             catch
             {
-                file_size = 0;
+                fileSize = 0;
             }
-            double intdrive = Convert.ToDouble(file_size) + Convert.ToDouble(Logtotmb.Text);
-            Logtotmb.Text = intdrive.ToString();
+            double totalBytes = Convert.ToDouble(fileSize) + Convert.ToDouble(Logtotmb.Text);
+            Logtotmb.Text = totalBytes.ToString();
         }
         private void LogScanEmpty(int i)
         {

@@ -28,25 +28,25 @@ namespace zenteVo
                     if (subscan == 1)
                     {
                         // 跳過模式：先統計日誌文件數量
-                        IEnumerable<string> directoriesToClean = ListFiles(WindowsLogs, "*.log");
+                        IEnumerable<string> logFiles = ListFiles(WindowsLogs, "*.log");
 
-                        if (directoriesToClean.Count() != 0)
+                        if (logFiles.Count() != 0)
                         {
                             Logskip1 = 0;
                             LogCircleload.Visibility = Visibility.Hidden;
-                            Logtotfile.Content = directoriesToClean.Count();
-                            Logfilecount.Content = directoriesToClean.Count();
+                            Logtotfile.Content = logFiles.Count();
+                            Logfilecount.Content = logFiles.Count();
                             Logtotfile.Visibility = Visibility.Visible;
                             maincircle.Value = 100;
-                            string lblresulttext = Resources["lblresulttext"] as string ?? string.Empty;
-                            string lblresulttext1 = Resources["lblresulttext1"] as string ?? string.Empty;
+                            string foundText = Resources["lblresulttext"] as string ?? string.Empty;
+                            string diskSpaceText = Resources["lblresulttext1"] as string ?? string.Empty;
                             logresult.Visibility = Visibility.Visible;
-                            string abc = ToFileSize(Convert.ToDouble(FilesSize(directoriesToClean))).ToString();
-                            logresult.SizeText = abc;
-                            logresult.Text = directoriesToClean.Count() + " " + lblresulttext + abc + " " + lblresulttext1;
+                            string sizeText = ToFileSize(Convert.ToDouble(FilesSize(logFiles)));
+                            logresult.SizeText = sizeText;
+                            logresult.Text = logFiles.Count() + " " + foundText + sizeText + " " + diskSpaceText;
                             // Overwrites the overall count with the log count, because this is the
                             // first figure recorded in this path.
-                            Allcountscan = directoriesToClean.Count();
+                            Allcountscan = logFiles.Count();
                         }
                         else
                         {
@@ -62,34 +62,34 @@ namespace zenteVo
                             Logfilecount.Content = "0";
                             ui4.DescriptionText = "";
                             // 重設等待掃描的計數
-                            int a = 0;
+                            int emptyTotal = 0;
                             // The stored total is deleted and then written as 0, so the key always
                             // exists afterwards with a zero value.
                             cleaner.Helpers.RegistryManager.Delete("totLog");
-                            cleaner.Helpers.RegistryManager.Set("totLog", a);
+                            cleaner.Helpers.RegistryManager.Set("totLog", emptyTotal);
                         }
                     }
                     else
                     {
                         // 一般模式：統計日誌文件數量
-                        IEnumerable<string> directoriesToClean = ListFiles(WindowsLogs, "*.log");
+                        IEnumerable<string> logFiles = ListFiles(WindowsLogs, "*.log");
 
-                        if (directoriesToClean.Count() != 0)
+                        if (logFiles.Count() != 0)
                         {
                             Logskip1 = 0;
                             LogCircleload.Visibility = Visibility.Hidden;
-                            Logtotfile.Content = directoriesToClean.Count();
-                            Logfilecount.Content = directoriesToClean.Count();
+                            Logtotfile.Content = logFiles.Count();
+                            Logfilecount.Content = logFiles.Count();
                             Logtotfile.Visibility = Visibility.Visible;
                             maincircle.Value = 100;
-                            string lblresulttext = Resources["lblresulttext"] as string ?? string.Empty;
-                            string lblresulttext1 = Resources["lblresulttext1"] as string ?? string.Empty;
-                            string cleanlogfiles = Resources["btnoptimize4"] as string ?? string.Empty;
+                            string foundText = Resources["lblresulttext"] as string ?? string.Empty;
+                            string diskSpaceText = Resources["lblresulttext1"] as string ?? string.Empty;
+                            string categoryName = Resources["btnoptimize4"] as string ?? string.Empty;
                             logresult.Visibility = Visibility.Visible;
-                            string abc = ToFileSize(Convert.ToDouble(FilesSize(directoriesToClean))).ToString();
-                            logresult.SizeText = cleanlogfiles.ToString() + " (" + directoriesToClean.Count() + ") " + abc.ToString();
-                            logresult.Text = directoriesToClean.Count() + " " + lblresulttext + abc + " " + lblresulttext1;
-                            Allcountscan += directoriesToClean.Count();
+                            string sizeText = ToFileSize(Convert.ToDouble(FilesSize(logFiles)));
+                            logresult.SizeText = categoryName + " (" + logFiles.Count() + ") " + sizeText;
+                            logresult.Text = logFiles.Count() + " " + foundText + sizeText + " " + diskSpaceText;
+                            Allcountscan += logFiles.Count();
                         }
                         else
                         {
@@ -100,9 +100,9 @@ namespace zenteVo
                             Logskip1 = 1;
                             Logfilecount.Content = "0";
                             ui4.DescriptionText = "";
-                            int a = 0;
+                            int emptyTotal = 0;
                             cleaner.Helpers.RegistryManager.Delete("totLog");
-                            cleaner.Helpers.RegistryManager.Set("totLog", a);
+                            cleaner.Helpers.RegistryManager.Set("totLog", emptyTotal);
                         }
                     }
                 }
@@ -116,13 +116,13 @@ namespace zenteVo
                     Logtotfile.Content = Logfilecount.Content.ToString();
                     Logtotfile.Visibility = Visibility.Visible;
                     maincircle.Value = 100;
-                    string lblresulttext = Resources["lblresulttext"] as string ?? string.Empty;
-                    string lblresulttext1 = Resources["lblresulttext1"] as string ?? string.Empty;
-                    string cleanlogfiles = Resources["btnoptimize4"] as string ?? string.Empty;
+                    string foundText = Resources["lblresulttext"] as string ?? string.Empty;
+                    string diskSpaceText = Resources["lblresulttext1"] as string ?? string.Empty;
+                    string categoryName = Resources["btnoptimize4"] as string ?? string.Empty;
                     logresult.Visibility = Visibility.Visible;
-                    string abc = ToFileSize(Convert.ToDouble(Logtotmb.Text)).ToString();
-                    logresult.SizeText = cleanlogfiles.ToString() + " (" + Logfilecount.Content.ToString() + ") " + abc.ToString();
-                    logresult.Text = Logfilecount.Content.ToString() + " " + lblresulttext + abc + " " + lblresulttext1;
+                    string sizeText = ToFileSize(Convert.ToDouble(Logtotmb.Text));
+                    logresult.SizeText = categoryName + " (" + Logfilecount.Content.ToString() + ") " + sizeText;
+                    logresult.Text = Logfilecount.Content.ToString() + " " + foundText + sizeText + " " + diskSpaceText;
                     // Adds to the running total across categories, whereas the single-scan rescan
                     // branch overwrites it. int.Parse throws if the label holds anything other
                     // than a whole number.
@@ -133,12 +133,12 @@ namespace zenteVo
                 // 依次檢查 4 個擴展項目的勾選狀態
                 if (subscan != 1)
                 {
-                    string FilePrefetch = cleaner.Helpers.RegistryManager.GetString("FilePrefetch", null) ?? string.Empty;
-                    string FileRecent = cleaner.Helpers.RegistryManager.GetString("FileRecent", null) ?? string.Empty;
-                    string FileError = cleaner.Helpers.RegistryManager.GetString("FileError", null) ?? string.Empty;
-                    string FileThumb = cleaner.Helpers.RegistryManager.GetString("FileThumb", null) ?? string.Empty;
+                    string fileprefetch = cleaner.Helpers.RegistryManager.GetString("FilePrefetch", null) ?? string.Empty;
+                    string filerecent = cleaner.Helpers.RegistryManager.GetString("FileRecent", null) ?? string.Empty;
+                    string fileerror = cleaner.Helpers.RegistryManager.GetString("FileError", null) ?? string.Empty;
+                    string filethumb = cleaner.Helpers.RegistryManager.GetString("FileThumb", null) ?? string.Empty;
 
-                    if (FilePrefetch == "1")
+                    if (fileprefetch == "1")
                     {
                         prefetchwork = new BackgroundWorker();
                         if (prefetchwork.IsBusy != true)
@@ -156,8 +156,8 @@ namespace zenteVo
                             // The main progress ring restarts from 0 for the new category. The
                             // finished log category left it at 100.
                             maincircle.Value = 0;
-                            string dsfd = Resources["lblserchtype4"] as string ?? string.Empty;
-                            searchFiletype.Text = dsfd;
+                            string scanningText = Resources["lblserchtype4"] as string ?? string.Empty;
+                            searchFiletype.Text = scanningText;
                             // Both handlers are attached before RunWorkerAsync so the completion
                             // event cannot be missed. WorkerSupportsCancellation must be true, or
                             // a later CancelAsync on this worker throws an
@@ -168,7 +168,7 @@ namespace zenteVo
                             prefetchwork.RunWorkerAsync();
                         }
                     }
-                    else if (FileRecent == "1")
+                    else if (filerecent == "1")
                     {
                         RecentFilework = new BackgroundWorker();
                         if (RecentFilework.IsBusy != true)
@@ -180,15 +180,15 @@ namespace zenteVo
                             RecentCircleload.Visibility = Visibility.Visible;
                             Recentskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string dsfd = Resources["lblserchtype5"] as string ?? string.Empty;
-                            searchFiletype.Text = dsfd;
+                            string scanningText = Resources["lblserchtype5"] as string ?? string.Empty;
+                            searchFiletype.Text = scanningText;
                             RecentFilework.DoWork += RecentFilework_DoWork;
                             RecentFilework.RunWorkerCompleted += RecentFilework_RunWorkerCompleted;
                             RecentFilework.WorkerSupportsCancellation = true;
                             RecentFilework.RunWorkerAsync();
                         }
                     }
-                    else if (FileError == "1")
+                    else if (fileerror == "1")
                     {
                         windowsErrorReportingwork = new BackgroundWorker();
                         if (windowsErrorReportingwork.IsBusy != true)
@@ -200,15 +200,15 @@ namespace zenteVo
                             ErrorCircleload.Visibility = Visibility.Visible;
                             Errorskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string dsfd = Resources["lblserchtype6"] as string ?? string.Empty;
-                            searchFiletype.Text = dsfd;
+                            string scanningText = Resources["lblserchtype6"] as string ?? string.Empty;
+                            searchFiletype.Text = scanningText;
                             windowsErrorReportingwork.DoWork += ErrorReportingClean_DoWork;
                             windowsErrorReportingwork.RunWorkerCompleted += ErrorReportingWorkerClean_RunWorkerCompleted;
                             windowsErrorReportingwork.WorkerSupportsCancellation = true;
                             windowsErrorReportingwork.RunWorkerAsync();
                         }
                     }
-                    else if (FileThumb == "1")
+                    else if (filethumb == "1")
                     {
                         Thumbnailwork = new BackgroundWorker();
                         if (Thumbnailwork.IsBusy != true)
@@ -220,8 +220,8 @@ namespace zenteVo
                             ThumbnailCircleload.Visibility = Visibility.Visible;
                             Thumbnailskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string dsfd = Resources["lblserchtype7"] as string ?? string.Empty;
-                            searchFiletype.Text = dsfd;
+                            string scanningText = Resources["lblserchtype7"] as string ?? string.Empty;
+                            searchFiletype.Text = scanningText;
                             Thumbnailwork.DoWork += Thumbnailwork_DoWork;
                             Thumbnailwork.RunWorkerCompleted += Thumbnailwork_RunWorkerCompleted;
                             Thumbnailwork.WorkerSupportsCancellation = true;
@@ -243,7 +243,7 @@ namespace zenteVo
                 }
                 else
                 {
-                    string scannDone = Resources["btnscannSummary"] as string ?? string.Empty;
+                    string summaryTitle = Resources["btnscannSummary"] as string ?? string.Empty;
                     if (Logfilecount.Content == (object)"0")
                     {
                         // No log files were found, so the finish panel is shown instead of the
@@ -252,11 +252,11 @@ namespace zenteVo
                     }
                     else
                     {
-                        string Txtitems = Resources["txtitems"] as string ?? string.Empty;
-                        status.Text = scannDone;
+                        string itemsText = Resources["txtitems"] as string ?? string.Empty;
+                        status.Text = summaryTitle;
                         // The summary shows the log count followed by the localized word for
                         // items.
-                        totitem.Text = Logfilecount.Content.ToString() + " " + Txtitems;
+                        totitem.Text = Logfilecount.Content.ToString() + " " + itemsText;
                         Summarypanel.Visibility = Visibility.Visible;
                     }
                 }
@@ -288,12 +288,12 @@ namespace zenteVo
                 }
 
                 // 即使跳過，也要啟動標記的擴展項目
-                string FilePrefetch = cleaner.Helpers.RegistryManager.GetString("FilePrefetch", null) ?? string.Empty;
-                string FileRecent = cleaner.Helpers.RegistryManager.GetString("FileRecent", null) ?? string.Empty;
-                string FileError = cleaner.Helpers.RegistryManager.GetString("FileError", null) ?? string.Empty;
-                string FileThumb = cleaner.Helpers.RegistryManager.GetString("FileThumb", null) ?? string.Empty;
+                string fileprefetch = cleaner.Helpers.RegistryManager.GetString("FilePrefetch", null) ?? string.Empty;
+                string filerecent = cleaner.Helpers.RegistryManager.GetString("FileRecent", null) ?? string.Empty;
+                string fileerror = cleaner.Helpers.RegistryManager.GetString("FileError", null) ?? string.Empty;
+                string filethumb = cleaner.Helpers.RegistryManager.GetString("FileThumb", null) ?? string.Empty;
 
-                if (FilePrefetch == "1")
+                if (fileprefetch == "1")
                 {
                     prefetchwork = new BackgroundWorker();
                     if (prefetchwork.IsBusy != true)
@@ -305,15 +305,15 @@ namespace zenteVo
                         PrefetchCircleload.Visibility = Visibility.Visible;
                         Prefetchskip.Visibility = Visibility.Visible;
                         maincircle.Value = 0;
-                        string dsfd = Resources["lblserchtype4"] as string ?? string.Empty;
-                        searchFiletype.Text = dsfd;
+                        string scanningText = Resources["lblserchtype4"] as string ?? string.Empty;
+                        searchFiletype.Text = scanningText;
                         prefetchwork.DoWork += PrefetchClean_DoWork;
                         prefetchwork.RunWorkerCompleted += PrefetchWorkerClean_RunWorkerCompleted;
                         prefetchwork.WorkerSupportsCancellation = true;
                         prefetchwork.RunWorkerAsync();
                     }
                 }
-                else if (FileRecent == "1")
+                else if (filerecent == "1")
                 {
                     RecentFilework = new BackgroundWorker();
                     if (RecentFilework.IsBusy != true)
@@ -325,15 +325,15 @@ namespace zenteVo
                         RecentCircleload.Visibility = Visibility.Visible;
                         Recentskip.Visibility = Visibility.Visible;
                         maincircle.Value = 0;
-                        string dsfd = Resources["lblserchtype5"] as string ?? string.Empty;
-                        searchFiletype.Text = dsfd;
+                        string scanningText = Resources["lblserchtype5"] as string ?? string.Empty;
+                        searchFiletype.Text = scanningText;
                         RecentFilework.DoWork += RecentFilework_DoWork;
                         RecentFilework.RunWorkerCompleted += RecentFilework_RunWorkerCompleted;
                         RecentFilework.WorkerSupportsCancellation = true;
                         RecentFilework.RunWorkerAsync();
                     }
                 }
-                else if (FileError == "1")
+                else if (fileerror == "1")
                 {
                     windowsErrorReportingwork = new BackgroundWorker();
                     if (windowsErrorReportingwork.IsBusy != true)
@@ -345,15 +345,15 @@ namespace zenteVo
                         ErrorCircleload.Visibility = Visibility.Visible;
                         Errorskip.Visibility = Visibility.Visible;
                         maincircle.Value = 0;
-                        string dsfd = Resources["lblserchtype6"] as string ?? string.Empty;
-                        searchFiletype.Text = dsfd;
+                        string scanningText = Resources["lblserchtype6"] as string ?? string.Empty;
+                        searchFiletype.Text = scanningText;
                         windowsErrorReportingwork.DoWork += ErrorReportingClean_DoWork;
                         windowsErrorReportingwork.RunWorkerCompleted += ErrorReportingWorkerClean_RunWorkerCompleted;
                         windowsErrorReportingwork.WorkerSupportsCancellation = true;
                         windowsErrorReportingwork.RunWorkerAsync();
                     }
                 }
-                else if (FileThumb == "1")
+                else if (filethumb == "1")
                 {
                     Thumbnailwork = new BackgroundWorker();
                     if (Thumbnailwork.IsBusy != true)
@@ -365,8 +365,8 @@ namespace zenteVo
                         ThumbnailCircleload.Visibility = Visibility.Visible;
                         Thumbnailskip.Visibility = Visibility.Visible;
                         maincircle.Value = 0;
-                        string dsfd = Resources["lblserchtype7"] as string ?? string.Empty;
-                        searchFiletype.Text = dsfd;
+                        string scanningText = Resources["lblserchtype7"] as string ?? string.Empty;
+                        searchFiletype.Text = scanningText;
                         Thumbnailwork.DoWork += Thumbnailwork_DoWork;
                         Thumbnailwork.RunWorkerCompleted += Thumbnailwork_RunWorkerCompleted;
                         Thumbnailwork.WorkerSupportsCancellation = true;

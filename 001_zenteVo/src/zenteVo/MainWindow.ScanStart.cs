@@ -38,18 +38,18 @@ namespace zenteVo
             {
                 // Each setting counts as chosen only when it equals "1" exactly; any other value,
                 // including a missing one, means the category is skipped.
-                String temp = RegistryManager.GetString("FileTemp");
-                String cache = RegistryManager.GetString("FileCache");
-                String searchcache = RegistryManager.GetString("FileSearch");
-                String log = RegistryManager.GetString("FileLog");
-                String prefetch = RegistryManager.GetString("FilePrefetch");
-                String recentfile = RegistryManager.GetString("FileRecent");
-                String Error = RegistryManager.GetString("FileError");
-                String thumbnail = RegistryManager.GetString("FileThumb");
+                String tempSetting = RegistryManager.GetString("FileTemp");
+                String cacheSetting = RegistryManager.GetString("FileCache");
+                String searchSetting = RegistryManager.GetString("FileSearch");
+                String logSetting = RegistryManager.GetString("FileLog");
+                String prefetchSetting = RegistryManager.GetString("FilePrefetch");
+                String recentSetting = RegistryManager.GetString("FileRecent");
+                String errorSetting = RegistryManager.GetString("FileError");
+                String thumbnailSetting = RegistryManager.GetString("FileThumb");
 
                 // The else-if chain means that with several categories chosen, only the first one
                 // in this order starts here.
-                if (temp == "1")
+                if (tempSetting == "1")
                 {
                     // A worker still running from an earlier scan is left alone; otherwise a
                     // fresh worker is built for this pass.
@@ -89,7 +89,7 @@ namespace zenteVo
                         tempWorkerClean.RunWorkerAsync();
                     }
                 }
-                else if (cache == "1")
+                else if (cacheSetting == "1")
                 {
                     if (!(Cachework.IsBusy))
                     {
@@ -114,7 +114,7 @@ namespace zenteVo
                         Cachework.RunWorkerAsync();
                     }
                 }
-                else if (searchcache == "1")
+                else if (searchSetting == "1")
                 {
                     if (!(SearchHistorywork.IsBusy))
                     {
@@ -136,7 +136,7 @@ namespace zenteVo
                         SearchHistorywork.RunWorkerAsync();
                     }
                 }
-                else if (log == "1")
+                else if (logSetting == "1")
                 {
                     if (!(Log.IsBusy))
                     {
@@ -158,7 +158,7 @@ namespace zenteVo
                         Log.RunWorkerAsync();
                     }
                 }
-                else if (prefetch == "1")
+                else if (prefetchSetting == "1")
                 {
                     if (!(prefetchwork.IsBusy))
                     {
@@ -180,7 +180,7 @@ namespace zenteVo
                         prefetchwork.RunWorkerAsync();
                     }
                 }
-                else if (recentfile == "1")
+                else if (recentSetting == "1")
                 {
                     if (!(RecentFilework.IsBusy))
                     {
@@ -203,7 +203,7 @@ namespace zenteVo
                     }
 
                 }
-                else if (Error == "1")
+                else if (errorSetting == "1")
                 {
                     if (!(windowsErrorReportingwork.IsBusy))
                     {
@@ -225,7 +225,7 @@ namespace zenteVo
                     }
 
                 }
-                else if (thumbnail == "1")
+                else if (thumbnailSetting == "1")
                 {
                     if (!(Thumbnailwork.IsBusy))
                     {
@@ -263,10 +263,10 @@ namespace zenteVo
                 for (int i = 0; i < 20; i++)
                 {
                     Thread.Sleep(1);
-                    FirstWorkerStepCallback fir = new FirstWorkerStepCallback(FirstWorkerStep);
+                    FirstWorkerStepCallback step = new FirstWorkerStepCallback(FirstWorkerStep);
                     // BeginInvoke queues the call on the UI thread and returns at once; i is
                     // passed as the single int argument that FirstWorkerStepCallback expects.
-                    tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, fir, i);
+                    tempfilecount.Dispatcher.BeginInvoke(DispatcherPriority.Normal, step, i);
                 }
             }
             catch (Exception)

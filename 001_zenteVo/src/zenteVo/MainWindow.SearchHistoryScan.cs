@@ -20,7 +20,7 @@ namespace zenteVo
 
         /// <summary>
         /// Lists every file under Searchhistory on the worker thread and posts one UI update per
-        /// file. Progress goes into counter as 0–100.
+        /// file, with progress as 0–100.
         /// </summary>
         private void SearchHistorywork_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -28,14 +28,14 @@ namespace zenteVo
             {
                 int i = 0;
 
-                int counter = 0;
-                int inc = 0;
-                int inc2 = 0;
-                int inck = 0;
-                int addinc1 = 0;
-                int addinck = 0;
-                int probar1 = 0;
-                int probar2 = 0;
+                int progress = 0;
+                int fileNumber = 0;
+                int percentSoFar = 0;
+                int stepStarted = 0;
+                int filesPerStep = 0;
+                int unusedCount = 0;
+                int nextStepAt = 0;
+                int unusedSize = 0;
                 if (Directory.Exists(Searchhistory))
                 {
 
@@ -44,10 +44,10 @@ namespace zenteVo
                     IEnumerable<string> files = ListFiles(Searchhistory, "*.*");
                     if (files.Count() != 0)
                     {
-                        int totcount = files.Count();
-                        // Files per percent. With 250 files, probar1 = 2, so the first step lands
-                        // at file 3. After that probar1 grows by 2 each step, capped at 100.
-                        probar1 = totcount / 100;
+                        int totalCount = files.Count();
+                        // Files per percent. With 250 files, nextStepAt = 2, so the first step lands
+                        // at file 3. After that nextStepAt grows by 2 each step, capped at 100.
+                        nextStepAt = totalCount / 100;
                         foreach (string file in files)
                         {
                             string filename = Path.GetFileName(file);
@@ -55,35 +55,35 @@ namespace zenteVo
                             // Paces the loop at about 10 ms per file so the UI can show each
                             // posted update.
                             Thread.Sleep(10);
-                            if (i > probar1)
+                            if (i > nextStepAt)
                             {
-                                if (inck == 1)
+                                if (stepStarted == 1)
                                 {
-                                    probar1 = addinc1 + probar1;
-                                    if (counter != 100)
+                                    nextStepAt = filesPerStep + nextStepAt;
+                                    if (progress != 100)
                                     {
-                                        counter = counter + 1;
+                                        progress = progress + 1;
                                     }
 
                                 }
                                 else
                                 {
-                                    inck = 1;
-                                    counter = counter + 1;
-                                    probar1 = probar1 + probar1;
-                                    addinc1 = totcount / 100;
+                                    stepStarted = 1;
+                                    progress = progress + 1;
+                                    nextStepAt = nextStepAt + nextStepAt;
+                                    filesPerStep = totalCount / 100;
                                 }
                             }
                             // Under 100 files the per-percent step is 0, so progress is set
                             // directly instead. With 30 files, each file adds 100/30 = 3, ending
                             // at 90 rather than 100.
-                            if (totcount < 100)
+                            if (totalCount < 100)
                             {
-                                int probar11 = 100 / totcount;
-                                inc2 = inc2 + probar11;
-                                counter = inc2;
+                                int stepPercent = 100 / totalCount;
+                                percentSoFar = percentSoFar + stepPercent;
+                                progress = percentSoFar;
                             }
-                            inc = inc + 1;
+                            fileNumber = fileNumber + 1;
                             // Checked before posting, so a file reached after Skip is neither
                             // listed nor counted.
                             if (SearchHistorywork.CancellationPending)
@@ -93,9 +93,9 @@ namespace zenteVo
                             }
                             SearchHistoryScanFileCallback d = new SearchHistoryScanFileCallback(AddSearchHistoryScanFile);
                             // BeginInvoke queues the update without waiting. Arguments map by
-                            // position, so the callback's first parameter receives totcount, not
+                            // position, so the callback's first parameter receives totalCount, not
                             // the running index.
-                            tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d, totcount, file, filename, counter, addinck, inc, probar2);
+                            tempfilecount.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal, d, totalCount, file, filename, progress, unusedCount, fileNumber, unusedSize);
                         }
                     }
                     else
@@ -128,33 +128,33 @@ namespace zenteVo
 
         }
         /// <summary>
-        /// Runs on the UI thread for each file. file1 is the full path and file is the bare name.
+        /// Runs on the UI thread for each file. path is the full path and name is the bare name.
         /// The size is read here, not on the worker.
         /// </summary>
-        private void AddSearchHistoryScanFile(int i, string file1, string file, int pro, int pro1, int filecount, double size)
+        private void AddSearchHistoryScanFile(int totalCount, string path, string name, int progress, int pro1, int filecount, double size)
         {
-            string filename = Path.GetFileName(file);
-            string str = file.ToString();
-            // i is the total file count from the worker, so the label shows the final count from
+            string filename = Path.GetFileName(name);
+            string str = name.ToString();
+            // totalCount is the total file count from the worker, so the label shows the final count from
             // the first file on.
-            Searchfilecount.Content = i.ToString();
-            maincircle.Value = pro;
-            listBoxsearchresult.Items.Add(file1);
+            Searchfilecount.Content = totalCount.ToString();
+            maincircle.Value = progress;
+            listBoxsearchresult.Items.Add(path);
             searchFileName.Text = filename;
-            double file_size = 0;
+            double fileSize = 0;
             try
             {
                 // Files that cannot be read, or that vanished, add 0 bytes instead of stopping the
                 // updates.
-                file_size = new System.IO.FileInfo(file1).Length;
+                fileSize = new System.IO.FileInfo(path).Length;
             }
             catch
             {
-                file_size = 0;
+                fileSize = 0;
             }
             // Running byte total kept as text. Example: "1024" plus a 512-byte file gives "1536".
-            double intdrive = Convert.ToDouble(file_size) + Convert.ToDouble(Searchtotmb.Text);
-            Searchtotmb.Text = intdrive.ToString();
+            double totalBytes = Convert.ToDouble(fileSize) + Convert.ToDouble(Searchtotmb.Text);
+            Searchtotmb.Text = totalBytes.ToString();
         }
         private void SearchHistoryScanEmpty(int i)
         {

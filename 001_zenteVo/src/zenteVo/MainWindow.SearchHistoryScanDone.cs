@@ -40,24 +40,24 @@ namespace zenteVo
                     // adds.
                     if (subscan == 1)
                     {
-                        IEnumerable<string> files1 = ListFiles(Searchhistory, "*.*");
-                        if (files1.Count() != 0)
+                        IEnumerable<string> files = ListFiles(Searchhistory, "*.*");
+                        if (files.Count() != 0)
                         {
-                            Searchfilecount.Content = files1.Count();
+                            Searchfilecount.Content = files.Count();
                             SearchCircleload.Visibility = Visibility.Hidden;
-                            Searchtotfile.Content = files1.Count();
+                            Searchtotfile.Content = files.Count();
                             Searchtotfile.Visibility = Visibility.Visible;
                             maincircle.Value = 100;
                             searchskip1 = 0;
-                            string param2 = (string)Resources["lblresulttext"];
-                            string param3 = (string)Resources["lblresulttext1"];
+                            string foundText = (string)Resources["lblresulttext"];
+                            string diskSpaceText = (string)Resources["lblresulttext1"];
                             searchresult.Visibility = Visibility.Visible;
-                            string totsrcresult1 = ToFileSize(Convert.ToDouble(FilesSize(files1))).ToString();
-                            searchresult.SizeText = totsrcresult1.ToString();
-                            searchresult.Text = files1.Count().ToString() + " " + param2 + totsrcresult1 + " " + param3;
+                            string sizeText = ToFileSize(Convert.ToDouble(FilesSize(files)));
+                            searchresult.SizeText = sizeText;
+                            searchresult.Text = files.Count().ToString() + " " + foundText + sizeText + " " + diskSpaceText;
                             // Assigned here, not added as in the non-empty path, so this sets the
                             // running total to this category's count.
-                            Allcountscan = files1.Count();
+                            Allcountscan = files.Count();
                         }
                         else
                         {
@@ -89,14 +89,14 @@ namespace zenteVo
                             Searchtotfile.Visibility = Visibility.Visible;
                             maincircle.Value = 100;
                             searchskip1 = 0;
-                            string kj = "";
-                            kj = (string)Resources["lblresulttext"];
-                            string kj1 = (string)Resources["lblresulttext1"];
-                            string param4 = (string)Resources["btnoptimize3"];
+                            string foundText = "";
+                            foundText = (string)Resources["lblresulttext"];
+                            string diskSpaceText = (string)Resources["lblresulttext1"];
+                            string categoryName = (string)Resources["btnoptimize3"];
                             searchresult.Visibility = Visibility.Visible;
-                            string totsrcresult = ToFileSize(Convert.ToDouble(FilesSize(files))).ToString();
-                            searchresult.SizeText = param4 + " (" + files.Count().ToString() + ") " + totsrcresult.ToString();
-                            searchresult.Text = files.Count().ToString() + " " + kj + totsrcresult + " " + kj1;
+                            string sizeText = ToFileSize(Convert.ToDouble(FilesSize(files)));
+                            searchresult.SizeText = categoryName + " (" + files.Count().ToString() + ") " + sizeText;
+                            searchresult.Text = files.Count().ToString() + " " + foundText + sizeText + " " + diskSpaceText;
                             Allcountscan += files.Count();
                         }
                         else
@@ -124,16 +124,16 @@ namespace zenteVo
                     Searchtotfile.Visibility = Visibility.Visible;
                     maincircle.Value = 100;
                     searchskip1 = 0;
-                    string kj = "";
-                    kj = (string)Resources["lblresulttext"];
-                    string kj1 = (string)Resources["lblresulttext1"];
-                    string param4 = (string)Resources["btnoptimize3"];
+                    string foundText = "";
+                    foundText = (string)Resources["lblresulttext"];
+                    string diskSpaceText = (string)Resources["lblresulttext1"];
+                    string categoryName = (string)Resources["btnoptimize3"];
                     searchresult.Visibility = Visibility.Visible;
                     // Searchtotmb.Text holds the summed byte length of all reported files. Each
                     // callback rewrites it, so it must parse as a double.
-                    string totsrcresult = ToFileSize(Convert.ToDouble(Searchtotmb.Text)).ToString();
-                    searchresult.SizeText = param4 + " (" + Searchfilecount.Content.ToString() + ") " + totsrcresult.ToString();
-                    searchresult.Text = Searchfilecount.Content.ToString() + " " + kj + totsrcresult + " " + kj1;
+                    string sizeText = ToFileSize(Convert.ToDouble(Searchtotmb.Text));
+                    searchresult.SizeText = categoryName + " (" + Searchfilecount.Content.ToString() + ") " + sizeText;
+                    searchresult.Text = Searchfilecount.Content.ToString() + " " + foundText + sizeText + " " + diskSpaceText;
                     // Added, not assigned, so the overall count keeps the items of categories
                     // scanned before this one.
                     Allcountscan += int.Parse(Searchfilecount.Content.ToString());
@@ -169,8 +169,8 @@ namespace zenteVo
                             Logskip.Visibility = Visibility.Visible;
                             // The shared progress circle restarts from zero for the new category.
                             maincircle.Value = 0;
-                            string param5 = (string)Resources["lblserchtype3"];
-                            searchFiletype.Text = param5;
+                            string scanningText = (string)Resources["lblserchtype3"];
+                            searchFiletype.Text = scanningText;
                             Log.DoWork += Log_DoWork;
                             Log.RunWorkerCompleted += Log_RunWorkerCompleted;
                             // Set before RunWorkerAsync so the Skip button's CancelAsync is
@@ -192,8 +192,8 @@ namespace zenteVo
                             PrefetchCircleload.Visibility = Visibility.Visible;
                             Prefetchskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string param6 = (string)Resources["lblserchtype4"];
-                            searchFiletype.Text = param6;
+                            string scanningText = (string)Resources["lblserchtype4"];
+                            searchFiletype.Text = scanningText;
                             prefetchwork.DoWork += PrefetchClean_DoWork;
                             prefetchwork.RunWorkerCompleted += PrefetchWorkerClean_RunWorkerCompleted;
                             prefetchwork.WorkerSupportsCancellation = true;
@@ -212,8 +212,8 @@ namespace zenteVo
                             RecentCircleload.Visibility = Visibility.Visible;
                             Recentskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string param7 = (string)Resources["lblserchtype5"];
-                            searchFiletype.Text = param7;
+                            string scanningText = (string)Resources["lblserchtype5"];
+                            searchFiletype.Text = scanningText;
                             RecentFilework.DoWork += RecentFilework_DoWork;
                             RecentFilework.RunWorkerCompleted += RecentFilework_RunWorkerCompleted;
                             RecentFilework.WorkerSupportsCancellation = true;
@@ -232,8 +232,8 @@ namespace zenteVo
                             ErrorCircleload.Visibility = Visibility.Visible;
                             Errorskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string param8 = (string)Resources["lblserchtype6"];
-                            searchFiletype.Text = param8;
+                            string scanningText = (string)Resources["lblserchtype6"];
+                            searchFiletype.Text = scanningText;
                             windowsErrorReportingwork.DoWork += ErrorReportingClean_DoWork;
                             windowsErrorReportingwork.RunWorkerCompleted += ErrorReportingWorkerClean_RunWorkerCompleted;
                             windowsErrorReportingwork.WorkerSupportsCancellation = true;
@@ -253,8 +253,8 @@ namespace zenteVo
                             ThumbnailCircleload.Visibility = Visibility.Visible;
                             Thumbnailskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string param9 = (string)Resources["lblserchtype7"];
-                            searchFiletype.Text = param9;
+                            string scanningText = (string)Resources["lblserchtype7"];
+                            searchFiletype.Text = scanningText;
                             Thumbnailwork.DoWork += Thumbnailwork_DoWork;
                             Thumbnailwork.RunWorkerCompleted += Thumbnailwork_RunWorkerCompleted;
                             Thumbnailwork.WorkerSupportsCancellation = true;
@@ -285,12 +285,12 @@ namespace zenteVo
                     }
                     else
                     {
-                        string param11 = (string)Resources["txtitems"];
-                        string param12 = (string)Resources["btnscannSummary"];
-                        status.Text = param12;
+                        string itemsText = (string)Resources["txtitems"];
+                        string summaryTitle = (string)Resources["btnscannSummary"];
+                        status.Text = summaryTitle;
                         // Example: with 12 files reported, this shows "12" followed by the
                         // localized "txtitems" text.
-                        totitem.Text = Searchfilecount.Content.ToString() + " " + param11;
+                        totitem.Text = Searchfilecount.Content.ToString() + " " + itemsText;
                         Summarypanel.Visibility = Visibility.Visible;
                     }
                 }
@@ -338,8 +338,8 @@ namespace zenteVo
                             LogCircleload.Visibility = Visibility.Visible;
                             Logskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string param13 = (string)Resources["lblserchtype3"];
-                            searchFiletype.Text = param13;
+                            string scanningText = (string)Resources["lblserchtype3"];
+                            searchFiletype.Text = scanningText;
                             Log.DoWork += Log_DoWork;
                             Log.RunWorkerCompleted += Log_RunWorkerCompleted;
                             Log.WorkerSupportsCancellation = true;
@@ -359,8 +359,8 @@ namespace zenteVo
                             PrefetchCircleload.Visibility = Visibility.Visible;
                             Prefetchskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string param14 = (string)Resources["lblserchtype4"];
-                            searchFiletype.Text = param14;
+                            string scanningText = (string)Resources["lblserchtype4"];
+                            searchFiletype.Text = scanningText;
                             prefetchwork.DoWork += PrefetchClean_DoWork;
                             prefetchwork.RunWorkerCompleted += PrefetchWorkerClean_RunWorkerCompleted;
                             prefetchwork.WorkerSupportsCancellation = true;
@@ -379,8 +379,8 @@ namespace zenteVo
                             RecentCircleload.Visibility = Visibility.Visible;
                             Recentskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string param15 = (string)Resources["lblserchtype5"];
-                            searchFiletype.Text = param15;
+                            string scanningText = (string)Resources["lblserchtype5"];
+                            searchFiletype.Text = scanningText;
                             RecentFilework.DoWork += RecentFilework_DoWork;
                             RecentFilework.RunWorkerCompleted += RecentFilework_RunWorkerCompleted;
                             RecentFilework.WorkerSupportsCancellation = true;
@@ -399,8 +399,8 @@ namespace zenteVo
                             ErrorCircleload.Visibility = Visibility.Visible;
                             Errorskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string param16 = (string)Resources["lblserchtype6"];
-                            searchFiletype.Text = param16;
+                            string scanningText = (string)Resources["lblserchtype6"];
+                            searchFiletype.Text = scanningText;
                             windowsErrorReportingwork.DoWork += ErrorReportingClean_DoWork;
                             windowsErrorReportingwork.RunWorkerCompleted += ErrorReportingWorkerClean_RunWorkerCompleted;
                             windowsErrorReportingwork.WorkerSupportsCancellation = true;
@@ -420,8 +420,8 @@ namespace zenteVo
                             ThumbnailCircleload.Visibility = Visibility.Visible;
                             Thumbnailskip.Visibility = Visibility.Visible;
                             maincircle.Value = 0;
-                            string param17 = (string)Resources["lblserchtype7"];
-                            searchFiletype.Text = param17;
+                            string scanningText = (string)Resources["lblserchtype7"];
+                            searchFiletype.Text = scanningText;
                             Thumbnailwork.DoWork += Thumbnailwork_DoWork;
                             Thumbnailwork.RunWorkerCompleted += Thumbnailwork_RunWorkerCompleted;
                             Thumbnailwork.WorkerSupportsCancellation = true;

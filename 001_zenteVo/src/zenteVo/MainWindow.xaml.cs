@@ -110,8 +110,8 @@ namespace zenteVo
             // blocks the UI thread until it returns.
             using (PowerShell ps = PowerShell.Create())
             {
-                string activeprofile = "powercfg /s dae1b787-2370-4457-bc62-adceced3cae1";
-                ps.AddScript(activeprofile);
+                string command = "powercfg /s dae1b787-2370-4457-bc62-adceced3cae1";
+                ps.AddScript(command);
                 ps.Invoke();
             }
             //실행
@@ -119,27 +119,27 @@ namespace zenteVo
             {
                 // With powercfg, a timeout of 0 means never. The standby, monitor and disk
                 // timeouts are turned off for AC power only; battery settings stay as they were.
-                string activeprofile = "powercfg /change -standby-timeout-ac 0";
-                ps.AddScript(activeprofile);
+                string command = "powercfg /change -standby-timeout-ac 0";
+                ps.AddScript(command);
                 ps.Invoke();
             }
             using (PowerShell ps = PowerShell.Create())
             {
-                string activeprofile = "powercfg /change -monitor-timeout-ac 0";
-                ps.AddScript(activeprofile);
+                string command = "powercfg /change -monitor-timeout-ac 0";
+                ps.AddScript(command);
                 ps.Invoke();
             }
             using (PowerShell ps = PowerShell.Create())
             {
-                string activeprofile = "powercfg /change -disk-timeout-ac 0";
-                ps.AddScript(activeprofile);
+                string command = "powercfg /change -disk-timeout-ac 0";
+                ps.AddScript(command);
                 ps.Invoke();
             }
             //고성능 프로필 활성화 됨
             using (PowerShell ps = PowerShell.Create())
             {
-                string activeprofile = "powercfg /waketimers";
-                ps.AddScript(activeprofile);
+                string command = "powercfg /waketimers";
+                ps.AddScript(command);
                 Collection<PSObject> results = ps.Invoke();
 
                 // Each output object is also written to the console.
@@ -150,8 +150,8 @@ namespace zenteVo
 
                 // The first output line of the wake-timer query is shown, or "No Data" when the
                 // command produced no output.
-                var arr = new[] { "고성능", (results.Count == 0 ? "No Data" : results[0].ToString()) };
-                frmmsg.ShowDialog("", arr, 350);
+                var dialogLines = new[] { "고성능", (results.Count == 0 ? "No Data" : results[0].ToString()) };
+                frmmsg.ShowDialog("", dialogLines, 350);
                 // The button is hidden and disabled after one run so the plan commands are not
                 // sent again, and the activated state is shown instead.
                 PowerPlan.Visibility = Visibility.Collapsed;
@@ -343,8 +343,8 @@ namespace zenteVo
         {
             // Each time the menu opens, every checkbox is reloaded from saved settings, so unsaved
             // toggles from an earlier opening are dropped.
-            Storyboard OpenMenu = (Storyboard)FindResource("OpenSidemenu");
-            OpenMenu.Begin();
+            Storyboard openMenu = (Storyboard)FindResource("OpenSidemenu");
+            openMenu.Begin();
             ramUsage.IsChecked = cleaner.Helpers.RegistryManager.GetString("widget_ram_usage") == "1";
             cpuUsage.IsChecked = cleaner.Helpers.RegistryManager.GetString("widget_cpu_usage") == "1";
             internetSpeed.IsChecked = cleaner.Helpers.RegistryManager.GetString("widget_internet_speed") == "1";
@@ -389,8 +389,8 @@ namespace zenteVo
         // ------------- 메뉴 --------
         private void leftnoticlose_MouseLeftButtonDown_1(object sender, MouseButtonEventArgs e)
         {
-            Storyboard CloseMenu = (Storyboard)FindResource("CloseSidemenu");
-            CloseMenu.Begin();
+            Storyboard closeMenu = (Storyboard)FindResource("CloseSidemenu");
+            closeMenu.Begin();
             // Opening the list marked its notices read; the notification worker now reloads the
             // badge and the list from what is still unread.
             if (!NotificationWorker.IsBusy)
@@ -684,55 +684,55 @@ namespace zenteVo
         {
             // The size shown is the sum of the four per-browser counters. BrowserReset zeroes them
             // before calling this, so a reset run adds 0 to globalCleanfileSize.
-            var tot = Chrometotclean + internettotclean + Firefoxtotclean + Operatotclean;
-            if (tot < 1024)
+            var total = Chrometotclean + internettotclean + Firefoxtotclean + Operatotclean;
+            if (total < 1024)
             {
-                txtstatus.Text = tot.ToString("F2") + " KB";
+                txtstatus.Text = total.ToString("F2") + " KB";
                 txtmb.Text = "KB";
                 // A fresh NumberFormatInfo uses invariant-style formatting, so the floored number
                 // is written without culture-specific group separators before it is passed on.
                 NumberFormatInfo numberFormatInfo = new NumberFormatInfo();
                 // Sizes are summed in kilobytes, so below 1024 the total is shown as KB unchanged.
                 // Example: 512.4 shows "512.40 KB" and 512 is added to the running total.
-                globalCleanfileSize = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalCleanfileSize);
+                globalCleanfileSize = GetRealFileCount(Math.Floor(total).ToString(numberFormatInfo)) + Math.Floor(globalCleanfileSize);
 
             }
-            if (tot >= 1024 && tot < 1048576)
+            if (total >= 1024 && total < 1048576)
             {
 
                 // The total is rescaled in place, so the later range checks test the reduced value
                 // and no second branch fires. Example: 2048 KB becomes 2, shows "2.00 MB", and the
                 // GB check fails on 2.
-                tot = tot / 1024;
+                total = total / 1024;
 
-                txtstatus.Text = tot.ToString("F2") + " MB";
+                txtstatus.Text = total.ToString("F2") + " MB";
                 txtmb.Text = "MB";
                 NumberFormatInfo numberFormatInfo = new NumberFormatInfo();
 
-                globalCleanfileSize = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalCleanfileSize);
+                globalCleanfileSize = GetRealFileCount(Math.Floor(total).ToString(numberFormatInfo)) + Math.Floor(globalCleanfileSize);
 
 
             }
-            if (tot >= 1048576 && tot < 1073741824)
+            if (total >= 1048576 && total < 1073741824)
             {
                 // Two divisions turn kilobytes into gigabytes. Example: 1572864 KB gives 1.5 and
                 // shows "1.5". The "#.##" format drops trailing zeros and adds no unit suffix; the
                 // unit appears only in txtmb.
-                tot = tot / 1024 / 1024;
-                txtstatus.Text = tot.ToString("#.##");
+                total = total / 1024 / 1024;
+                txtstatus.Text = total.ToString("#.##");
                 txtmb.Text = "GB";
                 NumberFormatInfo numberFormatInfo = new NumberFormatInfo();
-                globalCleanfileSize = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalCleanfileSize);
+                globalCleanfileSize = GetRealFileCount(Math.Floor(total).ToString(numberFormatInfo)) + Math.Floor(globalCleanfileSize);
             }
-            if (tot >= 1073741824)
+            if (total >= 1073741824)
             {
                 // Three divisions turn kilobytes into terabytes. Example: 2147483648 KB gives 2
                 // and shows "2". With "#.##", a value below 1 would print no leading zero.
-                tot = tot / 1024 / 1024 / 1024;
-                txtstatus.Text = tot.ToString("#.##");
+                total = total / 1024 / 1024 / 1024;
+                txtstatus.Text = total.ToString("#.##");
                 txtmb.Text = "TB";
                 NumberFormatInfo numberFormatInfo = new NumberFormatInfo();
-                globalCleanfileSize = GetRealFileCount(Math.Floor(tot).ToString(numberFormatInfo)) + Math.Floor(globalCleanfileSize);
+                globalCleanfileSize = GetRealFileCount(Math.Floor(total).ToString(numberFormatInfo)) + Math.Floor(globalCleanfileSize);
             }
         }
 
